@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace calletia.forms {
+    /// <summary>
+    /// Creates the navigation and details fragments for one screen.
+    /// </summary>
+    public interface IContentFragmentFactory {
+        IContentFragment CreateNavigationFragment();
+        IDetailsContentFragment CreateDetailsFragment(ContentFragmentHandler aContentFragmentHandler);
+   
+    }
+}

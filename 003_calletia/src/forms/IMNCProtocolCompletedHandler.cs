@@ -1,0 +1,10 @@
+namespace calletia.forms
+{
+    public interface IMNCProtocolCompletedHandler
+    {
+        /// <summary>
+        /// Raised when a protocol has been completed.
+        /// </summary>
+        void OnProtocolCompleted();
+    }
+}

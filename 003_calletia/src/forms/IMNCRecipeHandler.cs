@@ -1,0 +1,10 @@
+namespace calletia.forms
+{
+    public interface IMNCRecipeHandler
+    {
+        /// <summary>
+        /// Raised after a recipe has been changed.
+        /// </summary>
+        void OnRecipeChanged();
+    }
+}

@@ -1,0 +1,11 @@
+namespace calletia.forms
+{
+    /// <summary>
+    /// Layout orientation for RSS tiles.
+    /// </summary>
+    public enum RSSOrientation
+    {
+        LANDSCAPE,
+        PORTRAIT
+    }
+}

@@ -1,0 +1,11 @@
+namespace calletia.forms
+{
+    /// <summary>
+    /// The kind of RSS feed tile.
+    /// </summary>
+    public enum RSSType
+    {
+        KAFFEEKLATSCH,
+        BRANDSHOP
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using android.content;
+
+
+using com.biz.brarivan.cloud.interfaces;
+
+namespace calletia.ios
+{
+	/// <summary>
+	/// Parameter for the WST4MNC page. It adds no extras beyond what the base class sets.
+	/// </summary>
+	public class WST4MNCPageParameter: AbstractPageNavigateParameter  {
+		
+		public WST4MNCPageParameter (int level, CalleTiaActivity.AType activityType, string activityTitle) : 
+		base(level, activityType, activityTitle){
+		}
+		
+
+		
+		protected override Intent getIntentOverride(Context packageContext, Type cls) {
+			return new Intent (packageContext, cls);
+		}
+		
+	}
+}

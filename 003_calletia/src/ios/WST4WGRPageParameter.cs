@@ -1,0 +1,30 @@
+using System;
+using android.content;
+
+using java.lang;
+
+using com.biz.brarivan.cloud.interfaces;
+using android.net;
+
+namespace calletia.ios
+{
+	/// <summary>
+	/// Parameter for the WST4WGR page. It adds no extras of its own beyond what the base class
+	/// sets.
+	/// </summary>
+	public class WST4WGRPageParameter: AbstractPageNavigateParameter  {
+
+
+		public WST4WGRPageParameter (int level, CalleTiaActivity.AType activityType, string activityTitle) : 
+		base(level, activityType, activityTitle){
+		}
+
+
+		protected override Intent getIntentOverride(Context packageContext, Type cls) {
+			return new Intent (packageContext, cls);
+		}
+		
+	}
+	
+
+}
