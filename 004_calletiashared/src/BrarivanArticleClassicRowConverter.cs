@@ -3,6 +3,7 @@ using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.model;
 using System;
 using System.Globalization;
+using com.biz.brarivan.android;
 using Xamarin.Forms;
 
 namespace calletia.shared

@@ -3,7 +3,6 @@ using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.app;
 using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.model;
-using com.biz.brarivan.core.statistics;
 using System;
 using System.Globalization;
 using Xamarin.Forms;

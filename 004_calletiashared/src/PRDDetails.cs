@@ -6,13 +6,9 @@ using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.j2pcl.util;
 
 using Xamarin.Forms;
-using com.biz.brarivan.toolkit.xamarin.flex.presenter;
 using System.Globalization;
 using com.biz.brarivan.cloud.app;
 using com.biz.brarivan.android;
-using com.biz.brarivan.cloud.ping.network;
-using com.biz.brarivan.cloud.exception;
-using com.biz.brarivan.toolkit.xamarin.forms.behavior.image;
 using android.text;
 
 namespace calletia.shared

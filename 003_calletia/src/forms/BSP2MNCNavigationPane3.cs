@@ -9,7 +9,7 @@ using com.biz.brarivan.android;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.app;
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.cloud.beans.PRD;
+using static com.biz.brarivan.cloud.beans.PRD;
 using com.biz.brarivan.cloud.lists;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.transactions;

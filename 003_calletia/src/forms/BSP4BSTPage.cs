@@ -6,8 +6,6 @@ using android.app;
 using com.biz.brarivan.android;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.model;
-using com.biz.brarivan.cloud.model.foodmenus;
-using com.biz.brarivan.shared.model.foodmenus;
 
 namespace calletia.forms
 {

@@ -5,11 +5,9 @@ using Xamarin.Forms;
 
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.j2pcl.lang;
-using com.biz.brarivan.xappmodels.utils;
 using com.biz.brarivan.app.common;
 
 using com.biz.brarivan.android;                // !!! PRAGMA !!! ! THIS NEEDS BE THERE ALWAYS
-using com.biz.brarivan.pcl.utils;
 
 using calletia.shared;
 

@@ -7,7 +7,6 @@ using com.biz.brarivan.cloud.model;
 using System.Collections;
 using System.ComponentModel;
 using System.Collections.Specialized;
-using com.biz.brarivan.portable.container;
 
 namespace calletia.forms
 {

@@ -1,4 +1,3 @@
-using ios.foundation;
 using System;
 using System.Text;
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using ios.foundation;
 using System;
 using Xamarin.Forms;
 using com.biz.brarivan.cloud.beans;

@@ -3,13 +3,9 @@ using Xamarin.Forms;
 using calletia.shared;
 using com.biz.brarivan.cloud.beans;
 
-using com.biz.brarivan.model;
-using com.biz.brarivan.android.model.views;
 using com.biz.brarivan.cloud.model;
 using android.content;
-using util.sharefiles;
 using com.biz.brarivan.j2pcl.lang;
-using android.net;
 
 
 namespace calletia.forms

@@ -324,7 +324,7 @@ public class BrarivanArticleTypedResultPaneBSP4MNC : BrarivanArticleTypedResultP
             if (boolControlledAllergenMNCChanged || boolControlledProtocolChanged)
                 refreshTestProtocolDetails(boolControlledProtocolChanged, false);
             if (boolControlledProtocolRequested && ((WST4WGRDetailsTransaction<MNC, LIF, BSP4MNC>) (BSP4MNCDetails4FITransaction) BrarivanArticleListTransaction).ObservedBrarivanArticleSelected != null)
-                ShowMNCEditManualDialog(((WST4WGRDetailsTransaction<MNC, LIF, BSP4MNC>) (BSP4MNCDetails4FITransaction) BrarivanArticleListTransaction).ObservedBrarivanArticleSelected, BrarivanArticleTypedResultPane<MNC, LIF, BSP4MNC>.MNCEditManualDialogType.MNCComplainBSP4MNCPane, false);
+                ShowMNCEditManualDialog(((WST4WGRDetailsTransaction<MNC, LIF, BSP4MNC>) (BSP4MNCDetails4FITransaction) BrarivanArticleListTransaction).ObservedBrarivanArticleSelected, MNCEditManualDialogType.MNCComplainBSP4MNCPane, false);
         }
         catch (Exception ex) {
             DefaultXamarinActivity.getFoodApp().handleException(ex);
@@ -382,7 +382,7 @@ public class BrarivanArticleTypedResultPaneBSP4MNC : BrarivanArticleTypedResultP
             // The selection is cleared after opening the editor so the new item is not shown as
             // selected in the list.
             if (showEditDlg) {
-                ShowMNCEditManualDialog((HidingSelectableBean) bspMNCComparable, BrarivanArticleTypedResultPane<MNC, LIF, BSP4MNC>.MNCEditManualDialogType.MNCEditBSP4MNCPane, false);
+                ShowMNCEditManualDialog((HidingSelectableBean) bspMNCComparable, MNCEditManualDialogType.MNCEditBSP4MNCPane, false);
                 nativeListView2BSP.Selected = (BSP4MNC) null;
             }
             return bspMNCComparable;
@@ -466,7 +466,7 @@ public class BrarivanArticleTypedResultPaneBSP4MNC : BrarivanArticleTypedResultP
         if (disposedYet)
             return;
         try {
-            ShowMNCEditManualDialog((HidingSelectableBean) FoodAppConstant.dummyWST, BrarivanArticleTypedResultPane<MNC, LIF, BSP4MNC>.MNCEditManualDialogType.MNCEditEKFAddress4BSP4MNCPane, false);
+            ShowMNCEditManualDialog((HidingSelectableBean) FoodAppConstant.dummyWST, MNCEditManualDialogType.MNCEditEKFAddress4BSP4MNCPane, false);
         }
         catch (Exception ex) {
             DefaultXamarinActivity.getFoodApp().handleException(ex);
@@ -477,7 +477,7 @@ public class BrarivanArticleTypedResultPaneBSP4MNC : BrarivanArticleTypedResultP
         if (disposedYet)
             return;
         try {
-            ShowMNCEditManualDialog((HidingSelectableBean) FoodAppConstant.dummyWST, BrarivanArticleTypedResultPane<MNC, LIF, BSP4MNC>.MNCEditManualDialogType.MNCEditRecipe4BSP4MNCPane, false);
+            ShowMNCEditManualDialog((HidingSelectableBean) FoodAppConstant.dummyWST, MNCEditManualDialogType.MNCEditRecipe4BSP4MNCPane, false);
         }
         catch (Exception ex) {
             DefaultXamarinActivity.getFoodApp().handleException(ex);
@@ -509,7 +509,7 @@ public class BrarivanArticleTypedResultPaneBSP4MNC : BrarivanArticleTypedResultP
                 DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4MNCDeclarationErrorsOnMenu = createManualIngredient(false);
             if (DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4MNCDeclarationErrorsOnMenu == null)
                 return;
-            ShowMNCEditManualDialog((HidingSelectableBean) DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4MNCDeclarationErrorsOnMenu, BrarivanArticleTypedResultPane<MNC, LIF, BSP4MNC>.MNCEditManualDialogType.MNCComplainDeclarationErrorsOnMenuPane, true);
+            ShowMNCEditManualDialog((HidingSelectableBean) DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4MNCDeclarationErrorsOnMenu, MNCEditManualDialogType.MNCComplainDeclarationErrorsOnMenuPane, true);
         }
         catch (Exception ex) {
             DefaultXamarinActivity.getFoodApp().handleException(ex);
@@ -521,7 +521,7 @@ public class BrarivanArticleTypedResultPaneBSP4MNC : BrarivanArticleTypedResultP
             return;
         try {
             ((BSP4MNCDetails4FITransaction) BrarivanArticleListTransaction).createTestProtocolXML();
-            ShowMNCEditManualDialog((HidingSelectableBean) FoodAppConstant.dummyWST, BrarivanArticleTypedResultPane<MNC, LIF, BSP4MNC>.MNCEditManualDialogType.MNCProtocolCompletedPane, false);
+            ShowMNCEditManualDialog((HidingSelectableBean) FoodAppConstant.dummyWST, MNCEditManualDialogType.MNCProtocolCompletedPane, false);
         }
         catch (Exception ex) {
             DefaultXamarinActivity.getFoodApp().handleException(ex);

@@ -1,3 +1,4 @@
+using calletia.shared;
 namespace calletia.forms
 {
     using com.biz.brarivan.android;

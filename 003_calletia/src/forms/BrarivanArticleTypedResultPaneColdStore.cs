@@ -5,13 +5,12 @@ using com.biz.brarivan.cloud.db;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.lists;
 using com.biz.brarivan.cloud.transactions;
-using com.biz.brarivan.j2pcl.net;
 using com.biz.brarivan.android;
 using com.biz.brarivan.app.common;
-using com.biz.brarivan.android.widget;
 using com.biz.brarivan.j2pcl.lang;
 using com.biz.brarivan.j2pcl.util;
 using com.biz.brarivan.cloud.receiver;
+using calletia.shared;
 
 namespace calletia.forms
 {

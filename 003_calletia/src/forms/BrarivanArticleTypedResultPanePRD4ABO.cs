@@ -1,28 +1,16 @@
 using System;
 using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.connections;
-using com.biz.brarivan.cloud.database;
 using com.biz.brarivan.cloud.lists;
 using com.biz.brarivan.cloud.model;
-using com.biz.brarivan.cloud.queries;
-using com.biz.brarivan.cloud.requests;
 using com.biz.brarivan.cloud.transactions;
-using com.biz.brarivan.constants;
-using com.biz.brarivan.fuse;
-using com.biz.brarivan.security;
-using com.biz.brarivan.util;
 using com.biz.brarivan.android;
 using com.biz.brarivan.app;
-using com.biz.brarivan.exception;
-using com.biz.brarivan.util.json;
 
 using Xamarin.Forms;
+using calletia.shared;
 
-using com.biz.brarivan.services.auth;
-using Jewel.Controls.BrarivanPopStuff2;
 
-using com.biz.brarivan.pingandroid.util;
-using ToolBoxPCL.Controls;
 
 namespace calletia.forms {
 	public class BrarivanArticleTypedResultPanePRD4ABO : BrarivanArticleTypedResultPane<com.biz.brarivan.cloud.beans.ABO,ABO,ABO>,

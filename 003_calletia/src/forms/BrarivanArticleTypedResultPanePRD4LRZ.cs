@@ -1,26 +1,17 @@
 using System; 
-using com.biz.brarivan.cloud.controller;
 using com.biz.brarivan.app.common;
-using com.biz.brarivan.cloud.services;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.transactions;
 using calletia.shared;
 using android.app;
-using com.biz.brarivan.cloud.transactions.session;
-using com.biz.brarivan.app.i18n;
-using com.biz.brarivan.j2p.lang;
-using com.biz.brarivan.j2p;
 using android.content;
 using com.biz.brarivan.android;
 using com.biz.brarivan;
 using com.biz.brarivan.cloud.lists;
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.rest.access;
 using com.biz.brarivan.j2pcl.lang;
-using com.biz.brarivan.i18n;
 using com.biz.brarivan.j2pcl.io;
 using com.biz.brarivan.j2pcl.math;
-using com.biz.brarivan.codeabar2;
 using android.view;
 using com.biz.brarivan.j2pcl.util;
 

@@ -8,6 +8,7 @@ using com.biz.brarivan.cloud.transactions;
 using Xamarin.Forms;
 using android.content;
 using android.text;
+using calletia.shared;
 
 namespace calletia.forms
 {

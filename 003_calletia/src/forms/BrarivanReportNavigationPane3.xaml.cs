@@ -4,6 +4,7 @@ using System.Linq;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.transactions;
 using Xamarin.Forms;
+using calletia.shared;
 
 namespace calletia.forms {
     public partial class BrarivanReportNavigationPane3 : ContentView, IContentFragment
@@ -165,6 +166,10 @@ namespace calletia.forms {
         }
 
         readonly ContentViewListener listener;
+
+        public interface ContentViewListener
+        {
+        }
         bool disposedYet = false;
 	
         /// <summary>

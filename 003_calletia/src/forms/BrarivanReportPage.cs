@@ -4,11 +4,8 @@ using android.content;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.model;
-using brarivan.android.tool.ui;
 using com.biz.brarivan.android.pcl;
 using calletia.shared;
-using android.com.biz.brarivan.view;
-using calletia.view.infoscreen;
 using Xamarin.Forms;
 
 namespace calletia.forms

@@ -5,6 +5,7 @@ using com.biz.brarivan.cloud.db;
 using com.biz.brarivan.cloud.transactions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using calletia.shared;
 
 namespace calletia.forms
 {

@@ -1,18 +1,14 @@
 using android.content;
-using android.os;
 using android.text;
 using android.util;
 using android.view;
 using android.widget;
-using android.webkit;
 using com.biz.brarivan.android;
-using com.biz.brarivan.android.guil;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.app.model;
 using com.biz.brarivan.cloud;
 using com.biz.brarivan.cloud.app;
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.cloud.entities;
 using com.biz.brarivan.cloud.lists;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.receiver;
@@ -34,7 +30,6 @@ using System.Linq;
 using System.Threading;
 using System.ComponentModel;
 using System.Collections.Specialized;
-using com.biz.brarivan.android.guil.anim;
 
 namespace calletia.forms
 {

@@ -1,12 +1,8 @@
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.cloud.format;
 using com.biz.brarivan.cloud.model;
-using com.biz.brarivan.cloud.server;
-using com.biz.brarivan.cloud.utils;
 using com.biz.brarivan.android;
 using com.biz.brarivan.j2pcl.lang;
-using com.biz.brarivan.toolkit.cs;
 using calletia.shared;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

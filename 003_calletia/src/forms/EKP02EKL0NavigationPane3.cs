@@ -1,3 +1,4 @@
+using calletia.shared;
 namespace calletia.forms
 {
 	using System;
@@ -7,7 +8,6 @@ namespace calletia.forms
 	using com.biz.brarivan.app;
 	using com.biz.brarivan.app.common;
 	using com.biz.brarivan.cloud.beans;
-	using com.biz.brarivan.cloud.jdbc;
 	using com.biz.brarivan.cloud.lists;
 	using com.biz.brarivan.cloud.logging;
 	using com.biz.brarivan.cloud.model;

@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using calletia.shared;
 
 namespace calletia.forms {
     /// <summary>

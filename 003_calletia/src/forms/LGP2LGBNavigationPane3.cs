@@ -1,4 +1,6 @@
 using System;
+using Xamarin.Forms;
+using calletia.shared;
 
 namespace calletia.forms {
     public partial class LGP2LGBNavigationPane3 : Xamarin.Forms.ContentView, IContentFragment, System.IDisposable {

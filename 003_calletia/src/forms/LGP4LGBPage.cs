@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.android;
-using com.biz.brarivan.toolkit.delegates;
 using com.biz.brarivan.cloud;
 
 namespace calletia.forms

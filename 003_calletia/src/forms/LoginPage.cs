@@ -3,8 +3,6 @@ namespace calletia.forms
 	using System;
 
 	using android.content;
-	using android.net;
-	using android.provider;
 	using android.text;
 	using android.view;
 	using android.widget;
@@ -12,21 +10,17 @@ namespace calletia.forms
 	using com.biz.brarivan.cloud.model;
 	using com.biz.brarivan.j2pcl.io;
 	using com.biz.brarivan.app.common;
-	using com.biz.brarivan.android.app;
-	using com.biz.brarivan.android.app.listener;
 	using calletia.ios;
 	using Dir = calletia.ios.CalleTiaActivity.AType;
 	using calletia.shared;
-	using calletia.shared.listener;
 
-	using Xmdp.Toolkit;
 
 	using AppState = com.biz.brarivan.cloud.model.FoodAppPresentationModel;
 	using ServletTask = com.biz.brarivan.android.DefaultXamarinActivity;
 
 	using Xamarin.Forms;
 
-	using Bar = Xmdp.Toolkit.NavigationBarPane;
+	using Bar = calletia.forms.NavigationBarPane;
 
 
 

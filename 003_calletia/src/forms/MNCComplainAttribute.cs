@@ -3,7 +3,6 @@ namespace calletia.forms
 	using com.biz.brarivan.android;
 	using com.biz.brarivan.app.common;
 	using com.biz.brarivan.cloud.beans;
-	using com.biz.brarivan.cloud.impl;
 	using com.biz.brarivan.cloud.lists;
 	using com.biz.brarivan.cloud.model;
 	using com.biz.brarivan.j2pcl.lang;

@@ -6,7 +6,7 @@ using Xamarin.Forms.Xaml;
 using com.biz.brarivan.android;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.cloud.beans.PRD;
+using static com.biz.brarivan.cloud.beans.PRD;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.j2pcl.util;
 using calletia.shared;
@@ -168,27 +168,6 @@ namespace calletia.forms
 		private readonly double currentWidth;
 		private readonly MNCEditManualDialogType _edittype;
 		private readonly MNCComplainBSP4MNCHandler mncComplainBSP4MNCHandler;
-
-		[global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private Grid xMNCComplainBSP4MNCPaneGrid;
-
-		[global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private Label xMNCComplainBSP4MNCContentHeaderLabel;
-
-		[global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private Grid xMNCComplainBSP4MNCContentGrid;
-
-		[global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private NativeEntry xMNCIngredientComplainRemarkEntry;
-
-		[global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private Grid xMNCComplainBSP4MNCButtonGrid;
-
-		[global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private NativeButton xCancelButton;
-
-		[global::System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private NativeButton xOkButton;
 
 		private bool handleToggleEvents;
 

@@ -3,6 +3,7 @@ using com.biz.brarivan.j2pcl.util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using calletia.shared;
 
 namespace calletia.forms {
     public partial class MNCComplainBSP4MNCPane2 : Xamarin.Forms.ContentView, IContentFragment, System.IDisposable, IMNCComplainBSP4MNCPane, com.biz.brarivan.cloud.beans.IBrarivanDataBeanBindable {

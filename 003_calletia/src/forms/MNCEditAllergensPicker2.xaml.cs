@@ -7,12 +7,11 @@ using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.transactions;
-using com.biz.brarivan.cloud.beans.PRD;
+using static com.biz.brarivan.cloud.beans.PRD;
 using com.biz.brarivan.j2pcl.util;
 using Xamarin.Forms;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms.Xaml;
-using com.biz.brarivan.i18n;
 
 namespace calletia.forms
 {

@@ -7,14 +7,12 @@ namespace calletia.forms
 	using com.biz.brarivan.android;
 	using com.biz.brarivan.app.common;
 	using com.biz.brarivan.cloud.beans;
-	using com.biz.brarivan.cloud.impl;
 	using com.biz.brarivan.cloud.lists;
 	using com.biz.brarivan.cloud.model;
 	using com.biz.brarivan.j2pcl.io;
 	using com.biz.brarivan.j2pcl.lang;
 	using com.biz.brarivan.j2pcl.math;
 	using Xamarin.Forms;
-	using com.biz.brarivan.j2pcl.debug;
 	using com.biz.brarivan.j2pcl.util;
 	using calletia.shared;
 

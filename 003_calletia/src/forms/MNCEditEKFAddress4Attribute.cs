@@ -3,7 +3,7 @@ using Xamarin.Forms.Xaml;
 using com.biz.brarivan.android;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.cloud.beans.PRD;
+using static com.biz.brarivan.cloud.beans.PRD;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.j2pcl.util;
 using calletia.shared;

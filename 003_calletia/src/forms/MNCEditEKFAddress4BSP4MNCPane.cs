@@ -8,8 +8,6 @@ using Xamarin.Forms;
 using com.biz.brarivan.cloud.model;
 
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.cloud.ui;
-using com.biz.brarivan.cloud.task;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.android.pcl;
 using com.biz.brarivan.toolkit;

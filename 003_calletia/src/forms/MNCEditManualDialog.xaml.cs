@@ -3,11 +3,9 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using com.biz.brarivan.android;
-using com.biz.brarivan.cloud.base0;
 using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.model;
-using calletia.presentation.forms.pane;
-using com.biz.brarivan.cloud.enums;
+using calletia.shared;
 
 namespace calletia.forms {
     /// <summary>

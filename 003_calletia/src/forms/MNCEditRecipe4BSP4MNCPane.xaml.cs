@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using calletia.shared;
 
 namespace calletia.forms
 {

@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using calletia.presentation.forms.pane;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.model;

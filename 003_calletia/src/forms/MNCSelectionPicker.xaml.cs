@@ -10,7 +10,6 @@ using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.j2pcl.lang;
 using com.biz.brarivan.j2pcl.util;
 using calletia.shared;
-using calletia.presentation.forms.pane;
 using com.biz.brarivan.cloud.lists;
 
 namespace calletia.forms {

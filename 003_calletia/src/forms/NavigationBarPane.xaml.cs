@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 using Xamarin.Forms;
+using calletia.shared;
 
 
 namespace calletia.forms

@@ -4,6 +4,7 @@ using Xamarin.Forms;
 
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.transactions;
+using calletia.shared;
 
 namespace calletia.forms
 {

@@ -3,21 +3,14 @@ using com.biz.brarivan.android;
 using calletia.shared;
 using com.biz.brarivan.cloud.transactions;
 using com.biz.brarivan.app.common;
-using com.biz.brarivan.app.common.filterRules;
 using android.app;
-using com.biz.brarivan.rest.access;
 using com.biz.brarivan.j2pcl.lang;
-using com.biz.brarivan.j2p.lang;
-using com.biz.brarivan.foodapp.transactions;
-using com.biz.brarivan.foodapp.transactions.barcode;
 using com.biz.brarivan.cloud.model;
-using com.biz.brarivan.cloud.services;
 using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.j2pcl.util;
 using com.biz.brarivan.j2pcl.io;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using com.biz.brarivan.i18n;
 
 namespace calletia.forms
 {

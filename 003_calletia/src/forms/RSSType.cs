@@ -6,6 +6,7 @@ namespace calletia.forms
     public enum RSSType
     {
         KAFFEEKLATSCH,
-        BRANDSHOP
+        BRANDSHOP,
+        MERCHANT
     }
 }

@@ -1,39 +1,23 @@
 using System;
-using com.biz.brarivan.adapter;
 using Xamarin.Forms;
 using com.biz.brarivan.cloud.adapter;
-using com.biz.brarivan.android.model.views;
-using com.biz.brarivan.database.categories;
 
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.cloud.adapter.beans;
-using com.biz.brarivan.cloud.adapter.utils.pagingutils;
 
-using dk.android.widget.view;
 
 using android.app;
 using android.content;
-using android.graphics;
-using android.os;
 using android.text;
 using android.view;
-using android.view.inputmethods;
-using android.webkit;
 using android.widget;
 
-using biz.source_code.utils;
-using com.biz.brarivan.j2pcl.text;
 using com.biz.brarivan.j2pcl.lang;
 using com.biz.brarivan.android;
-using com.biz.brarivan.database;
-using com.biz.brarivan.model;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.app.common;
-using com.biz.brarivan.android.adapter;
 
 
 using calletia.shared;
-using biz.source_code.miniTemplator;
 
 namespace calletia.forms
 {

@@ -7,6 +7,7 @@ using com.biz.brarivan.cloud.lists;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.transactions;
 using Xamarin.Forms;
+using calletia.shared;
 
 namespace calletia.forms
 {

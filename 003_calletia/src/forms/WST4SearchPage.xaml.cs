@@ -1,41 +1,27 @@
+using System;
 using android.content;
-using android.graphics;
-using android.support.v4.widget;
 using android.util;
 using android.view;
-using android.view.animation;
 using android.widget;
 using com.biz.brarivan.cloud.model;
-using java.util;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ScrollView = android.view.ScrollView;
 using ImageView = android.widget.ImageView;
 using TextView = android.widget.TextView;
 using Uri = System.Uri;
-using be.brunoparmentier.widgets;
-using be.brunoparmentier;
-using com.biz.brarivan.app.wsd;
 using calletia.shared;
 using Exception = System.Exception;
-using android.support.v4.view;
 using String = System.String;
-using calletia.shared.tagging;
-using com.biz.brarivan.app.chrome;
 
 
-using artfulbits.widget;
-using WebServiceProxy.DomainObject;
-using WebServiceProxy.DomainObject.Basket;
 
 using Activity = com.biz.brarivan.app.activity.Activity;
 using com.biz.brarivan.app.activity;
-using com.biz.brarivan.cloud.util;
 using com.biz.brarivan.android;
 using Fragment = android.app.Fragment;
 using Object = System.Object;
 using Math = java.lang.Math;
-using android.support.v7.widget;
 
 namespace calletia.forms
 {

@@ -1,12 +1,9 @@
 using System;
 using Xamarin.Forms;
 using android.content;
-using android.os;
 using com.biz.brarivan.android;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.model;
-using com.biz.brarivan.sellyui.feature.toolkit;
-using com.biz.brarivan.tag.android.widget;
 using calletia.shared;
 
 namespace calletia.forms

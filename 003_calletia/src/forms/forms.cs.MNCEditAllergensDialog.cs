@@ -8,13 +8,11 @@ using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.j2pcl.lang;
-using com.biz.brarivan.j2pcl.net;
 using com.biz.brarivan.j2pcl.util;
 using com.biz.brarivan.toolkit.pcl2.control;
 
-using calletia.shared.beans;
-using calletia.shared.control;    
 using com.biz.brarivan.android;
+using calletia.shared;
 
 namespace calletia.forms {
 	public partial class MNCEditAllergensDialog : ContentView , IDisposable {

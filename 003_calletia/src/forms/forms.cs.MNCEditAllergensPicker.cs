@@ -9,9 +9,9 @@ using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.android;
 using com.biz.brarivan.j2pcl.lang;
-using com.biz.brarivan.j2pcl.net;
 using com.biz.brarivan.j2pcl.util;
 using com.biz.brarivan.toolkit.pcl2.control;
+using calletia.shared;
 
 namespace calletia.forms {
 	public partial class MNCEditAllergensPicker  : ContentView , IContentFragment, IDisposable, IMNCEditAllergensPicker {
@@ -27,7 +27,7 @@ namespace calletia.forms {
         /// <summary>
         /// Returns the bean's own allergen list; the XAML binds to it through this picker.
         /// </summary>
-        public J2CList<PRDAttribute> ObservedSelectedArticle4MNCEditAllergens
+        public J2CList<PRD.PRDAttribute> ObservedSelectedArticle4MNCEditAllergens
         {
             get
             {

@@ -1,6 +1,5 @@
 using System;
 using android.content;
-using  android.content.pm;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.interfaces;
 

@@ -3,7 +3,6 @@ using android.content;
 
 
 using com.biz.brarivan.cloud.interfaces;
-using android.net;
 
 namespace calletia.ios
 {

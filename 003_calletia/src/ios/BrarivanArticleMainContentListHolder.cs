@@ -1,8 +1,5 @@
-using android.os;
 using android.view;
 using android.widget;
-using android.net;
-using android.content.pm;
 
 using Xamarin.Forms;
 
@@ -14,7 +11,6 @@ using com.biz.brarivan.cloud.interfaces;
 using com.biz.brarivan.cloud.model;
 
 using com.biz.brarivan.android;
-using com.biz.brarivan.android.view;
 
 namespace calletia.ios
 {

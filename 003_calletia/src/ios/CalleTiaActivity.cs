@@ -1,7 +1,6 @@
 using System;
 
 using android.content;
-using android.content.res;
 
 
 using com.biz.brarivan.cloud.interfaces;

@@ -5,7 +5,6 @@ using java.lang;
 
 using com.biz.brarivan.cloud.interfaces;
 
-using android.net;
 
 namespace calletia.ios
 {

@@ -4,7 +4,6 @@ using android.content;
 using java.lang;
 
 using com.biz.brarivan.cloud.interfaces;
-using android.net;
 
 namespace calletia.ios
 {

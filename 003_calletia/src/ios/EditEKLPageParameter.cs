@@ -3,7 +3,6 @@ using android.content;
 
 
 using com.biz.brarivan.cloud.interfaces;
-using android.net;
 using com.biz.brarivan.cloud.beans;
 
 namespace calletia.ios

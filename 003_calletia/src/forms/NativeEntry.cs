@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace calletia.forms
+{
+	/// <summary>
+	/// The app's text entry; the platform renders it natively.
+	/// </summary>
+	public class NativeEntry : Entry
+	{
+	}
+}

@@ -1,0 +1,486 @@
+// Stand-in for the device the app runs on: its UI thread with timers, its screen and its touch, as a text host.
+// The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer);
+// touch comes as lines on standard input: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scan CODE, back, wait MS, quit.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace AndroidHost
+{
+	/// <summary>The UI thread: work posted from any thread runs here, in order, when its time has come.</summary>
+	public static class UiThread
+	{
+		static readonly object gate = new object();
+		static readonly List<(DateTime due, long seq, Action action)> queue = new List<(DateTime, long, Action)>();
+		static long seq;
+		static int threadId = -1;
+
+		public static bool IsUiThread => Thread.CurrentThread.ManagedThreadId == threadId;
+
+		/// <summary>Makes the calling thread the UI thread, with a synchronization context that posts here.</summary>
+		public static void Attach()
+		{
+			threadId = Thread.CurrentThread.ManagedThreadId;
+			SynchronizationContext.SetSynchronizationContext(new UiContext());
+		}
+
+		public static void Post(Action action) => PostAt(DateTime.UtcNow, action);
+
+		public static void PostAt(DateTime due, Action action)
+		{
+			lock (gate) queue.Add((due, seq++, action));
+		}
+
+		/// <summary>Runs every piece of work that is due; true when something ran.</summary>
+		public static bool RunDue()
+		{
+			bool any = false;
+			while (true)
+			{
+				Action next = null;
+				lock (gate)
+				{
+					var now = DateTime.UtcNow;
+					int best = -1;
+					for (int i = 0; i < queue.Count; i++)
+						if (queue[i].due <= now && (best < 0 || queue[i].due < queue[best].due || (queue[i].due == queue[best].due && queue[i].seq < queue[best].seq)))
+							best = i;
+					if (best < 0) return any;
+					next = queue[best].action;
+					queue.RemoveAt(best);
+				}
+				any = true;
+				try { next(); }
+				catch (Exception e) { Console.Error.WriteLine("host: unhandled on the UI thread: " + e); }
+			}
+		}
+
+		/// <summary>Runs the UI thread for the given time.</summary>
+		public static void RunFor(TimeSpan time)
+		{
+			var end = DateTime.UtcNow + time;
+			while (DateTime.UtcNow < end)
+				if (!RunDue()) Thread.Sleep(5);
+		}
+
+		/// <summary>Runs the UI thread until nothing has been due for a short while (background work may still post).</summary>
+		public static void Settle(int quietMs = 150, int maxMs = 5000)
+		{
+			var end = DateTime.UtcNow.AddMilliseconds(maxMs);
+			var quietSince = DateTime.UtcNow;
+			while (DateTime.UtcNow < end && (DateTime.UtcNow - quietSince).TotalMilliseconds < quietMs)
+			{
+				if (RunDue()) quietSince = DateTime.UtcNow;
+				else Thread.Sleep(5);
+			}
+		}
+
+		sealed class UiContext : SynchronizationContext
+		{
+			public override void Post(SendOrPostCallback d, object state) => UiThread.Post(() => d(state));
+
+			public override void Send(SendOrPostCallback d, object state)
+			{
+				if (IsUiThread) { d(state); return; }
+				using (var done = new ManualResetEventSlim())
+				{
+					UiThread.Post(() => { try { d(state); } finally { done.Set(); } });
+					done.Wait();
+				}
+			}
+
+			public override SynchronizationContext CreateCopy() => this;
+		}
+	}
+
+	/// <summary>Xamarin.Forms' platform services on the headless device: the UI thread, timers, sizes.</summary>
+	public sealed class HeadlessPlatformServices : IPlatformServices
+	{
+		public bool IsInvokeRequired => !UiThread.IsUiThread;
+
+		public OSAppTheme RequestedTheme => OSAppTheme.Light;
+
+		public string RuntimePlatform => Device.Android;
+
+		public void BeginInvokeOnMainThread(Action action) => UiThread.Post(action);
+
+		public Ticker CreateTicker() => new HostTicker();
+
+		public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+
+		public string GetHash(string input) => GetMD5Hash(input);
+
+		public string GetMD5Hash(string input)
+		{
+			using (var md5 = System.Security.Cryptography.MD5.Create())
+				return string.Concat(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
+		}
+
+		public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+		{
+			switch (size)
+			{
+				case NamedSize.Micro: return 10;
+				case NamedSize.Small: case NamedSize.Caption: return 12;
+				case NamedSize.Medium: return 16;
+				case NamedSize.Large: return 20;
+				case NamedSize.Subtitle: return 18;
+				case NamedSize.Title: return 22;
+				case NamedSize.Header: return 24;
+				default: return 14;
+			}
+		}
+
+		public Color GetNamedColor(string name) => Color.Default;
+
+		public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new System.Net.Http.HttpClient().GetStreamAsync(uri);
+
+		public IIsolatedStorageFile GetUserStoreForApplication() => null;
+
+		public void OpenUriAction(Uri uri) => TextHost.Say("opens outside the app: " + uri);
+
+		public void StartTimer(TimeSpan interval, Func<bool> callback)
+		{
+			void Tick()
+			{
+				if (callback()) UiThread.PostAt(DateTime.UtcNow + interval, Tick);
+			}
+			UiThread.PostAt(DateTime.UtcNow + interval, Tick);
+		}
+
+		public void QuitApplication() => TextHost.Quit = true;
+
+		public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
+		{
+			double w = double.IsInfinity(widthConstraint) ? 100 : Math.Min(100, widthConstraint);
+			double h = double.IsInfinity(heightConstraint) ? 20 : Math.Min(20, heightConstraint);
+			return new SizeRequest(new Size(w, h));
+		}
+
+		sealed class HostTicker : Ticker
+		{
+			bool on;
+
+			protected override void EnableTimer()
+			{
+				on = true;
+				void Tick()
+				{
+					if (!on) return;
+					SendSignals();
+					UiThread.PostAt(DateTime.UtcNow.AddMilliseconds(16), Tick);
+				}
+				UiThread.Post(Tick);
+			}
+
+			protected override void DisableTimer() => on = false;
+		}
+	}
+
+	/// <summary>The screen of a phone held upright.</summary>
+	public sealed class HostDeviceInfo : DeviceInfo
+	{
+		public override Size PixelScreenSize => new Size(1080, 1920);
+
+		public override Size ScaledScreenSize => new Size(360, 640);
+
+		public override double ScalingFactor => 3;
+	}
+
+	public sealed class HostSystemResources : ISystemResourcesProvider
+	{
+		public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+	}
+
+	/// <summary>The device's side of the start: the UI thread and the launch of an activity.</summary>
+	public static class AndroidDevice
+	{
+		/// <summary>Makes the calling thread the UI thread and launches the activity as Android's launcher does.</summary>
+		public static Android.App.Activity Launch(Type activityType)
+		{
+			UiThread.Attach();
+			Android.OS.Looper.PrepareMainLooper((action, ms) => UiThread.PostAt(DateTime.UtcNow.AddMilliseconds(ms), action));
+			var context = Android.App.Application.Context;
+			var activity = Android.App.Activity.Start(context, new Android.Content.Intent(context, activityType));
+			UiThread.Settle();
+			TextHost.Refresh();
+			return activity;
+		}
+	}
+
+	/// <summary>The screen and touch as text.</summary>
+	public static class TextHost
+	{
+		public static bool Quit { get; set; }
+
+		static TextWriter output = Console.Out;
+
+		/// <summary>Lines the native views under an element's renderer show (the platform sets it).</summary>
+		public static Func<Element, IEnumerable<string>> NativeLines { get; set; } = e => Enumerable.Empty<string>();
+
+		/// <summary>Taps a native view under a renderer by its text (the platform sets it); true when one was found.</summary>
+		public static Func<string, bool> NativeTap { get; set; } = t => false;
+
+		/// <summary>Brings the screen up to date before it is read or touched (the platform sets it).</summary>
+		public static Action Refresh { get; set; } = () => { };
+
+		/// <summary>The back key of the device (the platform sets it).</summary>
+		public static Action Back { get; set; } = () => { };
+
+		/// <summary>A code the camera reads (the scanner stand-in sets it).</summary>
+		public static Action<string> Scan { get; set; } = ZXing.Mobile.MobileBarcodeScanner.SubmitScan;
+
+		public static void Say(string line) => output.WriteLine(line);
+
+		/// <summary>Installs the headless device into Xamarin.Forms.</summary>
+		public static void InitForms()
+		{
+			UiThread.Attach();
+			Device.PlatformServices = new HeadlessPlatformServices();
+			Device.Info = new HostDeviceInfo();
+			Device.SetIdiom(TargetIdiom.Phone);
+			DependencyService.Register<ISystemResourcesProvider, HostSystemResources>();
+		}
+
+		/// <summary>Reads commands until quit or the end of input; each command runs on the UI thread, which then settles.</summary>
+		public static void Run(TextReader input, TextWriter writer)
+		{
+			output = writer;
+			UiThread.Settle();
+			string line;
+			while (!Quit && (line = input.ReadLine()) != null)
+			{
+				line = line.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				Say("> " + line);
+				try { Refresh(); Execute(line); }
+				catch (Exception e) { Say("host: " + e.GetBaseException().Message); }
+				UiThread.Settle();
+				Refresh();
+				UiThread.Settle();
+			}
+		}
+
+		public static void Execute(string line)
+		{
+			var parts = line.Split(new[] { ' ' }, 2);
+			string arg = parts.Length > 1 ? parts[1].Trim() : "";
+			switch (parts[0])
+			{
+				case "screen": Screen(); break;
+				case "tap": Tap(arg); break;
+				case "type": TypeText(arg); break;
+				case "pick": Pick(arg); break;
+				case "scan": Scan(arg); break;
+				case "back": Back(); break;
+				case "wait": UiThread.RunFor(TimeSpan.FromMilliseconds(int.Parse(arg))); break;
+				case "quit": Quit = true; break;
+				default: Say("commands: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scan CODE, back, wait MS, quit"); break;
+			}
+		}
+
+		/// <summary>The page the user sees: the top modal page, else the current page of the navigation.</summary>
+		public static Page CurrentPage
+		{
+			get
+			{
+				var main = Application.Current?.MainPage;
+				if (main == null) return null;
+				var modal = main.Navigation.ModalStack.LastOrDefault();
+				Page page = modal ?? main;
+				while (true)
+				{
+					if (page is NavigationPage nav && nav.CurrentPage != null) page = nav.CurrentPage;
+					else if (page is MasterDetailPage md && md.Detail != null) page = md.Detail;
+					else return page;
+				}
+			}
+		}
+
+		public static void Screen()
+		{
+			var page = CurrentPage;
+			if (page == null) { Say("(no page)"); return; }
+			var names = Names(page);
+			Say("== " + page.GetType().Name + (string.IsNullOrEmpty(page.Title) ? "" : " \"" + page.Title + "\""));
+			foreach (var item in page.ToolbarItems) Say("  toolbar \"" + item.Text + "\"");
+			Print(page, names, 1);
+		}
+
+		static void Print(Element element, Dictionary<Element, string> names, int depth)
+		{
+			if (element is VisualElement ve && !ve.IsVisible) return;
+			string pad = new string(' ', depth * 2);
+			string text = TextOf(element);
+			names.TryGetValue(element, out var name);
+			if (!(element is Page))
+			{
+				if (name != null || text != null || element is ListView || element is Picker)
+					Say(pad + element.GetType().Name + (name != null ? " " + name : "") + (text != null ? " \"" + text + "\"" : "") + (element is VisualElement v && !v.IsEnabled ? " (disabled)" : ""));
+			}
+			foreach (var native in NativeLines(element)) Say(pad + "  | " + native);
+			if (element is ListView list) { int i = 0; foreach (var row in Rows(list)) Say(pad + "  [" + i++ + "] " + row); return; }
+			if (element is Picker picker) { for (int i = 0; i < picker.Items.Count; i++) Say(pad + "  [" + i + "] " + picker.Items[i] + (i == picker.SelectedIndex ? " *" : "")); return; }
+			foreach (var child in ((IElementController)element).LogicalChildren.ToList()) Print(child, names, depth + 1);
+		}
+
+		static string TextOf(Element e)
+		{
+			switch (e)
+			{
+				case Label l: return l.Text ?? l.FormattedText?.ToString();
+				case Button b: return b.Text;
+				case Entry en: return en.Text ?? (string.IsNullOrEmpty(en.Placeholder) ? null : "(" + en.Placeholder + ")");
+				case Editor ed: return ed.Text;
+				case SearchBar s: return s.Text ?? (string.IsNullOrEmpty(s.Placeholder) ? null : "(" + s.Placeholder + ")");
+				case Switch sw: return sw.IsToggled ? "on" : "off";
+				case Picker p: return p.Title;
+				case WebView w: return (w.Source as UrlWebViewSource)?.Url ?? (w.Source is HtmlWebViewSource ? "(html)" : null);
+				default: return null;
+			}
+		}
+
+		/// <summary>The rows of a list as the user reads them: the texts of each row's cell.</summary>
+		public static List<string> Rows(ListView list)
+		{
+			var rows = new List<string>();
+			if (list.ItemsSource == null) return rows;
+			foreach (var item in list.ItemsSource)
+			{
+				var template = list.ItemTemplate is DataTemplateSelector sel ? sel.SelectTemplate(item, list) : list.ItemTemplate;
+				string text = null;
+				if (template != null)
+				{
+					var cell = template.CreateContent() as Cell;
+					if (cell != null)
+					{
+						cell.BindingContext = item;
+						if (cell is TextCell tc) text = string.Join(" / ", new[] { tc.Text, tc.Detail }.Where(s => !string.IsNullOrEmpty(s)));
+						else if (cell is ViewCell vc && vc.View != null) text = string.Join(" / ", Texts(vc.View));
+					}
+				}
+				rows.Add(string.IsNullOrEmpty(text) ? item?.ToString() : text);
+			}
+			return rows;
+		}
+
+		static IEnumerable<string> Texts(Element e)
+		{
+			var t = TextOf(e);
+			if (!string.IsNullOrEmpty(t)) yield return t;
+			foreach (var c in ((IElementController)e).LogicalChildren)
+				foreach (var s in Texts(c)) yield return s;
+		}
+
+		/// <summary>The x:Name (or field name) of each element: the fields of the page and of the views that hold them.</summary>
+		static Dictionary<Element, string> Names(Element root)
+		{
+			var names = new Dictionary<Element, string>();
+			void Visit(Element e)
+			{
+				for (var t = e.GetType(); t != null && t.Assembly != typeof(Element).Assembly; t = t.BaseType)
+					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (typeof(Element).IsAssignableFrom(f.FieldType) && f.GetValue(e) is Element v && !names.ContainsKey(v))
+							names[v] = f.Name;
+				foreach (var c in ((IElementController)e).LogicalChildren.ToList()) Visit(c);
+			}
+			Visit(root);
+			return names;
+		}
+
+		static IEnumerable<Element> All(Element root)
+		{
+			yield return root;
+			foreach (var c in ((IElementController)root).LogicalChildren.ToList())
+				if (!(c is VisualElement ve) || ve.IsVisible)
+					foreach (var d in All(c)) yield return d;
+		}
+
+		/// <summary>The visible element of the current page with this name, else with this text.</summary>
+		public static Element Find(string key)
+		{
+			var page = CurrentPage;
+			if (page == null) return null;
+			var names = Names(page);
+			var all = All(page).ToList();
+			return all.FirstOrDefault(e => names.TryGetValue(e, out var n) && n == key)
+				?? all.FirstOrDefault(e => TextOf(e) == key)
+				?? all.FirstOrDefault(e => TextOf(e) != null && TextOf(e).StartsWith(key, StringComparison.OrdinalIgnoreCase));
+		}
+
+		/// <summary>Focuses or unfocuses a view as the platform does when the user touches it or leaves it.</summary>
+		public static void SetFocused(VisualElement view, bool focused)
+		{
+			var key = (BindablePropertyKey)typeof(VisualElement).GetField("IsFocusedPropertyKey", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+			((IElementController)view).SetValueFromRenderer(key, focused);
+		}
+
+		public static void Tap(string key)
+		{
+			var page = CurrentPage;
+			var item = page?.ToolbarItems.FirstOrDefault(t => t.Text == key);
+			if (item != null) { ((IMenuItemController)item).Activate(); return; }
+			var e = Find(key);
+			if (e == null)
+			{
+				if (!NativeTap(key)) Say("nothing to tap: " + key);
+				return;
+			}
+			if (e is VisualElement ve && !ve.IsEnabled) { Say("disabled: " + key); return; }
+			if (e is Button b) { var c = (IButtonController)b; c.SendPressed(); c.SendReleased(); c.SendClicked(); return; }
+			for (var x = e; x != null; x = x.Parent)
+			{
+				if (x is View v)
+				{
+					var tap = v.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+					if (tap != null) { tap.SendTapped(v); return; }
+				}
+			}
+			if (e is VisualElement focusable) { SetFocused(focusable, true); return; }
+			Say("nothing to tap: " + key);
+		}
+
+		static void TypeText(string arg)
+		{
+			var parts = arg.Split(new[] { ' ' }, 2);
+			var e = Find(parts[0]);
+			string text = parts.Length > 1 ? parts[1] : "";
+			switch (e)
+			{
+				case Entry en: en.Text = text; ((IEntryController)en).SendCompleted(); break;
+				case Editor ed: ed.Text = text; ((IEditorController)ed).SendCompleted(); break;
+				case SearchBar s: s.Text = text; ((ISearchBarController)s).OnSearchButtonPressed(); break;
+				default: Say("nothing to type into: " + parts[0]); break;
+			}
+		}
+
+		static void Pick(string arg)
+		{
+			var parts = arg.Split(' ');
+			var e = Find(parts[0]);
+			int index = int.Parse(parts[parts.Length - 1]);
+			switch (e)
+			{
+				case ListView list:
+					var items = list.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+					if (index < 0 || index >= items.Count) { Say("no row " + index); return; }
+					((IListViewController)list).NotifyRowTapped(index, null);
+					break;
+				case Picker picker:
+					if (index < 0 || index >= picker.Items.Count) { Say("no entry " + index); return; }
+					SetFocused(picker, true);
+					picker.SelectedIndex = index;
+					SetFocused(picker, false);
+					break;
+				default: Say("no list: " + parts[0]); break;
+			}
+		}
+	}
+}

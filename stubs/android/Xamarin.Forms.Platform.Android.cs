@@ -1,0 +1,462 @@
+// Stand-in for Xamarin.Forms' Android platform (Xamarin.Forms.Platform.Android, which the platform dll holds): Forms.Init,
+// the activity that hosts a Forms application, and the renderer bases. As on Android, the platform creates the
+// registered renderer of each element it shows and attaches the current page's renderer to the window.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms
+{
+	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+	public sealed class ExportRendererAttribute : HandlerAttribute
+	{
+		public ExportRendererAttribute(Type handler, Type target) : base(handler, target) { }
+	}
+
+	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+	public sealed class ExportCellAttribute : HandlerAttribute
+	{
+		public ExportCellAttribute(Type handler, Type target) : base(handler, target) { }
+	}
+
+	public static class Forms
+	{
+		public static bool IsInitialized { get; private set; }
+
+		[Obsolete("Context is obsolete as of version 2.5.")]
+		public static global::Android.Content.Context Context { get; private set; }
+
+		public static void Init(global::Android.Content.Context activity, global::Android.OS.Bundle bundle)
+		{
+#pragma warning disable 618
+			Context = activity;
+#pragma warning restore 618
+			if (IsInitialized) return;
+			IsInitialized = true;
+			AndroidHost.TextHost.InitForms();
+			Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute), typeof(ExportCellAttribute) });
+		}
+	}
+}
+
+namespace Xamarin.Forms.Platform.Android
+{
+	using AView = global::Android.Views.View;
+	using AViewGroup = global::Android.Views.ViewGroup;
+	using AContext = global::Android.Content.Context;
+
+	public interface IVisualElementRenderer : IRegisterable
+	{
+		VisualElement Element { get; }
+		AView View { get; }
+		void SetElement(VisualElement element);
+	}
+
+	public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+	{
+		public ElementChangedEventArgs(TElement oldElement, TElement newElement)
+		{
+			OldElement = oldElement;
+			NewElement = newElement;
+		}
+
+		public TElement NewElement { get; }
+		public TElement OldElement { get; }
+	}
+
+	/// <summary>Shows the pages of a Forms application in an activity's window and renders their elements.</summary>
+	public sealed class Platform
+	{
+		static readonly Dictionary<Element, IVisualElementRenderer> renderers = new Dictionary<Element, IVisualElementRenderer>();
+		readonly global::Android.Widget.FrameLayout root;
+		Page shown;
+
+		internal Platform(global::Android.App.Activity activity)
+		{
+			root = new global::Android.Widget.FrameLayout(activity);
+			activity.SetContentView(root);
+			AndroidHost.TextHost.Refresh = Refresh;
+			AndroidHost.TextHost.NativeLines = NativeLines;
+			AndroidHost.TextHost.NativeTap = NativeTap;
+		}
+
+		public static IVisualElementRenderer GetRenderer(VisualElement element)
+		{
+			lock (renderers) return element != null && renderers.TryGetValue(element, out var r) ? r : null;
+		}
+
+		/// <summary>The registered renderer of an element, created on first sight (null when none is registered).</summary>
+		static IVisualElementRenderer RendererFor(Element element)
+		{
+			if (!(element is VisualElement ve)) return null;
+			lock (renderers)
+				if (renderers.TryGetValue(element, out var known)) return known;
+			var type = Registrar.Registered.GetHandlerType(element.GetType());
+			if (type == null || !typeof(IVisualElementRenderer).IsAssignableFrom(type)) return null;
+			var renderer = (IVisualElementRenderer)Activator.CreateInstance(type);
+			lock (renderers) renderers[element] = renderer;
+			renderer.SetElement(ve);
+			return renderer;
+		}
+
+		/// <summary>Attaches the renderer of the page the user now sees (detaching the one before) and renders new elements.</summary>
+		public void Refresh()
+		{
+			var page = AndroidHost.TextHost.CurrentPage;
+			if (page != shown)
+			{
+				var old = shown;
+				shown = page;
+				if (old != null && RendererFor(old) is IVisualElementRenderer oldRenderer) root.RemoveView(oldRenderer.View);
+				if (page != null && RendererFor(page) is IVisualElementRenderer renderer) root.AddView(renderer.View);
+			}
+			if (page != null) Render(page, RendererFor(page)?.View as AViewGroup ?? root);
+		}
+
+		static void Render(Element element, AViewGroup parent)
+		{
+			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+			{
+				var renderer = RendererFor(child);
+				var host = parent;
+				if (renderer != null)
+				{
+					if (renderer.View.Parent == null) parent.AddView(renderer.View);
+					if (renderer.View is AViewGroup group) host = group;
+				}
+				Render(child, host);
+			}
+		}
+
+		static IEnumerable<string> NativeLines(Element element)
+		{
+			if (!(element is VisualElement ve) || element is Page) yield break;
+			var renderer = GetRenderer(ve);
+			if (renderer == null) yield break;
+			foreach (var view in Tree(renderer.View))
+				if (view is global::Android.Widget.TextView tv && view.Visibility == global::Android.Views.ViewStates.Visible && !string.IsNullOrEmpty(tv.Text))
+					yield return tv.GetType().Name + " \"" + tv.Text + "\"";
+		}
+
+		static bool NativeTap(string text)
+		{
+			List<IVisualElementRenderer> all;
+			lock (renderers) all = renderers.Values.ToList();
+			foreach (var renderer in all)
+				foreach (var view in Tree(renderer.View))
+					if (view is global::Android.Widget.TextView tv && tv.Text == text && view.IsAttachedToWindow)
+						return view.PerformClick();
+			return false;
+		}
+
+		static IEnumerable<AView> Tree(AView view)
+		{
+			yield return view;
+			if (view is AViewGroup group)
+				for (int i = 0; i < group.ChildCount; i++)
+					if (!(group.GetChildAt(i) is IVisualElementRenderer))
+						foreach (var v in Tree(group.GetChildAt(i))) yield return v;
+		}
+	}
+
+	/// <summary>The activity that hosts a Forms application.</summary>
+	public class FormsAppCompatActivity : global::Android.Support.V7.App.AppCompatActivity
+	{
+		Application application;
+		bool started, stopped;
+
+		public static int ToolbarResource { get; set; }
+
+		public static int TabLayoutResource { get; set; }
+
+		protected void LoadApplication(Application app)
+		{
+			application = app ?? throw new ArgumentNullException(nameof(app));
+			new Platform(this);
+			if (ToolbarResource != 0)
+			{
+				try { ((global::Android.Views.ViewGroup)Window.DecorView).AddView(LayoutInflater.Inflate(ToolbarResource, null)); }
+				catch (global::Android.Content.Res.Resources.NotFoundException) { }
+			}
+			AndroidHost.TextHost.Back = OnBackPressed;
+		}
+
+		protected override void OnStart()
+		{
+			base.OnStart();
+			if (!started && application != null) { started = true; application.SendStart(); }
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+			if (stopped && application != null) { stopped = false; application.SendResume(); }
+		}
+
+		protected override void OnStop()
+		{
+			base.OnStop();
+			if (application != null) { stopped = true; application.SendSleep(); }
+		}
+
+		public override void OnBackPressed()
+		{
+			if (application?.MainPage != null && application.MainPage.SendBackButtonPressed()) return;
+			base.OnBackPressed();
+		}
+	}
+
+	/// <summary>A renderer: an Android view group that shows one Forms element.</summary>
+	public abstract class VisualElementRenderer<TElement> : global::Android.Widget.FrameLayout, IVisualElementRenderer where TElement : VisualElement
+	{
+#pragma warning disable 618
+		protected VisualElementRenderer() : base(Forms.Context) { }
+#pragma warning restore 618
+
+		protected VisualElementRenderer(AContext context) : base(context) { }
+
+		public TElement Element { get; private set; }
+
+		VisualElement IVisualElementRenderer.Element => Element;
+
+		public AView View => this;
+
+		public event EventHandler<ElementChangedEventArgs<TElement>> ElementChanged;
+
+		public void SetElement(VisualElement element)
+		{
+			var old = Element;
+			if (old != null) old.PropertyChanged -= OnElementPropertyChanged;
+			Element = (TElement)element;
+			if (Element != null) Element.PropertyChanged += OnElementPropertyChanged;
+			OnElementChanged(new ElementChangedEventArgs<TElement>(old, Element));
+		}
+
+		protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) => ElementChanged?.Invoke(this, e);
+
+		protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e) { }
+	}
+
+	/// <summary>A renderer that shows its element through one native control.</summary>
+	public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView> where TView : View where TNativeView : AView
+	{
+		protected ViewRenderer() { }
+
+		protected ViewRenderer(AContext context) : base(context) { }
+
+		public TNativeView Control { get; private set; }
+
+		protected virtual TNativeView CreateNativeControl() => default(TNativeView);
+
+		protected void SetNativeControl(TNativeView control)
+		{
+			if (Control != null) RemoveView(Control);
+			Control = control;
+			if (control != null) AddView(control);
+		}
+
+		protected override void OnElementChanged(ElementChangedEventArgs<TView> e)
+		{
+			if (e.NewElement != null && Control == null)
+			{
+				var control = CreateNativeControl();
+				if (control != null) SetNativeControl(control);
+			}
+			base.OnElementChanged(e);
+		}
+	}
+
+	public abstract class ViewRenderer : ViewRenderer<View, AView>
+	{
+	}
+
+	/// <summary>A stepper: a row of a minus and a plus button.</summary>
+	public class StepperRenderer : ViewRenderer<Stepper, global::Android.Widget.LinearLayout>
+	{
+		protected override global::Android.Widget.LinearLayout CreateNativeControl()
+		{
+			var row = new global::Android.Widget.LinearLayout(Context) { Orientation = global::Android.Widget.Orientation.Horizontal };
+			var down = new global::Android.Widget.Button(Context) { Text = "-" };
+			var up = new global::Android.Widget.Button(Context) { Text = "+" };
+			down.Click += (s, e) => Element.Value = Math.Max(Element.Minimum, Element.Value - Element.Increment);
+			up.Click += (s, e) => Element.Value = Math.Min(Element.Maximum, Element.Value + Element.Increment);
+			row.AddView(down);
+			row.AddView(up);
+			return row;
+		}
+	}
+
+	/// <summary>A button: the native button shows the element's text and sends its clicks.</summary>
+	public class ButtonRenderer : ViewRenderer<Button, global::Android.Widget.Button>
+	{
+		[Obsolete("This constructor is obsolete as of version 2.5.")]
+		public ButtonRenderer() { }
+
+		protected override global::Android.Widget.Button CreateNativeControl()
+		{
+			var button = new global::Android.Widget.Button(Context);
+			button.Click += (s, e) => ((IButtonController)Element)?.SendClicked();
+			return button;
+		}
+
+		protected override void OnElementChanged(ElementChangedEventArgs<Button> e)
+		{
+			base.OnElementChanged(e);
+			if (e.NewElement != null) Sync();
+		}
+
+		protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			base.OnElementPropertyChanged(sender, e);
+			Sync();
+		}
+
+		void Sync()
+		{
+			if (Control == null || Element == null) return;
+			Control.Text = Element.Text ?? "";
+			Control.Enabled = Element.IsEnabled;
+			Control.Visibility = Element.IsVisible ? global::Android.Views.ViewStates.Visible : global::Android.Views.ViewStates.Gone;
+		}
+	}
+
+	/// <summary>A web view: loads the element's source into the native web view and tells the element where it went.</summary>
+	public class WebViewRenderer : ViewRenderer<WebView, global::Android.Webkit.WebView>
+	{
+		protected override global::Android.Webkit.WebView CreateNativeControl() => new global::Android.Webkit.WebView(Context);
+
+		protected override void OnElementChanged(ElementChangedEventArgs<WebView> e)
+		{
+			base.OnElementChanged(e);
+			if (e.OldElement != null) e.OldElement.EvaluateJavaScriptRequested -= Evaluate;
+			if (e.NewElement != null)
+			{
+				e.NewElement.EvaluateJavaScriptRequested += Evaluate;
+				Load();
+			}
+		}
+
+		protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			base.OnElementPropertyChanged(sender, e);
+			if (e.PropertyName == WebView.SourceProperty.PropertyName) Load();
+		}
+
+		System.Threading.Tasks.Task<string> Evaluate(string script)
+		{
+			Control.LoadUrl("javascript:" + script);
+			return System.Threading.Tasks.Task.FromResult<string>(null);
+		}
+
+		void Load()
+		{
+			var controller = (IWebViewController)Element;
+			switch (Element.Source)
+			{
+				case UrlWebViewSource url when !string.IsNullOrEmpty(url.Url):
+					var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, url, url.Url);
+					controller.SendNavigating(navigating);
+					if (navigating.Cancel) return;
+					Control.LoadUrl(url.Url);
+					controller.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, url, url.Url, WebNavigationResult.Success));
+					break;
+				case HtmlWebViewSource html:
+					Control.LoadDataWithBaseURL(html.BaseUrl, html.Html, "text/html", "UTF-8", null);
+					break;
+			}
+		}
+	}
+
+	/// <summary>A page: the page is told when it is shown in the window and when it leaves it.</summary>
+	public class PageRenderer : VisualElementRenderer<Page>
+	{
+		protected override void OnAttachedToWindow()
+		{
+			base.OnAttachedToWindow();
+			((IPageController)Element)?.SendAppearing();
+		}
+
+		protected override void OnDetachedFromWindow()
+		{
+			((IPageController)Element)?.SendDisappearing();
+			base.OnDetachedFromWindow();
+		}
+	}
+
+	public class FrameRenderer : VisualElementRenderer<Frame>
+	{
+	}
+
+	public class CellRenderer : IRegisterable
+	{
+		public AView GetCell(Cell item, AView convertView, AViewGroup parent, AContext context) => GetCellCore(item, convertView, parent, context);
+
+		protected virtual AView GetCellCore(Cell item, AView convertView, AViewGroup parent, AContext context)
+		{
+			var text = new global::Android.Widget.TextView(context);
+			if (item is TextCell tc) text.Text = tc.Text;
+			return text;
+		}
+	}
+
+	public class ViewCellRenderer : CellRenderer
+	{
+	}
+
+	public static class ColorExtensions
+	{
+		public static global::Android.Graphics.Color ToAndroid(this Color color)
+		{
+			if (color.IsDefault) return new global::Android.Graphics.Color(0, 0, 0, 0);
+			return new global::Android.Graphics.Color((byte)(color.R * 255), (byte)(color.G * 255), (byte)(color.B * 255), (byte)(color.A * 255));
+		}
+	}
+
+	public static class ViewExtensions
+	{
+		public static void RemoveFromParent(this AView view) => (view?.Parent as AViewGroup)?.RemoveView(view);
+	}
+}
+
+namespace Xamarin.Forms.Platform.Android.AppCompat
+{
+	using AContext = global::Android.Content.Context;
+
+	public abstract class ViewRenderer<TView, TNativeView> : Xamarin.Forms.Platform.Android.ViewRenderer<TView, TNativeView> where TView : View where TNativeView : global::Android.Views.View
+	{
+		protected ViewRenderer() { }
+
+		protected ViewRenderer(AContext context) : base(context) { }
+	}
+
+	public class ButtonRenderer : Xamarin.Forms.Platform.Android.ButtonRenderer
+	{
+	}
+
+	/// <summary>A frame drawn as a card.</summary>
+	public class FrameRenderer : global::Android.Support.V7.Widget.CardView, IVisualElementRenderer
+	{
+#pragma warning disable 618
+		public FrameRenderer() : base(Forms.Context) { }
+#pragma warning restore 618
+
+		protected global::Android.Support.V7.Widget.CardView Control => this;
+
+		protected Frame Element { get; private set; }
+
+		VisualElement IVisualElementRenderer.Element => Element;
+
+		public global::Android.Views.View View => this;
+
+		public void SetElement(VisualElement element)
+		{
+			var old = Element;
+			Element = (Frame)element;
+			OnElementChanged(new ElementChangedEventArgs<Frame>(old, Element));
+		}
+
+		protected virtual void OnElementChanged(ElementChangedEventArgs<Frame> e) { }
+	}
+}

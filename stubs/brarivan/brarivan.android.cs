@@ -1,0 +1,313 @@
+// Stand-in for the vendor framework, namespace com.biz.brarivan.android: only the members the app calls.
+using System;
+using System.Collections.Generic;
+using System.Net.NetworkInformation;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace com.biz.brarivan.android
+{
+  /// <summary>
+  /// The vendor activity behind the app's navigation engine: it knows the running FoodApp, the
+  /// app's modules, the prepare-server transaction and the progress/alert handling that
+  /// subclasses refine.
+  /// </summary>
+  public class DefaultXamarinActivity : global::android.app.Activity {
+    /// <summary>The running app; set by the app's onCreate or by the first activity built for it.</summary>
+    public static FoodApp STATIC_FOODAPP_INSTANCE0;
+    private static DefaultXamarinActivity current;
+    /// <summary>The app this activity belongs to.</summary>
+    protected FoodApp brarivanApp;
+    private readonly global::com.biz.brarivan.j2pcl.util.J2CList<ICalleTiaActivity> supportedModules = new global::com.biz.brarivan.j2pcl.util.J2CVector<ICalleTiaActivity>();
+    private global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction prepareServerTransaction;
+    private long skipProgressUntil, progressOffDeadline;
+
+    public DefaultXamarinActivity(FoodApp foodApp) {
+      brarivanApp = foodApp ?? STATIC_FOODAPP_INSTANCE0;
+      if (STATIC_FOODAPP_INSTANCE0 == null) STATIC_FOODAPP_INSTANCE0 = brarivanApp;
+      makeCurrent();
+    }
+    private void makeCurrent() { current = this; if (brarivanApp != null) brarivanApp.CurrentActivity = this; }
+
+    public static FoodApp getFoodApp() { return STATIC_FOODAPP_INSTANCE0; }
+    /// <summary>The activity created or resumed last.</summary>
+    public static DefaultXamarinActivity currentInstance() { return current; }
+    public global::android.content.Context ApplicationContext { get { return brarivanApp; } }
+
+    public virtual void onCreate(object savedInstanceState) { makeCurrent(); }
+    public virtual void onResume() { makeCurrent(); }
+
+    // ---- modules ----
+    public global::com.biz.brarivan.j2pcl.util.J2CList<ICalleTiaActivity> getSupportedModules() { return supportedModules; }
+    public void setSupportedModules(ICalleTiaActivity[] modules) {
+      supportedModules.Clear();
+      if (modules != null) foreach (var m in modules) if (m != null) supportedModules.Add(m);
+    }
+    /// <summary>The module whose type has the given ICalleTiaActivity.AType name; null for an unknown name.</summary>
+    public virtual ICalleTiaActivity getActivity(string typeName) {
+      FieldInfo f = typeName == null ? null : typeof(ICalleTiaActivity.AType).GetField(typeName, BindingFlags.Public | BindingFlags.Static);
+      if (f == null) return null;
+      int iType = (int)f.GetValue(null);
+      foreach (var m in supportedModules) if (m.iType == iType) return m;
+      return null;
+    }
+
+    /// <summary>The transaction that prepares server data before a module's page opens.</summary>
+    public global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction getPrepareServerTransaction() {
+      return prepareServerTransaction ?? (prepareServerTransaction = Activator.CreateInstance<global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction>());
+    }
+    public void setPrepareServerTransaction(global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction transaction) { prepareServerTransaction = transaction; }
+
+    /// <summary>The intent this activity shows; starting another one makes that the current intent.</summary>
+    public virtual global::android.content.Intent Intent { get; set; }
+    public virtual void startActivity(global::android.content.Intent intent) { if (intent != null) Intent = intent; }
+
+    // ---- progress and errors ----
+    /// <summary>Shows or hides the platform's busy overlay, unless skipNextDataLoadingProgress paused it.</summary>
+    public virtual void onProgressPaneToggle(bool visible) {
+      var progress = DefaultProgressManager.getDeferredProgress();
+      progress.showNetworkActivityStatus(visible);
+      if (visible && DateTimeHelperClass.CurrentUnixTimeMillis() < Interlocked.Read(ref skipProgressUntil)) return;
+      if (visible) progress.showProgress(); else progress.hideProgress();
+    }
+    /// <summary>The busy overlay stays hidden for the next 1.5 s.</summary>
+    public virtual void skipNextDataLoadingProgress() { Interlocked.Exchange(ref skipProgressUntil, DateTimeHelperClass.CurrentUnixTimeMillis() + 1500); }
+    /// <summary>Hiding the busy overlay waits until delay ms from now.</summary>
+    public virtual void delayNextDataProgressOff(long delay) { Interlocked.Exchange(ref progressOffDeadline, DateTimeHelperClass.CurrentUnixTimeMillis() + delay); }
+    /// <summary>How long hiding the busy overlay must still wait.</summary>
+    public virtual long getProgressOffDelay() { return Math.Max(0, Interlocked.Read(ref progressOffDeadline) - DateTimeHelperClass.CurrentUnixTimeMillis()); }
+    /// <summary>Hides the busy overlay and shows the message; false = the error was not resolved.</summary>
+    public virtual bool handleError(string msg) {
+      onProgressPaneToggle(false);
+      DefaultAlertManager.getDeferredAlert().showAlert(Resources.getString("warning_info_msg"), msg);
+      return false;
+    }
+
+    /// <summary>Message names of the report service.</summary>
+    public static class ReportService {
+      /// <summary>Result message of a customer-number (LKD) refresh; receivers append their own suffix.</summary>
+      public const string REPORT_SERVICE_RESULT_MSG_4_REFRESH_LKD = "report.service.result.msg.4.refresh.lkd";
+    }
+  }
+
+  /// <summary>A module of the app that can be started from the dashboard.</summary>
+  public interface ICalleTiaActivity {
+    /// <summary>The module's type code (see AType).</summary>
+    int iType { get; }
+    void executeStartTask(FoodApp sellyapp, global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction prepareServerTransaction,
+      bool setNextIntent4Start, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf bean, global::android.content.Intent overrideIntent);
+
+    /// <summary>
+    /// The vendor's module type codes. SELLYORDER_LOGOUT has the code the app's own module list
+    /// gives it (CalleTiaActivity.AType.SELLYORDER_LOGOUT = 15); the other names are vendor modules
+    /// this app does not register, so their codes lie outside the app's range.
+    /// </summary>
+    public static class AType {
+      public const int SELLYORDER_LOGOUT = 15;
+      public const int PINGHOMESCREEN_WEBVIEW = 101;
+      public const int PRD4ABO = 102;
+      public const int EKL = 103;
+      public const int EKL0_PRSE_UPDATED = 104;
+      public const int PRD4 = 105;
+      public const int SELLYCUST_UPDATED = 106;
+      public const int ALLERGYMANAGER = 107;
+    }
+  }
+
+  /// <summary>
+  /// The food app: user credentials and login, the servlet session, services, progress and the
+  /// platform hooks; preferences, threads and the presentation model come from BrarivanApp.
+  /// </summary>
+  public class FoodApp : global::com.biz.brarivan.app.common.BrarivanApp<global::com.biz.brarivan.cloud.model.FoodAppPresentationModel> {
+    public const string PREF_LOGIN_USR = "i.foodapp.login.usr";
+    public const string PREF_AUTOLOGIN_PWD = "i.foodapp.login.autologin.pwd";
+    /// <summary>After this many failed logins in a row the login page is reopened as "trials exceeded".</summary>
+    public const int MAX_LOGIN_TRIALS = 3;
+    private global::com.biz.brarivan.cloud.model.FoodAppServices services;
+    private bool? networkConnected;
+    private bool switchToStartForced;
+    private long lastSessionUse = DateTimeHelperClass.CurrentUnixTimeMillis();
+    private int progressVersion;
+
+    public FoodApp() : this("FoodApp") { }
+    public FoodApp(string name) : base(name) { }
+    protected override global::com.biz.brarivan.cloud.model.FoodAppPresentationModel createPresentationModel() { return new global::com.biz.brarivan.cloud.model.FoodAppPresentationModel(this); }
+
+    /// <summary>The activity the app currently shows.</summary>
+    public DefaultXamarinActivity CurrentActivity { get; set; }
+    /// <summary>The app's services (report, PRDX, broadcasts); created on first use unless set before.</summary>
+    public global::com.biz.brarivan.cloud.model.FoodAppServices Services {
+      get { return services ?? (services = new global::com.biz.brarivan.cloud.model.FoodAppServices(this)); }
+      set { services = value; }
+    }
+    public ServletWriter ServletWriter { get; } = new ServletWriter();
+    public ServerConnector ServerConnector { get; } = new ServerConnector();
+
+    // ---- credentials and login ----
+    /// <summary>The logged-in user; null while logged out.</summary>
+    public global::com.biz.brarivan.toolkit.lang.UserCredentials UserCredentials { get; set; }
+    /// <summary>The user name of the last login (kept across starts).</summary>
+    public string LoginUsr { get { return getPreference(PREF_LOGIN_USR); } }
+    /// <summary>True when a user name and a remembered password are stored.</summary>
+    public bool canAutoLogin() { return !string.IsNullOrEmpty(getPreference(PREF_LOGIN_USR)) && !string.IsNullOrEmpty(getPreference(PREF_AUTOLOGIN_PWD)); }
+    /// <summary>Logs out locally: the credentials and the remembered password are dropped; the user name stays for the login form.</summary>
+    public void clearUserCredentials() { UserCredentials = null; removePreference(PREF_AUTOLOGIN_PWD); }
+    /// <summary>The server's login: credentials for the user/password, or null when refused. A later step connects the stand-in server.</summary>
+    public Func<string, string, global::com.biz.brarivan.toolkit.lang.UserCredentials> LoginService { get; set; }
+    /// <summary>Failed logins in a row.</summary>
+    public int LoginTrials { get; private set; }
+    /// <summary>Logs in with the stored user name and remembered password; false when none are stored.</summary>
+    public bool doAutoLogin() {
+      if (!canAutoLogin()) return false;
+      doLogin(getPreference(PREF_LOGIN_USR), getPreference(PREF_AUTOLOGIN_PWD), true, false);
+      return true;
+    }
+    public void doLogin(string usr, string pwd, bool remember) { doLogin(usr, pwd, remember, false); }
+    /// <summary>
+    /// Logs in on a worker thread. On success the credentials are kept (the password too when
+    /// remember is set) and the intent set by setNextIntent4Start opens, else the dashboard. On
+    /// refusal the error is shown and the login page reopens, marked "trials exceeded" after
+    /// MAX_LOGIN_TRIALS failures. With reload, a login of the same user is done again.
+    /// </summary>
+    public void doLogin(string usr, string pwd, bool remember, bool reload) {
+      var cur = UserCredentials;
+      if (!reload && cur != null && cur.usr == usr && cur.pwd == pwd && ServletWriter.sessionId != null) { postToUIThread(() => startIntent(takeNextIntent4Start() ?? dashboardIntent())); return; }
+      if (reload) ServletWriter.sessionId = null;
+      if (usr != null) putPreference(PREF_LOGIN_USR, usr);
+      toggleProgress(true);
+      Task.Run(() => {
+        global::com.biz.brarivan.toolkit.lang.UserCredentials creds = null;
+        try { var service = LoginService; creds = service == null ? null : service(usr, pwd); }
+        catch (Exception e) { handleException(e); }
+        if (creds != null) {
+          if (creds.usr == null) creds.usr = usr;
+          if (creds.pwd == null) creds.pwd = pwd;
+          UserCredentials = creds; LoginTrials = 0; touchSession(); switchToStartForced = false;
+          if (remember) putPreference(PREF_AUTOLOGIN_PWD, pwd); else removePreference(PREF_AUTOLOGIN_PWD);
+          postToUIThread(() => { toggleProgress(false); startIntent(takeNextIntent4Start() ?? dashboardIntent()); });
+        } else {
+          UserCredentials = null;
+          bool exceeded = ++LoginTrials >= MAX_LOGIN_TRIALS;
+          if (exceeded) LoginTrials = 0;
+          postToUIThread(() => {
+            toggleProgress(false);
+            CurrentActivity?.handleError(Resources.getString(LoginService == null ? "error_no_connection" : "error_login_failed"));
+            var login = new global::android.content.Intent(this, typeof(global::com.biz.brarivan.cloud.model.remote.LoginActivity2));
+            login.putExtra("activity.login2.login.trials.exceeded", exceeded);
+            var loading = new global::android.content.Intent(this, typeof(global::com.biz.brarivan.cloud.model.remote.LoadingActivity));
+            loading.putExtra("activity.loading.switch.to.intent", login);
+            startIntent(loading);
+          });
+        }
+      });
+    }
+    private global::android.content.Intent dashboardIntent() { return new global::android.content.Intent(this, typeof(global::com.biz.brarivan.cloud.model.remote.DashboardActivity)); }
+
+    // ---- session ----
+    /// <summary>Idle time after which the session counts as expired.</summary>
+    public long SessionTimeoutMillis { get; set; } = 30 * 60 * 1000;
+    /// <summary>Marks the session as used now (server calls do this).</summary>
+    public void touchSession() { Interlocked.Exchange(ref lastSessionUse, DateTimeHelperClass.CurrentUnixTimeMillis()); }
+    /// <summary>True when the app should return to its start and log in again: forced, or a logged-in session idle past SessionTimeoutMillis.</summary>
+    public bool SwitchToStartRecommended {
+      get { return switchToStartForced || (UserCredentials != null && DateTimeHelperClass.CurrentUnixTimeMillis() - Interlocked.Read(ref lastSessionUse) > SessionTimeoutMillis); }
+      set { switchToStartForced = value; }
+    }
+    /// <summary>Whether a network is available (the platform's answer unless set).</summary>
+    public bool NetworkConnected {
+      get { if (networkConnected.HasValue) return networkConnected.Value; try { return NetworkInterface.GetIsNetworkAvailable(); } catch { return true; } }
+      set { networkConnected = value; }
+    }
+
+    /// <summary>Shows or hides the busy overlay through the current activity; hiding waits for the activity's progress-off delay.</summary>
+    public void toggleProgress(bool visible) {
+      int version = Interlocked.Increment(ref progressVersion);
+      var act = CurrentActivity;
+      if (act == null) return;
+      long delay = visible ? 0 : act.getProgressOffDelay();
+      if (delay <= 0) { postToUIThread(() => act.onProgressPaneToggle(visible)); return; }
+      Task.Delay(TimeSpan.FromMilliseconds(delay)).ContinueWith(_ => { if (version == Volatile.Read(ref progressVersion)) postToUIThread(() => act.onProgressPaneToggle(false)); });
+    }
+    protected override void startIntent(global::android.content.Intent intent) { CurrentActivity?.startActivity(intent); }
+  }
+
+  /// <summary>The platform's application (the Android head) gives access to the running FoodApp.</summary>
+  public interface FoodAppApplication {
+    FoodApp FoodApp { get; }
+  }
+
+  /// <summary>The servlet session: its id and the pending server command.</summary>
+  public class ServletWriter {
+    public string sessionId { get; set; }
+    public object brarivanExecute { get; set; }
+  }
+  /// <summary>The connection to the vendor's server; dismiss cancels what is in flight.</summary>
+  public class ServerConnector {
+    private CancellationTokenSource cts = new CancellationTokenSource();
+    /// <summary>Server calls observe this token; it is cancelled by dismiss.</summary>
+    public CancellationToken Token { get { lock (this) return cts.Token; } }
+    public void dismiss() { CancellationTokenSource old; lock (this) { old = cts; cts = new CancellationTokenSource(); } old.Cancel(); old.Dispose(); }
+  }
+
+  public static class DateTimeHelperClass {
+    /// <summary>Milliseconds since 1970-01-01 UTC.</summary>
+    public static long CurrentUnixTimeMillis() { return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
+  }
+
+  /// <summary>The platform's alert dialog; without one, alerts go to the Forms main page.</summary>
+  public static class DefaultAlertManager {
+    private static global::android.util.IDeferredAlert alert;
+    public static void setDeferredAlert(global::android.util.IDeferredAlert deferredAlert) { alert = deferredAlert; }
+    public static global::android.util.IDeferredAlert getDeferredAlert() { return alert ?? (alert = new FormsAlert()); }
+    private sealed class FormsAlert : global::android.util.IDeferredAlert {
+      public void showAlert(string title, string msg) {
+        global::com.biz.brarivan.app.common.BrarivanApp<global::com.biz.brarivan.cloud.model.FoodAppPresentationModel>.postToUIThread(() => {
+          var page = Xamarin.Forms.Application.Current?.MainPage;
+          if (page != null) page.DisplayAlert(title, msg, "OK");
+          else Console.WriteLine("[alert] " + title + ": " + msg);
+        });
+      }
+    }
+  }
+  /// <summary>The platform's busy overlay; without one, its state is only kept here.</summary>
+  public static class DefaultProgressManager {
+    private static global::android.util.IDeferredProgress progress;
+    public static void setDeferredProgress(global::android.util.IDeferredProgress deferredProgress) { progress = deferredProgress; }
+    public static global::android.util.IDeferredProgress getDeferredProgress() { return progress ?? (progress = new ProgressState()); }
+    private sealed class ProgressState : global::android.util.IDeferredProgress {
+      private volatile bool visible;
+      public bool NetworkActive { get; private set; }
+      public void showProgress() { visible = true; }
+      public void hideProgress() { visible = false; }
+      public bool isVisible() { return visible; }
+      public void showNetworkActivityStatus(bool active) { NetworkActive = active; }
+    }
+  }
+  /// <summary>The platform's resources (strings, metrics, text measuring); used by Context.Resources.</summary>
+  public static class DefaultResources {
+    private static global::android.util.IDeferredResources resources;
+    public static void setDeferredResources(global::android.util.IDeferredResources deferredResources, object options) { resources = deferredResources; }
+    public static global::android.util.IDeferredResources getDeferredResources() { return resources; }
+  }
+  /// <summary>
+  /// The platform's page creator; without one, pages are built the same way: the page type's
+  /// public constructor taking an Intent, the result being an IBrarivanPage.
+  /// </summary>
+  public static class DefaultPageCreationManager {
+    private static global::android.util.IDeferredPageCreator creator;
+    public static void setDeferredPageCreator(global::android.util.IDeferredPageCreator pageCreator) { creator = pageCreator; }
+    public static global::android.util.IDeferredPageCreator getDeferredPageCreator() { return creator ?? (creator = new PageCreator()); }
+    private sealed class PageCreator : global::android.util.IDeferredPageCreator {
+      private object navigationController, navigationView;
+      public global::android.util.IBrarivanPage create(Type page, global::android.content.Intent intent) {
+        var ctor = page?.GetConstructor(new[] { typeof(global::android.content.Intent) });
+        try { return ctor?.Invoke(new object[] { intent }) as global::android.util.IBrarivanPage; }
+        catch (TargetInvocationException e) { DefaultXamarinActivity.getFoodApp()?.handleException(e.InnerException ?? e); return null; }
+      }
+      public object getCurrentViewController() { return (navigationController as Xamarin.Forms.NavigationPage)?.CurrentPage ?? navigationController; }
+      public object getRootViewController() { return (navigationController as Xamarin.Forms.NavigationPage)?.RootPage ?? navigationController; }
+      public void setNavigationPageViewController(object ctrl, object view) { navigationController = ctrl; navigationView = view; }
+    }
+  }
+}

@@ -1,0 +1,74 @@
+// Stand-in for the vendor framework, namespace com.biz.brarivan.cloud.connections: only the members the app calls.
+namespace com.biz.brarivan.cloud.connections
+{
+  // A search model: the rows of one list (List), the parent bean they belong to (Parent) and the selected row.
+  // notifyDataHasChanged tells the observers (DataChanged, PropertyChanged, and subclasses through onDataChanged)
+  // unless NotifyObservers is off; changing the list itself (add/remove/clear) does not notify by itself.
+  public class AbstractDefaultSearchModel<T1,T2> : global::System.ComponentModel.INotifyPropertyChanged {
+    private T1 _selected;
+    public AbstractDefaultSearchModel() { }
+    public AbstractDefaultSearchModel(T2 parent) { Parent = parent; }
+    public event global::System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+    public event global::System.EventHandler DataChanged;
+    public global::com.biz.brarivan.j2pcl.util.J2CList<T1> List { get; } = new global::com.biz.brarivan.j2pcl.util.J2CVector<T1>();
+    public T2 Parent { get; set; }
+    public bool NotifyObservers { get; set; } = true;
+    public bool Empty => List.Count == 0;
+    public int size() => List.Count;
+    public T1 Selected {
+      get => _selected;
+      set {
+        if (global::System.Collections.Generic.EqualityComparer<T1>.Default.Equals(_selected, value)) return;
+        _selected = value;
+        if (NotifyObservers) PropertyChanged?.Invoke(this, new global::System.ComponentModel.PropertyChangedEventArgs(nameof(Selected)));
+      }
+    }
+    // The row of the model equal to the given one (beans compare by their ids), or default.
+    public T1 getItem(T1 item) { int i = getItemPos(item); return i < 0 ? default(T1) : List[i]; }
+    public T1 getItem(int pos) => pos >= 0 && pos < List.Count ? List[pos] : default(T1);
+    public int getItemPos(T1 item) => item == null ? -1 : List.FindIndex(x => x != null && item.Equals(x));
+    // Adds a row; with ifAbsent a row equal to one already listed is not added twice.
+    public void add(T1 item, bool ifAbsent) { if (item != null && (!ifAbsent || getItemPos(item) < 0)) List.Add(item); }
+    public void addAll(global::System.Collections.Generic.IEnumerable<T1> items, object parent, global::System.Collections.Generic.IComparer<T1> order) {
+      if (parent is T2 p) Parent = p;
+      if (items != null) foreach (T1 item in items) add(item, true);
+      if (order != null) List.Sort(order);
+    }
+    public bool remove(T1 item) {
+      int i = getItemPos(item);
+      if (i < 0) return false;
+      List.RemoveAt(i);
+      return true;
+    }
+    public void clear() { List.Clear(); }
+    // Empties the list and makes it the list of another parent.
+    public void clear(T2 parent) { List.Clear(); Parent = parent; }
+    public void notifyDataHasChanged() {
+      if (!NotifyObservers) return;
+      DataChanged?.Invoke(this, global::System.EventArgs.Empty);
+      PropertyChanged?.Invoke(this, new global::System.ComponentModel.PropertyChangedEventArgs(nameof(List)));
+      onDataChanged();
+    }
+    // For subclasses with observers of their own.
+    protected virtual void onDataChanged() { }
+  }
+}
+namespace com.biz.brarivan.cloud.connections
+{
+  // The one HTTP layer of the stand-in: every request to a vendor server (web service, feeds, images, web pages)
+  // goes to the stand-in server, whose base address is a setting (CALLETIA_SERVER_URL) pointed at this machine.
+  // The server host the code names becomes the first path segment, so the stand-in server knows which was meant.
+  public static class ServerHttp {
+    private static readonly global::System.Net.Http.HttpClient client = new global::System.Net.Http.HttpClient();
+    public static string BaseAddress { get; set; } = global::System.Environment.GetEnvironmentVariable("CALLETIA_SERVER_URL") ?? "http://127.0.0.1:8089/";
+    public static global::System.Uri Map(global::System.Uri uri) {
+      if (uri.IsLoopback) return uri;
+      return new global::System.Uri(new global::System.Uri(BaseAddress), uri.Host + uri.PathAndQuery);
+    }
+    public static string GetString(string url) => client.GetStringAsync(Map(new global::System.Uri(url))).GetAwaiter().GetResult();
+    public static string PostForm(string url, global::System.Collections.Generic.IDictionary<string, string> form) {
+      var answer = client.PostAsync(Map(new global::System.Uri(url)), new global::System.Net.Http.FormUrlEncodedContent(form)).GetAwaiter().GetResult();
+      return answer.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+    }
+  }
+}

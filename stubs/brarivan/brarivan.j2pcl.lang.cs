@@ -1,0 +1,88 @@
+// Stand-in for the vendor framework, namespace com.biz.brarivan.j2pcl.lang: only the members the app calls.
+using System;
+using System.Collections.Generic;
+using com.biz.brarivan.android;
+using com.biz.brarivan.cloud.model;
+namespace com.biz.brarivan.j2pcl.lang
+{
+  /// <summary>Java's Thread.sleep.</summary>
+  public static class Thread {
+    public static void sleep(long millis) { System.Threading.Thread.Sleep(TimeSpan.FromMilliseconds(Math.Max(0, millis))); }
+  }
+  /// <summary>Java's Runnable: the app's runnables declare a plain public run(), which implements this.</summary>
+  public interface Runnable {
+    void run();
+  }
+  public interface IPRDXComplainHandler {
+    void OnComplain4PRDX(IList<object> beans, IDataBeanMenuActionHandler handler, IFoodAppMenueAction beanaction);
+  }
+  public interface IAsyncRunnableParameters {
+  }
+  public interface IGUIRunnableParameters {
+  }
+  /// <summary>Statistics of the watched ingredients (ABO): how many products are watched and how many changed.</summary>
+  public class ABOStatistics {
+    public int updatedProductCount { get; set; }
+    public int watchedProductCount { get; set; }
+    public ABOStatistics() { }
+    public ABOStatistics(int updatedProductCount, int watchedProductCount) { this.updatedProductCount = updatedProductCount; this.watchedProductCount = watchedProductCount; }
+    public override bool Equals(object obj) { var o = obj as ABOStatistics; return o != null && o.updatedProductCount == updatedProductCount && o.watchedProductCount == watchedProductCount; }
+    public override int GetHashCode() { return updatedProductCount * 31 + watchedProductCount; }
+  }
+  /// <summary>Statistics of the watched purchase prices (EKS): counts and, per article, the price difference in percent and the current price.</summary>
+  public class EKSStatistics {
+    public int updatedArticleCount { get; set; }
+    public int watchedArticleCount { get; set; }
+    private readonly Dictionary<object, double[]> diffs = new Dictionary<object, double[]>();
+    public EKSStatistics() { }
+    public EKSStatistics(int updatedArticleCount, int watchedArticleCount) { this.updatedArticleCount = updatedArticleCount; this.watchedArticleCount = watchedArticleCount; }
+    /// <summary>Records the difference (percent) and the current price of an article.</summary>
+    public void putDiff4Article(object article, double diffPercent, double ist) { lock (diffs) diffs[article] = new[] { diffPercent, ist }; }
+    public double? getDiff4Article(object article) { lock (diffs) return article != null && diffs.TryGetValue(article, out var d) ? d[0] : (double?)null; }
+    public double? getIst4Diff4Article(object article) { lock (diffs) return article != null && diffs.TryGetValue(article, out var d) ? d[1] : (double?)null; }
+    public override bool Equals(object obj) { var o = obj as EKSStatistics; return o != null && o.updatedArticleCount == updatedArticleCount && o.watchedArticleCount == watchedArticleCount; }
+    public override int GetHashCode() { return updatedArticleCount * 31 + watchedArticleCount; }
+  }
+  /// <summary>A menu action: server event id, descriptor, label (a string resource name or text) and kind.</summary>
+  public class FoodAppMenueAction : IFoodAppMenueAction {
+    public FoodAppMenueAction(int? id, MenuActionDescriptor descriptor, string label) : this(id, descriptor, label, global::com.biz.brarivan.j2pcl.util.MenuActionType.MENUEACTION_ACTION) { }
+    public FoodAppMenueAction(int? id, MenuActionDescriptor descriptor, string label, global::com.biz.brarivan.j2pcl.util.MenuActionType actionType) { Id = id; Descriptor = descriptor; Label = label; ActionType = actionType; }
+    public int? Id { get; set; }
+    public MenuActionDescriptor Descriptor { get; set; }
+    public string Label { get; set; }
+    public global::com.biz.brarivan.j2pcl.util.MenuActionType ActionType { get; set; }
+    public override string ToString() { return Descriptor + ":" + Label; }
+  }
+  public class GenericGUIRunnableParameters : IGUIRunnableParameters {
+    public GenericGUIRunnableParameters(object[] value) { Value = value; }
+    public object[] Value { get; set; }
+  }
+  /// <summary>Runs an action on a worker thread of the app (FoodApp.executeThread).</summary>
+  public static class BrarivanAsyncRunnable {
+    public static void Execute(FoodApp app, Action<IAsyncRunnableParameters> action, IAsyncRunnableParameters parameters = null) {
+      app.executeThread(new ActionRunnable(() => action(parameters)));
+    }
+  }
+  /// <summary>Runs an action on the UI thread (FoodApp.invokeLater).</summary>
+  public static class BrarivanGUIRunnable {
+    public static void Execute(FoodApp app, Action<IGUIRunnableParameters> action, IGUIRunnableParameters parameters = null) {
+      app.invokeLater(new ActionRunnable(() => action(parameters)));
+    }
+  }
+  internal sealed class ActionRunnable : Runnable {
+    private readonly Action _action;
+    public ActionRunnable(Action action) { _action = action; }
+    public void run() { _action(); }
+  }
+  /// <summary>Server event ids (request kinds) of the food app.</summary>
+  public static class ServerEventType4FoodAppConst {
+    public const int EKP_DML = 101;
+    public const int LGP_DML = 102;
+    public const int BSP_DML = 103;
+    public const int PRD7_SEARCH = 201;
+    public const int WST7_R_PLB_INS = 202;
+    public const int REPORT_SERVICE_QUERY_LKDS4LIF = 301;
+    public const int REPORT_SERVICE_QUERY_ABO_STATISTICS = 302;
+    public const int REPORT_SERVICE_QUERY_EKS_STATISTICS = 303;
+  }
+}

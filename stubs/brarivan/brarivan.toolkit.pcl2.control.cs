@@ -1,0 +1,24 @@
+// Stand-in for the vendor framework, namespace com.biz.brarivan.toolkit.pcl2.control: only the members the app calls.
+// 002's MyAndroidApp derives from DefaultFoodApp and returns FoodAppDistributionChannel without importing this
+// namespace: it needs `using com.biz.brarivan.toolkit.pcl2.control;` when 002 is compiled.
+using System;
+
+namespace com.biz.brarivan.toolkit.pcl2.control
+{
+  /// <summary>
+  /// The food app as a platform creates it: onCreate makes it the running app
+  /// (DefaultXamarinActivity.STATIC_FOODAPP_INSTANCE0); the platform supplies its handler, SQLite
+  /// platform, distribution channel and process/thread ids.
+  /// </summary>
+  public class DefaultFoodApp : global::com.biz.brarivan.android.FoodApp {
+    public DefaultFoodApp(string name, bool isMainProcess) : base(name) { IsMainProcess = isMainProcess; }
+    public bool IsMainProcess { get; }
+    public virtual void onCreate() { global::com.biz.brarivan.android.DefaultXamarinActivity.STATIC_FOODAPP_INSTANCE0 = this; }
+    public virtual object getSQLiteIPlatform() { return null; }
+    public virtual FoodAppDistributionChannel getMSDistributionChannel() { return FoodAppDistributionChannel.Development; }
+    public virtual int getCurrentProcessID() { return Environment.ProcessId; }
+    public virtual int getCurrentThreadID() { return Environment.CurrentManagedThreadId; }
+  }
+  /// <summary>How the app was distributed.</summary>
+  public enum FoodAppDistributionChannel { AppStore, Enterprise, Development }
+}
