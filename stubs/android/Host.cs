@@ -205,6 +205,7 @@ namespace AndroidHost
 		/// <summary>Makes the calling thread the UI thread and launches the activity as Android's launcher does.</summary>
 		public static Android.App.Activity Launch(Type activityType)
 		{
+			ResourceTables.Install(activityType.Assembly, Path.Combine(AppContext.BaseDirectory, "Resources"));
 			UiThread.Attach();
 			Android.OS.Looper.PrepareMainLooper((action, ms) => UiThread.PostAt(DateTime.UtcNow.AddMilliseconds(ms), action));
 			var context = Android.App.Application.Context;
@@ -212,6 +213,73 @@ namespace AndroidHost
 			UiThread.Settle();
 			TextHost.Refresh();
 			return activity;
+		}
+	}
+
+	/// <summary>The package installer's part: the app's resource ids (its Resource designer classes) and values (its Resources folder).</summary>
+	public static class ResourceTables
+	{
+		/// <summary>Android resource type names of the designer's nested classes, where they differ.</summary>
+		static readonly Dictionary<string, string> typeNames = new Dictionary<string, string> { ["Dimension"] = "dimen", ["Attribute"] = "attr", ["Boolean"] = "bool" };
+
+		public static void Install(Assembly app, string folder)
+		{
+			foreach (var r in app.GetTypes().Where(t => t.Name == "Resource" && !t.IsNested))
+				foreach (var kind in r.GetNestedTypes())
+				{
+					string type = typeNames.TryGetValue(kind.Name, out var t) ? t : kind.Name.ToLowerInvariant();
+					foreach (var f in kind.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
+						lock (Android.Content.Res.Resources.Identifiers) Android.Content.Res.Resources.Identifiers[(type, f.Name)] = (int)f.GetValue(null);
+				}
+			var values = Path.Combine(folder, "values");
+			if (!Directory.Exists(values)) return;
+			foreach (var file in Directory.GetFiles(values, "*.xml"))
+				foreach (var e in System.Xml.Linq.XDocument.Load(file).Root.Elements())
+				{
+					string name = (string)e.Attribute("name");
+					if (name == null) continue;
+					switch (e.Name.LocalName)
+					{
+						case "string":
+							if (Id("string", name) is int sid) lock (Android.Content.Res.Resources.Strings) Android.Content.Res.Resources.Strings[sid] = Unescape(e.Value);
+							break;
+						case "color":
+							if (Id("color", name) is int cid) lock (Android.Content.Res.Resources.Colors) Android.Content.Res.Resources.Colors[cid] = ParseColor(e.Value.Trim());
+							break;
+						case "dimen":
+							if (Id("dimen", name) is int did) lock (Android.Content.Res.Resources.Dimensions) Android.Content.Res.Resources.Dimensions[did] = ParseDimension(e.Value.Trim());
+							break;
+					}
+				}
+		}
+
+		static int? Id(string type, string name)
+		{
+			lock (Android.Content.Res.Resources.Identifiers) return Android.Content.Res.Resources.Identifiers.TryGetValue((type, name), out var id) ? id : (int?)null;
+		}
+
+		static string Unescape(string v)
+		{
+			if (v.Length >= 2 && v[0] == '"' && v[v.Length - 1] == '"') v = v.Substring(1, v.Length - 2);
+			return v.Replace("\\n", "\n").Replace("\\'", "'").Replace("\\\"", "\"").Replace("\\@", "@");
+		}
+
+		static int ParseColor(string v)
+		{
+			string hex = v.TrimStart('#');
+			if (hex.Length == 3 || hex.Length == 4) hex = string.Concat(hex.Select(c => new string(c, 2)));
+			uint argb = Convert.ToUInt32(hex, 16);
+			if (hex.Length == 6) argb |= 0xFF000000;
+			return unchecked((int)argb);
+		}
+
+		static (float, Android.Util.ComplexUnitType) ParseDimension(string v)
+		{
+			var units = new (string, Android.Util.ComplexUnitType)[] { ("dip", Android.Util.ComplexUnitType.Dip), ("dp", Android.Util.ComplexUnitType.Dip), ("sp", Android.Util.ComplexUnitType.Sp), ("px", Android.Util.ComplexUnitType.Px), ("pt", Android.Util.ComplexUnitType.Pt), ("mm", Android.Util.ComplexUnitType.Mm), ("in", Android.Util.ComplexUnitType.In) };
+			foreach (var (suffix, unit) in units)
+				if (v.EndsWith(suffix, StringComparison.Ordinal))
+					return (float.Parse(v.Substring(0, v.Length - suffix.Length), System.Globalization.CultureInfo.InvariantCulture), unit);
+			return (float.Parse(v, System.Globalization.CultureInfo.InvariantCulture), Android.Util.ComplexUnitType.Px);
 		}
 	}
 

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 using System.Threading.Tasks;
-// IDeferredScanner is declared in com.biz.brarivan.cloud.lists for now; 002 expects it in android.util, where it wins once moved.
-using com.biz.brarivan.cloud.lists;
 
 namespace android.util
 {
@@ -31,6 +29,25 @@ namespace android.util
     void startThreadsNow();
     void executeThread(global::com.biz.brarivan.j2pcl.lang.Runnable runnable);
     void RunOnUIThread(global::com.biz.brarivan.j2pcl.lang.Runnable[] runnables);
+  }
+  public interface IDeferredScanner {
+    bool UseCustomOverlay { set; }
+    string TopText { set; }
+    string BottomText { set; }
+    string CancelButtonText { set; }
+    string FlashButtonText { set; }
+    void AutoFocus();
+    void Torch(bool on);
+    global::System.Threading.Tasks.Task<bool> isCameraAccess();
+    global::System.Threading.Tasks.Task<IScanResult> ScanWithCaptureEngine();
+    void ScanContinuouslyWithCaptureEngine(global::System.Action<IScanResult> scanHandler);
+  }
+  public interface IScanResult {
+    string Text { get; set; }
+  }
+  /// <summary>The platform's view of the active network.</summary>
+  public interface IDeferredConnectivity {
+    global::android.net.NetworkInfo ActiveNetworkInfo { get; }
   }
   public interface IDeferredPreferences {
     IDictionary<string, object> Values { get; }

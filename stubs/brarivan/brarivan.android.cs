@@ -216,7 +216,7 @@ namespace com.biz.brarivan.android
     }
     /// <summary>Whether a network is available (the platform's answer unless set).</summary>
     public bool NetworkConnected {
-      get { if (networkConnected.HasValue) return networkConnected.Value; try { return NetworkInterface.GetIsNetworkAvailable(); } catch { return true; } }
+      get { if (networkConnected.HasValue) return networkConnected.Value; var c = global::com.biz.brarivan.cloud.system.DefaultConnectivityManager.getDeferredConnectivity(); if (c != null) return c.ActiveNetworkInfo?.IsConnected == true; try { return NetworkInterface.GetIsNetworkAvailable(); } catch { return true; } }
       set { networkConnected = value; }
     }
 

@@ -69,11 +69,16 @@ namespace com.biz.brarivan.app.common
     public void removePreference(string key) { lock (prefLock) { if (Prefs.Remove(key)) savePrefs(); } }
 
     // ---- threads ----
-    /// <summary>The platform's handler (worker pool, UI queue, scanner); built once from DeferredPlatformHandlerOverride.</summary>
+    /// <summary>
+    /// The platform's handler (worker pool, UI queue, scanner): DeferredPlatformHandlerOverride is read
+    /// once and its result kept, so the app has one handler (its parked work and scanner live there).
+    /// </summary>
     public global::android.util.IDeferredPlatformHandler DeferredPlatformHandler {
       get {
-        return platformHandler ?? (platformHandler = DeferredPlatformHandlerOverride ?? new global::android.util.LocalPlatformHandler(
-          runRunnable, handleException, postToUIThread, Path.GetDirectoryName(PreferencesFile)));
+        lock (prefLock) {
+          return platformHandler ?? (platformHandler = DeferredPlatformHandlerOverride ?? new global::android.util.LocalPlatformHandler(
+            runRunnable, handleException, postToUIThread, Path.GetDirectoryName(PreferencesFile)));
+        }
       }
     }
     /// <summary>The platform supplies its handler here; without one, work runs on the thread pool and the Forms UI thread.</summary>
@@ -121,6 +126,41 @@ namespace com.biz.brarivan.app.common
     /// <summary>Starts an intent through the current activity.</summary>
     protected abstract void startIntent(global::android.content.Intent intent);
 
+  }
+  /// <summary>Preference values that log each add, replace and remove, so a commit writes only what changed.</summary>
+  public class PrefDictionary : IDictionary<string, object> {
+    public enum CollectionChange { ItemAdd, ItemReplace, ItemRemove }
+    public sealed class PrefDictionaryChangedEventArgs : EventArgs {
+      public PrefDictionaryChangedEventArgs(CollectionChange change, string key) { CollectionChange = change; Key = key; }
+      public CollectionChange CollectionChange { get; }
+      public string Key { get; }
+    }
+    private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+    private readonly global::com.biz.brarivan.j2pcl.util.J2CVector<PrefDictionaryChangedEventArgs> changeLog = new global::com.biz.brarivan.j2pcl.util.J2CVector<PrefDictionaryChangedEventArgs>();
+    public PrefDictionary() { }
+    /// <summary>Starts with the stored values; they are not logged as changes.</summary>
+    public PrefDictionary(IEnumerable<KeyValuePair<string, object>> stored) { if (stored != null) foreach (var e in stored) values[e.Key] = e.Value; }
+    /// <summary>The changes since the last commit cleared the log.</summary>
+    public global::com.biz.brarivan.j2pcl.util.J2CVector<PrefDictionaryChangedEventArgs> getChangeLog() { return changeLog; }
+    public object this[string key] {
+      get { return values[key]; }
+      set { bool had = values.ContainsKey(key); values[key] = value; changeLog.Add(new PrefDictionaryChangedEventArgs(had ? CollectionChange.ItemReplace : CollectionChange.ItemAdd, key)); }
+    }
+    public void Add(string key, object value) { values.Add(key, value); changeLog.Add(new PrefDictionaryChangedEventArgs(CollectionChange.ItemAdd, key)); }
+    public bool Remove(string key) { if (!values.Remove(key)) return false; changeLog.Add(new PrefDictionaryChangedEventArgs(CollectionChange.ItemRemove, key)); return true; }
+    public void Clear() { foreach (var k in new List<string>(values.Keys)) Remove(k); }
+    public bool ContainsKey(string key) { return values.ContainsKey(key); }
+    public bool TryGetValue(string key, out object value) { return values.TryGetValue(key, out value); }
+    public ICollection<string> Keys { get { return values.Keys; } }
+    public ICollection<object> Values { get { return values.Values; } }
+    public int Count { get { return values.Count; } }
+    public bool IsReadOnly { get { return false; } }
+    public void Add(KeyValuePair<string, object> item) { Add(item.Key, item.Value); }
+    public bool Contains(KeyValuePair<string, object> item) { return ((ICollection<KeyValuePair<string, object>>)values).Contains(item); }
+    public void CopyTo(KeyValuePair<string, object>[] array, int index) { ((ICollection<KeyValuePair<string, object>>)values).CopyTo(array, index); }
+    public bool Remove(KeyValuePair<string, object> item) { return Contains(item) && Remove(item.Key); }
+    public IEnumerator<KeyValuePair<string, object>> GetEnumerator() { return values.GetEnumerator(); }
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return values.GetEnumerator(); }
   }
   // BrarivanArticleDetail4EKS is an app-compiled BrarivanArticleDetail (004_calletiashared/src/BrarivanArticleDetail4EKS.cs).
 }

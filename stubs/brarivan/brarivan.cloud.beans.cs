@@ -30,7 +30,7 @@ namespace com.biz.brarivan.cloud.beans
   /// certifications, units, diet types and user specific infos. Each child element of PRD becomes an attribute object whose
   /// fields are taken from the XML attributes of the same name (the element text gives Value).
   /// </summary>
-  public class PRD {
+  public class PRD : global::com.biz.brarivan.cloud.beans.BrarivanArticle {
     public class PRDAttribute {
       public PRDAttribute() { }
       public string Value { get; set; }
@@ -110,14 +110,14 @@ namespace com.biz.brarivan.cloud.beans
       foreach (var e in ELEMENTS.Values) if (!_lists.ContainsKey(e.Item1)) _lists[e.Item1] = new J2CVector<PRDAttribute>();
       if (parseNow) parse();
     }
-    public string id { get; private set; }
+    public new string id { get; private set; }
     public string PRDX { get; private set; }
     public BigDecimal ERZ_ID { get { parse(); return _erzId; } set { parse(); _erzId = value; } }
     public string ERZ_NAME { get { parse(); return _erzName; } set { parse(); _erzName = value; } }
     public BigDecimal LIF_ID { get { parse(); return _lifId; } set { parse(); _lifId = value; } }
-    public string PicIdStr { get { parse(); return _picId; } set { parse(); _picId = value; } }
-    public string ErzIdStr { get { return BeanKey.Str(ERZ_ID); } }
-    public string LifIdStr { get { return BeanKey.Str(LIF_ID); } }
+    public new string PicIdStr { get { parse(); return _picId; } set { parse(); _picId = value; } }
+    public override string ErzIdStr { get { return BeanKey.Str(ERZ_ID); } }
+    public override string LifIdStr { get { return BeanKey.Str(LIF_ID); } }
     public J2CList<PRDAttribute> Allergens { get { return list("Allergens"); } }
     public J2CList<PRDAttribute> AlbaAllergens { get { return list("AlbaAllergens"); } }
     public J2CList<PRDAttribute> Additives { get { return list("Additives"); } }
@@ -194,15 +194,18 @@ namespace com.biz.brarivan.cloud.beans
   /// </summary>
   public class BrarivanArticle : global::com.biz.brarivan.cloud.model.SelectableDataBean, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf {
     private readonly HashSet<int> _complained = new HashSet<int>();
-    private WST _wst0; private PRD _prd0; private ABO _abo0; private BSP4MNC _bsp0;
+    private WST _wst0; private PRD _prd0; private ABO _abo0; private BSP4MNC _bsp0; private EKP _ekp0; private LGP _lgp0;
     private string _name, _picIdStr; private double? _prse;
     public BigDecimal id { get; set; }
     public virtual string Name { get { return _name ?? (OtherWST != null ? OtherWST.Name : null); } set { _name = value; } }
     /// <summary>The catalogue article: the bean itself for a WST, else the WST it refers to.</summary>
     public virtual WST WST0 { get { return _wst0 ?? (this as WST); } set { _wst0 = value; } }
-    public virtual PRD PRD0 { get { return _prd0 ?? (OtherWST != null ? OtherWST.PRD0 : null); } set { _prd0 = value; } }
+    public virtual PRD PRD0 { get { return _prd0 ?? (OtherWST != null ? OtherWST.PRD0 : this as PRD); } set { _prd0 = value; } }
     public virtual ABO ABO0 { get { return _abo0 ?? (this as ABO); } set { _abo0 = value; } }
     public virtual BSP4MNC BSP0 { get { return _bsp0 ?? (this as BSP4MNC); } set { _bsp0 = value; } }
+    /// <summary>The shopping-list position (EKP) / storage position (LGP): the bean itself, else the one it refers to.</summary>
+    public virtual EKP EKP0 { get { return _ekp0 ?? (this as EKP); } set { _ekp0 = value; } }
+    public virtual LGP LGP0 { get { return _lgp0 ?? (this as LGP); } set { _lgp0 = value; } }
     public string PicIdStr { get { return _picIdStr ?? (OtherWST != null ? OtherWST.PicIdStr : (PRD0 != null ? PRD0.PicIdStr : null)); } set { _picIdStr = value; } }
     /// <summary>Price of the order unit.</summary>
     public double? PRSE { get { return _prse ?? (OtherWST != null ? OtherWST.PRSE : null); } set { _prse = value; } }
@@ -217,7 +220,6 @@ namespace com.biz.brarivan.cloud.beans
     /// <summary>Quantity of the position.</summary>
     public int PosME { get; set; }
     public bool IsPosME { get { return PosME > 0; } }
-    public bool RemarkOrHeader { get; set; }
     public bool IsZoom { get; set; }
     public bool IsUnavailable { get; set; }
     public bool IsDeleted { get; set; }
@@ -381,6 +383,11 @@ namespace com.biz.brarivan.cloud.beans
     public override bool Equals(object obj) { var o = obj as EKL; return BeanKey.Equal(this, id, obj, o == null ? null : o.id); }
     public override int GetHashCode() { return BeanKey.Hash(this, id); }
     public override string ToString() { return Name ?? ""; }
+  }
+  // A new shopping list made after a prototype (or as a copy of a list), handed to OnDataBeanMenuAction.
+  public class EKLNew : global::com.biz.brarivan.cloud.beans.EKL {
+    public EKLNew(global::com.biz.brarivan.cloud.beans.EKL prototype) { Prototype = prototype; }
+    public global::com.biz.brarivan.cloud.beans.EKL Prototype { get; }
   }
   /// <summary>Basket (Bestellung) of a supplier and customer number; the second row line is its sum.</summary>
   public class BST : global::com.biz.brarivan.cloud.model.SelectableDataBean, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf {

@@ -70,5 +70,10 @@ namespace com.biz.brarivan.cloud.connections
       var answer = client.PostAsync(Map(new global::System.Uri(url)), new global::System.Net.Http.FormUrlEncodedContent(form)).GetAwaiter().GetResult();
       return answer.Content.ReadAsStringAsync().GetAwaiter().GetResult();
     }
+    // Added for the web-service client (brarivan.cloud.ws.cs): posts a JSON text, returns the answer's body whatever its status.
+    public static string PostJson(string url, string json) {
+      var answer = client.PostAsync(Map(new global::System.Uri(url)), new global::System.Net.Http.StringContent(json, global::System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
+      return answer.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+    }
   }
 }

@@ -28,35 +28,16 @@ namespace com.biz.brarivan.cloud.lists
       this.wstid = id == null ? null : id.ToString();
     }
   }
+  /// <summary>A list that loads further items on demand (paging).</summary>
+  public interface ISupportIncrementalLoading {
+    bool HasMoreItems { get; }
+    global::System.Threading.Tasks.Task<uint> LoadMoreItemsAsync(uint count);
+  }
   public interface IContinousScanHandler {
     void OnScanResult(string barcode);
-  }
-  public interface IDeferredScanner {
-    bool UseCustomOverlay { set; }
-    string TopText { set; }
-    string BottomText { set; }
-    string CancelButtonText { set; }
-    string FlashButtonText { set; }
-    void AutoFocus();
-    void Torch(bool on);
-    global::System.Threading.Tasks.Task<bool> isCameraAccess();
-    global::System.Threading.Tasks.Task<IScanResult> ScanWithCaptureEngine();
-    void ScanContinuouslyWithCaptureEngine(global::System.Action<IScanResult> scanHandler);
   }
   public class GenericAsyncRunnableParameters : global::com.biz.brarivan.j2pcl.lang.IAsyncRunnableParameters {
     public GenericAsyncRunnableParameters(object[] value) { Value = value; }
     public object[] Value { get; set; }
-  }
-  public interface IScanResult {
-    string Text { get; set; }
-  }
-  // Where a menu of data-bean actions is asked for.
-  public sealed class DataBeanMenuActionEvent {
-    public static readonly DataBeanMenuActionEvent CONTEXT_ROW = new DataBeanMenuActionEvent("CONTEXT_ROW");
-    public static readonly DataBeanMenuActionEvent OnRowMenu = new DataBeanMenuActionEvent("OnRowMenu");
-    public static readonly DataBeanMenuActionEvent DBMAE_00_LIST_ROW = new DataBeanMenuActionEvent("DBMAE_00_LIST_ROW");
-    public string Name { get; }
-    private DataBeanMenuActionEvent(string name) { Name = name; }
-    public override string ToString() => Name;
   }
 }

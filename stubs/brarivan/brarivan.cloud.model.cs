@@ -342,13 +342,43 @@ namespace com.biz.brarivan.cloud.model
         + "&w=" + width + "&h=" + height + "&pic={0}&erz={1}&lif={2}&tmd={3}&usr={4}";
     }
   }
+  // Where a menu of data-bean actions is asked for.
+  public sealed class DataBeanMenuActionEvent {
+    public static readonly DataBeanMenuActionEvent CONTEXT_ROW = new DataBeanMenuActionEvent("CONTEXT_ROW");
+    public static readonly DataBeanMenuActionEvent OnRowMenu = new DataBeanMenuActionEvent("OnRowMenu");
+    public static readonly DataBeanMenuActionEvent DBMAE_00_LIST_ROW = new DataBeanMenuActionEvent("DBMAE_00_LIST_ROW");
+    public string Name { get; }
+    private DataBeanMenuActionEvent(string name) { Name = name; }
+    public override string ToString() => Name;
+  }
   public interface BrarivanDataBeanIf {
   }
   public interface IDataBeanMenuActionHandler {
-    J2CList<IFoodAppMenueAction> getDataBeanMenuActions(BrarivanDataBeanIf source, global::com.biz.brarivan.cloud.lists.DataBeanMenuActionEvent eventsource);
+    J2CList<IFoodAppMenueAction> getDataBeanMenuActions(BrarivanDataBeanIf source, DataBeanMenuActionEvent eventsource);
     void OnDataBeanMenuAction(BrarivanDataBeanIf masterBean, BrarivanDataBeanIf childBean, IFoodAppMenueAction action);
     bool getDataBeanChangedPositions(BrarivanDataBeanIf bean, out int oldpos, out int newpos);
     bool getDataBeanModifications(BrarivanDataBeanIf bean, out J2CList<IFoodAppMenueAction> actions, out J2CList<BrarivanDataBeanIf> versions);
+  }
+  /// <summary>A menu action: server event id, descriptor, label (a string resource name or text) and kind.</summary>
+  public class FoodAppMenueAction : IFoodAppMenueAction {
+    public FoodAppMenueAction(int? id, MenuActionDescriptor descriptor, string label) : this(id, descriptor, label, global::com.biz.brarivan.j2pcl.util.MenuActionType.MENUEACTION_ACTION) { }
+    public FoodAppMenueAction(int? id, MenuActionDescriptor descriptor, string label, global::com.biz.brarivan.j2pcl.util.MenuActionType actionType) { Id = id; Descriptor = descriptor; Label = label; ActionType = actionType; }
+    public int? Id { get; set; }
+    public MenuActionDescriptor Descriptor { get; set; }
+    public string Label { get; set; }
+    public global::com.biz.brarivan.j2pcl.util.MenuActionType ActionType { get; set; }
+    public override string ToString() { return Descriptor + ":" + Label; }
+  }
+  /// <summary>Server event ids (request kinds) of the food app.</summary>
+  public static class ServerEventType4FoodAppConst {
+    public const int EKP_DML = 101;
+    public const int LGP_DML = 102;
+    public const int BSP_DML = 103;
+    public const int PRD7_SEARCH = 201;
+    public const int WST7_R_PLB_INS = 202;
+    public const int REPORT_SERVICE_QUERY_LKDS4LIF = 301;
+    public const int REPORT_SERVICE_QUERY_ABO_STATISTICS = 302;
+    public const int REPORT_SERVICE_QUERY_EKS_STATISTICS = 303;
   }
   public interface IFoodAppMenueAction {
     int? Id { get; }
@@ -371,6 +401,8 @@ namespace com.biz.brarivan.cloud.model
   }
   /// <summary>Base of the beans a list can select; subclasses supply their row labels and icon.</summary>
   public class SelectableDataBean : BrarivanDataBeanIf {
+    /// <summary>The row is a remark or header line, not an item.</summary>
+    public bool RemarkOrHeader { get; set; }
     public virtual string getPrimarySelectionLabel(FoodApp app) { return ToString(); }
     public virtual string getSecondarySelectionLabel(FoodApp app) { return ""; }
     /// <summary>The app drawable id of the row icon; 0 for none.</summary>

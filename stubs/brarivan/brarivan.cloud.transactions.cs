@@ -109,7 +109,7 @@ namespace com.biz.brarivan.cloud.transactions
     }
     // The actions a row offers: those registered for it (MenuActions), in order.
     public Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>> MenuActions { get; } = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>>();
-    public Util.J2CList<Model.IFoodAppMenueAction> getDataBeanMenuActions(Model.BrarivanDataBeanIf bean, Lists.DataBeanMenuActionEvent eventsource) {
+    public Util.J2CList<Model.IFoodAppMenueAction> getDataBeanMenuActions(Model.BrarivanDataBeanIf bean, Model.DataBeanMenuActionEvent eventsource) {
       Util.J2CList<Model.IFoodAppMenueAction> l = new Util.J2CVector<Model.IFoodAppMenueAction>();
       Util.J2CList<Model.IFoodAppMenueAction> offered;
       if (bean != null && MenuActions.TryGetValue(bean, out offered)) l.AddRange(offered);
@@ -308,23 +308,18 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  // A new shopping list made after a prototype (or as a copy of a list), handed to OnDataBeanMenuAction.
-  public class EKLNew : global::com.biz.brarivan.cloud.beans.EKL {
-    public EKLNew(global::com.biz.brarivan.cloud.beans.EKL prototype) { Prototype = prototype; }
-    public global::com.biz.brarivan.cloud.beans.EKL Prototype { get; }
-  }
 
   public class EKLEditTransaction : global::com.biz.brarivan.cloud.transactions.EditSelectableTransaction<global::com.biz.brarivan.cloud.beans.EKL,global::com.biz.brarivan.cloud.beans.LIF,global::com.biz.brarivan.cloud.beans.EKP> {
     public EKLEditTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
     // The action that creates a shopping list, and the list a new one starts from.
-    public Model.IFoodAppMenueAction EKLNEWACTION { get; } = new Lang.FoodAppMenueAction(null, Model.MenuActionDescriptor.Add, "EKLNEW");
+    public Model.IFoodAppMenueAction EKLNEWACTION { get; } = new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.Add, "EKLNEW");
     public Beans.EKL EKLNewPrototyp => new Beans.EKL();
     public void SetBaseModel(Lists.EKLSearchModel model) => base.SetBaseModel(model);
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) => details.OnDataBeanMenuAction(master, child, action);
     protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
-      EKLNew created = master as EKLNew ?? child as EKLNew;
+      Beans.EKLNew created = master as Beans.EKLNew ?? child as Beans.EKLNew;
       if (created == null) return false;
       addSelectable(created);
       ObservedSelectableSelected = created;

@@ -43,16 +43,6 @@ namespace com.biz.brarivan.j2pcl.lang
     public override bool Equals(object obj) { var o = obj as EKSStatistics; return o != null && o.updatedArticleCount == updatedArticleCount && o.watchedArticleCount == watchedArticleCount; }
     public override int GetHashCode() { return updatedArticleCount * 31 + watchedArticleCount; }
   }
-  /// <summary>A menu action: server event id, descriptor, label (a string resource name or text) and kind.</summary>
-  public class FoodAppMenueAction : IFoodAppMenueAction {
-    public FoodAppMenueAction(int? id, MenuActionDescriptor descriptor, string label) : this(id, descriptor, label, global::com.biz.brarivan.j2pcl.util.MenuActionType.MENUEACTION_ACTION) { }
-    public FoodAppMenueAction(int? id, MenuActionDescriptor descriptor, string label, global::com.biz.brarivan.j2pcl.util.MenuActionType actionType) { Id = id; Descriptor = descriptor; Label = label; ActionType = actionType; }
-    public int? Id { get; set; }
-    public MenuActionDescriptor Descriptor { get; set; }
-    public string Label { get; set; }
-    public global::com.biz.brarivan.j2pcl.util.MenuActionType ActionType { get; set; }
-    public override string ToString() { return Descriptor + ":" + Label; }
-  }
   public class GenericGUIRunnableParameters : IGUIRunnableParameters {
     public GenericGUIRunnableParameters(object[] value) { Value = value; }
     public object[] Value { get; set; }
@@ -73,16 +63,5 @@ namespace com.biz.brarivan.j2pcl.lang
     private readonly Action _action;
     public ActionRunnable(Action action) { _action = action; }
     public void run() { _action(); }
-  }
-  /// <summary>Server event ids (request kinds) of the food app.</summary>
-  public static class ServerEventType4FoodAppConst {
-    public const int EKP_DML = 101;
-    public const int LGP_DML = 102;
-    public const int BSP_DML = 103;
-    public const int PRD7_SEARCH = 201;
-    public const int WST7_R_PLB_INS = 202;
-    public const int REPORT_SERVICE_QUERY_LKDS4LIF = 301;
-    public const int REPORT_SERVICE_QUERY_ABO_STATISTICS = 302;
-    public const int REPORT_SERVICE_QUERY_EKS_STATISTICS = 303;
   }
 }

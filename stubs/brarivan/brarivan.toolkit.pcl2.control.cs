@@ -1,6 +1,4 @@
 // Stand-in for the vendor framework, namespace com.biz.brarivan.toolkit.pcl2.control: only the members the app calls.
-// 002's MyAndroidApp derives from DefaultFoodApp and returns FoodAppDistributionChannel without importing this
-// namespace: it needs `using com.biz.brarivan.toolkit.pcl2.control;` when 002 is compiled.
 using System;
 
 namespace com.biz.brarivan.toolkit.pcl2.control
@@ -8,7 +6,8 @@ namespace com.biz.brarivan.toolkit.pcl2.control
   /// <summary>
   /// The food app as a platform creates it: onCreate makes it the running app
   /// (DefaultXamarinActivity.STATIC_FOODAPP_INSTANCE0); the platform supplies its handler, SQLite
-  /// platform, distribution channel and process/thread ids.
+  /// platform, distribution channel and process/thread ids. The handler (DeferredPlatformHandlerOverride)
+  /// is read once and kept by BrarivanApp.DeferredPlatformHandler, which executeThread and invokeLater use.
   /// </summary>
   public class DefaultFoodApp : global::com.biz.brarivan.android.FoodApp {
     public DefaultFoodApp(string name, bool isMainProcess) : base(name) { IsMainProcess = isMainProcess; }

@@ -18,7 +18,7 @@ namespace calletia.Droid
 			}
 		}
 		
-		public class Drawable
+		public partial class Drawable
 		{
 			
 			// aapt resource value: 0x7f020000
@@ -916,7 +916,7 @@ namespace calletia.Droid
 			}
 		}
 		
-		public class Id
+		public partial class Id
 		{
 			
 			// aapt resource value: 0x7f0b00af

@@ -9,7 +9,7 @@ namespace calletia.Droid
 	{
 		
 		 
-		public class Color
+		public partial class Color
 		{
 			
 			// aapt resource value: 0x7f0c007b

@@ -14,7 +14,6 @@ using Android.Widget;
 using Android.Util;
 using Android.Support.V7.Widget;
 using Android.Webkit;
-using Android.Views.InputMethods;
 using Android.Content.Res;
 using Android.Runtime;
 
@@ -209,13 +208,13 @@ namespace calletia.android
 				cellid = typeof(BrarivanArticleDetailSectionHeaderCell);
 				converterparam = nameof(WST7Details.SECTIONHEADER);
 				break;
-			case WST7Details.COMPACT_HEADER:
+			case WST7Details.WST7_DETAILS_COMPACT_HEADER:
 				cellid = typeof(BrarivanArticleDetailWST7CompactHeaderCell);
-				converterparam = nameof (WST7Details.COMPACT_HEADER);
+				converterparam = nameof (WST7Details.WST7_DETAILS_COMPACT_HEADER);
 				break;
-			case WST7Details.COMPACT_ROW:
+			case WST7Details.WST7_DETAILS_COMPACT_ROW:
 				cellid = typeof(BrarivanArticleWST7CompactRowTableCell);
-				converterparam = nameof (WST7Details.COMPACT_ROW);
+				converterparam = nameof (WST7Details.WST7_DETAILS_COMPACT_ROW);
 				break;
 			case WST7Details.NUTSLIST_Q:
 			case WST7Details.NUTSLIST_CSP:
@@ -231,9 +230,9 @@ namespace calletia.android
 				cellid = typeof(BrarivanArticleDetailWST7PRSEBigCell);
 				converterparam = nameof (WST7Details.PRSE_BIG);
 				break;
-			case WST7Details.EKSTABLE:
+			case WST7Details.WST7_DETAIL_EKSTABLE:
 				cellid = typeof(BrarivanArticleWST7DetailsEKSTableCell);
-				converterparam = nameof (WST7Details.EKSTABLE);
+				converterparam = nameof (WST7Details.WST7_DETAIL_EKSTABLE);
 				break;
 			// Here converterparam stays null, so the converter receives no parameter.
 			case WST7Details.SIDEBAR:
@@ -241,7 +240,7 @@ namespace calletia.android
 				cellid = typeof(BrarivanArticleSideBarCell);
 				break;
 				
-			case WST7Details.COPYRIGHT:
+			case WST7Details.REPORT_COPYRIGHT:
 				cellid = typeof(BrarivanArticleDetailCopyrightCell);
 				break;
 				
@@ -358,10 +357,10 @@ namespace calletia.android
 				cellid = typeof(BrarivanArticlePRDDetailsGeneralInformationTableCell);
 				converterparam = nameof (PRDXDetails.UNITTYPE_PALETTE);
 				break;
-			case PRDXDetails.COPYRIGHT:
+			case PRDXDetails.PRINS_COPYRIGHT:
 				cellid = typeof(BrarivanArticleDetailCopyrightCell);
 				break;
-			case PRDXDetails.SPECIALACTIONS:
+			case PRDXDetails.PRDDetailsSpecialActions:
 				cellid = typeof(BrarivanArticlePRDSpecialActionsCell);
 				break;
 			default:

@@ -3,28 +3,18 @@ using System.Text;
 
 using UniversalImageLoader.Core;
 using Xamarin.Forms;
-using Square.Timesquare;
 using Android.Support.V7.Widget;
-using Android.Support.V7.Widget.Helper;
 using Android.Views;
 using Android.Graphics;
 using Android.Util;
-using UniversalImageLoader.Core.Listener;
 using Android.Widget;
 using Xamarin.Forms.Platform.Android;
 using com.biz.brarivan.j2pcl.util;
 
 using calletia.shared;
-using calletia.shared.SavedSearches;
-using calletia.shared.searchFilter;
-using calletia.shared.Calendar;
-using com.biz.brarivan.cloud.ws.mig;
 using com.biz.brarivan.cloud.beans;
-using com.biz.brarivan.cloud.beans.PRD;
+using static com.biz.brarivan.cloud.beans.PRD;
 
-using calletia.shared.Base;
-using calletia.shared.AvailableTabs;
-using calletia.shared.Favourites;
 
 namespace calletia.android
 {

@@ -12,14 +12,13 @@ using System;
 using calletia.shared;
 using calletia.android;
 using Java.Util;
-using Java.Text;
 using Xamarin.Forms;
 
 using Android.App;
-using calletia.dpl;
 
 using View = Android.Views.View;
 using Button = Android.Widget.Button;
+using calletia.Droid;
 
 namespace calletia.android
 {
@@ -252,11 +251,11 @@ namespace calletia.android
 				// passed to the app's handler rather than thrown into the click dispatch.
 				try {
 					switch (((PRDXSpecialActions)_outer.CurrentDetail).ActionType) {
-					case PRDXSpecialActions.SpecialActionType.SHOWBRANDING:
+					case PRDXSpecialActions.SpecialActionType.BRANDSHOP:
 						_outer.CurrentDetail.DataBeanContext.OnDataBeanMenuAction(((PRDXSpecialActions)_outer.CurrentDetail).ArticleBean, null, new FoodAppMenueAction (ServerEventType4FoodAppConst.PRD7_SEARCH,
 					                                            MenuActionDescriptor.SHOWBRANDING, DefaultXamarinActivity.getFoodApp ().Resources.getString ("action_menu_show_brandshop_special")));
 						break;
-					case PRDXSpecialActions.SpecialActionType.COMPLAIN:
+					case PRDXSpecialActions.SpecialActionType.PRDXCOMPLAIN:
 						_outer.CurrentDetail.DataBeanContext.OnDataBeanMenuAction (((PRDXSpecialActions)_outer.CurrentDetail).ArticleBean, null, new FoodAppMenueAction (ServerEventType4FoodAppConst.WST7_R_PLB_INS,
 						                                                                                                                                              MenuActionDescriptor.SELLYDOCCOMPLAIN, DefaultXamarinActivity.getFoodApp ().Resources.getString ("action_menu_plb_ins_complain_menutxt")));
 						break;
@@ -283,13 +282,13 @@ namespace calletia.android
 					return;
 				}
 				switch (((PRDXSpecialActions)CurrentDetail).ActionType) {
-				case PRDXSpecialActions.SpecialActionType.SHOWBRANDING:
+				case PRDXSpecialActions.SpecialActionType.BRANDSHOP:
 					// The "{0}" placeholder in the resource text is replaced with ERZ_NAME. If
 					// ArticleBean or PRD0 is null, the NullReferenceException lands in the catch
 					// below, and the text stays unchanged.
 					complainButton.Text = DefaultXamarinActivity.getFoodApp ().Resources.getString ("action_menu_show_brandshop_special").Replace ("{0}", ((PRDXSpecialActions)CurrentDetail).ArticleBean.PRD0.ERZ_NAME);
 					break;
-				case PRDXSpecialActions.SpecialActionType.COMPLAIN:
+				case PRDXSpecialActions.SpecialActionType.PRDXCOMPLAIN:
 					complainButton.Text = DefaultXamarinActivity.getFoodApp ().Resources.getString ("action_menu_plb_ins_complain_special");
 					break;
 				}

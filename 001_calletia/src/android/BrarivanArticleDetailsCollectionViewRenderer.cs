@@ -15,6 +15,7 @@ using calletia.shared;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Object = Java.Lang.Object;
+using calletia.Droid;
 
 namespace calletia.android
 {
@@ -119,13 +120,13 @@ namespace calletia.android
 
                 // Only the first entry of Items drives the grid. Its MAXCOLSPAN is the column
                 // count and it is the adapter's data, so Items must hold at least one collection.
-                StaggeredGridLayoutManager mStaggeredGridLayoutManager = new StaggeredGridLayoutManager (e.NewElement.Items[0].MAXCOLSPAN, StaggeredGridLayoutManager.Vertical);
+                StaggeredGridLayoutManager mStaggeredGridLayoutManager = new StaggeredGridLayoutManager (((ObservedBrarivanArticleDetailsCollection)e.NewElement.Items[0]).MAXCOLSPAN, StaggeredGridLayoutManager.Vertical);
 
                 collectionView.HasFixedSize = true;
                 collectionView.SetLayoutManager(mStaggeredGridLayoutManager);
                 collectionView.SetAdapter(new BrarivanArticleDetailsRecyclerViewAdapter(e.NewElement.Items[0], Context));
 
-                collection = e.NewElement.Items[0];
+                collection = (ObservedBrarivanArticleDetailsCollection)e.NewElement.Items[0];
                 collection.CollectionChanged += OnDetailsChanged;
 
                 // The touch listener is added only on API level 16 or lower.
@@ -185,9 +186,9 @@ namespace calletia.android
 
                     // SpanCount is set only when it differs, so an unchanged width causes no
                     // relayout.
-                    if (((StaggeredGridLayoutManager)(collectionView.GetLayoutManager())).SpanCount != Element.Items[0].MAXCOLSPAN)
+                    if (((StaggeredGridLayoutManager)(collectionView.GetLayoutManager())).SpanCount != ((ObservedBrarivanArticleDetailsCollection)Element.Items[0]).MAXCOLSPAN)
                     {
-                        ((StaggeredGridLayoutManager)(collectionView.GetLayoutManager())).SpanCount = (Element.Items[0].MAXCOLSPAN);
+                        ((StaggeredGridLayoutManager)(collectionView.GetLayoutManager())).SpanCount = (((ObservedBrarivanArticleDetailsCollection)Element.Items[0]).MAXCOLSPAN);
                     }
 
                 }

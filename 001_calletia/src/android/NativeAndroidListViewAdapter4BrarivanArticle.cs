@@ -10,13 +10,11 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Support.V4.Content;
-using Android.Support.V4.View;
 using Android.Util;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
 using com.biz.brarivan.android;
-using com.biz.brarivan.app.basic;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.app;
 using com.biz.brarivan.cloud.beans;
@@ -24,13 +22,12 @@ using com.biz.brarivan.cloud.lists;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.j2pcl.lang;
 using com.biz.brarivan.j2pcl.util;
-using com.biz.brarivan.j2pcl.view;
 using FortySevenDeg.SwipeListView;
-using Square.TimesSquare.Library.View;
 using calletia.forms;
 using calletia.shared;
 using UniversalImageLoader.Core;
 using UniversalImageLoader.Core.Display;
+using calletia.Droid;
 
 namespace calletia.android
 {
@@ -1190,8 +1187,8 @@ namespace calletia.android
                 // -1 is OK, which saves the text and fires the action. -3 clears the field and
                 // leaves the dialog open. -2 is Cancel, which only dismisses.
                 if (-1 == which) {
-                    ((BSP) rowaction.bean).BSPTInfoValue = input.Text;
-                    _outer._dataBeanContext.OnDataBeanMenuAction(rowaction.bean, (BSP) rowaction.bean, rowaction.action);
+                    ((BSP)(object) rowaction.bean).BSPTInfoValue = input.Text;
+                    _outer._dataBeanContext.OnDataBeanMenuAction(rowaction.bean, (BSP)(object) rowaction.bean, rowaction.action);
                 } else if (-3 == which) {
                     input.Text = "";
                     return;
@@ -1208,8 +1205,8 @@ namespace calletia.android
             
             var input = layout.FindViewById<EditText>(Resource.Id.bsptinfo);
             input.Hint = foodApp.Resources.getString("action_edit1_bsptinfo_hint");
-            if (((BSP) rowaction.bean).BSPTInfoValue != null) {
-                input.Text = ((BSP) rowaction.bean).BSPTInfoValue;
+            if (((BSP)(object) rowaction.bean).BSPTInfoValue != null) {
+                input.Text = ((BSP)(object) rowaction.bean).BSPTInfoValue;
             }
             
             alert.SetView(layout);

@@ -21,7 +21,6 @@ using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.toolkit.pcl;
 using com.biz.brarivan.j2pcl.lang;
 using com.biz.brarivan.j2pcl.util;
-using com.biz.brarivan.cloud.ex;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.app;
 
@@ -32,9 +31,8 @@ using com.biz.brarivan.app.common;
 
 using android.os;
 using Android.Runtime;
-using Android.Text.Method;
-using Android.Text.Style;
 using Android.Support.V7.Widget;
+using calletia.Droid;
 
 namespace calletia.android
 {
@@ -351,7 +349,7 @@ public class NativeAndroidListViewAdapter4Selectable<T> : BaseAdapter<Selectable
             {
                 // WGR rows read their secondary label from the observed channel and subscribe to
                 // its changes, so that the row refreshes when the count updates.
-                handleWGRFetchCount((WGR)item, viewholder.tv2);
+                handleWGRFetchCount((WGR)(object)item, viewholder.tv2);
             }
         }
         if (viewholder.iv1 != null)
@@ -421,7 +419,7 @@ public class NativeAndroidListViewAdapter4Selectable<T> : BaseAdapter<Selectable
             setupRowActions(item, view, viewholder.wst7BSPME, position);
 
             J2CList<IFoodAppMenueAction> outActions;
-	        J2CList<BrarivanDataBeanIf> outVersions;
+	        J2CList<BrarivanDataBeanIf> outVersions = null;
 	        bool hasModifications = _dataBeanContext != null ? _dataBeanContext.getDataBeanModifications(item, out outActions, out outVersions) : false;
 
             if (viewholder.tv1 != null)
@@ -582,7 +580,7 @@ public class NativeAndroidListViewAdapter4Selectable<T> : BaseAdapter<Selectable
         if (disposedYet == true) return;
         try
         {
-            EKL bean = (EKL)rowaction.bean;
+            EKL bean = (EKL)(object)rowaction.bean;
             EKL newBean = null;
             // The copy is handed to the context as the child bean and then selected, so that the
             // scroll-into-view brings it up.
@@ -600,9 +598,9 @@ public class NativeAndroidListViewAdapter4Selectable<T> : BaseAdapter<Selectable
     {
         AlertDialog.Builder alert1 = new AlertDialog.Builder(rowaction.row.Context);
         alert1.SetTitle(rowaction.action.Label);
-        View view = LayoutInflater.From(rowaction.row.Context).Inflate(Resource.Layout.brarivan_edittag_cell, rowaction.row, false);
+        View view = LayoutInflater.From(rowaction.row.Context).Inflate(Resource.Layout.brarivan_edittag_cell, rowaction.row as ViewGroup, false);
         EditText input = view.FindViewById<EditText>(Resource.Id.cell_edit_text);
-        input.Text = ((EKL)rowaction.bean).Name;
+        input.Text = ((EKL)(object)rowaction.bean).Name;
         alert1.SetView(view);
         EKLRenameRowClickListener listener = new EKLRenameRowClickListener(this, rowaction, input);
         alert1.SetPositiveButton(Android.Resource.String.Ok, listener);
@@ -771,7 +769,7 @@ public class NativeAndroidListViewAdapter4Selectable<T> : BaseAdapter<Selectable
                 // The bean is round-tripped through a parcel to get a copy; only the copy is
                 // renamed and passed to the context with the original.
                 J2CVector<object> pde = new J2CVector<object>();
-				ParcelHelper.writeParcelable((EKL)rowaction.bean, 0, pde);
+				ParcelHelper.writeParcelable((EKL)(object)rowaction.bean, 0, pde);
                 EKL bean = (EKL)ParcelHelper.readParcelable(rowaction.bean.GetType(), (Parcel)pde[0]);
                 bean.Name = input.Text;
                 

@@ -13,7 +13,6 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using com.biz.brarivan.app.common;
-using DifferentMethods;
 using FortySevenDeg.SwipeListView;
 using calletia.shared;
 using Android.Media;

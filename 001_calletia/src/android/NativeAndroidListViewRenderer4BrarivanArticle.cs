@@ -5,7 +5,6 @@ using System.Linq;
 using Android.Widget;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.beans;
-using DifferentMethods;
 using FortySevenDeg.SwipeListView;
 using calletia.forms;
 using Xamarin.Forms;

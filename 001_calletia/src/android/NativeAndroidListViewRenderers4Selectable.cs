@@ -8,12 +8,13 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using Square.Timessquare;
 
 using calletia.forms;
 
 using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.db;
+using com.biz.brarivan.cloud.model;
+using calletia.Droid;
 
 namespace calletia.android
 {

@@ -11,7 +11,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using com.biz.brarivan.droid.page;
 using com.biz.brarivan.j2pcl.lang;
 using Environment = System.Environment;
 using System.Reflection;

@@ -10,7 +10,6 @@ using Environment = System.Environment;
 using Thread = System.Threading.Thread;
 
 using OperatingSystem = System.OperatingSystem;
-using com.biz.brarivan.j2pcl.locale;
 using Android.Text;
 using Android.Widget;
 using android.content;

@@ -8,7 +8,6 @@ using Android.Widget;
 using com.biz.brarivan.cloud.app;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.system;
-using com.biz.brarivan.j2pcl.locale;
 using Debug = System.Diagnostics.Debug;
 using com.biz.brarivan.j2pcl.lang;
 using android.util;
@@ -20,7 +19,7 @@ namespace com.biz.brarivan.android.deferred
 	/// </summary>
 	public sealed class DeferredProgress : IDeferredProgress
 	{
-		private readonly global::Hashtable<ViewGroup, LoadingOverlay> hoverlay = new global::Hashtable<ViewGroup, LoadingOverlay>();
+		private readonly global::com.biz.brarivan.cloud.lists.Hashtable<ViewGroup, LoadingOverlay> hoverlay = new global::com.biz.brarivan.cloud.lists.Hashtable<ViewGroup, LoadingOverlay>();
 		private sealed class HideRunnable : Runnable
 		{
 			private readonly LoadingOverlay _overlay;

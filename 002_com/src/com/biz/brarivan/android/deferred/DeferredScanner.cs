@@ -12,7 +12,6 @@ using System.Threading;
 using com.biz.brarivan.app.common;
 using ZXing;
 using ZXing.Mobile;
-using com.biz.brarivan.j2pcl.locale;
 using Android.App;
 using Android.Support.V4.Content;
 using Android.Support.V4.App;

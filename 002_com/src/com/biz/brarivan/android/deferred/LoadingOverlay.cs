@@ -20,9 +20,9 @@ namespace com.biz.brarivan.android.deferred
 	/// </summary>
 	public class LoadingOverlay : RelativeLayout
 	{
-		private readonly com.biz.brarivan.cloud.app.FoodApp sellyapp;
+		private readonly com.biz.brarivan.android.FoodApp sellyapp;
 		private readonly View _alphaview;
-		public LoadingOverlay(com.biz.brarivan.cloud.app.FoodApp sellyapp, FrameLayout view) : base(view.Context)
+		public LoadingOverlay(com.biz.brarivan.android.FoodApp sellyapp, FrameLayout view) : base(view.Context)
 		{
 			this.sellyapp = sellyapp;
 			this.SetBackgroundColor(Color.Transparent);

@@ -3,6 +3,7 @@ using SQLite.Net.Platform.XamarinAndroid;
 using com.biz.brarivan.cloud.app;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.system;
+using com.biz.brarivan.toolkit.pcl2.control;
 using com.biz.brarivan.j2pcl.lang;
 using Android.App;
 using Android.Content;
@@ -12,7 +13,6 @@ using Environment = System.Environment;
 using Thread = System.Threading.Thread;
 
 using OperatingSystem = System.OperatingSystem;
-using com.biz.brarivan.j2pcl.locale;
 using System.Diagnostics.Contracts;
 
 namespace com.biz.brarivan.android.deferred
