@@ -415,26 +415,26 @@ namespace AndroidHost
 			}
 		}
 
+		/// <summary>The cells of a list's rows, made from its template with the row's item, as the platform makes them.</summary>
+		public static List<Cell> Cells(ListView list)
+		{
+			var cells = new List<Cell>();
+			if (list.ItemsSource == null) return cells;
+			var items = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+			for (int i = 0; i < items.Count; i++) cells.Add(items[i]);
+			return cells;
+		}
+
 		/// <summary>The rows of a list as the user reads them: the texts of each row's cell.</summary>
 		public static List<string> Rows(ListView list)
 		{
 			var rows = new List<string>();
-			if (list.ItemsSource == null) return rows;
-			foreach (var item in list.ItemsSource)
+			foreach (var cell in Cells(list))
 			{
-				var template = list.ItemTemplate is DataTemplateSelector sel ? sel.SelectTemplate(item, list) : list.ItemTemplate;
 				string text = null;
-				if (template != null)
-				{
-					var cell = template.CreateContent() as Cell;
-					if (cell != null)
-					{
-						cell.BindingContext = item;
-						if (cell is TextCell tc) text = string.Join(" / ", new[] { tc.Text, tc.Detail }.Where(s => !string.IsNullOrEmpty(s)));
-						else if (cell is ViewCell vc && vc.View != null) text = string.Join(" / ", Texts(vc.View));
-					}
-				}
-				rows.Add(string.IsNullOrEmpty(text) ? item?.ToString() : text);
+				if (cell is TextCell tc) text = string.Join(" / ", new[] { tc.Text, tc.Detail }.Where(t => !string.IsNullOrEmpty(t)));
+				else if (cell is ViewCell vc && vc.View != null) text = string.Join(" / ", Texts(vc.View));
+				rows.Add(string.IsNullOrEmpty(text) ? cell.BindingContext?.ToString() : text);
 			}
 			return rows;
 		}
@@ -466,6 +466,9 @@ namespace AndroidHost
 		static IEnumerable<Element> All(Element root)
 		{
 			yield return root;
+			if (root is ListView list)
+				foreach (var cell in Cells(list))
+					foreach (var d in All(cell)) yield return d;
 			foreach (var c in ((IElementController)root).LogicalChildren.ToList())
 				if (!(c is VisualElement ve) || ve.IsVisible)
 					foreach (var d in All(c)) yield return d;
@@ -502,7 +505,14 @@ namespace AndroidHost
 				return;
 			}
 			if (e is VisualElement ve && !ve.IsEnabled) { Say("disabled: " + key); return; }
-			if (e is Button b) { var c = (IButtonController)b; c.SendPressed(); c.SendReleased(); c.SendClicked(); return; }
+			if (e is Button b) { Click(b); return; }
+			for (var x = e.Parent; x != null; x = x.Parent)
+			{
+				if (!(x is Cell cell)) continue;
+				var target = cell is ViewCell vc && vc.View != null ? All(vc.View).OfType<Button>().FirstOrDefault(t => string.IsNullOrEmpty(t.Text)) : null;
+				if (target != null) { Click(target); return; }
+				if (cell.Parent is ListView owner) { ((IListViewController)owner).NotifyRowTapped(Cells(owner).IndexOf(cell), cell); return; }
+			}
 			for (var x = e; x != null; x = x.Parent)
 			{
 				if (x is View v)
@@ -513,6 +523,14 @@ namespace AndroidHost
 			}
 			if (e is VisualElement focusable) { SetFocused(focusable, true); return; }
 			Say("nothing to tap: " + key);
+		}
+
+		static void Click(Button b)
+		{
+			var c = (IButtonController)b;
+			c.SendPressed();
+			c.SendReleased();
+			c.SendClicked();
 		}
 
 		static void TypeText(string arg)
@@ -533,13 +551,15 @@ namespace AndroidHost
 		{
 			var parts = arg.Split(' ');
 			var e = Find(parts[0]);
+			if (e == null && int.TryParse(parts[0], out int nth) && CurrentPage != null)
+				e = All(CurrentPage).Where(x => x is ListView || x is Picker).ElementAtOrDefault(nth);
 			int index = int.Parse(parts[parts.Length - 1]);
 			switch (e)
 			{
 				case ListView list:
 					var items = list.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
 					if (index < 0 || index >= items.Count) { Say("no row " + index); return; }
-					((IListViewController)list).NotifyRowTapped(index, null);
+					((IListViewController)list).NotifyRowTapped(index, Cells(list)[index]);
 					break;
 				case Picker picker:
 					if (index < 0 || index >= picker.Items.Count) { Say("no entry " + index); return; }

@@ -44,14 +44,8 @@ namespace com.biz.brarivan.android
       supportedModules.Clear();
       if (modules != null) foreach (var m in modules) if (m != null) supportedModules.Add(m);
     }
-    /// <summary>The module whose type has the given ICalleTiaActivity.AType name; null for an unknown name.</summary>
-    public virtual ICalleTiaActivity getActivity(string typeName) {
-      FieldInfo f = typeName == null ? null : typeof(ICalleTiaActivity.AType).GetField(typeName, BindingFlags.Public | BindingFlags.Static);
-      if (f == null) return null;
-      int iType = (int)f.GetValue(null);
-      foreach (var m in supportedModules) if (m.iType == iType) return m;
-      return null;
-    }
+    /// <summary>The module of the given type name; only the app's activity knows its module types, so none here.</summary>
+    public virtual ICalleTiaActivity getActivity(string typeName) { return null; }
 
     /// <summary>The transaction that prepares server data before a module's page opens.</summary>
     public global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction getPrepareServerTransaction() {
@@ -98,21 +92,6 @@ namespace com.biz.brarivan.android
     void executeStartTask(FoodApp sellyapp, global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction prepareServerTransaction,
       bool setNextIntent4Start, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf bean, global::android.content.Intent overrideIntent);
 
-    /// <summary>
-    /// The vendor's module type codes. SELLYORDER_LOGOUT has the code the app's own module list
-    /// gives it (CalleTiaActivity.AType.SELLYORDER_LOGOUT = 15); the other names are vendor modules
-    /// this app does not register, so their codes lie outside the app's range.
-    /// </summary>
-    public static class AType {
-      public const int SELLYORDER_LOGOUT = 15;
-      public const int PINGHOMESCREEN_WEBVIEW = 101;
-      public const int PRD4ABO = 102;
-      public const int EKL = 103;
-      public const int EKL0_PRSE_UPDATED = 104;
-      public const int PRD4 = 105;
-      public const int SELLYCUST_UPDATED = 106;
-      public const int ALLERGYMANAGER = 107;
-    }
   }
 
   /// <summary>

@@ -624,22 +624,22 @@ namespace calletia.forms
         modules2.Clear();
         modules3.Clear();
     
-        // In inspection mode only the web view, allergy manager, PRD4 and customer-update modules
+        // In inspection mode only the apps page, food inspection, article browsing and settings modules
         // are offered. All other types are skipped.
         if (!"true".Equals(sellyapp.PresentationModel.getPrefString("i.foodapp.app.mode.food.inspection", "false")))
         {
           foreach (ICalleTiaActivity activity in activities) switch (activity.iType)
           {
-              case ICalleTiaActivity.AType.PINGHOMESCREEN_WEBVIEW:
-              case ICalleTiaActivity.AType.PRD4ABO:
-              case ICalleTiaActivity.AType.EKL:
-              case ICalleTiaActivity.AType.EKL0_PRSE_UPDATED:
+              case (int)CalleTiaActivity.AType.SELLYAPPS_START_PAGE:
+              case (int)CalleTiaActivity.AType.WATCHED_INGREDIENTS:
+              case (int)CalleTiaActivity.AType.EKP4EKL:
+              case (int)CalleTiaActivity.AType.UPDATED_WSTPRSES:
               {
                   modules.Add(activity);
               }
               break;
 
-              case ICalleTiaActivity.AType.PRD4:
+              case (int)CalleTiaActivity.AType.WST4WGR: case (int)CalleTiaActivity.AType.BSP4BST: case (int)CalleTiaActivity.AType.LGP4LGB: case (int)CalleTiaActivity.AType.COLDSTORE: case (int)CalleTiaActivity.AType.SELLYREPORT:
               {
                   if (sellyapp.canAutoLogin() || sellyapp.UserCredentials != null)
                   {
@@ -647,13 +647,13 @@ namespace calletia.forms
                   }
               }
               break;
-              case ICalleTiaActivity.AType.SELLYCUST_UPDATED:
+              case (int)CalleTiaActivity.AType.SELLYARTICLE_SETTINGS:
               {
                   modules3.Add(activity);
               }
               break;
 
-              case ICalleTiaActivity.AType.ALLERGYMANAGER:
+              case (int)CalleTiaActivity.AType.BSP4MNC:
               {
                   // The allergy manager is offered only when its local database has entries.
                   if (sellyapp.PresentationModel.ELLLocalDBSearchModel.size() > 0)
@@ -662,7 +662,7 @@ namespace calletia.forms
                   }
               }
               break;
-              case ICalleTiaActivity.AType.SELLYORDER_LOGOUT:
+              case (int)CalleTiaActivity.AType.SELLYORDER_LOGOUT:
               {
                   // The logout module goes to the third collection on iPhone and to the second
                   // collection elsewhere.
@@ -685,13 +685,13 @@ namespace calletia.forms
         {
           foreach (ICalleTiaActivity activity in activities) switch (activity.iType)
           {
-            case ICalleTiaActivity.AType.PINGHOMESCREEN_WEBVIEW:
-            case ICalleTiaActivity.AType.ALLERGYMANAGER:
+            case (int)CalleTiaActivity.AType.SELLYAPPS_START_PAGE:
+            case (int)CalleTiaActivity.AType.BSP4MNC:
             {
               modules.Add(activity);
             }
             break;
-            case ICalleTiaActivity.AType.PRD4:
+            case (int)CalleTiaActivity.AType.WST4WGR:
             {
                 if (sellyapp.canAutoLogin() || sellyapp.UserCredentials != null)
                 {
@@ -699,7 +699,7 @@ namespace calletia.forms
                 }
             }
             break;
-            case ICalleTiaActivity.AType.SELLYCUST_UPDATED:
+            case (int)CalleTiaActivity.AType.SELLYARTICLE_SETTINGS:
             {
                 modules3.Add(activity);
             }

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using AndroidHost;
+using Xamarin.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace calletia.Tests
+{
+	/// <summary>
+	/// The program as the example starts it, once per test run: the server stand-in on a free port, the
+	/// launcher activity on the device stand-in; tests then act as the user does, through the text host.
+	/// </summary>
+	public static class Device
+	{
+		static calletia.server.StandInServer server;
+
+		public static calletia.server.StandInServer Server
+		{
+			get { Start(); return server; }
+		}
+
+		public static void Start()
+		{
+			if (server != null) return;
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "calletia-tests-" + Guid.NewGuid().ToString("N")));
+			server = calletia.server.StandInServer.Start();
+			com.biz.brarivan.cloud.connections.ServerHttp.BaseAddress = server.BaseAddress.ToString();
+			AndroidDevice.Launch(typeof(calletia.Droid.LauncherActivity));
+		}
+
+		/// <summary>Runs host commands as the user types them, letting the UI thread settle after each.</summary>
+		public static void Do(params string[] commands)
+		{
+			Start();
+			foreach (var command in commands)
+			{
+				TextHost.Refresh();
+				TextHost.Execute(command);
+				UiThread.Settle();
+				TextHost.Refresh();
+				UiThread.Settle();
+			}
+		}
+
+		public static Page Page
+		{
+			get { Start(); return TextHost.CurrentPage; }
+		}
+
+		/// <summary>Back to the dashboard, as the back key does.</summary>
+		public static void Home()
+		{
+			for (int i = 0; i < 5 && !(Page is calletia.forms.DashBoard); i++) Do("back");
+		}
+	}
+}
