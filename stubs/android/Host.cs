@@ -315,6 +315,41 @@ namespace AndroidHost
 			Device.Info = new HostDeviceInfo();
 			Device.SetIdiom(TargetIdiom.Phone);
 			DependencyService.Register<ISystemResourcesProvider, HostSystemResources>();
+			MessagingCenter.Subscribe<Page, AlertArguments>(typeof(TextHost), Page.AlertSignalName, (page, a) => { lock (alerts) alerts.Add(a); });
+			MessagingCenter.Subscribe<Page, ActionSheetArguments>(typeof(TextHost), Page.ActionSheetSignalName, (page, a) => { lock (alerts) alerts.Add(a); });
+		}
+
+		static readonly List<object> alerts = new List<object>();
+
+		/// <summary>The dialogs on screen: Forms alerts and action sheets, and Android dialogs, as lines (title, message, buttons).</summary>
+		public static List<string> Dialogs()
+		{
+			var lines = new List<string>();
+			lock (alerts)
+				foreach (var a in alerts)
+				{
+					if (a is AlertArguments al) lines.Add("alert \"" + al.Title + "\" \"" + al.Message + "\" [" + string.Join("] [", new[] { al.Accept, al.Cancel }.Where(b => b != null)) + "]");
+					if (a is ActionSheetArguments sh) lines.Add("menu \"" + sh.Title + "\" [" + string.Join("] [", sh.Buttons.Concat(new[] { sh.Destruction, sh.Cancel }).Where(b => b != null)) + "]");
+				}
+			foreach (var d in Android.App.Dialog.Showing.OfType<Android.App.AlertDialog>())
+				lines.Add("dialog: " + string.Join(" / ", new[] { d.Title, d.Message }.Where(t => !string.IsNullOrEmpty(t)))
+					+ string.Concat(new[] { -1, -2, -3 }.Select(d.GetButton).Where(b => b != null && b.Visibility == Android.Views.ViewStates.Visible).Select(b => " [" + b.Text + "]")));
+			return lines;
+		}
+
+		/// <summary>Presses a button of the dialog on top; true when one had that text.</summary>
+		static bool AnswerDialog(string text)
+		{
+			lock (alerts)
+				for (int i = alerts.Count - 1; i >= 0; i--)
+				{
+					if (alerts[i] is AlertArguments al && (text == al.Accept || text == al.Cancel)) { alerts.RemoveAt(i); al.SetResult(text == al.Accept); return true; }
+					if (alerts[i] is ActionSheetArguments sh && (sh.Buttons.Contains(text) || text == sh.Cancel || text == sh.Destruction)) { alerts.RemoveAt(i); sh.SetResult(text); return true; }
+				}
+			foreach (var d in Android.App.Dialog.Showing.OfType<Android.App.AlertDialog>().Reverse())
+				foreach (var b in new[] { -1, -2, -3 }.Select(d.GetButton))
+					if (b != null && b.Visibility == Android.Views.ViewStates.Visible && b.Text == text) return b.PerformClick();
+			return false;
 		}
 
 		/// <summary>Reads commands until quit or the end of input; each command runs on the UI thread, which then settles.</summary>
@@ -347,7 +382,10 @@ namespace AndroidHost
 				case "type": TypeText(arg); break;
 				case "pick": Pick(arg); break;
 				case "scan": Scan(arg); break;
-				case "back": Back(); break;
+				case "back":
+					var top = Android.App.Dialog.Showing.LastOrDefault();
+					if (top != null) top.Cancel(); else Back();
+					break;
 				case "wait": UiThread.RunFor(TimeSpan.FromMilliseconds(int.Parse(arg))); break;
 				case "quit": Quit = true; break;
 				default: Say("commands: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scan CODE, back, wait MS, quit"); break;
@@ -376,6 +414,7 @@ namespace AndroidHost
 		{
 			var page = CurrentPage;
 			if (page == null) { Say("(no page)"); return; }
+			foreach (var dialog in Dialogs()) Say("!! " + dialog);
 			var names = Names(page);
 			Say("== " + page.GetType().Name + (string.IsNullOrEmpty(page.Title) ? "" : " \"" + page.Title + "\""));
 			foreach (var item in page.ToolbarItems) Say("  toolbar \"" + item.Text + "\"");
@@ -495,6 +534,7 @@ namespace AndroidHost
 
 		public static void Tap(string key)
 		{
+			if (AnswerDialog(key)) return;
 			var page = CurrentPage;
 			var item = page?.ToolbarItems.FirstOrDefault(t => t.Text == key);
 			if (item != null) { ((IMenuItemController)item).Activate(); return; }

@@ -104,6 +104,9 @@ namespace Xamarin.Forms.Platform.Android
 		/// <summary>Attaches the renderer of the page the user now sees (detaching the one before) and renders new elements.</summary>
 		public void Refresh()
 		{
+			var main = Application.Current?.MainPage;
+			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
+			if (main != null && main.Bounds != screen) main.Layout(screen);
 			var page = AndroidHost.TextHost.CurrentPage;
 			if (page != shown)
 			{

@@ -101,8 +101,6 @@ namespace com.biz.brarivan.android
   public class FoodApp : global::com.biz.brarivan.app.common.BrarivanApp<global::com.biz.brarivan.cloud.model.FoodAppPresentationModel> {
     public const string PREF_LOGIN_USR = "i.foodapp.login.usr";
     public const string PREF_AUTOLOGIN_PWD = "i.foodapp.login.autologin.pwd";
-    /// <summary>After this many failed logins in a row the login page is reopened as "trials exceeded".</summary>
-    public const int MAX_LOGIN_TRIALS = 3;
     private global::com.biz.brarivan.cloud.model.FoodAppServices services;
     private bool? networkConnected;
     private bool switchToStartForced;
@@ -110,14 +108,17 @@ namespace com.biz.brarivan.android
     private int progressVersion;
 
     public FoodApp() : this("FoodApp") { }
-    public FoodApp(string name) : base(name) { }
+    public FoodApp(string name) : base(name) {
+      // A session the server has ended sends the app back to its start for a new login.
+      global::com.biz.brarivan.cloud.ws.WebService.SessionExpired += id => { if (id != null && id == ServletWriter.sessionId) SwitchToStartRecommended = true; };
+    }
     protected override global::com.biz.brarivan.cloud.model.FoodAppPresentationModel createPresentationModel() { return new global::com.biz.brarivan.cloud.model.FoodAppPresentationModel(this); }
 
     /// <summary>The activity the app currently shows.</summary>
     public DefaultXamarinActivity CurrentActivity { get; set; }
     /// <summary>The app's services (report, PRDX, broadcasts); created on first use unless set before.</summary>
     public global::com.biz.brarivan.cloud.model.FoodAppServices Services {
-      get { return services ?? (services = new global::com.biz.brarivan.cloud.model.FoodAppServices(this)); }
+      get { return services ?? (services = new global::com.biz.brarivan.cloud.model.FoodAppServices(this) { Connector = serve }); }
       set { services = value; }
     }
     public ServletWriter ServletWriter { get; } = new ServletWriter();
@@ -132,22 +133,19 @@ namespace com.biz.brarivan.android
     public bool canAutoLogin() { return !string.IsNullOrEmpty(getPreference(PREF_LOGIN_USR)) && !string.IsNullOrEmpty(getPreference(PREF_AUTOLOGIN_PWD)); }
     /// <summary>Logs out locally: the credentials and the remembered password are dropped; the user name stays for the login form.</summary>
     public void clearUserCredentials() { UserCredentials = null; removePreference(PREF_AUTOLOGIN_PWD); }
-    /// <summary>The server's login: credentials for the user/password, or null when refused. A later step connects the stand-in server.</summary>
-    public Func<string, string, global::com.biz.brarivan.toolkit.lang.UserCredentials> LoginService { get; set; }
-    /// <summary>Failed logins in a row.</summary>
-    public int LoginTrials { get; private set; }
+    public void doLogin(string usr, string pwd, bool remember) { doLogin(usr, pwd, remember, false); }
     /// <summary>Logs in with the stored user name and remembered password; false when none are stored.</summary>
     public bool doAutoLogin() {
       if (!canAutoLogin()) return false;
       doLogin(getPreference(PREF_LOGIN_USR), getPreference(PREF_AUTOLOGIN_PWD), true, false);
       return true;
     }
-    public void doLogin(string usr, string pwd, bool remember) { doLogin(usr, pwd, remember, false); }
     /// <summary>
-    /// Logs in on a worker thread. On success the credentials are kept (the password too when
-    /// remember is set) and the intent set by setNextIntent4Start opens, else the dashboard. On
-    /// refusal the error is shown and the login page reopens, marked "trials exceeded" after
-    /// MAX_LOGIN_TRIALS failures. With reload, a login of the same user is done again.
+    /// Logs in at the server on a worker thread. On success the session and credentials are kept (the
+    /// password too when remember is set), the user's suppliers are loaded and the intent set by
+    /// setNextIntent4Start opens, else the dashboard. On refusal the error is shown and the login page
+    /// reopens, marked "trials exceeded" when the server has locked the user name after too many failed
+    /// tries. With reload, a login of the same user is done again.
     /// </summary>
     public void doLogin(string usr, string pwd, bool remember, bool reload) {
       var cur = UserCredentials;
@@ -156,22 +154,33 @@ namespace com.biz.brarivan.android
       if (usr != null) putPreference(PREF_LOGIN_USR, usr);
       toggleProgress(true);
       Task.Run(() => {
-        global::com.biz.brarivan.toolkit.lang.UserCredentials creds = null;
-        try { var service = LoginService; creds = service == null ? null : service(usr, pwd); }
-        catch (Exception e) { handleException(e); }
-        if (creds != null) {
-          if (creds.usr == null) creds.usr = usr;
-          if (creds.pwd == null) creds.pwd = pwd;
-          UserCredentials = creds; LoginTrials = 0; touchSession(); switchToStartForced = false;
+        global::com.biz.brarivan.cloud.ws.LoginResult result = null;
+        global::System.Collections.Generic.List<global::com.biz.brarivan.cloud.beans.LIF> suppliers = null;
+        try {
+          result = global::com.biz.brarivan.cloud.ws.WebService.login(usr, pwd);
+          if (result.Ok) suppliers = global::com.biz.brarivan.cloud.ws.WebService.suppliers(result.SessionId);
+        }
+        catch (Exception e) { handleException(e); result = null; }
+        if (result != null && result.Ok) {
+          ServletWriter.sessionId = result.SessionId;
+          UserCredentials = result.Credentials; touchSession(); switchToStartForced = false;
           if (remember) putPreference(PREF_AUTOLOGIN_PWD, pwd); else removePreference(PREF_AUTOLOGIN_PWD);
-          postToUIThread(() => { toggleProgress(false); startIntent(takeNextIntent4Start() ?? dashboardIntent()); });
+          postToUIThread(() => {
+            var ell = PresentationModel.ELLSearchModel;
+            ell.clear();
+            foreach (var lif in suppliers) ell.add(lif, true);
+            PresentationModel.setSuccessfulLKDServiceBroadcastReceived(false);
+            ell.notifyDataHasChanged();
+            toggleProgress(false);
+            startIntent(takeNextIntent4Start() ?? dashboardIntent());
+          });
         } else {
           UserCredentials = null;
-          bool exceeded = ++LoginTrials >= MAX_LOGIN_TRIALS;
-          if (exceeded) LoginTrials = 0;
+          ServletWriter.sessionId = null;
+          bool exceeded = result != null && result.TrialsExceeded;
           postToUIThread(() => {
             toggleProgress(false);
-            CurrentActivity?.handleError(Resources.getString(LoginService == null ? "error_no_connection" : "error_login_failed"));
+            CurrentActivity?.handleError(Resources.getString(result == null ? "error_no_connection" : "error_login_failed"));
             var login = new global::android.content.Intent(this, typeof(global::com.biz.brarivan.cloud.model.remote.LoginActivity2));
             login.putExtra("activity.login2.login.trials.exceeded", exceeded);
             var loading = new global::android.content.Intent(this, typeof(global::com.biz.brarivan.cloud.model.remote.LoadingActivity));
@@ -179,6 +188,34 @@ namespace com.biz.brarivan.android
             startIntent(loading);
           });
         }
+      });
+    }
+
+    /// <summary>
+    /// The link of the app's services to the server, on a worker thread: the report service's customer-number
+    /// refresh (REPORT_SERVICE_QUERY_LKDS4LIF) gives the suppliers in the presentation model their confirmed
+    /// customer numbers and hands the answer to the receiver registered under the request's result message.
+    /// </summary>
+    private void serve(global::com.biz.brarivan.cloud.model.FoodAppServices.ServiceRequest request) {
+      var intent = request.Intent;
+      string cmd = intent.getStringExtra("report.service.cmd");
+      if (request.Service != global::com.biz.brarivan.cloud.model.FoodAppServices.REPORT_SERVICE
+          || cmd != global::com.biz.brarivan.cloud.model.ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_LKDS4LIF.ToString(global::System.Globalization.CultureInfo.InvariantCulture)) return;
+      Task.Run(() => {
+        try {
+          var ids = intent.getStringArrayExtra("report.service.query.params") ?? new string[0];
+          var lkds = global::com.biz.brarivan.cloud.ws.WebService.lkds(ServletWriter.sessionId, ids);
+          if (lkds == null) return;
+          postToUIThread(() => {
+            foreach (var lif in PresentationModel.ELLSearchModel.List)
+              if (lif.id != null && Array.IndexOf(ids, lif.id.toPlainString()) >= 0) {
+                lif.LKDs = new global::com.biz.brarivan.j2pcl.util.J2CVector<global::com.biz.brarivan.cloud.beans.LKD>();
+                foreach (var k in lkds) if (lif.id.Equals(k.lifId)) lif.LKDs.Add(k);
+              }
+            Services.deliverReportResult(intent.getStringExtra("report.service.result.msg"), intent);
+          });
+        }
+        catch (Exception e) { handleException(e); }
       });
     }
     private global::android.content.Intent dashboardIntent() { return new global::android.content.Intent(this, typeof(global::com.biz.brarivan.cloud.model.remote.DashboardActivity)); }

@@ -668,25 +668,46 @@ namespace com.biz.brarivan.cloud.transactions
       try { global::com.biz.brarivan.android.DefaultXamarinActivity.currentInstance().startActivity(intent); }
       finally { _pending = null; }
     }
-    public void startWST4WGRActivity(Intent intent) => start(intent, null);
-    public void startEKP4EKLActivity(Intent intent) => start(intent, null);
-    public void startLGP4LGBActivity(Intent intent) => start(intent, null);
-    public void startBSP4BSTActivity(Intent intent, Beans.BST bst) => start(intent, bst);
-    public void startEditEKLActivity(Intent intent, Beans.EKL ekl) => start(intent, ekl);
-    public void startBSP4MNCActivity(Intent intent, Beans.MNC mnc) => start(intent, mnc);
-    public void startWST4MNCActivity(Intent intent, Beans.MNC mnc) => start(intent, mnc);
-    public void startWST4SearchActivity(Intent intent, Beans.LIF lif) => start(intent, lif);
-    public void startBrarivanReportActivity(Intent intent) => start(intent, null);
-    public void startBrarivanReportHTMLActivity(Intent intent) => start(intent, null);
+    // The pages of the lists need a session: without one (or when the server has ended it) the user logs in
+    // first, and the intent stored by setNextIntent4Start opens after a good login.
+    private void startWithSession(Intent intent, object bean) {
+      var app = global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp();
+      bool valid;
+      try { valid = app.UserCredentials != null && global::com.biz.brarivan.cloud.ws.WebService.sessionValid(app.ServletWriter.sessionId); }
+      catch (global::System.Net.Http.HttpRequestException) { valid = false; }
+      if (valid) { start(intent, bean); return; }
+      app.UserCredentials = null;
+      if (app.doAutoLogin()) return;
+      var login = new Intent(app, typeof(global::com.biz.brarivan.cloud.model.remote.LoginActivity2));
+      var loading = new Intent(app, typeof(global::com.biz.brarivan.cloud.model.remote.LoadingActivity));
+      loading.putExtra("activity.loading.switch.to.intent", login);
+      start(loading, null);
+    }
+    public void startWST4WGRActivity(Intent intent) => startWithSession(intent, null);
+    public void startEKP4EKLActivity(Intent intent) => startWithSession(intent, null);
+    public void startLGP4LGBActivity(Intent intent) => startWithSession(intent, null);
+    public void startBSP4BSTActivity(Intent intent, Beans.BST bst) => startWithSession(intent, bst);
+    public void startEditEKLActivity(Intent intent, Beans.EKL ekl) => startWithSession(intent, ekl);
+    public void startBSP4MNCActivity(Intent intent, Beans.MNC mnc) => startWithSession(intent, mnc);
+    public void startWST4MNCActivity(Intent intent, Beans.MNC mnc) => startWithSession(intent, mnc);
+    public void startWST4SearchActivity(Intent intent, Beans.LIF lif) => startWithSession(intent, lif);
+    public void startBrarivanReportActivity(Intent intent) => startWithSession(intent, null);
+    public void startBrarivanReportHTMLActivity(Intent intent) => startWithSession(intent, null);
     public void startColdStoreActivity(Intent intent) => start(intent, null);
-    public void startBrandShopActivity(Intent intent) => start(intent, null);
-    public void startUpdates4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => start(intent, article);
-    public void startWatched4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => start(intent, article);
-    public void startEKP0PrseUpdatedActivity(Intent intent, Beans.BrarivanArticle article) => start(intent, article);
+    public void startBrandShopActivity(Intent intent) => startWithSession(intent, null);
+    public void startUpdates4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
+    public void startWatched4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
+    public void startEKP0PrseUpdatedActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
     public void startSellyorderApplet(Intent intent) => start(intent, null);
-    // Logging out ends the session (the user's credentials go) before the target page opens.
+    // Logging out ends the session on the server and drops the user's credentials before the target page opens.
     public void startLogoutActivity(Intent intent) {
-      (global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp() as global::com.biz.brarivan.android.FoodApp)?.clearUserCredentials();
+      var app = global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp();
+      if (app != null) {
+        try { global::com.biz.brarivan.cloud.ws.WebService.logout(app.ServletWriter.sessionId); }
+        catch (global::System.Net.Http.HttpRequestException) { }
+        app.ServletWriter.sessionId = null;
+        app.clearUserCredentials();
+      }
       start(intent, null);
     }
   }

@@ -61,6 +61,30 @@ namespace com.biz.brarivan.cloud.ws
       if (sessionId != null) call("logout", new JsonObject { ["sessionId"] = sessionId });
     }
 
+    /// <summary>The suppliers (ELL) the user of the session has set up, as LIF beans without their customer numbers yet.</summary>
+    public static global::System.Collections.Generic.List<global::com.biz.brarivan.cloud.beans.LIF> suppliers(string sessionId) {
+      var list = new global::System.Collections.Generic.List<global::com.biz.brarivan.cloud.beans.LIF>();
+      var a = call("suppliers", new JsonObject { ["sessionId"] = sessionId });
+      if (ok(a) && a["ell"] is JsonArray ell)
+        foreach (var e in ell)
+          list.Add(new global::com.biz.brarivan.cloud.beans.LIF(big(e["id"]), str(e["name"]), str(e["name2"])) { wrgcode = str(e["wrgcode"]) });
+      return list;
+    }
+
+    /// <summary>The user's confirmed customer numbers (LKD) at the given suppliers; null when the session has ended.</summary>
+    public static global::System.Collections.Generic.List<global::com.biz.brarivan.cloud.beans.LKD> lkds(string sessionId, global::System.Collections.Generic.IEnumerable<string> lifIds) {
+      var ids = new JsonArray();
+      foreach (var id in lifIds) ids.Add(long.Parse(id, global::System.Globalization.CultureInfo.InvariantCulture));
+      var a = call("lkds", new JsonObject { ["sessionId"] = sessionId, ["lifIds"] = ids });
+      if (!ok(a)) return null;
+      var list = new global::System.Collections.Generic.List<global::com.biz.brarivan.cloud.beans.LKD>();
+      if (a["lkd"] is JsonArray lkd)
+        foreach (var k in lkd)
+          list.Add(new global::com.biz.brarivan.cloud.beans.LKD { id = big(k["id"]), lifId = big(k["lifId"]), nr = str(k["nr"]), info = str(k["info"]) });
+      return list;
+    }
+    private static global::com.biz.brarivan.j2pcl.math.BigDecimal big(JsonNode n) => new global::com.biz.brarivan.j2pcl.math.BigDecimal(n.ToJsonString());
+
     /// <summary>True while the server knows the session and it has not been idle too long; asking renews it.</summary>
     public static bool sessionValid(string sessionId) {
       return sessionId != null && ok(call("session", new JsonObject { ["sessionId"] = sessionId }));

@@ -1,5 +1,6 @@
 // Stand-in for the vendor's server: a small HTTP server on 127.0.0.1 (HttpListener) that answers from data.json.
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -42,6 +43,8 @@ namespace calletia.server
       commands["login"] = Login;
       commands["logout"] = Logout;
       commands["session"] = q => WithSession(q, s => Ok());
+      commands["suppliers"] = q => WithSession(q, Suppliers);
+      commands["lkds"] = q => WithSession(q, s => CustomerNumbers(s, q));
     }
 
     /// <summary>
@@ -166,6 +169,32 @@ namespace calletia.server
       string id = Str(q, "sessionId");
       if (id != null) sessions.Remove(id);
       return Ok();
+    }
+
+    /// <summary>{sessionId} → {ok:true, ell:[{id, name, name2, wrgcode}]}: the suppliers the user has set up.</summary>
+    private JsonObject Suppliers(Session s) {
+      var ell = new JsonArray();
+      foreach (var e in Data.ELL.Where(e => s.User.ELL.Contains(e.id)))
+        ell.Add(new JsonObject { ["id"] = e.id, ["name"] = e.name, ["name2"] = e.name2, ["wrgcode"] = e.wrgcode });
+      var a = Ok();
+      a["ell"] = ell;
+      return a;
+    }
+
+    /// <summary>
+    /// {sessionId, lifIds:[...]} → {ok:true, lkd:[{id, lifId, nr, info}]}: the user's customer numbers at those suppliers
+    /// that the supplier has confirmed (an unconfirmed number can't be ordered on).
+    /// </summary>
+    private JsonObject CustomerNumbers(Session s, JsonObject q) {
+      var wanted = new HashSet<long>();
+      if (q["lifIds"] is JsonArray ids)
+        foreach (var id in ids) if (id is JsonValue v && v.TryGetValue(out long l)) wanted.Add(l);
+      var lkd = new JsonArray();
+      foreach (var k in Data.LKD.Where(k => s.User.LKD.Contains(k.id) && k.unlocked && wanted.Contains(k.lifId)))
+        lkd.Add(new JsonObject { ["id"] = k.id, ["lifId"] = k.lifId, ["nr"] = k.nr, ["info"] = k.info });
+      var a = Ok();
+      a["lkd"] = lkd;
+      return a;
     }
 
     /// <summary>

@@ -48,6 +48,19 @@ namespace calletia.Tests
 			get { Start(); return TextHost.CurrentPage; }
 		}
 
+		public static com.biz.brarivan.android.FoodApp App => com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp();
+
+		/// <summary>Forgets the user on the device (as after a logout) so the next module asks for a login.</summary>
+		public static void LogOut()
+		{
+			Start();
+			App.ServletWriter.sessionId = null;
+			App.clearUserCredentials();
+		}
+
+		/// <summary>The named element of the current page (an x:Name or a field name).</summary>
+		public static T Find<T>(string name) where T : Element => (T)TextHost.Find(name);
+
 		/// <summary>Back to the dashboard, as the back key does.</summary>
 		public static void Home()
 		{

@@ -20,9 +20,9 @@ namespace calletia.forms
 			var _tiletype = _item.wst7type;
 			switch (_tiletype)
 			{
-            case WST7Details.WST_PRODRSCPREVENT_TOGGLE_ACK:
+            case WST7Details.EKSTOGGLE_ACKN_TILE:
 				return WST7ToggleWstprseEKSAcknowledgeTemplate;
-            case WST7Details.WST_PRODRSCPREVENT_TOGGLE:
+            case WST7Details.EKSTOGGLE_TOGGLE_TILE:
                 return WST7ToggleWstprseEKSTemplate;
 			default:
 				return null;

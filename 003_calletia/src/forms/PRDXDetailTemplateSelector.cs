@@ -20,9 +20,9 @@ namespace calletia.forms
 			var _tiletype = _item.prdxtype;
 			switch (_tiletype)
 			{
-			case PRDXDetails.PRD_INGREDIENT_TOGGLE_ABO:
+			case PRDXDetails.ABOTOGGLE_TOGGLE_TILE:
 				return PRDXToggleIngredientsABOTemplate;
-			case PRDXDetails.PRD_INGREDIENT_TOGGLE_ABO_ACKNOWLEDGE:
+			case PRDXDetails.ABOTOGGLE_ACKN_TILE:
 				return PRDXToggleIngredientsABOAcknowledgeTemplate;
 			default:
 				return null;

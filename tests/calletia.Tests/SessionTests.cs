@@ -1,0 +1,98 @@
+using System.Linq;
+using AndroidHost;
+using calletia.forms;
+using com.biz.brarivan.cloud.ws;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	public class SessionTests
+	{
+		static void OpenShoppingListsLoggedOut()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists");
+		}
+
+		[Fact]
+		public void AModuleThatNeedsASessionAsksForALoginAndOpensAfterAGoodOne()
+		{
+			OpenShoppingListsLoggedOut();
+			Assert.IsType<LoginPage>(Device.Page);
+
+			Device.Do("type etUsername Anna", "type etPassword anna2026", "wait 300");
+
+			Assert.IsType<EKP4EKLPage>(Device.Page);
+			Assert.Equal("anna", Device.App.UserCredentials.usr);
+			Assert.Equal("Baker", Device.App.UserCredentials.PerLast);
+			Assert.True(WebService.sessionValid(Device.App.ServletWriter.sessionId));
+		}
+
+		[Fact]
+		public void AShortUserNameIsIgnoredAndAWrongPasswordIsRefusedWithAnAlert()
+		{
+			OpenShoppingListsLoggedOut();
+			Device.Do("type etUsername an", "type etPassword anna2026", "tap loginButton");
+			Assert.IsType<LoginPage>(Device.Page);
+			Assert.Empty(TextHost.Dialogs());
+			Assert.Null(Device.App.UserCredentials);
+
+			Device.Do("type etUsername anna", "type etPassword nope", "wait 300");
+			Assert.IsType<LoginPage>(Device.Page);
+			Assert.Single(TextHost.Dialogs());
+			Assert.True(Device.Find<Button>("loginButton").IsEnabled);
+			Device.Do("back");
+			Assert.Empty(TextHost.Dialogs());
+		}
+
+		[Fact]
+		public void RepeatedWrongPasswordsLockTheUserOutEvenWithTheRightOne()
+		{
+			OpenShoppingListsLoggedOut();
+			for (int i = 0; i < Device.Server.MaxLoginTrials; i++)
+				Device.Do("type etUsername tom", "type etPassword wrong", "wait 300", "back");
+
+			Assert.True(Device.Find<View>("xTimeoutPanel").IsVisible);
+			Assert.False(Device.Find<Entry>("etPassword").IsEnabled);
+			Assert.True(WebService.login("tom", "grill2026").TrialsExceeded);
+			Device.Do("back");
+		}
+
+		[Fact]
+		public void LogoutEndsTheSessionOnTheServerAndDropsTheCredentials()
+		{
+			OpenShoppingListsLoggedOut();
+			Device.Do("type etUsername anna", "type etPassword anna2026", "wait 300");
+			string session = Device.App.ServletWriter.sessionId;
+			Device.Home();
+
+			var activity = com.biz.brarivan.android.DefaultXamarinActivity.currentInstance();
+			activity.getActivity("SELLYORDER_LOGOUT").executeStartTask(Device.App, activity.getPrepareServerTransaction(), true, null, null);
+			Device.Do("wait 300");
+
+			Assert.Null(Device.App.UserCredentials);
+			Assert.False(Device.App.canAutoLogin());
+			Assert.False(WebService.sessionValid(session));
+			Assert.IsType<DashBoard>(Device.Page);
+		}
+
+		[Fact]
+		public void ASessionTheServerEndedLeadsBackToTheLogin()
+		{
+			OpenShoppingListsLoggedOut();
+			Device.Do("type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.Home();
+			WebService.logout(Device.App.ServletWriter.sessionId);
+			Device.App.removePreference(com.biz.brarivan.android.FoodApp.PREF_AUTOLOGIN_PWD);
+
+			Device.Do("tap Shopping lists");
+
+			Assert.IsType<LoginPage>(Device.Page);
+			Assert.True(Device.App.SwitchToStartRecommended);
+			Device.App.SwitchToStartRecommended = false;
+			Device.Home();
+		}
+	}
+}
