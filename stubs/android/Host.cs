@@ -140,9 +140,9 @@ namespace AndroidHost
 
 		public Color GetNamedColor(string name) => Color.Default;
 
-		public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new System.Net.Http.HttpClient().GetStreamAsync(uri);
+		public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => uri.IsLoopback ? new System.Net.Http.HttpClient().GetStreamAsync(uri) : Task.FromException<Stream>(new InvalidOperationException("no network off this machine: " + uri));
 
-		public IIsolatedStorageFile GetUserStoreForApplication() => null;
+		public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStore();
 
 		public void OpenUriAction(Uri uri) => TextHost.Say("opens outside the app: " + uri);
 

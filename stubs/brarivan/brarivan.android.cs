@@ -98,7 +98,7 @@ namespace com.biz.brarivan.android
   /// The food app: user credentials and login, the servlet session, services, progress and the
   /// platform hooks; preferences, threads and the presentation model come from BrarivanApp.
   /// </summary>
-  public class FoodApp : global::com.biz.brarivan.app.common.BrarivanApp<global::com.biz.brarivan.cloud.model.FoodAppPresentationModel> {
+  public partial class FoodApp : global::com.biz.brarivan.app.common.BrarivanApp<global::com.biz.brarivan.cloud.model.FoodAppPresentationModel> {
     public const string PREF_LOGIN_USR = "i.foodapp.login.usr";
     public const string PREF_AUTOLOGIN_PWD = "i.foodapp.login.autologin.pwd";
     private global::com.biz.brarivan.cloud.model.FoodAppServices services;
@@ -197,6 +197,7 @@ namespace com.biz.brarivan.android
     /// customer numbers and hands the answer to the receiver registered under the request's result message.
     /// </summary>
     private void serve(global::com.biz.brarivan.cloud.model.FoodAppServices.ServiceRequest request) {
+      if (serveDashboard(request)) return;
       var intent = request.Intent;
       string cmd = intent.getStringExtra("report.service.cmd");
       if (request.Service != global::com.biz.brarivan.cloud.model.FoodAppServices.REPORT_SERVICE

@@ -6,7 +6,7 @@ using System.Text.Json;
 namespace calletia.server
 {
   /// <summary>The whole data file. Property names are the JSON names (matched case-insensitively).</summary>
-  public sealed class ServerData {
+  public sealed partial class ServerData {
     public List<User> users { get; set; } = new List<User>();
     /// <summary>Suppliers (ELL/LIF).</summary>
     public List<Supplier> ELL { get; set; } = new List<Supplier>();

@@ -19,12 +19,14 @@ namespace calletia.server
   /// Web service: POST /&lt;host&gt;/ws/&lt;command&gt; with a JSON object, answered with a JSON object
   /// ({"ok":true,...} or {"ok":false,"error":...}). All answers are computed from Data under one lock.
   /// </summary>
-  public sealed class StandInServer : IDisposable {
+  public sealed partial class StandInServer : IDisposable {
     private readonly HttpListener listener;
     private readonly object gate = new object();
     private readonly Dictionary<string, Func<JsonObject, JsonObject>> commands = new Dictionary<string, Func<JsonObject, JsonObject>>(StringComparer.OrdinalIgnoreCase);
     private readonly Dictionary<string, LoginTrials> trials = new Dictionary<string, LoginTrials>();
     private readonly Dictionary<string, Session> sessions = new Dictionary<string, Session>();
+    /// <summary>GET routes (host, path, query) → (content type, body), or null when the route does not know the path.</summary>
+    private readonly List<Func<string, string, System.Collections.Specialized.NameValueCollection, (string type, string body)?>> getRoutes = new List<Func<string, string, System.Collections.Specialized.NameValueCollection, (string type, string body)?>>();
 
     /// <summary>The data answered from; changes live in memory for the run.</summary>
     public ServerData Data { get; }
@@ -45,6 +47,7 @@ namespace calletia.server
       commands["session"] = q => WithSession(q, s => Ok());
       commands["suppliers"] = q => WithSession(q, Suppliers);
       commands["lkds"] = q => WithSession(q, s => CustomerNumbers(s, q));
+      RegisterDashboard();
     }
 
     /// <summary>
@@ -108,6 +111,8 @@ namespace calletia.server
           Answer(ctx, 200, answer);
           return;
         }
+        if (ctx.Request.HttpMethod == "GET")
+          foreach (var route in getRoutes) { (string type, string body)? page; lock (gate) page = route(host, path, ctx.Request.QueryString); if (page != null) { Send(ctx, 200, page.Value.type, page.Value.body); return; } }
         Answer(ctx, 404, Refusal("not_found"));
       } catch (Exception e) {
         try { Answer(ctx, 500, Refusal("server_error")); } catch { }

@@ -1,0 +1,44 @@
+// Stand-in for the vendor framework, FoodApp's service link for the dashboard: the report service's ABO/EKS statistics and the PRDX service's start-page news.
+using System;
+using System.Globalization;
+using System.Threading.Tasks;
+using System.Text.Json.Nodes;
+using com.biz.brarivan.cloud.model;
+
+namespace com.biz.brarivan.android
+{
+  public partial class FoodApp {
+    /// <summary>
+    /// Answers the dashboard's service requests on a worker thread; false for the other requests. Statistics need a
+    /// session: without one (or when the server has ended it) they fall back to none and are asked again later.
+    /// </summary>
+    private bool serveDashboard(FoodAppServices.ServiceRequest request) {
+      var intent = request.Intent;
+      string cmd = intent.getStringExtra(request.Service == FoodAppServices.PRDX_SERVICE ? "prdx.service.cmd" : "report.service.cmd");
+      bool abo = cmd == ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_ABO_STATISTICS.ToString(CultureInfo.InvariantCulture);
+      bool eks = cmd == ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_EKS_STATISTICS.ToString(CultureInfo.InvariantCulture);
+      bool news = request.Service == FoodAppServices.PRDX_SERVICE && cmd == global::com.biz.brarivan.cloud.ServerEventType4FoodAppEnum.startPageNews.ToString();
+      if (!(news || (request.Service == FoodAppServices.REPORT_SERVICE && (abo || eks)))) return false;
+      string session = ServletWriter.sessionId;
+      Task.Run(() => {
+        try {
+          if (news) {
+            var a = global::com.biz.brarivan.cloud.ws.WebService.call("startPageNews", new JsonObject { ["since"] = intent.getLongExtra("prdx.query.params", 0L) });
+            if (a["feeds"] is JsonArray feeds)
+              foreach (var f in feeds) Services.notifyDashboardNews((string)f["uri"], (string)f["title"]);
+            return;
+          }
+          JsonObject s = session == null ? null : global::com.biz.brarivan.cloud.ws.WebService.call(abo ? "aboStatistics" : "eksStatistics", new JsonObject { ["sessionId"] = session });
+          bool ok = global::com.biz.brarivan.cloud.ws.WebService.ok(s);
+          int updated = ok ? (int)s["updated"] : 0, watched = ok ? (int)s["watched"] : 0;
+          postToUIThread(() => {
+            if (abo) { if (!ok) PresentationModel.ABOStatisticsSelectedOnServerYet = false; Services.updateABOStatistics(ok ? new global::com.biz.brarivan.j2pcl.lang.ABOStatistics(updated, watched) : null); }
+            else { if (!ok) PresentationModel.EKSStatisticsSelectedOnServerYet = false; Services.updateEKSStatistics(ok ? new global::com.biz.brarivan.j2pcl.lang.EKSStatistics(updated, watched) : null); }
+          });
+        }
+        catch (Exception e) { handleException(e); }
+      });
+      return true;
+    }
+  }
+}
