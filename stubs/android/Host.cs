@@ -553,6 +553,9 @@ namespace AndroidHost
 				if (target != null) { Click(target); return; }
 				if (cell.Parent is ListView owner) { ((IListViewController)owner).NotifyRowTapped(Cells(owner).IndexOf(cell), cell); return; }
 			}
+			// A touch on an input-transparent view reaches the button it lies over.
+			for (var x = e as VisualElement; x != null && !(x is Page); x = x.Parent as VisualElement)
+				if (x.InputTransparent && (x.Parent as Layout<View>)?.Children.OfType<Button>().FirstOrDefault() is Button under) { Click(under); return; }
 			for (var x = e; x != null; x = x.Parent)
 			{
 				if (x is View v)

@@ -32,7 +32,16 @@ namespace com.biz.brarivan.android
           bool ok = global::com.biz.brarivan.cloud.ws.WebService.ok(s);
           int updated = ok ? (int)s["updated"] : 0, watched = ok ? (int)s["watched"] : 0;
           postToUIThread(() => {
-            if (abo) { if (!ok) PresentationModel.ABOStatisticsSelectedOnServerYet = false; Services.updateABOStatistics(ok ? new global::com.biz.brarivan.j2pcl.lang.ABOStatistics(updated, watched) : null); }
+            if (abo) {
+              // The statistics query selects the watched ingredients (ABO) too.
+              var model = PresentationModel.ABOSearchModel;
+              model.clear();
+              if (ok && s["watches"] is JsonArray watches)
+                foreach (var w in watches) model.add(new global::com.biz.brarivan.cloud.beans.ABO { id = new global::com.biz.brarivan.j2pcl.math.BigDecimal(w["id"].ToJsonString()), Name = (string)w["name"], updated = (bool)w["updated"] }, true);
+              model.notifyDataHasChanged();
+              PresentationModel.setABOSelectedOnServerYet(ok, ok);
+              Services.updateABOStatistics(ok ? new global::com.biz.brarivan.j2pcl.lang.ABOStatistics(updated, watched) : null);
+            }
             else { if (!ok) PresentationModel.EKSStatisticsSelectedOnServerYet = false; Services.updateEKSStatistics(ok ? new global::com.biz.brarivan.j2pcl.lang.EKSStatistics(updated, watched) : null); }
           });
         }

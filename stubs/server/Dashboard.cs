@@ -23,7 +23,7 @@ namespace calletia.server
     }
 
     /// <summary>
-    /// {sessionId} → {ok, updated, watched}: of the user's watched articles (ingredient subscriptions ABO or
+    /// {sessionId} → {ok, updated, watched, watches:[{id, name, updated}]}: of the user's watched articles (ingredient subscriptions ABO or
     /// watched prices EKS) that the server still lists, how many are watched and how many have changed.
     /// </summary>
     private JsonObject Statistics(List<Watch> watches, Session s) {
@@ -31,6 +31,9 @@ namespace calletia.server
       var a = Ok();
       a["updated"] = mine.Count(w => w.updated);
       a["watched"] = mine.Count;
+      var list = new JsonArray();
+      foreach (var w in mine) list.Add(new JsonObject { ["id"] = w.wstId, ["name"] = Data.WST.First(x => x.id == w.wstId).name, ["updated"] = w.updated });
+      a["watches"] = list;
       return a;
     }
 
