@@ -553,9 +553,12 @@ namespace AndroidHost
 				if (target != null) { Click(target); return; }
 				if (cell.Parent is ListView owner) { ((IListViewController)owner).NotifyRowTapped(Cells(owner).IndexOf(cell), cell); return; }
 			}
-			// A touch on an input-transparent view reaches the button it lies over.
-			for (var x = e as VisualElement; x != null && !(x is Page); x = x.Parent as VisualElement)
-				if (x.InputTransparent && (x.Parent as Layout<View>)?.Children.OfType<Button>().FirstOrDefault() is Button under) { Click(under); return; }
+			// A touch reaches a textless button laid over the touched view in a grid, or lying beneath it when the view lets touches through.
+			for (var x = e as View; x != null && x.Parent is Grid g; x = g)
+			{
+				var over = g.Children.OfType<Button>().Where(o => string.IsNullOrEmpty(o.Text) && o.IsVisible && o != x && Overlap(o, x) && (x.InputTransparent || g.Children.IndexOf(o) > g.Children.IndexOf(x))).LastOrDefault();
+				if (over != null) { Click(over); return; }
+			}
 			for (var x = e; x != null; x = x.Parent)
 			{
 				if (x is View v)
@@ -567,6 +570,10 @@ namespace AndroidHost
 			if (e is VisualElement focusable) { SetFocused(focusable, true); return; }
 			Say("nothing to tap: " + key);
 		}
+
+		static bool Overlap(View a, View b) =>
+			Grid.GetRow(a) < Grid.GetRow(b) + Grid.GetRowSpan(b) && Grid.GetRow(b) < Grid.GetRow(a) + Grid.GetRowSpan(a)
+			&& Grid.GetColumn(a) < Grid.GetColumn(b) + Grid.GetColumnSpan(b) && Grid.GetColumn(b) < Grid.GetColumn(a) + Grid.GetColumnSpan(a);
 
 		static void Click(Button b)
 		{
