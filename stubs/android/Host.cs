@@ -546,6 +546,7 @@ namespace AndroidHost
 			}
 			if (e is VisualElement ve && !ve.IsEnabled) { Say("disabled: " + key); return; }
 			if (e is Button b) { Click(b); return; }
+			if (e is Switch sw) { sw.IsToggled = !sw.IsToggled; return; }
 			for (var x = e.Parent; x != null; x = x.Parent)
 			{
 				if (!(x is Cell cell)) continue;

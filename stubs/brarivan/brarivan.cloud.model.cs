@@ -203,8 +203,8 @@ namespace com.biz.brarivan.cloud.model
     public bool ABOStatisticsSelectedOnServerYet { get; set; }
     public bool EKSStatisticsSelectedOnServerYet { get; set; }
     public bool BSTSelectedOnServerYet { get; set; }
-    public bool BSP4BSTExternalScannerEnabled { get; set; }
-    public bool ColdStoreExternalScannerEnabled { get; set; }
+    public bool BSP4BSTExternalScannerEnabled { get { return getPrefString("i.foodapp.bsp4bst.external.scanner.enabled", "false") == "true"; } set { putPrefString("i.foodapp.bsp4bst.external.scanner.enabled", value ? "true" : "false"); } }
+    public bool ColdStoreExternalScannerEnabled { get { return getPrefString("i.foodapp.coldstore.external.scanner.enabled", "false") == "true"; } set { putPrefString("i.foodapp.coldstore.external.scanner.enabled", value ? "true" : "false"); } }
     public bool ViewBrarivanArticlesAsSellyorderList { get; set; }
     /// <summary>The id of the transaction module the server session runs in.</summary>
     public string TransactionModule { get; set; }
