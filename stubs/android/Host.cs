@@ -555,8 +555,9 @@ namespace AndroidHost
 				if (cell.Parent is ListView owner) { ((IListViewController)owner).NotifyRowTapped(Cells(owner).IndexOf(cell), cell); return; }
 			}
 			// A touch reaches a textless button laid over the touched view in a grid, or lying beneath it when the view lets touches through.
-			for (var x = e as View; x != null && x.Parent is Grid g; x = g)
+			for (var x = e as View; x != null; x = x.Parent as View)
 			{
+				if (!(x.Parent is Grid g)) continue;
 				var over = g.Children.OfType<Button>().Where(o => string.IsNullOrEmpty(o.Text) && o.IsVisible && o != x && Overlap(o, x) && (x.InputTransparent || g.Children.IndexOf(o) > g.Children.IndexOf(x))).LastOrDefault();
 				if (over != null) { Click(over); return; }
 			}

@@ -31,6 +31,11 @@ namespace com.biz.brarivan.android
           JsonObject s = session == null ? null : global::com.biz.brarivan.cloud.ws.WebService.call(abo ? "aboStatistics" : "eksStatistics", new JsonObject { ["sessionId"] = session });
           bool ok = global::com.biz.brarivan.cloud.ws.WebService.ok(s);
           int updated = ok ? (int)s["updated"] : 0, watched = ok ? (int)s["watched"] : 0;
+          // The report service tells the platform of the counts; its notification shows them (none when both are 0).
+          if (ok) DeferredPlatformHandler.getTileNotification().handleUpdates4Report(Resources.getString(abo ? "dashboard_header_ingredient_updates" : "dashboard_header_wstprse_updates"),
+            string.Format(CultureInfo.CurrentCulture, Resources.getString(abo ? "dashboard_products_are_being_watched" : "dashboard_prices_are_being_watched"), watched), updated, watched,
+            DateTimeHelperClass.CurrentUnixTimeMillis(), false, abo ? ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_ABO_STATISTICS : ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_EKS_STATISTICS,
+            abo ? "icon_ingredients_on" : "icon_wstprse_on", abo ? "icon_ingredients_on" : "icon_wstprse_on");
           postToUIThread(() => {
             if (abo) {
               // The statistics query selects the watched ingredients (ABO) too.

@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using calletia.forms;
+using com.biz.brarivan.android;
+using com.biz.brarivan.cloud.model;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	public class DashboardTests
+	{
+		static List<string> Texts(Element e)
+		{
+			var texts = new List<string>();
+			if (e is VisualElement v && !v.IsVisible) return texts;
+			if (e is Label l && !string.IsNullOrEmpty(l.Text)) texts.Add(l.Text);
+			foreach (var c in ((IElementController)e).LogicalChildren.ToList()) texts.AddRange(Texts(c));
+			return texts;
+		}
+
+		static void LogInAsAnna()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.Home();
+			Device.Do("wait 500");
+		}
+
+		// Back at the dashboard, logged out; the dashboard shows again so its menu follows the logout.
+		static void Done()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Settings");
+			Device.Home();
+		}
+
+		[Fact]
+		public void TheStatisticsTileShowsTheServersCountsAndATapOpensTheMatchingList()
+		{
+			LogInAsAnna();
+			var data = Device.Server.Data;
+			var abo = data.ABO.Where(w => w.usr == "anna" && data.WST.Any(a => a.id == w.wstId)).ToList();
+			var eks = data.EKS.Where(w => w.usr == "anna" && data.WST.Any(a => a.id == w.wstId)).ToList();
+			var texts = Texts(Device.Page);
+
+			Assert.Contains("Ingredient updates", texts);
+			Assert.Contains(abo.Count(w => w.updated).ToString(), texts);
+			Assert.Contains(abo.Count + " products watched", texts);
+			Assert.Contains(eks.Count(w => w.updated).ToString(), texts);
+			Assert.Contains(eks.Count + " prices watched", texts);
+			Assert.Equal(abo.Count, Device.App.PresentationModel.ABOSearchModel.size());
+
+			Device.Do("tap Ingredient updates", "wait 500");
+			Assert.IsType<PRD4ABOPage>(Device.Page);
+			Assert.Equal("Updated ingredients", Device.Page.Title);
+
+			Device.Home();
+			Device.Do("tap " + eks.Count + " prices watched", "wait 500");
+			Assert.IsType<EKP0PrseUpdated4EKL0Page>(Device.Page);
+			Done();
+		}
+
+		[Fact]
+		public void WithoutASessionTheStatisticsFallBackToNoneAndATapOpensNothing()
+		{
+			LogInAsAnna();
+			Device.LogOut();
+			// The app asks for the statistics at its start, whoever is logged in.
+			Device.App.Services.startReportService(new FoodAppServices.InitServiceCallbackQueryABOStatistics(), true);
+			Device.Do("wait 500");
+
+			Assert.Equal(0, Device.App.PresentationModel.ABOStatistics.watchedProductCount);
+			Assert.False(Device.App.PresentationModel.ABOStatisticsSelectedOnServerYet);
+			Assert.Contains("No products watched", Texts(Device.Page));
+			Device.Do("tap No products watched", "wait 300");
+			Assert.IsType<DashBoard>(Device.Page);
+			Done();
+		}
+
+		[Fact]
+		public void UpdatedCountsRaiseANotificationThroughThePlatformHandler()
+		{
+			LogInAsAnna();
+			Device.App.Services.startReportService(new FoodAppServices.InitServiceCallbackQueryABOStatistics(), true);
+			Device.Do("wait 500");
+			var data = Device.Server.Data;
+			Android.App.Notification posted;
+			lock (Android.App.NotificationManager.Posted)
+				posted = Android.App.NotificationManager.Posted[ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_ABO_STATISTICS];
+
+			Assert.Equal("Ingredient updates", posted.Title);
+			Assert.Equal(data.ABO.Count(w => w.usr == "anna" && w.updated).ToString(), posted.ContentInfo);
+			Done();
+		}
+
+		[Fact]
+		public void TheNewsTileShowsTheFeedsItemsAndATapOpensTheNewsPage()
+		{
+			Device.Home();
+			Device.Do("wait 1000");
+			var items = Device.Server.Data.news.items.OrderByDescending(i => i.date).ToList();
+			var texts = Texts(Device.Page);
+			Assert.Contains(Device.Server.Data.news.title, texts);
+			var shown = texts.Where(t => items.Any(i => i.title == t)).ToList();
+			Assert.Equal(items.Select(i => i.title), shown);
+
+			Device.Do("tap " + items[1].title, "wait 500");
+			Assert.IsType<DashboardNewsPage>(Device.Page);
+			Assert.Equal(Device.Server.Data.news.title, Device.Page.Title);
+			var uri = (Uri)typeof(DashboardNewsPage).GetField("baseUri", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Device.Page);
+			Assert.Contains(items[1].id, uri.ToString());
+			Assert.Contains(items[1].title, com.biz.brarivan.cloud.connections.ServerHttp.GetString(uri.ToString()));
+			Done();
+		}
+
+		[Fact]
+		public void TheBrandShopTileListsTheBrandsWithArticlesAndATapOpensTheSelectedShop()
+		{
+			LogInAsAnna();
+			var data = Device.Server.Data;
+			var model = Device.App.PresentationModel.ERZSearchModel;
+			var withArticles = data.brands.Where(b => data.WST.Any(w => w.brand == b.name)).Select(b => b.name).OrderBy(n => n);
+			Assert.Equal(withArticles, model.List.Select(e => e.name));
+			var posters = data.brands.Where(b => b.promoted && !string.IsNullOrEmpty(b.icon) && withArticles.Contains(b.name)).Select(b => b.name).ToList();
+			Assert.Equal(posters, Texts(Device.Page).Where(t => data.brands.Any(b => b.name == t)));
+
+			Device.Do("tap " + posters.Last(), "wait 500");
+			Assert.IsType<PRD4LRZPage>(Device.Page);
+			Assert.Equal(posters.Last(), Device.Page.Title);
+			Assert.Equal(posters.Last(), model.Selected.name);
+			Done();
+		}
+
+		[Fact]
+		public void MoreAppsOpensTheVendorsAppsPage()
+		{
+			Device.Home();
+			Device.Do("tap More apps", "wait 500");
+			Assert.IsType<HomeSellyorderPage>(Device.Page);
+			Assert.Equal("More apps", Device.Page.Title);
+			Done();
+		}
+
+		[Fact]
+		public void ASettingChangedInTheSettingsPageIsReadBackOnTheNextStart()
+		{
+			Device.Home();
+			Device.Do("tap Settings");
+			var switches = Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ToList();
+			bool before = switches[0].IsToggled;
+			Device.Do("tap " + (before ? "on" : "off"));
+
+			Assert.Equal(!before, new FoodApp(Device.App.AppName).PresentationModel.ColdStoreExternalScannerEnabled);
+			Device.Do("tap " + (before ? "off" : "on"));
+			Assert.Equal(before, new FoodApp(Device.App.AppName).PresentationModel.ColdStoreExternalScannerEnabled);
+			Done();
+		}
+
+		[Fact]
+		public void FoodInspectionModeSetInTheSettingsNarrowsTheModuleMenu()
+		{
+			Device.Home();
+			Device.Do("tap Settings");
+			Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ElementAt(2).IsToggled = true;
+			Device.Home();
+			var rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).ToList();
+			Assert.Contains("More apps", rows);
+			Assert.DoesNotContain("Shopping lists", rows);
+			Assert.Equal("true", Device.App.getPreference("i.foodapp.app.mode.food.inspection"));
+
+			Device.Do("tap Settings");
+			Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ElementAt(2).IsToggled = false;
+			Device.Home();
+			rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).ToList();
+			Assert.Contains("Shopping lists", rows);
+			Done();
+		}
+
+		static IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
+	}
+}
