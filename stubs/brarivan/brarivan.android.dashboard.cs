@@ -12,6 +12,16 @@ namespace com.biz.brarivan.android
     /// Answers the dashboard's service requests on a worker thread; false for the other requests. Statistics need a
     /// session: without one (or when the server has ended it) they fall back to none and are asked again later.
     /// </summary>
+    /// <summary>On logout: the user's statistics and watched ingredients go; the next login asks for them again.</summary>
+    public void forgetDashboardData() {
+      PresentationModel.ABOSearchModel.clear();
+      PresentationModel.ABOSearchModel.notifyDataHasChanged();
+      PresentationModel.setABOSelectedOnServerYet(false, false);
+      PresentationModel.EKSStatisticsSelectedOnServerYet = false;
+      Services.updateABOStatistics(null);
+      Services.updateEKSStatistics(null);
+    }
+
     private bool serveDashboard(FoodAppServices.ServiceRequest request) {
       var intent = request.Intent;
       string cmd = intent.getStringExtra(request.Service == FoodAppServices.PRDX_SERVICE ? "prdx.service.cmd" : "report.service.cmd");

@@ -707,6 +707,7 @@ namespace com.biz.brarivan.cloud.transactions
         catch (global::System.Net.Http.HttpRequestException) { }
         app.ServletWriter.sessionId = null;
         app.clearUserCredentials();
+        app.forgetDashboardData();
       }
       start(intent, null);
     }

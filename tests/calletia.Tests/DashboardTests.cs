@@ -82,6 +82,21 @@ namespace calletia.Tests
 		}
 
 		[Fact]
+		public void LoggingOutTakesTheUsersStatisticsAway()
+		{
+			LogInAsAnna();
+			Assert.NotEqual(0, Device.App.PresentationModel.ABOStatistics.watchedProductCount);
+			var activity = DefaultXamarinActivity.currentInstance();
+			activity.getActivity("SELLYORDER_LOGOUT").executeStartTask(Device.App, activity.getPrepareServerTransaction(), true, null, null);
+			Device.Do("wait 300");
+
+			Assert.Equal(0, Device.App.PresentationModel.ABOStatistics.watchedProductCount);
+			Assert.Equal(0, Device.App.PresentationModel.EKSStatistics.watchedArticleCount);
+			Assert.Contains("No prices watched", Texts(Device.Page));
+			Done();
+		}
+
+		[Fact]
 		public void UpdatedCountsRaiseANotificationThroughThePlatformHandler()
 		{
 			LogInAsAnna();
