@@ -156,9 +156,11 @@ namespace com.biz.brarivan.android
       Task.Run(() => {
         global::com.biz.brarivan.cloud.ws.LoginResult result = null;
         global::System.Collections.Generic.List<global::com.biz.brarivan.cloud.beans.LIF> suppliers = null;
+        Action watched = null;
         try {
           result = global::com.biz.brarivan.cloud.ws.WebService.login(usr, pwd);
           if (result.Ok) suppliers = global::com.biz.brarivan.cloud.ws.WebService.suppliers(result.SessionId);
+          if (result.Ok) watched = selectStatistics(true, result.SessionId);
         }
         catch (Exception e) { handleException(e); result = null; }
         if (result != null && result.Ok) {
@@ -171,6 +173,7 @@ namespace com.biz.brarivan.android
             foreach (var lif in suppliers) ell.add(lif, true);
             PresentationModel.setSuccessfulLKDServiceBroadcastReceived(false);
             ell.notifyDataHasChanged();
+            watched();
             toggleProgress(false);
             startIntent(takeNextIntent4Start() ?? dashboardIntent());
           });

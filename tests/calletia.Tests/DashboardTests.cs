@@ -65,6 +65,21 @@ namespace calletia.Tests
 		}
 
 		[Fact]
+		public void WatchedIngredientsFromTheMenuOpenAfterTheLoginWithTheUsersIngredients()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Watched ingredients");
+			Assert.IsType<LoginPage>(Device.Page);
+
+			Device.Do("type etUsername anna", "type etPassword anna2026", "wait 500");
+			Assert.IsType<PRD4ABOPage>(Device.Page);
+			Assert.Equal("Watched ingredients", Device.Page.Title);
+			Assert.Equal(Device.Server.Data.ABO.Count(w => w.usr == "anna"), Device.App.PresentationModel.ABOSearchModel.size());
+			Done();
+		}
+
+		[Fact]
 		public void WithoutASessionTheStatisticsFallBackToNoneAndATapOpensNothing()
 		{
 			LogInAsAnna();
