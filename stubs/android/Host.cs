@@ -140,9 +140,9 @@ namespace AndroidHost
 
 		public Color GetNamedColor(string name) => Color.Default;
 
-		public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new System.Net.Http.HttpClient().GetStreamAsync(uri);
+		public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => uri.IsLoopback ? new System.Net.Http.HttpClient().GetStreamAsync(uri) : Task.FromException<Stream>(new InvalidOperationException("no network off this machine: " + uri));
 
-		public IIsolatedStorageFile GetUserStoreForApplication() => null;
+		public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStore();
 
 		public void OpenUriAction(Uri uri) => TextHost.Say("opens outside the app: " + uri);
 
@@ -546,12 +546,20 @@ namespace AndroidHost
 			}
 			if (e is VisualElement ve && !ve.IsEnabled) { Say("disabled: " + key); return; }
 			if (e is Button b) { Click(b); return; }
+			if (e is Switch sw) { sw.IsToggled = !sw.IsToggled; return; }
 			for (var x = e.Parent; x != null; x = x.Parent)
 			{
 				if (!(x is Cell cell)) continue;
 				var target = cell is ViewCell vc && vc.View != null ? All(vc.View).OfType<Button>().FirstOrDefault(t => string.IsNullOrEmpty(t.Text)) : null;
 				if (target != null) { Click(target); return; }
 				if (cell.Parent is ListView owner) { ((IListViewController)owner).NotifyRowTapped(Cells(owner).IndexOf(cell), cell); return; }
+			}
+			// A touch reaches a textless button laid over the touched view in a grid, or lying beneath it when the view lets touches through.
+			for (var x = e as View; x != null; x = x.Parent as View)
+			{
+				if (!(x.Parent is Grid g)) continue;
+				var over = g.Children.OfType<Button>().Where(o => string.IsNullOrEmpty(o.Text) && o.IsVisible && o != x && Overlap(o, x) && (x.InputTransparent || g.Children.IndexOf(o) > g.Children.IndexOf(x))).LastOrDefault();
+				if (over != null) { Click(over); return; }
 			}
 			for (var x = e; x != null; x = x.Parent)
 			{
@@ -564,6 +572,10 @@ namespace AndroidHost
 			if (e is VisualElement focusable) { SetFocused(focusable, true); return; }
 			Say("nothing to tap: " + key);
 		}
+
+		static bool Overlap(View a, View b) =>
+			Grid.GetRow(a) < Grid.GetRow(b) + Grid.GetRowSpan(b) && Grid.GetRow(b) < Grid.GetRow(a) + Grid.GetRowSpan(a)
+			&& Grid.GetColumn(a) < Grid.GetColumn(b) + Grid.GetColumnSpan(b) && Grid.GetColumn(b) < Grid.GetColumn(a) + Grid.GetColumnSpan(a);
 
 		static void Click(Button b)
 		{
