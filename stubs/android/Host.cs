@@ -231,6 +231,7 @@ namespace AndroidHost
 					foreach (var f in kind.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
 						lock (Android.Content.Res.Resources.Identifiers) Android.Content.Res.Resources.Identifiers[(type, f.Name)] = (int)f.GetValue(null);
 				}
+			LayoutFiles.Install(folder);
 			var values = Path.Combine(folder, "values");
 			if (!Directory.Exists(values)) return;
 			foreach (var file in Directory.GetFiles(values, "*.xml"))
