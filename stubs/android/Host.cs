@@ -297,6 +297,9 @@ namespace AndroidHost
 		/// <summary>Taps a native view under a renderer by its text (the platform sets it); true when one was found.</summary>
 		public static Func<string, bool> NativeTap { get; set; } = t => false;
 
+		/// <summary>Picks a row of a native list under an element's renderer (the platform sets it); true when there was one.</summary>
+		public static Func<Element, int, bool> NativePick { get; set; } = (e, i) => false;
+
 		/// <summary>Brings the screen up to date before it is read or touched (the platform sets it).</summary>
 		public static Action Refresh { get; set; } = () => { };
 
@@ -608,7 +611,7 @@ namespace AndroidHost
 					picker.SelectedIndex = index;
 					SetFocused(picker, false);
 					break;
-				default: Say("no list: " + parts[0]); break;
+				default: if (e == null || !NativePick(e, index)) Say("no list: " + parts[0]); break;
 			}
 		}
 	}

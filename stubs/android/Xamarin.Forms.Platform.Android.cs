@@ -80,6 +80,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.Refresh = Refresh;
 			AndroidHost.TextHost.NativeLines = NativeLines;
 			AndroidHost.TextHost.NativeTap = NativeTap;
+			AndroidHost.TextHost.NativePick = NativePick;
 		}
 
 		public static IVisualElementRenderer GetRenderer(VisualElement element)
@@ -138,6 +139,12 @@ namespace Xamarin.Forms.Platform.Android
 			if (!(element is VisualElement ve) || element is Page) yield break;
 			var renderer = GetRenderer(ve);
 			if (renderer == null) yield break;
+			if (Tree(renderer.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() is global::Android.Widget.ListView list)
+			{
+				for (int i = 0; i < list.ChildCount; i++)
+					yield return "[" + (list.FirstVisiblePosition + i) + "] " + string.Join(" / ", Shown(list.GetChildAt(i)).OfType<global::Android.Widget.TextView>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t)));
+				yield break;
+			}
 			foreach (var view in Tree(renderer.View))
 				if (view is global::Android.Widget.TextView tv && view.Visibility == global::Android.Views.ViewStates.Visible && !string.IsNullOrEmpty(tv.Text))
 					yield return tv.GetType().Name + " \"" + tv.Text + "\"";
@@ -152,6 +159,27 @@ namespace Xamarin.Forms.Platform.Android
 					if (view is global::Android.Widget.TextView tv && tv.Text == text && view.IsAttachedToWindow)
 						return view.PerformClick();
 			return false;
+		}
+
+		/// <summary>The views the user can see in a native row: visible ones under visible parents.</summary>
+		static IEnumerable<AView> Shown(AView view)
+		{
+			if (view.Visibility != global::Android.Views.ViewStates.Visible) yield break;
+			yield return view;
+			if (view is AViewGroup group)
+				for (int i = 0; i < group.ChildCount; i++)
+					foreach (var v in Shown(group.GetChildAt(i))) yield return v;
+		}
+
+		/// <summary>A pick on an element whose renderer shows a native list: the list's own row click (a swipe list's front view).</summary>
+		static bool NativePick(Element element, int index)
+		{
+			var renderer = element is VisualElement ve ? GetRenderer(ve) : null;
+			if (renderer == null) return false;
+			var list = Tree(renderer.View).OfType<global::Android.Widget.ListView>().FirstOrDefault();
+			if (list?.Adapter == null || index < 0 || index >= list.Adapter.Count) return false;
+			if (list is FortySevenDeg.SwipeListView.SwipeListView swipe) { swipe.PerformClickFrontView(index); return true; }
+			return list.PerformItemClick(list.GetChildAt(index - list.FirstVisiblePosition), index, list.Adapter.GetItemId(index));
 		}
 
 		static IEnumerable<AView> Tree(AView view)

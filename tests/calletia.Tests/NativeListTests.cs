@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.Linq;
+using AndroidHost;
+using calletia.forms;
+using com.biz.brarivan.cloud.beans;
+using com.biz.brarivan.cloud.model;
+using com.biz.brarivan.cloud.transactions;
+using com.biz.brarivan.j2pcl.math;
+using com.biz.brarivan.j2pcl.util;
+using Xunit;
+
+namespace calletia.Tests
+{
+	/// <summary>The article list's native rows (Android adapter and swipe list) for the beans in its model.</summary>
+	public class NativeListTests
+	{
+		static NativeListView2WST OpenCatalogue(params WST[] beans)
+		{
+			Device.Home();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.Home();
+			Device.Do("tap Catalogue", "wait 300");
+			var list = Device.Find<NativeListView2WST>("listView");
+			((ObservedBeanCollection<WST>)list.Items).ReplaceAll(beans);
+			Device.Do("wait 100");
+			return list;
+		}
+
+		static void Leave()
+		{
+			Device.Home();
+			Device.LogOut();
+		}
+
+		static WST Article(int id, string name, double? price) => new WST { id = new BigDecimal(id), Name = name, PRSE = price };
+
+		[Fact]
+		public void EachBeanGetsANativeRowWithItsNameAndPrice()
+		{
+			var list = OpenCatalogue(Article(7, "Butter 250 g", 2.49), Article(8, "Milk 1 l", null));
+			var rows = TextHost.NativeLines(list).ToList();
+			Leave();
+
+			Assert.Equal(2, rows.Count);
+			Assert.StartsWith("[0] Butter 250 g", rows[0]);
+			Assert.Contains("2.49", rows[0]);
+			Assert.StartsWith("[1] Milk 1 l", rows[1]);
+			Assert.DoesNotContain("2.49", rows[1]);
+		}
+
+		[Fact]
+		public void TheSwipeButtonsShowTheRowsFirstTwoMenuActionsAndMoreAndSendTheTappedOneToTheList()
+		{
+			var butter = Article(7, "Butter 250 g", 2.49);
+			var list = OpenCatalogue();
+			dynamic context = ((ObservedBeanCollection<WST>)list.Items).DataBeanContext;
+			var copy = new FoodAppMenueAction(2, MenuActionDescriptor.ADD_2_COLDSTORE, "action_list_2_coldstore", MenuActionType.MENU);
+			var offered = new J2CVector<IFoodAppMenueAction>();
+			offered.Add(new FoodAppMenueAction(1, MenuActionDescriptor.Message, "action_baskets"));
+			offered.Add(copy);
+			offered.Add(new FoodAppMenueAction(3, MenuActionDescriptor.Edit, "action_editekl", MenuActionType.MENU));
+			offered.Add(new FoodAppMenueAction(4, MenuActionDescriptor.Remove, "action_bst_remove", MenuActionType.MENU));
+			((Dictionary<BrarivanDataBeanIf, J2CList<IFoodAppMenueAction>>)context.MenuActions)[butter] = offered;
+			((ObservedBeanCollection<WST>)list.Items).ReplaceAll(new[] { butter });
+			Device.Do("wait 100");
+			var row = TextHost.NativeLines(list).Single();
+
+			Device.Do("tap Copy\nto\ncold\nstore", "wait 600");
+			J2CList<IFoodAppMenueAction> done;
+			J2CList<BrarivanDataBeanIf> versions;
+			bool modified = context.getDataBeanModifications(butter, out done, out versions);
+			Leave();
+
+			Assert.StartsWith("[0] Copy\nto\ncold\nstore / Edit\nshopping\nlist / More / Butter 250 g", row);
+			Assert.DoesNotContain("Baskets", row);
+			Assert.True(modified);
+			Assert.Contains(copy, done);
+		}
+	}
+}
