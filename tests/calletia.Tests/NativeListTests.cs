@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using AndroidHost;
 using calletia.forms;
+using calletia.shared;
 using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.cloud.transactions;
@@ -75,6 +76,32 @@ namespace calletia.Tests
 			Assert.DoesNotContain("Baskets", row);
 			Assert.True(modified);
 			Assert.Contains(copy, done);
+		}
+	
+		[Fact]
+		public void TheDetailGridShowsACellPerDetailWithItsHeaderAndTheArticlesValue()
+		{
+			Device.Home();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			var view = All(Device.Page).OfType<BrarivanArticleDetailsCollectionView>().First();
+			var details = (ObservedBrarivanArticleDetailsCollection)view.Items[0];
+			var butter = new PRD("41", "Butter", false);
+			butter.getGeneralInfo().Add(new PRD.GeneralInfo { ingredients = " Cream, salt " });
+			details.Add(new BrarivanArticleDetail(details.DataBeanContext) { prdxtype = PRDXDetails.SECTIONHEADER, wst7type = WST7Details.NONE, PRD0 = butter, header = "Product", ColSpan = 2, RowSpan = 1 });
+			details.Add(new BrarivanArticleDetail(details.DataBeanContext) { prdxtype = PRDXDetails.INGREDIENTS, wst7type = WST7Details.NONE, PRD0 = butter, header = "Ingredients", ColSpan = 1, RowSpan = 1 });
+			Device.Do("wait 100");
+			var lines = TextHost.NativeLines(view).ToList();
+			details.Clear();
+			Leave();
+
+			Assert.Equal(new[] { "TextView \"Product\"", "TextView \"Ingredients\"", "TextView \"Cream, salt\"" }, lines);
+		}
+
+		static IEnumerable<Xamarin.Forms.Element> All(Xamarin.Forms.Element e)
+		{
+			yield return e;
+			foreach (var c in ((Xamarin.Forms.IElementController)e).LogicalChildren)
+				foreach (var d in All(c)) yield return d;
 		}
 	}
 }
