@@ -36,10 +36,13 @@ namespace calletia.Tests
 		static WST Article(int id, string name, double? price) => new WST { id = new BigDecimal(id), Name = name, PRSE = price };
 
 		[Fact]
-		public void EachBeanGetsANativeRowWithItsNameAndPrice()
+		public void EachBeanGetsANativeRowWithItsNameAndPriceAndAPickSelectsIt()
 		{
-			var list = OpenCatalogue(Article(7, "Butter 250 g", 2.49), Article(8, "Milk 1 l", null));
+			var milk = Article(8, "Milk 1 l", null);
+			var list = OpenCatalogue(Article(7, "Butter 250 g", 2.49), milk);
 			var rows = TextHost.NativeLines(list).ToList();
+			Device.Do("pick listView 1");
+			var selected = list.Selected;
 			Leave();
 
 			Assert.Equal(2, rows.Count);
@@ -47,6 +50,7 @@ namespace calletia.Tests
 			Assert.Contains("2.49", rows[0]);
 			Assert.StartsWith("[1] Milk 1 l", rows[1]);
 			Assert.DoesNotContain("2.49", rows[1]);
+			Assert.Same(milk, selected);
 		}
 
 		[Fact]
@@ -95,6 +99,30 @@ namespace calletia.Tests
 			Leave();
 
 			Assert.Equal(new[] { "TextView \"Product\"", "TextView \"Ingredients\"", "TextView \"Cream, salt\"" }, lines);
+		}
+
+		[Fact]
+		public void AShoppingListRowShowsTheListsNameAndAPickSelectsThatList()
+		{
+			Device.Home();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300", "tap Filter", "wait 100");
+			var list = Device.Find<NativeListView2EKL>("xEKLList");
+			var model = (ObservedBeanCollection<EKL>)list.Items;
+			var old = model.ToList();
+			var weekly = new EKL { id = new BigDecimal(91), Name = "Weekly order" };
+			model.ReplaceAll(new[] { new EKL { id = new BigDecimal(90), Name = "Bakery" }, weekly });
+			object picked = null;
+			list.ItemSelected += (s, e) => picked = e.SelectedItem;
+			Device.Do("wait 100");
+			var rows = TextHost.NativeLines(list).ToList();
+			Device.Do("pick xEKLList 1");
+			model.ReplaceAll(old);
+			Leave();
+
+			Assert.Equal(2, rows.Count);
+			Assert.StartsWith("[0] Bakery", rows[0]);
+			Assert.StartsWith("[1] Weekly order", rows[1]);
+			Assert.Same(weekly, picked);
 		}
 
 		static IEnumerable<Xamarin.Forms.Element> All(Xamarin.Forms.Element e)
