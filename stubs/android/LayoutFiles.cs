@@ -1,5 +1,6 @@
 // Stand-in for aapt's compiled layouts and the LayoutInflater's XML parsing: builds views from the app's Resources/layout/*.xml
-// (element name = view class, android:id = "@+id/name" → the app's R id, text, visibility, orientation, layout size).
+// (element name = view class, android:id = "@+id/name" → the app's R id, text, visibility, orientation, layout size);
+// colour selectors under Resources/drawable give their default colour to GetColorStateList.
 using System;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,7 @@ namespace AndroidHost
 		/// <summary>Registers every layout file whose name the app's Resource.Layout knows.</summary>
 		public static void Install(string folder)
 		{
+			Selectors(Path.Combine(folder, "drawable"));
 			var dir = Path.Combine(folder, "layout");
 			if (!Directory.Exists(dir)) return;
 			foreach (var file in Directory.GetFiles(dir, "*.xml"))
@@ -26,6 +28,21 @@ namespace AndroidHost
 					if (!Android.Content.Res.Resources.Identifiers.TryGetValue(("layout", Path.GetFileNameWithoutExtension(file)), out id)) continue;
 				var root = XDocument.Load(file).Root;
 				LayoutInflater.Register(id, (ctx, parent) => Build(root, ctx));
+			}
+		}
+
+		/// <summary>A drawable that is a colour selector: its default colour (the item with no state) under the drawable's id.</summary>
+		static void Selectors(string dir)
+		{
+			if (!Directory.Exists(dir)) return;
+			foreach (var file in Directory.GetFiles(dir, "*.xml"))
+			{
+				var item = XDocument.Load(file).Root.Elements("item").LastOrDefault(i => i.Attributes().All(a => !a.Name.LocalName.StartsWith("state_")));
+				var color = (string)item?.Attribute(A + "color");
+				int id;
+				lock (Android.Content.Res.Resources.Identifiers)
+					if (color == null || !Android.Content.Res.Resources.Identifiers.TryGetValue(("drawable", Path.GetFileNameWithoutExtension(file)), out id)) continue;
+				lock (Android.Content.Res.Resources.Colors) Android.Content.Res.Resources.Colors[id] = unchecked((int)Convert.ToUInt32(color.TrimStart('#').PadLeft(8, 'F'), 16));
 			}
 		}
 
