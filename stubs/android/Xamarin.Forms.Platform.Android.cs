@@ -290,7 +290,9 @@ namespace Xamarin.Forms.Platform.Android
 
 		protected override void OnElementChanged(ElementChangedEventArgs<TView> e)
 		{
-			if (e.NewElement != null && Control == null)
+			// The platform's own renderers (stepper, button, web view) make their control here; an app renderer that
+			// overrides CreateNativeControl makes it itself in its OnElementChanged, as on Android.
+			if (e.NewElement != null && Control == null && GetType().GetMethod(nameof(CreateNativeControl), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).DeclaringType.Assembly == typeof(Platform).Assembly)
 			{
 				var control = CreateNativeControl();
 				if (control != null) SetNativeControl(control);
