@@ -142,7 +142,7 @@ namespace Xamarin.Forms.Platform.Android
 			if (Tree(renderer.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() is global::Android.Widget.ListView list)
 			{
 				for (int i = 0; i < list.ChildCount; i++)
-					yield return "[" + (list.FirstVisiblePosition + i) + "] " + string.Join(" / ", Shown(list.GetChildAt(i)).OfType<global::Android.Widget.TextView>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t)));
+					yield return "[" + (list.FirstVisiblePosition + i) + "] " + string.Join(" / ", Shown(list.GetChildAt(i)).OfType<global::Android.Widget.TextView>().Select(t => t.Text.Replace('\n', ' ')).Where(t => !string.IsNullOrEmpty(t)));
 				yield break;
 			}
 			foreach (var view in Tree(renderer.View))
@@ -156,7 +156,7 @@ namespace Xamarin.Forms.Platform.Android
 			lock (renderers) all = renderers.Values.ToList();
 			foreach (var renderer in all)
 				foreach (var view in Tree(renderer.View))
-					if (view is global::Android.Widget.TextView tv && tv.Text == text && view.IsAttachedToWindow)
+					if (view is global::Android.Widget.TextView tv && (tv.Text == text || tv.Text?.Replace('\n', ' ') == text) && view.IsAttachedToWindow)
 						return view.PerformClick();
 			return false;
 		}

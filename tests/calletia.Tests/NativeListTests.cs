@@ -70,13 +70,13 @@ namespace calletia.Tests
 			Device.Do("wait 100");
 			var row = TextHost.NativeLines(list).Single();
 
-			Device.Do("tap Copy\nto\ncold\nstore", "wait 600");
+			Device.Do("tap Copy to cold store", "wait 600");
 			J2CList<IFoodAppMenueAction> done;
 			J2CList<BrarivanDataBeanIf> versions;
 			bool modified = context.getDataBeanModifications(butter, out done, out versions);
 			Leave();
 
-			Assert.StartsWith("[0] Copy\nto\ncold\nstore / Edit\nshopping\nlist / More / Butter 250 g", row);
+			Assert.StartsWith("[0] Copy to cold store / Edit shopping list / More / Butter 250 g", row);
 			Assert.DoesNotContain("Baskets", row);
 			Assert.True(modified);
 			Assert.Contains(copy, done);
