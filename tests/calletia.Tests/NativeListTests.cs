@@ -125,6 +125,28 @@ namespace calletia.Tests
 			Assert.Same(weekly, picked);
 		}
 
+		[Fact]
+		public void AGoodsGroupRowShowsItsArticleCountAndFollowsItsChanges()
+		{
+			OpenCatalogue();
+			Device.Do("tap Filter", "wait 100");
+			var list = Device.Find<NativeListView2WGR>("xWGRList");
+			var model = (ObservedBeanCollection<WGR>)list.Items;
+			var old = model.ToList();
+			var dairy = new WGR { id = new BigDecimal(5), name = "Dairy", FetchCount = 12 };
+			model.ReplaceAll(new[] { dairy, new WGR { id = new BigDecimal(6), name = "Bakery" } });
+			Device.Do("wait 100");
+			var before = TextHost.NativeLines(list).ToList();
+			dairy.FetchCount = 15;
+			Device.Do("wait 100");
+			var after = TextHost.NativeLines(list).ToList();
+			model.ReplaceAll(old);
+			Leave();
+
+			Assert.Equal(new[] { "[0] Dairy / 12", "[1] Bakery" }, before);
+			Assert.Equal(new[] { "[0] Dairy / 15", "[1] Bakery" }, after);
+		}
+
 		static IEnumerable<Xamarin.Forms.Element> All(Xamarin.Forms.Element e)
 		{
 			yield return e;
