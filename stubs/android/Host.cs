@@ -296,6 +296,9 @@ namespace AndroidHost
 		/// <summary>Taps a native view under a renderer by its text (the platform sets it); true when one was found.</summary>
 		public static Func<string, bool> NativeTap { get; set; } = t => false;
 
+		/// <summary>Types into a field of a native view under a renderer by its name (the platform sets it); true when one was found.</summary>
+		public static Func<string, string, bool> NativeType { get; set; } = (name, text) => false;
+
 		/// <summary>Brings the screen up to date before it is read or touched (the platform sets it).</summary>
 		public static Action Refresh { get; set; } = () => { };
 
@@ -583,7 +586,7 @@ namespace AndroidHost
 				case Entry en: en.Text = text; ((IEntryController)en).SendCompleted(); break;
 				case Editor ed: ed.Text = text; ((IEditorController)ed).SendCompleted(); break;
 				case SearchBar s: s.Text = text; ((ISearchBarController)s).OnSearchButtonPressed(); break;
-				default: Say("nothing to type into: " + parts[0]); break;
+				default: if (!NativeType(parts[0], text)) Say("nothing to type into: " + parts[0]); break;
 			}
 		}
 

@@ -80,6 +80,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.Refresh = Refresh;
 			AndroidHost.TextHost.NativeLines = NativeLines;
 			AndroidHost.TextHost.NativeTap = NativeTap;
+			AndroidHost.TextHost.NativeType = NativeType;
 		}
 
 		public static IVisualElementRenderer GetRenderer(VisualElement element)
@@ -97,6 +98,8 @@ namespace Xamarin.Forms.Platform.Android
 			if (type == null || !typeof(IVisualElementRenderer).IsAssignableFrom(type)) return null;
 			var renderer = (IVisualElementRenderer)Activator.CreateInstance(type);
 			lock (renderers) renderers[element] = renderer;
+			// A page with a renderer is on the platform: its alerts and action sheets go out (Forms queues them until then).
+			if (element is Page page) page.IsPlatformEnabled = true;
 			renderer.SetElement(ve);
 			return renderer;
 		}
@@ -141,6 +144,18 @@ namespace Xamarin.Forms.Platform.Android
 			foreach (var view in Tree(renderer.View))
 				if (view is global::Android.Widget.TextView tv && view.Visibility == global::Android.Views.ViewStates.Visible && !string.IsNullOrEmpty(tv.Text))
 					yield return tv.GetType().Name + " \"" + tv.Text + "\"";
+			foreach (var web in Tree(renderer.View).OfType<global::Android.Webkit.WebView>())
+				foreach (var line in web.PageLines()) yield return line;
+		}
+
+		/// <summary>Types into a field of the page a shown web view has loaded; true when one has that name.</summary>
+		static bool NativeType(string name, string text) => WebViews().Any(web => web.Type(name, text));
+
+		static IEnumerable<global::Android.Webkit.WebView> WebViews()
+		{
+			List<IVisualElementRenderer> all;
+			lock (renderers) all = renderers.Values.ToList();
+			return all.SelectMany(r => Tree(r.View)).OfType<global::Android.Webkit.WebView>().Where(web => web.IsAttachedToWindow).ToList();
 		}
 
 		static bool NativeTap(string text)
@@ -151,7 +166,7 @@ namespace Xamarin.Forms.Platform.Android
 				foreach (var view in Tree(renderer.View))
 					if (view is global::Android.Widget.TextView tv && tv.Text == text && view.IsAttachedToWindow)
 						return view.PerformClick();
-			return false;
+			return WebViews().Any(web => web.Tap(text));
 		}
 
 		static IEnumerable<AView> Tree(AView view)
@@ -328,7 +343,44 @@ namespace Xamarin.Forms.Platform.Android
 	/// <summary>A web view: loads the element's source into the native web view and tells the element where it went.</summary>
 	public class WebViewRenderer : ViewRenderer<WebView, global::Android.Webkit.WebView>
 	{
-		protected override global::Android.Webkit.WebView CreateNativeControl() => new global::Android.Webkit.WebView(Context);
+		protected override global::Android.Webkit.WebView CreateNativeControl()
+		{
+			var view = new global::Android.Webkit.WebView(Context);
+			view.SetWebViewClient(new FormsWebViewClient(this));
+			return view;
+		}
+
+		bool ignoreSourceChanges;
+
+		/// <summary>Each page the native view starts asks the element (Navigating, which may cancel it); each it finishes is the element's source and is told (Navigated).</summary>
+		sealed class FormsWebViewClient : global::Android.Webkit.WebViewClient
+		{
+			readonly WebViewRenderer renderer;
+			WebNavigationResult result;
+
+			public FormsWebViewClient(WebViewRenderer renderer) { this.renderer = renderer; }
+
+			public override void OnPageStarted(global::Android.Webkit.WebView view, string url, global::Android.Graphics.Bitmap favicon)
+			{
+				if (renderer.Element == null) return;
+				var args = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url);
+				((IWebViewController)renderer.Element).SendNavigating(args);
+				result = args.Cancel ? WebNavigationResult.Cancel : WebNavigationResult.Success;
+				if (args.Cancel) view.StopLoading();
+			}
+
+			public override void OnReceivedError(global::Android.Webkit.WebView view, int errorCode, string description, string failingUrl) => result = WebNavigationResult.Failure;
+
+			public override void OnPageFinished(global::Android.Webkit.WebView view, string url)
+			{
+				if (renderer.Element == null) return;
+				var source = new UrlWebViewSource { Url = url };
+				renderer.ignoreSourceChanges = true;
+				((IElementController)renderer.Element).SetValueFromRenderer(WebView.SourceProperty, source);
+				renderer.ignoreSourceChanges = false;
+				((IWebViewController)renderer.Element).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, result));
+			}
+		}
 
 		protected override void OnElementChanged(ElementChangedEventArgs<WebView> e)
 		{
@@ -344,7 +396,7 @@ namespace Xamarin.Forms.Platform.Android
 		protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			base.OnElementPropertyChanged(sender, e);
-			if (e.PropertyName == WebView.SourceProperty.PropertyName) Load();
+			if (e.PropertyName == WebView.SourceProperty.PropertyName && !ignoreSourceChanges) Load();
 		}
 
 		System.Threading.Tasks.Task<string> Evaluate(string script)
@@ -359,11 +411,7 @@ namespace Xamarin.Forms.Platform.Android
 			switch (Element.Source)
 			{
 				case UrlWebViewSource url when !string.IsNullOrEmpty(url.Url):
-					var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, url, url.Url);
-					controller.SendNavigating(navigating);
-					if (navigating.Cancel) return;
 					Control.LoadUrl(url.Url);
-					controller.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, url, url.Url, WebNavigationResult.Success));
 					break;
 				case HtmlWebViewSource html:
 					Control.LoadDataWithBaseURL(html.BaseUrl, html.Html, "text/html", "UTF-8", null);

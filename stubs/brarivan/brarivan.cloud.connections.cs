@@ -75,5 +75,21 @@ namespace com.biz.brarivan.cloud.connections
       var answer = client.PostAsync(Map(new global::System.Uri(url)), new global::System.Net.Http.StringContent(json, global::System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
       return answer.Content.ReadAsStringAsync().GetAwaiter().GetResult();
     }
+    // Added for the web view stand-in: a page request (GET, or POST with an encoded form), redirects followed; the
+    // answer's status, its final address as the app named it (Unmap) and its text.
+    public static (int status, string url, string text) Page(string method, string url, byte[] body, string mimeType) {
+      var request = new global::System.Net.Http.HttpRequestMessage(new global::System.Net.Http.HttpMethod(method), Map(new global::System.Uri(url)));
+      if (body != null) {
+        request.Content = new global::System.Net.Http.ByteArrayContent(body);
+        request.Content.Headers.TryAddWithoutValidation("Content-Type", mimeType);
+      }
+      var answer = client.SendAsync(request).GetAwaiter().GetResult();
+      return ((int)answer.StatusCode, Unmap(answer.RequestMessage.RequestUri).AbsoluteUri, answer.Content.ReadAsStringAsync().GetAwaiter().GetResult());
+    }
+    // The inverse of Map: BaseAddress + host/path?query back to https://host/path?query.
+    public static global::System.Uri Unmap(global::System.Uri mapped) {
+      string rest = new global::System.Uri(BaseAddress).MakeRelativeUri(mapped).OriginalString;
+      return rest.StartsWith("http", global::System.StringComparison.Ordinal) || rest.Length == 0 ? mapped : new global::System.Uri("https://" + rest);
+    }
   }
 }

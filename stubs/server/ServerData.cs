@@ -34,6 +34,8 @@ namespace calletia.server
     public List<long> ELL { get; set; } = new List<long>();
     /// <summary>Ids of the user's customer numbers (LKD).</summary>
     public List<long> LKD { get; set; } = new List<long>();
+    /// <summary>The services the user has booked (web app's booking page).</summary>
+    public List<string> services { get; set; } = new List<string>();
   }
 
   public sealed class Supplier {

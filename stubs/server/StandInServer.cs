@@ -19,7 +19,7 @@ namespace calletia.server
   /// Web service: POST /&lt;host&gt;/ws/&lt;command&gt; with a JSON object, answered with a JSON object
   /// ({"ok":true,...} or {"ok":false,"error":...}). All answers are computed from Data under one lock.
   /// </summary>
-  public sealed class StandInServer : IDisposable {
+  public sealed partial class StandInServer : IDisposable {
     private readonly HttpListener listener;
     private readonly object gate = new object();
     private readonly Dictionary<string, Func<JsonObject, JsonObject>> commands = new Dictionary<string, Func<JsonObject, JsonObject>>(StringComparer.OrdinalIgnoreCase);
@@ -40,6 +40,7 @@ namespace calletia.server
     private StandInServer(HttpListener listener, Uri baseAddress, ServerData data, int maxLoginTrials, TimeSpan lockout, TimeSpan sessionTimeout) {
       this.listener = listener; BaseAddress = baseAddress; Data = data;
       MaxLoginTrials = maxLoginTrials; LockoutTime = lockout; SessionTimeout = sessionTimeout;
+      RegisterWebApp();
       commands["login"] = Login;
       commands["logout"] = Logout;
       commands["session"] = q => WithSession(q, s => Ok());
@@ -93,6 +94,7 @@ namespace calletia.server
       try {
         string[] seg = ctx.Request.Url.AbsolutePath.TrimStart('/').Split('/', 2);
         string host = seg[0], path = seg.Length > 1 ? seg[1] : "";
+        if (ServeWebApp(ctx, host, path)) return;
         if (path.StartsWith("ws/", StringComparison.Ordinal)) {
           if (ctx.Request.HttpMethod != "POST") { Answer(ctx, 405, Refusal("post_required")); return; }
           if (!commands.TryGetValue(path.Substring(3), out var command)) { Answer(ctx, 404, Refusal("unknown_command")); return; }
