@@ -81,6 +81,8 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.NativeLines = NativeLines;
 			AndroidHost.TextHost.NativeTap = NativeTap;
 			AndroidHost.TextHost.NativeType = NativeType;
+			// A page put on screen gets its renderers at once, as Android lays it out, not only when the host looks.
+			if (Application.Current != null) Application.Current.DescendantAdded += (s, e) => { if (e.Element is Page) AndroidHost.UiThread.Post(Refresh); };
 		}
 
 		public static IVisualElementRenderer GetRenderer(VisualElement element)

@@ -332,7 +332,8 @@ namespace com.biz.brarivan.cloud.model
       var v = (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(FoodAppUtils).Assembly).GetName().Version;
       return v == null ? "1.0" : v.ToString(3);
     }
-    public static bool isLaunchExternalURIsSupported() { return BrarivanDevice.OS != BrarivanTargetPlatform.Other; }
+    // Android's web view renderer (001 NativeWebViewRenderer) launches no external URIs: not there.
+    public static bool isLaunchExternalURIsSupported() { return BrarivanDevice.OS != BrarivanTargetPlatform.Other && BrarivanDevice.OS != BrarivanTargetPlatform.Android; }
     /// <summary>
     /// The image servlet URL of the session for pictures of the given size. Placeholders: {0} picture id,
     /// {1} manufacturer (ERZ) id, {2} supplier (LIF) id, {3} transaction module, {4} user id.

@@ -1,0 +1,171 @@
+using System.Linq;
+using AndroidHost;
+using calletia.forms;
+using calletia.ios;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	/// <summary>The vendor web app's pages in the app's web view (jobs 5, 6, 8, 9, 14).</summary>
+	public class WebPageTests
+	{
+		/// <summary>The page the shown web view has loaded.</summary>
+		static AngleSharp.Dom.IDocument Loaded
+		{
+			get
+			{
+				var view = Device.Find<NativeWebView>("xWebView");
+				var renderer = (Xamarin.Forms.Platform.Android.WebViewRenderer)Xamarin.Forms.Platform.Android.Platform.GetRenderer(view);
+				return renderer.Control.Document;
+			}
+		}
+
+		static void OpenLogin()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists");
+			Assert.IsType<LoginPage>(Device.Page);
+		}
+
+		static void LogIn(string usr, string pwd)
+		{
+			OpenLogin();
+			Device.Do("type etUsername " + usr, "type etPassword " + pwd, "wait 300");
+			Device.Home();
+		}
+
+		static void Done()
+		{
+			Device.Home();
+			Device.LogOut();
+		}
+
+		[Fact]
+		public void RecoverAccountOpensTheServersPageWhichLooksTheUserUp()
+		{
+			OpenLogin();
+			Device.Do("tap recoverAccountButton", "wait 600");
+
+			Assert.IsType<HomeSellyorderPage>(Device.Page);
+			Assert.Equal("https://m.orders.example/webapp/common/reg/RecoverAccountPage.faces?ctx=1", ((UrlWebViewSource)Device.Find<NativeWebView>("xWebView").Source).Url);
+			Device.Do("type usr nobody", "tap Send reset link", "wait 300");
+			Assert.Contains("No account", Loaded.Title);
+			Device.Do("type usr anna", "tap Send reset link", "wait 300");
+			Assert.Contains("sent to Anna Baker", Loaded.Title);
+			Done();
+		}
+
+		[Fact]
+		public void RegisteringANewAccountLogsTheNewUserIn()
+		{
+			OpenLogin();
+			Device.Do("tap registerAccountButton", "wait 600");
+			Device.Do("type usr anna", "type pwd secret77", "type first Ann", "type last Other", "tap Register", "wait 300");
+			Assert.Contains("taken", Loaded.Title);
+			Assert.Null(Device.App.UserCredentials);
+
+			Device.Do("type usr maria", "type pwd secret77", "type first Maria", "type last Lopez", "tap Register", "wait 1000");
+			Assert.Single(TextHost.Dialogs());
+			Device.Do("tap Continue", "wait 1000");
+
+			Assert.IsType<DashBoard>(Device.Page);
+			Assert.Equal("maria", Device.App.UserCredentials.usr);
+			Assert.Equal("Lopez", Device.App.UserCredentials.PerLast);
+			Assert.Empty(Device.App.PresentationModel.ELLSearchModel.List);
+			Done();
+		}
+
+		[Fact]
+		public void TheSupplierPageNeedsALoginShowsTheUsersSuppliersAndAChangeReachesTheAppOnLeaving()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Settings", "tap Add ELL", "wait 600");
+			Assert.IsType<GlobalSettingsPage>(Device.Page);
+
+			LogIn("lea", "welcome1");
+			string session = Device.App.ServletWriter.sessionId;
+			Device.Do("tap Settings", "tap Add ELL", "wait 600");
+			Assert.IsType<HomeSellyorderPage>(Device.Page);
+			Assert.Contains("u=lea&p=welcome1", Loaded.Url);
+			Assert.Empty(Loaded.QuerySelectorAll("#subview1\\:ell\\:editellfrm li"));
+
+			Device.Do("type newLif Coldwater Fish Trade", "tap Add supplier", "wait 600");
+			Assert.Contains("Coldwater Fish Trade", Loaded.QuerySelector("#subview1\\:ell\\:editellfrm ul").TextContent);
+			Device.Do("back", "wait 1000");
+
+			Assert.NotEqual(session, Device.App.ServletWriter.sessionId);
+			Assert.Contains(Device.App.PresentationModel.ELLSearchModel.List, lif => lif.name == "Coldwater Fish Trade");
+			Device.Server.Data.FindUser("lea").ELL.Remove(2);
+			Done();
+		}
+
+		[Fact]
+		public void TheSupplierPageShowsTheUsersSuppliersFromTheServer()
+		{
+			LogIn("tom", "grill2026");
+			Device.Do("tap Settings", "tap Add ELL", "wait 600");
+			var suppliers = Loaded.QuerySelector("#subview1\\:ell\\:editellfrm ul").TextContent;
+			Assert.Contains("Meadowbrook Produce", suppliers);
+			Assert.Contains("Millstone Bakery Supply", suppliers);
+			Assert.DoesNotContain("Coldwater Fish Trade", suppliers);
+			Assert.Single(Loaded.Images, i => i.Source.EndsWith("/status-ok.png"));
+			Done();
+		}
+
+		[Fact]
+		public void ANewCustomerNumberWaitsForTheSupplierOnThePageAndInTheApp()
+		{
+			LogIn("tom", "grill2026");
+			Device.Do("tap Settings", "tap Add LKD", "wait 600");
+			Assert.DoesNotContain(Loaded.Images, i => i.Source.EndsWith("/status-warnung.png"));
+			Device.Do("type lkdNr MS-9", "tap Add number at Millstone Bakery Supply", "wait 600");
+			Assert.Single(Loaded.Images, i => i.Source.EndsWith("/status-warnung.png"));
+			Device.Do("back", "wait 1000");
+
+			var tom = Device.Server.Data.FindUser("tom");
+			var added = Device.Server.Data.LKD.Single(k => k.nr == "MS-9");
+			Assert.Contains(added.id, tom.LKD);
+			Assert.Empty(com.biz.brarivan.cloud.ws.WebService.lkds(Device.App.ServletWriter.sessionId, new[] { "4" }));
+			tom.LKD.Remove(added.id);
+			Done();
+		}
+
+		[Fact]
+		public void AServiceNotBookedLeadsToTheBookingPageWhereItIsBooked()
+		{
+			LogIn("anna", "anna2026");
+			var activity = (CalleTiaDefaultActivity)com.biz.brarivan.android.DefaultXamarinActivity.currentInstance();
+			var module = (CalleTiaActivity)activity.getActivity("WST4WGR");
+			var intent = module.NavigateParameter.getIntent(Device.App, module.ClassType);
+			intent.putExtra("page.navigate.activity.apply.s4u.recommended", "COLDSTORE");
+			activity.startActivity(intent);
+			Device.Do("wait 800");
+
+			Assert.IsType<HomeSellyorderPage>(Device.Page);
+			Assert.Contains("service=COLDSTORE", Loaded.Url);
+			Assert.Contains("not booked", Loaded.Title);
+			Device.Do("tap Book COLDSTORE", "wait 600");
+			Assert.Contains("is booked", Loaded.Title);
+			Assert.Contains("COLDSTORE", Device.Server.Data.FindUser("anna").services);
+			Device.Server.Data.FindUser("anna").services.Remove("COLDSTORE");
+			Done();
+		}
+
+		[Fact]
+		public void TheVendorAppsPageOpensAndItsLinksStayOnItsHost()
+		{
+			Device.Home();
+			Device.Do("tap More apps", "wait 600");
+
+			Assert.IsType<HomeSellyorderPage>(Device.Page);
+			Assert.Equal("Apps", Loaded.Title);
+			Device.Do("tap All apps", "wait 600");
+			Assert.Equal("https://www.vendor.example/sellyapps.htm", ((UrlWebViewSource)Device.Find<NativeWebView>("xWebView").Source).Url);
+			Assert.Equal("All apps", Loaded.Title);
+			Done();
+		}
+	}
+}
