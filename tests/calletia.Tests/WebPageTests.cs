@@ -15,6 +15,7 @@ namespace calletia.Tests
 		{
 			get
 			{
+				Assert.IsType<HomeSellyorderPage>(Device.Page);
 				var view = Device.Find<NativeWebView>("xWebView");
 				var renderer = (Xamarin.Forms.Platform.Android.WebViewRenderer)Xamarin.Forms.Platform.Android.Platform.GetRenderer(view);
 				return renderer.Control.Document;
@@ -32,7 +33,8 @@ namespace calletia.Tests
 		static void LogIn(string usr, string pwd)
 		{
 			OpenLogin();
-			Device.Do("type etUsername " + usr, "type etPassword " + pwd, "wait 300");
+			// The module asked for opens after the login, once the suppliers' customer numbers are in.
+			Device.Do("type etUsername " + usr, "type etPassword " + pwd, "wait 1000");
 			Device.Home();
 		}
 
