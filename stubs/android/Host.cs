@@ -299,6 +299,8 @@ namespace AndroidHost
 
 		/// <summary>Picks a row of a native list under an element's renderer (the platform sets it); true when there was one.</summary>
 		public static Func<Element, int, bool> NativePick { get; set; } = (e, i) => false;
+		/// <summary>Types into a field of a native view under a renderer by its name (the platform sets it); true when one was found.</summary>
+		public static Func<string, string, bool> NativeType { get; set; } = (name, text) => false;
 
 		/// <summary>Brings the screen up to date before it is read or touched (the platform sets it).</summary>
 		public static Action Refresh { get; set; } = () => { };
@@ -599,7 +601,7 @@ namespace AndroidHost
 				case Entry en: en.Text = text; ((IEntryController)en).SendCompleted(); break;
 				case Editor ed: ed.Text = text; ((IEditorController)ed).SendCompleted(); break;
 				case SearchBar s: s.Text = text; ((ISearchBarController)s).OnSearchButtonPressed(); break;
-				default: Say("nothing to type into: " + parts[0]); break;
+				default: if (!NativeType(parts[0], text)) Say("nothing to type into: " + parts[0]); break;
 			}
 		}
 

@@ -42,6 +42,7 @@ namespace calletia.server
     private StandInServer(HttpListener listener, Uri baseAddress, ServerData data, int maxLoginTrials, TimeSpan lockout, TimeSpan sessionTimeout) {
       this.listener = listener; BaseAddress = baseAddress; Data = data;
       MaxLoginTrials = maxLoginTrials; LockoutTime = lockout; SessionTimeout = sessionTimeout;
+      RegisterWebApp();
       commands["login"] = Login;
       commands["logout"] = Logout;
       commands["session"] = q => WithSession(q, s => Ok());
@@ -96,6 +97,7 @@ namespace calletia.server
       try {
         string[] seg = ctx.Request.Url.AbsolutePath.TrimStart('/').Split('/', 2);
         string host = seg[0], path = seg.Length > 1 ? seg[1] : "";
+        if (ServeWebApp(ctx, host, path)) return;
         if (path.StartsWith("ws/", StringComparison.Ordinal)) {
           if (ctx.Request.HttpMethod != "POST") { Answer(ctx, 405, Refusal("post_required")); return; }
           if (!commands.TryGetValue(path.Substring(3), out var command)) { Answer(ctx, 404, Refusal("unknown_command")); return; }
