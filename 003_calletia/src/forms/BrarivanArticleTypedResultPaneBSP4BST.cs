@@ -20,7 +20,7 @@ namespace calletia.forms
 	/// Result pane for the items of one order basket, fed by scans, quick-order search and
 	/// cold-store record transfers.
 	/// </summary>
-	public class BrarivanArticleTypedResultPaneBSP4BST : BrarivanArticleTypedResultPane<BST, LIF, BSP>, BSP2BSTNavigationPane3.ContentViewListener, IContinousScanHandler, QuickOrderObserver, ColdStoreRecordTransferHandler
+	public class BrarivanArticleTypedResultPaneBSP4BST : BrarivanArticleTypedResultPane<BST, LIF, BSP>, BSP2BSTNavigationPane3.ContentViewListener, IContinousScanHandler, IScanHandler, QuickOrderObserver, ColdStoreRecordTransferHandler
 	{
 
 		private NativeListView2BSP nativeListView2BSP;

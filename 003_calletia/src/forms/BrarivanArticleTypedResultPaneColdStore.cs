@@ -14,7 +14,7 @@ using calletia.shared;
 
 namespace calletia.forms
 {
-    public class BrarivanArticleTypedResultPaneColdStore : BrarivanArticleTypedResultPane<BST, LIF, BSP>, ColdStoreNavigationPane3.ContentViewListener, IContinousScanHandler, QuickOrderObserver
+    public class BrarivanArticleTypedResultPaneColdStore : BrarivanArticleTypedResultPane<BST, LIF, BSP>, ColdStoreNavigationPane3.ContentViewListener, IContinousScanHandler, IScanHandler, QuickOrderObserver
     {
         private NativeListView2BSP nativeListView2BSP = null;
 
