@@ -107,31 +107,31 @@ namespace calletia.Tests
 		[Fact]
 		public void TheSupplierPageShowsTheUsersSuppliersFromTheServer()
 		{
-			LogIn("tom", "grill2026");
+			LogIn("anna", "anna2026");
 			Device.Do("tap Settings", "tap Add ELL", "wait 600");
 			var suppliers = Loaded.QuerySelector("#subview1\\:ell\\:editellfrm ul").TextContent;
 			Assert.Contains("Meadowbrook Produce", suppliers);
-			Assert.Contains("Millstone Bakery Supply", suppliers);
-			Assert.DoesNotContain("Coldwater Fish Trade", suppliers);
-			Assert.Single(Loaded.Images, i => i.Source.EndsWith("/status-ok.png"));
+			Assert.Contains("Oakridge Dairy", suppliers);
+			Assert.DoesNotContain("Millstone Bakery Supply", suppliers);
+			Assert.Equal(2, Loaded.Images.Count(i => i.Source.EndsWith("/status-ok.png")));
 			Done();
 		}
 
 		[Fact]
 		public void ANewCustomerNumberWaitsForTheSupplierOnThePageAndInTheApp()
 		{
-			LogIn("tom", "grill2026");
+			LogIn("anna", "anna2026");
 			Device.Do("tap Settings", "tap Add LKD", "wait 600");
-			Assert.DoesNotContain(Loaded.Images, i => i.Source.EndsWith("/status-warnung.png"));
-			Device.Do("type lkdNr MS-9", "tap Add number at Millstone Bakery Supply", "wait 600");
 			Assert.Single(Loaded.Images, i => i.Source.EndsWith("/status-warnung.png"));
+			Device.Do("type lkdNr CW-9", "tap Add number at Coldwater Fish Trade", "wait 600");
+			Assert.Equal(2, Loaded.Images.Count(i => i.Source.EndsWith("/status-warnung.png")));
 			Device.Do("back", "wait 1000");
 
-			var tom = Device.Server.Data.FindUser("tom");
-			var added = Device.Server.Data.LKD.Single(k => k.nr == "MS-9");
-			Assert.Contains(added.id, tom.LKD);
-			Assert.Empty(com.biz.brarivan.cloud.ws.WebService.lkds(Device.App.ServletWriter.sessionId, new[] { "4" }));
-			tom.LKD.Remove(added.id);
+			var anna = Device.Server.Data.FindUser("anna");
+			var added = Device.Server.Data.LKD.Single(k => k.nr == "CW-9");
+			Assert.Contains(added.id, anna.LKD);
+			Assert.DoesNotContain(com.biz.brarivan.cloud.ws.WebService.lkds(Device.App.ServletWriter.sessionId, new[] { "2" }), k => k.nr == "CW-9");
+			anna.LKD.Remove(added.id);
 			Done();
 		}
 
