@@ -380,6 +380,7 @@ namespace AndroidHost
 				case "screen": Screen(); break;
 				case "tap": Tap(arg); break;
 				case "type": TypeText(arg); break;
+				case "key": KeyText(arg); break;
 				case "pick": Pick(arg); break;
 				case "scan": Scan(arg); break;
 				case "back":
@@ -585,6 +586,15 @@ namespace AndroidHost
 				case SearchBar s: s.Text = text; ((ISearchBarController)s).OnSearchButtonPressed(); break;
 				default: Say("nothing to type into: " + parts[0]); break;
 			}
+		}
+
+		/// <summary>`key NAME TEXT`: the user puts the focus in an entry, editor or search bar and types TEXT there without pressing enter.</summary>
+		static void KeyText(string arg)
+		{
+			var parts = arg.Split(new[] { ' ' }, 2);
+			if (!(Find(parts[0]) is InputView field)) { Say("nothing to type into: " + parts[0]); return; }
+			SetFocused(field, true);
+			field.Text = parts.Length > 1 ? parts[1] : "";
 		}
 
 		static void Pick(string arg)

@@ -19,7 +19,7 @@ namespace com.biz.brarivan.cloud.adapter
     /// Where suggestions come from: (app, pattern) → suggestion texts. The server connection sets it; while it is
     /// not set, a lookup finds no suggestions.
     /// </summary>
-    public static Func<FoodApp, string, IEnumerable<string>> SuggestionLookup { get; set; }
+    public static Func<FoodApp, string, IEnumerable<string>> SuggestionLookup { get; set; } = global::com.biz.brarivan.cloud.ws.Articles.suggestions;
 
     private readonly FoodApp _foodApp;
     private readonly ObservableCollection<string> _suggestions = new ObservableCollection<string>();

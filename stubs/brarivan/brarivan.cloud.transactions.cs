@@ -358,9 +358,9 @@ namespace com.biz.brarivan.cloud.transactions
     public Beans.LGS ObservedLGSSelected { get => _lgs; set { if (set(ref _lgs, value, nameof(ObservedLGSSelected))) onFilterChanged(); } }
   }
 
-  public class WST4WGRDetails4WGRTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.WGR, global::com.biz.brarivan.cloud.beans.LST, global::com.biz.brarivan.cloud.beans.WST> {
+  public partial class WST4WGRDetails4WGRTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.WGR, global::com.biz.brarivan.cloud.beans.LST, global::com.biz.brarivan.cloud.beans.WST> {
     private Beans.LST _lst;
-    public WST4WGRDetails4WGRTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
+    public WST4WGRDetails4WGRTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { loadFromServer(); }
     protected override string SelectableAlias => "WGR";
     public ObservedBeanCollection<Beans.WGR> ObservedWGRSearchModel => ObservedSelectableSearchModel;
     public Beans.WGR ObservedWGRSelected { get => ObservedSelectableSelected; set => ObservedSelectableSelected = value; }
@@ -384,7 +384,7 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class WSTDetails4ExtendedSearchTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.WGR, global::com.biz.brarivan.cloud.beans.LST, global::com.biz.brarivan.cloud.beans.WST> {
+  public partial class WSTDetails4ExtendedSearchTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.WGR, global::com.biz.brarivan.cloud.beans.LST, global::com.biz.brarivan.cloud.beans.WST> {
     private Beans.LRZ _lrz;
     public WSTDetails4ExtendedSearchTransaction(Context app, object parent, global::System.Type pageType, string title, Beans.LIF lif, string subActivityOf) : base(app, parent, pageType, title) {
       SubActivityOf = subActivityOf;

@@ -16,6 +16,8 @@ namespace calletia.server
     public List<Group> WGR { get; set; } = new List<Group>();
     /// <summary>Articles (WST).</summary>
     public List<Article> WST { get; set; } = new List<Article>();
+    /// <summary>Assortments (LST): a supplier's article lists.</summary>
+    public List<Assortment> LST { get; set; } = new List<Assortment>();
 
     public static readonly JsonSerializerOptions Json = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
     public static ServerData Load(string file) => JsonSerializer.Deserialize<ServerData>(File.ReadAllText(file), Json) ?? new ServerData();
@@ -69,5 +71,13 @@ namespace calletia.server
     public decimal prse { get; set; }
     public string pake { get; set; }
     public decimal mwst { get; set; }
+  }
+
+  public sealed class Assortment {
+    public long id { get; set; }
+    public string name { get; set; }
+    public long lifId { get; set; }
+    /// <summary>Ids of the articles (WST) in the assortment.</summary>
+    public List<long> wst { get; set; } = new List<long>();
   }
 }

@@ -19,7 +19,7 @@ namespace calletia.server
   /// Web service: POST /&lt;host&gt;/ws/&lt;command&gt; with a JSON object, answered with a JSON object
   /// ({"ok":true,...} or {"ok":false,"error":...}). All answers are computed from Data under one lock.
   /// </summary>
-  public sealed class StandInServer : IDisposable {
+  public sealed partial class StandInServer : IDisposable {
     private readonly HttpListener listener;
     private readonly object gate = new object();
     private readonly Dictionary<string, Func<JsonObject, JsonObject>> commands = new Dictionary<string, Func<JsonObject, JsonObject>>(StringComparer.OrdinalIgnoreCase);
@@ -45,6 +45,7 @@ namespace calletia.server
       commands["session"] = q => WithSession(q, s => Ok());
       commands["suppliers"] = q => WithSession(q, Suppliers);
       commands["lkds"] = q => WithSession(q, s => CustomerNumbers(s, q));
+      RegisterArticleCommands();
     }
 
     /// <summary>
