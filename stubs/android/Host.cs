@@ -444,6 +444,7 @@ namespace AndroidHost
 			switch (e)
 			{
 				case Label l: return l.Text ?? l.FormattedText?.ToString();
+				case Button ib when string.IsNullOrEmpty(ib.Text) && ib.ImageSource is FileImageSource f: return "[" + System.IO.Path.GetFileNameWithoutExtension(f.File) + "]";
 				case Button b: return b.Text;
 				case Entry en: return en.Text ?? (string.IsNullOrEmpty(en.Placeholder) ? null : "(" + en.Placeholder + ")");
 				case Editor ed: return ed.Text;

@@ -125,6 +125,9 @@ namespace com.biz.brarivan.cloud.transactions
         fill(rows, page, ObservedSelectableSelected);
         ObservedArticleTotal = page?.Total ?? 0;
         if (page?.Message != null) details.ObservedTransactionStatus = new global::com.biz.brarivan.cloud.beans.TransactionInfoMessage(page.Message);
+        // The search the list shows is the one an extended search goes on with.
+        if (Food != null) Food.PresentationModel.CurrentWST7FISearch = CurrentSearchText == null ? null : new global::com.biz.brarivan.cloud.lists.WST7FISearch(null,
+          ObservedELLSelected, ObservedLKDSelected, ObservedSelectableSelected, ObservedLSTSelected, null, null, null, CurrentSearchText, PAGE_SIZE);
       }
       ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
       if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;

@@ -24,7 +24,12 @@ namespace com.biz.brarivan.cloud.transactions
   public class ObservedBeanCollection<T> : ObservableCollection<T>, Beans.IBrarivanDataBeanBindable {
     public ObservedBeanCollection(Beans.IBrarivanDataBeanContext context) { DataBeanContext = context; }
     public Beans.IBrarivanDataBeanContext DataBeanContext { get; }
-    public void ReplaceAll(IEnumerable<T> items) { Clear(); if (items != null) foreach (T i in items) Add(i); }
+    // One Reset tells the views (the pickers rebuild their rows on Reset only).
+    public void ReplaceAll(IEnumerable<T> items) {
+      Items.Clear(); if (items != null) foreach (T i in items) Items.Add(i);
+      OnPropertyChanged(new PropertyChangedEventArgs("Count")); OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+      OnCollectionChanged(new global::System.Collections.Specialized.NotifyCollectionChangedEventArgs(global::System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+    }
   }
 
   // What a details transaction asks of the result transaction that owns it.
