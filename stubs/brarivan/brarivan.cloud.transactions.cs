@@ -24,7 +24,12 @@ namespace com.biz.brarivan.cloud.transactions
   public class ObservedBeanCollection<T> : ObservableCollection<T>, Beans.IBrarivanDataBeanBindable {
     public ObservedBeanCollection(Beans.IBrarivanDataBeanContext context) { DataBeanContext = context; }
     public Beans.IBrarivanDataBeanContext DataBeanContext { get; }
-    public void ReplaceAll(IEnumerable<T> items) { Clear(); if (items != null) foreach (T i in items) Add(i); }
+    // One Reset tells the views (the pickers rebuild their rows on Reset only).
+    public void ReplaceAll(IEnumerable<T> items) {
+      Items.Clear(); if (items != null) foreach (T i in items) Items.Add(i);
+      OnPropertyChanged(new PropertyChangedEventArgs("Count")); OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+      OnCollectionChanged(new global::System.Collections.Specialized.NotifyCollectionChangedEventArgs(global::System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+    }
   }
 
   // What a details transaction asks of the result transaction that owns it.
@@ -358,9 +363,9 @@ namespace com.biz.brarivan.cloud.transactions
     public Beans.LGS ObservedLGSSelected { get => _lgs; set { if (set(ref _lgs, value, nameof(ObservedLGSSelected))) onFilterChanged(); } }
   }
 
-  public class WST4WGRDetails4WGRTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.WGR, global::com.biz.brarivan.cloud.beans.LST, global::com.biz.brarivan.cloud.beans.WST> {
+  public partial class WST4WGRDetails4WGRTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.WGR, global::com.biz.brarivan.cloud.beans.LST, global::com.biz.brarivan.cloud.beans.WST> {
     private Beans.LST _lst;
-    public WST4WGRDetails4WGRTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
+    public WST4WGRDetails4WGRTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { loadFromServer(); }
     protected override string SelectableAlias => "WGR";
     public ObservedBeanCollection<Beans.WGR> ObservedWGRSearchModel => ObservedSelectableSearchModel;
     public Beans.WGR ObservedWGRSelected { get => ObservedSelectableSelected; set => ObservedSelectableSelected = value; }
@@ -384,7 +389,7 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class WSTDetails4ExtendedSearchTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.WGR, global::com.biz.brarivan.cloud.beans.LST, global::com.biz.brarivan.cloud.beans.WST> {
+  public partial class WSTDetails4ExtendedSearchTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.WGR, global::com.biz.brarivan.cloud.beans.LST, global::com.biz.brarivan.cloud.beans.WST> {
     private Beans.LRZ _lrz;
     public WSTDetails4ExtendedSearchTransaction(Context app, object parent, global::System.Type pageType, string title, Beans.LIF lif, string subActivityOf) : base(app, parent, pageType, title) {
       SubActivityOf = subActivityOf;

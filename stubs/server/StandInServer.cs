@@ -49,6 +49,7 @@ namespace calletia.server
       commands["suppliers"] = q => WithSession(q, Suppliers);
       commands["lkds"] = q => WithSession(q, s => CustomerNumbers(s, q));
       RegisterDashboard();
+      RegisterArticleCommands();
     }
 
     /// <summary>

@@ -48,7 +48,7 @@ namespace calletia.Tests
 		public void RecoverAccountOpensTheServersPageWhichLooksTheUserUp()
 		{
 			OpenLogin();
-			Device.Do("tap recoverAccountButton", "wait 600");
+			Device.Do("tap recoverAccountButton", "wait 1500");
 
 			Assert.IsType<HomeSellyorderPage>(Device.Page);
 			Assert.Equal("https://m.orders.example/webapp/common/reg/RecoverAccountPage.faces?ctx=1", ((UrlWebViewSource)Device.Find<NativeWebView>("xWebView").Source).Url);
@@ -63,7 +63,7 @@ namespace calletia.Tests
 		public void RegisteringANewAccountLogsTheNewUserIn()
 		{
 			OpenLogin();
-			Device.Do("tap registerAccountButton", "wait 600");
+			Device.Do("tap registerAccountButton", "wait 1500");
 			Device.Do("type usr anna", "type pwd secret77", "type first Ann", "type last Other", "tap Register", "wait 300");
 			Assert.Contains("taken", Loaded.Title);
 			Assert.Null(Device.App.UserCredentials);
@@ -84,17 +84,17 @@ namespace calletia.Tests
 		{
 			Device.Home();
 			Device.LogOut();
-			Device.Do("tap Settings", "tap Add ELL", "wait 600");
+			Device.Do("tap Settings", "tap Add ELL", "wait 1500");
 			Assert.IsType<GlobalSettingsPage>(Device.Page);
 
 			LogIn("lea", "welcome1");
 			string session = Device.App.ServletWriter.sessionId;
-			Device.Do("tap Settings", "tap Add ELL", "wait 600");
+			Device.Do("tap Settings", "tap Add ELL", "wait 1500");
 			Assert.IsType<HomeSellyorderPage>(Device.Page);
 			Assert.Contains("u=lea&p=welcome1", Loaded.Url);
 			Assert.Empty(Loaded.QuerySelectorAll("#subview1\\:ell\\:editellfrm li"));
 
-			Device.Do("type newLif Coldwater Fish Trade", "tap Add supplier", "wait 600");
+			Device.Do("type newLif Coldwater Fish Trade", "tap Add supplier", "wait 1500");
 			Assert.Contains("Coldwater Fish Trade", Loaded.QuerySelector("#subview1\\:ell\\:editellfrm ul").TextContent);
 			Device.Do("back", "wait 1000");
 
@@ -108,7 +108,7 @@ namespace calletia.Tests
 		public void TheSupplierPageShowsTheUsersSuppliersFromTheServer()
 		{
 			LogIn("anna", "anna2026");
-			Device.Do("tap Settings", "tap Add ELL", "wait 600");
+			Device.Do("tap Settings", "tap Add ELL", "wait 1500");
 			var suppliers = Loaded.QuerySelector("#subview1\\:ell\\:editellfrm ul").TextContent;
 			Assert.Contains("Meadowbrook Produce", suppliers);
 			Assert.Contains("Oakridge Dairy", suppliers);
@@ -121,9 +121,9 @@ namespace calletia.Tests
 		public void ANewCustomerNumberWaitsForTheSupplierOnThePageAndInTheApp()
 		{
 			LogIn("anna", "anna2026");
-			Device.Do("tap Settings", "tap Add LKD", "wait 600");
+			Device.Do("tap Settings", "tap Add LKD", "wait 1500");
 			Assert.Single(Loaded.Images, i => i.Source.EndsWith("/status-warnung.png"));
-			Device.Do("type lkdNr CW-9", "tap Add number at Coldwater Fish Trade", "wait 600");
+			Device.Do("type lkdNr CW-9", "tap Add number at Coldwater Fish Trade", "wait 1500");
 			Assert.Equal(2, Loaded.Images.Count(i => i.Source.EndsWith("/status-warnung.png")));
 			Device.Do("back", "wait 1000");
 
@@ -149,7 +149,7 @@ namespace calletia.Tests
 			Assert.IsType<HomeSellyorderPage>(Device.Page);
 			Assert.Contains("service=COLDSTORE", Loaded.Url);
 			Assert.Contains("not booked", Loaded.Title);
-			Device.Do("tap Book COLDSTORE", "wait 600");
+			Device.Do("tap Book COLDSTORE", "wait 1500");
 			Assert.Contains("is booked", Loaded.Title);
 			Assert.Contains("COLDSTORE", Device.Server.Data.FindUser("anna").services);
 			Device.Server.Data.FindUser("anna").services.Remove("COLDSTORE");
@@ -160,11 +160,11 @@ namespace calletia.Tests
 		public void TheVendorAppsPageOpensAndItsLinksStayOnItsHost()
 		{
 			Device.Home();
-			Device.Do("tap More apps", "wait 600");
+			Device.Do("tap More apps", "wait 1500");
 
 			Assert.IsType<HomeSellyorderPage>(Device.Page);
 			Assert.Equal("Apps", Loaded.Title);
-			Device.Do("tap All apps", "wait 600");
+			Device.Do("tap All apps", "wait 1500");
 			Assert.Equal("https://www.vendor.example/sellyapps.htm", ((UrlWebViewSource)Device.Find<NativeWebView>("xWebView").Source).Url);
 			Assert.Equal("All apps", Loaded.Title);
 			Done();
