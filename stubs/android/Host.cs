@@ -70,14 +70,23 @@ namespace AndroidHost
 				if (!RunDue()) Thread.Sleep(5);
 		}
 
-		/// <summary>Runs the UI thread until nothing has been due for a short while (background work may still post).</summary>
+		static int workers;
+
+		/// <summary>Runs work of the app's thread pool, counted so that settling waits for it.</summary>
+		public static void Work(Action work)
+		{
+			Interlocked.Increment(ref workers);
+			try { work(); } finally { Interlocked.Decrement(ref workers); }
+		}
+
+		/// <summary>Runs the UI thread until nothing has been due for a short while and no pool work is running.</summary>
 		public static void Settle(int quietMs = 150, int maxMs = 5000)
 		{
 			var end = DateTime.UtcNow.AddMilliseconds(maxMs);
 			var quietSince = DateTime.UtcNow;
 			while (DateTime.UtcNow < end && (DateTime.UtcNow - quietSince).TotalMilliseconds < quietMs)
 			{
-				if (RunDue()) quietSince = DateTime.UtcNow;
+				if (RunDue() || Volatile.Read(ref workers) > 0) quietSince = DateTime.UtcNow;
 				else Thread.Sleep(5);
 			}
 		}

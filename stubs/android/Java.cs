@@ -168,7 +168,7 @@ namespace Java.Util.Concurrent
             {
                 if (command == null) throw new ArgumentNullException(nameof(command));
                 if (_shutdown) throw new InvalidOperationException("executor has been shut down");
-                System.Threading.ThreadPool.QueueUserWorkItem(_ => command.Run());
+                System.Threading.ThreadPool.QueueUserWorkItem(_ => AndroidHost.UiThread.Work(command.Run));
             }
             public void Shutdown() => _shutdown = true;
         }
