@@ -674,11 +674,12 @@ namespace com.biz.brarivan.cloud.transactions
       finally { _pending = null; }
     }
     // The pages of the lists need a session: without one (or when the server has ended it) the user logs in
-    // first, and the intent stored by setNextIntent4Start opens after a good login.
-    private void startWithSession(Intent intent, object bean) {
+    // first, and the intent stored by setNextIntent4Start opens after a good login. The server's recommendations for
+    // the page (supplier set-up where the page needs suppliers, a service to book) go on the intent.
+    private void startWithSession(Intent intent, object bean, bool needsSuppliers = false) {
       var app = global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp();
       bool valid;
-      try { valid = app.UserCredentials != null && global::com.biz.brarivan.cloud.ws.WebService.sessionValid(app.ServletWriter.sessionId); }
+      try { valid = app.UserCredentials != null && global::com.biz.brarivan.cloud.ws.WebService.sessionValid(app.ServletWriter.sessionId, intent, needsSuppliers); }
       catch (global::System.Net.Http.HttpRequestException) { valid = false; }
       if (valid) { start(intent, bean); return; }
       app.UserCredentials = null;
@@ -688,10 +689,10 @@ namespace com.biz.brarivan.cloud.transactions
       loading.putExtra("activity.loading.switch.to.intent", login);
       start(loading, null);
     }
-    public void startWST4WGRActivity(Intent intent) => startWithSession(intent, null);
-    public void startEKP4EKLActivity(Intent intent) => startWithSession(intent, null);
-    public void startLGP4LGBActivity(Intent intent) => startWithSession(intent, null);
-    public void startBSP4BSTActivity(Intent intent, Beans.BST bst) => startWithSession(intent, bst);
+    public void startWST4WGRActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startEKP4EKLActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startLGP4LGBActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startBSP4BSTActivity(Intent intent, Beans.BST bst) => startWithSession(intent, bst, true);
     public void startEditEKLActivity(Intent intent, Beans.EKL ekl) => startWithSession(intent, ekl);
     public void startBSP4MNCActivity(Intent intent, Beans.MNC mnc) => startWithSession(intent, mnc);
     public void startWST4MNCActivity(Intent intent, Beans.MNC mnc) => startWithSession(intent, mnc);
@@ -702,7 +703,7 @@ namespace com.biz.brarivan.cloud.transactions
     public void startBrandShopActivity(Intent intent) => startWithSession(intent, null);
     public void startUpdates4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
     public void startWatched4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
-    public void startEKP0PrseUpdatedActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
+    public void startEKP0PrseUpdatedActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article, true);
     public void startSellyorderApplet(Intent intent) => start(intent, null);
     // Logging out ends the session on the server and drops the user's credentials before the target page opens.
     public void startLogoutActivity(Intent intent) {

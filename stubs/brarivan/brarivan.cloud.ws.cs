@@ -85,9 +85,17 @@ namespace com.biz.brarivan.cloud.ws
     }
     private static global::com.biz.brarivan.j2pcl.math.BigDecimal big(JsonNode n) => new global::com.biz.brarivan.j2pcl.math.BigDecimal(n.ToJsonString());
 
-    /// <summary>True while the server knows the session and it has not been idle too long; asking renews it.</summary>
-    public static bool sessionValid(string sessionId) {
-      return sessionId != null && ok(call("session", new JsonObject { ["sessionId"] = sessionId }));
+    /// <summary>
+    /// True while the server knows the session and it has not been idle too long; asking renews it. With an intent, the
+    /// server's recommendations for its page (supplier set-up, a service to book) go on the intent as the pages read them.
+    /// </summary>
+    public static bool sessionValid(string sessionId, global::android.content.Intent intent = null, bool needsSuppliers = false) {
+      if (sessionId == null) return false;
+      var a = call("session", new JsonObject { ["sessionId"] = sessionId, ["page"] = intent?.Component?.ClassType?.Name, ["suppliers"] = needsSuppliers });
+      if (!ok(a)) return false;
+      if (intent != null && (bool?)a["ellConfig"] == true) intent.putExtra("page.navigate.activity.ell.config.recommended", true);
+      if (intent != null && a["s4u"] != null) intent.putExtra("page.navigate.activity.apply.s4u.recommended", str(a["s4u"]));
+      return true;
     }
   }
 }

@@ -45,7 +45,7 @@ namespace calletia.server
       RegisterWebApp();
       commands["login"] = Login;
       commands["logout"] = Logout;
-      commands["session"] = q => WithSession(q, s => Ok());
+      commands["session"] = q => WithSession(q, s => Recommend(s, q));
       commands["suppliers"] = q => WithSession(q, Suppliers);
       commands["lkds"] = q => WithSession(q, s => CustomerNumbers(s, q));
       RegisterDashboard();
@@ -130,6 +130,18 @@ namespace calletia.server
       ctx.Response.ContentLength64 = bytes.Length;
       ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
       ctx.Response.Close();
+    }
+
+    /// <summary>
+    /// A valid session, with what the user should do before the page named in the query opens: set up suppliers (when
+    /// the page needs them and the user has none) or book the page's service.
+    /// </summary>
+    private JsonObject Recommend(Session s, JsonObject q) {
+      var a = Ok();
+      string page = (string)q["page"];
+      if ((bool?)q["suppliers"] == true && s.User.ELL.Count == 0) a["ellConfig"] = true;
+      if (page != null && Data.bookable.TryGetValue(page, out var service) && !s.User.services.Contains(service)) a["s4u"] = service;
+      return a;
     }
 
     private static JsonObject Ok() => new JsonObject { ["ok"] = true };

@@ -89,8 +89,8 @@ namespace calletia.Tests
 
 			LogIn("lea", "welcome1");
 			string session = Device.App.ServletWriter.sessionId;
-			Device.Do("tap Settings", "tap Add ELL", "wait 1500");
-			Assert.IsType<HomeSellyorderPage>(Device.Page);
+			Device.Do("tap Catalogue", "wait 1500");
+			Assert.Contains("/settings/ELL.faces", Loaded.Url);
 			Assert.Contains("u=lea&p=welcome1", Loaded.Url);
 			Assert.Empty(Loaded.QuerySelectorAll("#subview1\\:ell\\:editellfrm li"));
 
@@ -100,6 +100,9 @@ namespace calletia.Tests
 
 			Assert.NotEqual(session, Device.App.ServletWriter.sessionId);
 			Assert.Contains(Device.App.PresentationModel.ELLSearchModel.List, lif => lif.name == "Coldwater Fish Trade");
+			Device.Home();
+			Device.Do("tap Catalogue", "wait 1500");
+			Assert.IsType<WST4WGRPage>(Device.Page);
 			Device.Server.Data.FindUser("lea").ELL.Remove(2);
 			Done();
 		}
@@ -138,21 +141,17 @@ namespace calletia.Tests
 		[Fact]
 		public void AServiceNotBookedLeadsToTheBookingPageWhereItIsBooked()
 		{
-			LogIn("anna", "anna2026");
-			var activity = (CalleTiaDefaultActivity)com.biz.brarivan.android.DefaultXamarinActivity.currentInstance();
-			var module = (CalleTiaActivity)activity.getActivity("WST4WGR");
-			var intent = module.NavigateParameter.getIntent(Device.App, module.ClassType);
-			intent.putExtra("page.navigate.activity.apply.s4u.recommended", "COLDSTORE");
-			activity.startActivity(intent);
-			Device.Do("wait 800");
+			LogIn("tom", "grill2026");
+			Device.Do("tap Reports", "wait 1500");
 
-			Assert.IsType<HomeSellyorderPage>(Device.Page);
-			Assert.Contains("service=COLDSTORE", Loaded.Url);
+			Assert.Contains("service=REPORTS", Loaded.Url);
 			Assert.Contains("not booked", Loaded.Title);
-			Device.Do("tap Book COLDSTORE", "wait 1500");
+			Device.Do("tap Book REPORTS", "wait 1500");
 			Assert.Contains("is booked", Loaded.Title);
-			Assert.Contains("COLDSTORE", Device.Server.Data.FindUser("anna").services);
-			Device.Server.Data.FindUser("anna").services.Remove("COLDSTORE");
+			Device.Home();
+			Device.Do("tap Reports", "wait 1500");
+			Assert.IsType<BrarivanReportPage>(Device.Page);
+			Device.Server.Data.FindUser("tom").services.Remove("REPORTS");
 			Done();
 		}
 
