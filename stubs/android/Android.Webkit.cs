@@ -153,7 +153,7 @@ namespace Android.Webkit
             doc.ExecuteScript(script);
         }
 
-        /// <summary>What the host prints of the loaded page: its title, its fields and its buttons and links.</summary>
+        /// <summary>What the host prints of the loaded page: its title, its fields, its buttons and links and its table rows.</summary>
         public IEnumerable<string> PageLines()
         {
             if (Document == null) yield break;
@@ -162,6 +162,7 @@ namespace Android.Webkit
             if (fields.Count > 0) yield return "fields " + string.Join(" ", fields);
             var taps = Document.QuerySelectorAll("button, input[type=submit], a[href]").Select(TextOf).ToList();
             if (taps.Count > 0) yield return "buttons [" + string.Join("] [", taps) + "]";
+            foreach (var row in Document.QuerySelectorAll("tr")) yield return "row " + string.Join(" | ", row.Children.Select(c => c.TextContent.Trim()));
         }
 
         static string TextOf(IElement e) => e is IHtmlInputElement i ? i.Value : e.TextContent.Trim();

@@ -440,9 +440,8 @@ namespace com.biz.brarivan.cloud.beans
     /// <summary>The goods group whose fetch count changed last; set again on every change.</summary>
     public WGR WGRFetchCount { get { return _wgrFetchCount; } set { _wgrFetchCount = value; var h = PropertyChanged; if (h != null) h(this, new PropertyChangedEventArgs("WGRFetchCount")); } }
   }
-  /// <summary>A report of the report list: opened through its uri ({0} session id, {1} time stamp).</summary>
-  public class ReportREPORT : global::com.biz.brarivan.cloud.beans.BrarivanArticle, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf {
-    public string name { get { return Name; } set { Name = value; } }
+  /// <summary>A report of the report list (a row of the period's list, so a ReportPERIOD): opened through its uri ({0} session id, {1} time stamp); a header row has none.</summary>
+  public class ReportREPORT : global::com.biz.brarivan.cloud.beans.ReportPERIOD {
     public string uri { get; set; }
   }
   /// <summary>Shopping list position (Einkaufslistenposition).</summary>
@@ -459,13 +458,9 @@ namespace com.biz.brarivan.cloud.beans
     public override int GetHashCode() { return BeanKey.Hash(this, id); }
     public override string ToString() { return Name ?? ""; }
   }
-  /// <summary>Report period.</summary>
-  public class ReportPERIOD : global::com.biz.brarivan.cloud.model.SelectableDataBean, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf {
-    public BigDecimal id { get; set; }
-    public string name { get; set; }
-    public override bool Equals(object obj) { var o = obj as ReportPERIOD; return BeanKey.Equal(this, id, obj, o == null ? null : o.id); }
-    public override int GetHashCode() { return BeanKey.Hash(this, id); }
-    public override string ToString() { return name ?? ""; }
+  /// <summary>Report period (a month, quarter or year of the order history); the reports are the rows listed for it.</summary>
+  public class ReportPERIOD : global::com.biz.brarivan.cloud.beans.BrarivanArticle, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf {
+    public string name { get { return Name; } set { Name = value; } }
   }
   /// <summary>The query of the report pages: the report host and the session they run in.</summary>
   public class ReportQUERY {

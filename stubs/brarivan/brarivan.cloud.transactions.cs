@@ -154,7 +154,7 @@ namespace com.biz.brarivan.cloud.transactions
       Title = title;
       details = new WST7ViewDetails2Transaction<T3,T1> { Owner = this, App = app };
       FilteredModel = new Conn.AbstractDefaultSearchModel<T1,T2>();
-      ObservedSelectableSearchModel = new ObservedBeanCollection<T1>(details);
+      ObservedSelectableSearchModel = newSelectableModel();
       ObservedBrarivanArticleSearchModel = new ObservedBeanCollection<T3>(details);
       ObservedSelectableSortModel = new ObservedBeanCollection<T1>(details);
       FilteredModel.DataChanged += (s, e) => ObservedSelectableSearchModel.ReplaceAll(FilteredModel.List);
@@ -176,6 +176,7 @@ namespace com.biz.brarivan.cloud.transactions
     // The selectable parents (shopping lists, baskets, groups ...) and their owner (FilteredModel.Parent).
     public Conn.AbstractDefaultSearchModel<T1,T2> FilteredModel { get; }
     public ObservedBeanCollection<T1> ObservedSelectableSearchModel { get; }
+    protected virtual ObservedBeanCollection<T1> newSelectableModel() => new ObservedBeanCollection<T1>(details);
     public ObservedBeanCollection<T1> ObservedSelectableSortModel { get; }
     // Name of the parent kind for the screens' own binding names (ObservedEKLSelected, ObservedWGRSearchModel ...).
     protected virtual string SelectableAlias => null;
@@ -483,41 +484,6 @@ namespace com.biz.brarivan.cloud.transactions
       CurrentSearchReadOnly = readOnly;
       if (region is Beans.LRZ lrz) ObservedSelectableSelected = lrz;
       base.doPerformSearch(searchtext, extendedsearch, 0);
-    }
-  }
-
-  public class WSTDetails4BrarivanReportTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ReportPERIOD, global::com.biz.brarivan.cloud.beans.ReportPERIOD, global::com.biz.brarivan.cloud.beans.ReportREPORT> {
-    private readonly global::com.biz.brarivan.cloud.helper.BrarivanReportObserver _observer;
-    private Beans.EKF _ekf; private Beans.EKG _ekg; private Beans.WGR _wgr; private Beans.WUG _wug; private Beans.ReportRANGE _range;
-    public WSTDetails4BrarivanReportTransaction(Context app, object parent, global::System.Type pageType, string title, global::com.biz.brarivan.cloud.helper.BrarivanReportObserver observer) : base(app, parent, pageType, title) { _observer = observer; }
-    protected override string SelectableAlias => "ReportPERIOD";
-    protected override string SearchNotification => "BrarivanReport";
-    // The query (period entities) the report rows belong to; it arrives with the report periods.
-    public Beans.ReportQUERY CurrentReportQUERY { get; private set; }
-    public void setCurrentReportQUERY(Beans.ReportQUERY query) {
-      CurrentReportQUERY = query;
-      notify(nameof(CurrentReportQUERY));
-      _observer?.onNotifyReportPeriodEntitiesChanged(query);
-    }
-    public ObservedBeanCollection<Beans.ReportPERIOD> ObservedReportPeriodSearchModel => ObservedSelectableSearchModel;
-    public Beans.ReportPERIOD ObservedReportPERIODSelected { get => ObservedSelectableSelected; set => ObservedSelectableSelected = value; }
-    public ObservableCollection<Beans.ReportRANGE> ObservedReportRangeSearchModel { get; } = new ObservableCollection<Beans.ReportRANGE>();
-    public Beans.ReportRANGE ObservedReportRANGESelected { get => _range; set { if (set(ref _range, value, nameof(ObservedReportRANGESelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.EKF> ObservedEKFSearchModel { get; } = new ObservableCollection<Beans.EKF>();
-    public Beans.EKF ObservedEKFSelected { get => _ekf; set { if (set(ref _ekf, value, nameof(ObservedEKFSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.EKG> ObservedEKGSearchModel { get; } = new ObservableCollection<Beans.EKG>();
-    public Beans.EKG ObservedEKGSelected { get => _ekg; set { if (set(ref _ekg, value, nameof(ObservedEKGSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.WGR> ObservedWGRSearchModel { get; } = new ObservableCollection<Beans.WGR>();
-    public Beans.WGR ObservedWGRSelected { get => _wgr; set { if (set(ref _wgr, value, nameof(ObservedWGRSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.WUG> ObservedWUGSearchModel { get; } = new ObservableCollection<Beans.WUG>();
-    public Beans.WUG ObservedWUGSelected { get => _wug; set { if (set(ref _wug, value, nameof(ObservedWUGSelected))) onFilterChanged(); } }
-    // Runs the report of the current selections, or opens one report row.
-    public Beans.ReportREPORT CurrentReport { get; private set; }
-    public void doPerformSearch() { CurrentReport = null; doPerformSearch(null, false, 0); }
-    public void doPerformSearch(Beans.ReportREPORT report) {
-      CurrentReport = report;
-      ObservedBrarivanArticleSelected = report;
-      doPerformSearch(null, false, 1);
     }
   }
 

@@ -26,3 +26,4 @@ using calletia.android;
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2BSPTGroup), typeof(NativeAndroidListViewRenderer4BSPTGroup))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2LGB), typeof(NativeAndroidListViewRenderer4LGB))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeWebView), typeof(NativeWebViewRenderer))]
+[assembly: ExportRenderer(typeof(calletia.forms.NativeListView4BrarivanReport), typeof(NativeAndroidListViewRenderer4BrarivanReport))]
