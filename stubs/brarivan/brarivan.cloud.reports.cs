@@ -181,6 +181,6 @@ namespace com.biz.brarivan.cloud.transactions
     void ICollection<R>.CopyTo(R[] array, int index) { foreach (T t in this) array[index++] = (R)t; }
     bool ICollection<R>.Remove(R item) => Remove(item);
     bool ICollection<R>.IsReadOnly => false;
-    IEnumerator<R> IEnumerable<R>.GetEnumerator() => this.Cast<R>().GetEnumerator();
+    IEnumerator<R> IEnumerable<R>.GetEnumerator() { foreach (T t in Items) yield return (R)t; }
   }
 }
