@@ -17,6 +17,9 @@ namespace com.biz.brarivan.cloud.db
     }
     public static void Remove(BSTTGroupSelectable g) { lock (_groups) _groups.Remove(g); }
     public static void Clear() { lock (_groups) _groups.Clear(); }
+    // A record: the article as a position (quantity 1) for the supplier and customer number, keyed by the article's id.
+    public static global::com.biz.brarivan.cloud.beans.BSP Record(global::com.biz.brarivan.cloud.beans.BrarivanArticle a, global::com.biz.brarivan.cloud.beans.LIF lif, global::com.biz.brarivan.cloud.beans.LKD lkd) =>
+      a as global::com.biz.brarivan.cloud.beans.BSP ?? new global::com.biz.brarivan.cloud.beans.BSP(0, a.WST0?.id ?? a.id, a.Name, a.WST0, null, lif?.id, lkd?.nr, global::com.biz.brarivan.j2pcl.math.BigDecimal.ONE, null, null, null, null, null);
     public class BSTTGroupSelectable : global::com.biz.brarivan.cloud.model.SelectableDataBean, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf {
       public BSTTGroupSelectable(global::com.biz.brarivan.cloud.beans.LIF lif, global::com.biz.brarivan.cloud.beans.LKD lkd) { ELL = lif; LKD = lkd; }
       public global::com.biz.brarivan.cloud.beans.LIF ELL { get; }

@@ -497,7 +497,7 @@ namespace com.biz.brarivan.cloud.transactions
       _quickOrderObserver = quickOrderObserver;
       if (checkColdStore && coldStoreHandler != null)
         foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) {
-          var model = new Recv.BSPSearchModel(parent as Beans.BST);
+          var model = new Recv.BSPSearchModel(new Beans.BST { lifId = g.ELL?.id, lfknr = g.LKD?.nr });
           lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot) model.List.AddRange(g.Records.OfType<Beans.BSP>());
           if (!model.Empty) coldStoreHandler.onColdStoreRecordsFound(model);
         }
@@ -535,9 +535,11 @@ namespace com.biz.brarivan.cloud.transactions
       ObservedSelectableSelected = null;
       ObservedCanSubmitOrder = false;
     }
-    // Takes cold-store records into the basket and removes them from the cold store.
+    // Takes cold-store records into the user's basket on the server and removes them from the cold store.
     public void doTransferColdStoreRecords(Recv.BSPSearchModel records) {
       if (records == null) return;
+      var answer = global::com.biz.brarivan.cloud.ws.ColdStore.transfer((App as global::com.biz.brarivan.android.FoodApp)?.ServletWriter.sessionId, records.Parent, records.List);
+      if (!global::com.biz.brarivan.cloud.ws.WebService.ok(answer)) { details.ObservedTransactionStatus = new Beans.TransactionInfoMessage(global::com.biz.brarivan.cloud.ws.WebService.error(answer)); return; }
       var rows = getViewDetailsTransaction().FilteredModel;
       foreach (Beans.BSP b in records.List) rows.add(b, true);
       rows.notifyDataHasChanged();
@@ -557,6 +559,9 @@ namespace com.biz.brarivan.cloud.transactions
     public BSP4BSTDetails4ColdStoreTransaction(Context app, object parent, global::System.Type pageType, string title, Recv.QuickOrderObserver quickOrderObserver) : base(app, parent, pageType, title) {
       ObservedBSTSelected = parent as Beans.BST;
       _quickOrderObserver = quickOrderObserver;
+      var pm = (app as global::com.biz.brarivan.android.FoodApp)?.PresentationModel;
+      if (pm != null) ObservedELLSearchModel.ReplaceAll(pm.ELLSearchModel.List);
+      ObservedELLSelected = pm?.ELLSearchModel.Selected ?? ObservedELLSearchModel.FirstOrDefault();
       refreshGroups();
     }
     public Beans.BST ObservedBSTSelected { get; }
@@ -571,10 +576,18 @@ namespace com.biz.brarivan.cloud.transactions
         loadGroup();
       }
     }
+    // The pickers choose the group: a supplier brings its customer numbers, the pair its records.
+    protected override void onFilterChanged() {
+      if (ObservedLKDSelected == null || !Equals(ObservedLKDSelected.lifId, ObservedELLSelected?.id)) {
+        ObservedLKDSearchModel.ReplaceAll(ObservedELLSelected?.LKDs);
+        if (ObservedLKDSearchModel.FirstOrDefault() != null || ObservedLKDSelected != null) { ObservedLKDSelected = ObservedLKDSearchModel.FirstOrDefault(); return; }
+      }
+      refreshGroups();
+    }
     private void refreshGroups() {
-      ObservedBSPTGroupSearchModel.Clear();
-      foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) ObservedBSPTGroupSearchModel.Add(g);
-      if (_group != null && !ObservedBSPTGroupSearchModel.Contains(_group)) ObservedBSPTGroupSelected = null; else loadGroup();
+      ObservedBSPTGroupSearchModel.ReplaceAll(global::com.biz.brarivan.cloud.db.BSPTContract.Groups());
+      set(ref _group, global::com.biz.brarivan.cloud.db.BSPTContract.Group(ObservedELLSelected, ObservedLKDSelected, false), nameof(ObservedBSPTGroupSelected));
+      loadGroup();
     }
     private void loadGroup() {
       var rows = getViewDetailsTransaction().FilteredModel;
@@ -589,12 +602,24 @@ namespace com.biz.brarivan.cloud.transactions
       global::com.biz.brarivan.cloud.db.BSPTContract.Clear();
       refreshGroups();
     }
+    // Quick order: the server's article for the code (EAN or name) at the chosen supplier and customer number becomes a
+    // record of their group.
     public void doPerformSearch(string searchtext, int requestType) {
-      base.doPerformSearch(searchtext, false, requestType);
+      base.doPerformSearch(null, false, requestType);
       if (string.IsNullOrWhiteSpace(searchtext)) return;
-      Beans.BSP found = ObservedBrarivanArticleSearchModel.FirstOrDefault();
-      if (found == null) _quickOrderObserver?.onNotifyQuickOrderNoResults(getViewDetailsTransaction().ObservedTransactionStatus);
-      else { ObservedBrarivanArticleSelected = found; _quickOrderObserver?.onNotifyQuickOrder(found, searchtext); }
+      string message;
+      Beans.WST wst = global::com.biz.brarivan.cloud.ws.ColdStore.lookup((App as global::com.biz.brarivan.android.FoodApp)?.ServletWriter.sessionId, ObservedELLSelected, ObservedLKDSelected, searchtext.Trim(), out message);
+      if (wst == null) {
+        details.ObservedTransactionStatus = new Beans.TransactionInfoMessage(message);
+        _quickOrderObserver?.onNotifyQuickOrderNoResults(details.ObservedTransactionStatus);
+        return;
+      }
+      long count;
+      QuickOrderTransaction.copyColdStore(App, null, new List<object> { wst }, ObservedELLSelected, ObservedLKDSelected, out count);
+      refreshGroups();
+      Beans.BSP found = ObservedBrarivanArticleSearchModel.FirstOrDefault(b => Equals(b.id, wst.id));
+      ObservedBrarivanArticleSelected = found;
+      _quickOrderObserver?.onNotifyQuickOrder(found, searchtext);
     }
   }
 
@@ -609,8 +634,9 @@ namespace com.biz.brarivan.cloud.transactions
       lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot)
         foreach (var b in beans.OfType<Beans.BrarivanArticle>()) {
           if (listed != null && !listed.Contains(b)) continue;
-          int i = group.Records.FindIndex(r => Equals(r, b));
-          if (i >= 0) group.Records[i] = b; else group.Records.Add(b);
+          Beans.BSP r = global::com.biz.brarivan.cloud.db.BSPTContract.Record(b, ell, lkd);
+          int i = group.Records.FindIndex(x => Equals(x, r));
+          if (i >= 0) group.Records[i] = r; else group.Records.Add(r);
           rowcount++;
         }
       if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group);

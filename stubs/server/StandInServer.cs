@@ -51,6 +51,7 @@ namespace calletia.server
       RegisterDashboard();
       RegisterArticleCommands();
       RegisterReports();
+      RegisterColdStore();
     }
 
     /// <summary>
