@@ -547,6 +547,7 @@ namespace com.biz.brarivan.cloud.transactions
         lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot) g.Records.RemoveAll(r => records.List.Contains(r as Beans.BSP));
         if (g.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(g);
       }
+      global::com.biz.brarivan.cloud.db.BSPTContract.Save();
       onRowsChanged();
       initOrderSubmit();
     }
@@ -572,7 +573,7 @@ namespace com.biz.brarivan.cloud.transactions
       get => _group;
       set {
         if (!set(ref _group, value, nameof(ObservedBSPTGroupSelected))) return;
-        if (value != null) { ObservedELLSelected = value.ELL; ObservedLKDSelected = value.LKD; }
+        if (value != null) { ObservedELLSelected = ObservedELLSearchModel.FirstOrDefault(l => Equals(l, value.ELL)) ?? value.ELL; ObservedLKDSelected = value.LKD; }
         loadGroup();
       }
     }
@@ -639,12 +640,13 @@ namespace com.biz.brarivan.cloud.transactions
           if (i >= 0) group.Records[i] = r; else group.Records.Add(r);
           rowcount++;
         }
-      if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group);
+      if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group); else global::com.biz.brarivan.cloud.db.BSPTContract.Save();
     }
-    // Drops the cold-store groups of suppliers that are no longer among the user's suppliers (the local LIF list).
+    // Drops the cold-store groups of suppliers that are no longer among the user's suppliers (the local LIF list); while
+    // that list is empty (no suppliers known on the device yet) the records stay.
     public static void synchronizeDB2LIF(object app, object ellModel) {
       IEnumerable<Beans.LIF> ells = (ellModel as Conn.AbstractDefaultSearchModel<Beans.LIF, Beans.LIF>)?.List ?? (ellModel as System.Collections.IEnumerable)?.OfType<Beans.LIF>();
-      if (ells == null) return;
+      if (ells == null || !ells.Any()) return;
       var known = new HashSet<Beans.LIF>(ells);
       foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups())
         if (g.ELL != null && !known.Contains(g.ELL)) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(g);
