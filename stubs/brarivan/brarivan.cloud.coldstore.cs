@@ -1,6 +1,6 @@
-// Stand-in for the vendor framework: the cold store's web-service commands: the article a scanned or typed code names,
-// and the transfer of cold-store records into the user's basket on the server. The records themselves are kept on the
-// device (db.BSPTContract).
+// Stand-in for the vendor framework: the cold store's web-service commands (the article a scanned or typed code names,
+// the transfer of cold-store records into the user's basket on the server) and the cold-store transaction's quick order
+// that uses them. The records themselves are kept on the device (db.BSPTContract).
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -23,6 +23,33 @@ namespace com.biz.brarivan.cloud.ws
       var q = new JsonObject { ["sessionId"] = sessionId, ["lfknr"] = parent?.lfknr, ["bsp"] = bsp };
       if (parent?.lifId != null) q["lifId"] = long.Parse(parent.lifId.toPlainString());
       return WebService.call("coldstoreTransfer", q);
+    }
+  }
+}
+
+namespace com.biz.brarivan.cloud.transactions
+{
+  using ColdStore = global::com.biz.brarivan.cloud.ws.ColdStore;
+
+  public partial class BSP4BSTDetails4ColdStoreTransaction {
+    // Quick order: the server's article for the code (EAN or name) at the chosen supplier and customer number becomes a
+    // record of their group.
+    public void doPerformSearch(string searchtext, int requestType) {
+      base.doPerformSearch(null, false, requestType);
+      if (string.IsNullOrWhiteSpace(searchtext)) return;
+      string message;
+      Beans.WST wst = ColdStore.lookup((App as global::com.biz.brarivan.android.FoodApp)?.ServletWriter.sessionId, ObservedELLSelected, ObservedLKDSelected, searchtext.Trim(), out message);
+      if (wst == null) {
+        details.ObservedTransactionStatus = new Beans.TransactionInfoMessage(message);
+        _quickOrderObserver?.onNotifyQuickOrderNoResults(details.ObservedTransactionStatus);
+        return;
+      }
+      long count;
+      QuickOrderTransaction.copyColdStore(App, null, new List<object> { wst }, ObservedELLSelected, ObservedLKDSelected, out count);
+      refreshGroups();
+      Beans.BSP found = ObservedBrarivanArticleSearchModel.FirstOrDefault(b => Equals(b.id, wst.id));
+      ObservedBrarivanArticleSelected = found;
+      _quickOrderObserver?.onNotifyQuickOrder(found, searchtext);
     }
   }
 }

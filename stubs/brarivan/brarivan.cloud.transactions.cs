@@ -554,7 +554,7 @@ namespace com.biz.brarivan.cloud.transactions
   }
 
   // Cold store screen: the record groups of the local cold store and the records of the selected group.
-  public class BSP4BSTDetails4ColdStoreTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
+  public partial class BSP4BSTDetails4ColdStoreTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
     private global::com.biz.brarivan.cloud.db.BSPTContract.BSTTGroupSelectable _group;
     private readonly Recv.QuickOrderObserver _quickOrderObserver;
     public BSP4BSTDetails4ColdStoreTransaction(Context app, object parent, global::System.Type pageType, string title, Recv.QuickOrderObserver quickOrderObserver) : base(app, parent, pageType, title) {
@@ -602,25 +602,6 @@ namespace com.biz.brarivan.cloud.transactions
     public void doColdstoreClearRecords() {
       global::com.biz.brarivan.cloud.db.BSPTContract.Clear();
       refreshGroups();
-    }
-    // Quick order: the server's article for the code (EAN or name) at the chosen supplier and customer number becomes a
-    // record of their group.
-    public void doPerformSearch(string searchtext, int requestType) {
-      base.doPerformSearch(null, false, requestType);
-      if (string.IsNullOrWhiteSpace(searchtext)) return;
-      string message;
-      Beans.WST wst = global::com.biz.brarivan.cloud.ws.ColdStore.lookup((App as global::com.biz.brarivan.android.FoodApp)?.ServletWriter.sessionId, ObservedELLSelected, ObservedLKDSelected, searchtext.Trim(), out message);
-      if (wst == null) {
-        details.ObservedTransactionStatus = new Beans.TransactionInfoMessage(message);
-        _quickOrderObserver?.onNotifyQuickOrderNoResults(details.ObservedTransactionStatus);
-        return;
-      }
-      long count;
-      QuickOrderTransaction.copyColdStore(App, null, new List<object> { wst }, ObservedELLSelected, ObservedLKDSelected, out count);
-      refreshGroups();
-      Beans.BSP found = ObservedBrarivanArticleSearchModel.FirstOrDefault(b => Equals(b.id, wst.id));
-      ObservedBrarivanArticleSelected = found;
-      _quickOrderObserver?.onNotifyQuickOrder(found, searchtext);
     }
   }
 
