@@ -445,8 +445,9 @@ namespace AndroidHost
 			names.TryGetValue(element, out var name);
 			if (!(element is Page))
 			{
-				if (name != null || text != null || element is ListView || element is Picker)
-					Say(pad + element.GetType().Name + (name != null ? " " + name : "") + (text != null ? " \"" + text + "\"" : "") + (element is VisualElement v && !v.IsEnabled ? " (disabled)" : ""));
+				double slid = element is VisualElement sv ? sv.TranslationX : 0;
+				if (name != null || text != null || element is ListView || element is Picker || slid != 0)
+					Say(pad + element.GetType().Name + (name != null ? " " + name : "") + (text != null ? " \"" + text + "\"" : "") + (element is VisualElement v && !v.IsEnabled ? " (disabled)" : "") + (slid != 0 ? " (slid " + slid + ")" : ""));
 			}
 			foreach (var native in NativeLines(element)) Say(pad + "  | " + native);
 			if (element is ListView list) { int i = 0; foreach (var row in Rows(list)) Say(pad + "  [" + i++ + "] " + row); return; }

@@ -1,0 +1,52 @@
+using System.Linq;
+using calletia.forms;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	/// <summary>The filter pane of an article list (job 52): in the split view the details pane slides aside to uncover it.</summary>
+	public class FilterPaneTests
+	{
+		static void OpenCatalogue()
+		{
+			Device.Home();
+			Device.Do("wait 1200", "tap Catalogue", "wait 800");
+			Assert.IsType<WST4WGRPage>(Device.Page);
+		}
+
+		static bool PaneOpen()
+		{
+			var details = All(Device.Page).OfType<BrarivanArticleDetailPane>().Single();
+			return details.TranslationX > 0;
+		}
+
+		static string Stored() => Device.App.getPreference("i.foodapp.articles.navigation.pane.open");
+
+		[Fact]
+		public void TheFilterButtonSlidesTheDetailsAsideAndTheOpenStateIsKeptForTheNextList()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			OpenCatalogue();
+			bool before = PaneOpen();
+			Device.Do("tap Filter", "wait 400");
+			bool toggled = PaneOpen(), stored = Stored() == "true";
+			OpenCatalogue();
+			bool reopened = PaneOpen();
+			Device.Do("tap Filter", "wait 400");
+			bool back = PaneOpen(), storedBack = Stored() == "true";
+			Device.Home();
+			Device.LogOut();
+
+			Assert.NotEqual(before, toggled);
+			Assert.Equal(toggled, stored);
+			Assert.Equal(toggled, reopened);
+			Assert.Equal(before, back);
+			Assert.Equal(before, storedBack);
+		}
+
+		static System.Collections.Generic.IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
+	}
+}
