@@ -1,6 +1,6 @@
 // Stand-in for the device the app runs on: its UI thread with timers, its screen and its touch, as a text host.
 // The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer);
-// touch comes as lines on standard input: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scan CODE, back, wait MS, quit.
+// touch comes as lines on standard input: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scroll LIST, scan CODE, back, wait MS, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -308,6 +308,8 @@ namespace AndroidHost
 
 		/// <summary>Picks a row of a native list under an element's renderer (the platform sets it); true when there was one.</summary>
 		public static Func<Element, int, bool> NativePick { get; set; } = (e, i) => false;
+		/// <summary>Scrolls a native list under an element's renderer to its end (the platform sets it); true when there was one.</summary>
+		public static Func<Element, bool> NativeScroll { get; set; } = e => false;
 		/// <summary>Types into a field of a native view under a renderer by its name (the platform sets it); true when one was found.</summary>
 		public static Func<string, string, bool> NativeType { get; set; } = (name, text) => false;
 
@@ -397,6 +399,7 @@ namespace AndroidHost
 				case "type": TypeText(arg); break;
 				case "key": KeyText(arg); break;
 				case "pick": Pick(arg); break;
+				case "scroll": if (!NativeScroll(Find(arg))) Say("no list: " + arg); break;
 				case "scan": Scan(arg); break;
 				case "back":
 					var top = Android.App.Dialog.Showing.LastOrDefault();
@@ -404,7 +407,7 @@ namespace AndroidHost
 					break;
 				case "wait": UiThread.RunFor(TimeSpan.FromMilliseconds(int.Parse(arg))); break;
 				case "quit": Quit = true; break;
-				default: Say("commands: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scan CODE, back, wait MS, quit"); break;
+				default: Say("commands: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scroll LIST, scan CODE, back, wait MS, quit"); break;
 			}
 		}
 

@@ -81,6 +81,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.NativeLines = NativeLines;
 			AndroidHost.TextHost.NativeTap = NativeTap;
 			AndroidHost.TextHost.NativePick = NativePick;
+			AndroidHost.TextHost.NativeScroll = NativeScroll;
 			AndroidHost.TextHost.NativeType = NativeType;
 			// A page put on screen gets its renderers at once, as Android lays it out, not only when the host looks.
 			if (Application.Current != null) Application.Current.DescendantAdded += (s, e) => { if (e.Element is Page) AndroidHost.UiThread.Post(Refresh); };
@@ -198,6 +199,15 @@ namespace Xamarin.Forms.Platform.Android
 			if (list?.Adapter == null || index < 0 || index >= list.Adapter.Count) return false;
 			if (list is FortySevenDeg.SwipeListView.SwipeListView swipe) { swipe.PerformClickFrontView(index); return true; }
 			return list.PerformItemClick(list.GetChildAt(index - list.FirstVisiblePosition), index, list.Adapter.GetItemId(index));
+		}
+
+		/// <summary>A swipe up to the end of the native list an element's renderer shows.</summary>
+		static bool NativeScroll(Element element)
+		{
+			var list = element is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
+			if (list?.Adapter == null) return false;
+			list.SmoothScrollToPosition(list.Adapter.Count - 1);
+			return true;
 		}
 
 		static IEnumerable<AView> Tree(AView view)

@@ -68,16 +68,18 @@ namespace com.biz.brarivan.cloud.transactions
   using Articles = global::com.biz.brarivan.cloud.ws.Articles;
 
   public partial class WST4WGRDetails4WGRTransaction {
-    public const int PAGE_SIZE = 50;
+    public const int PAGE_SIZE = 20;
     private object _loadedKey, _groupsKey;
     private bool _loading;
     private global::com.biz.brarivan.android.FoodApp Food => App as global::com.biz.brarivan.android.FoodApp;
     private string SessionId => Food?.ServletWriter.sessionId;
-    /// <summary>The count of all articles the last request matched (the rows hold the first page).</summary>
+    /// <summary>The count of all articles the last request matched (the rows hold the pages loaded so far).</summary>
     public int ObservedArticleTotal { get; private set; }
 
     // The pickers start with the user's suppliers; the first one (or the one selected before) is chosen.
     private void loadFromServer() {
+      ObservedBrarivanArticleSearchModel.HasMore = () => RequestRangeStart + details.FilteredModel.List.Count < ObservedArticleTotal;
+      ObservedBrarivanArticleSearchModel.LoadMore = loadNextPage;
       var pm = Food?.PresentationModel;
       if (pm == null) return;
       foreach (var lif in pm.ELLSearchModel.List) ObservedELLSearchModel.Add(lif);
@@ -131,6 +133,21 @@ namespace com.biz.brarivan.cloud.transactions
       }
       ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
       if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
+    }
+
+    // The list's incremental load (on a worker): the page after the rows already there, added on the UI thread unless the
+    // selections changed or another load added it meanwhile.
+    private uint loadNextPage() {
+      object key = _loadedKey;
+      var rows = details.FilteredModel;
+      int start = RequestRangeStart + rows.List.Count;
+      var page = Articles.search(SessionId, ObservedELLSelected, ObservedLKDSelected, ObservedLSTSelected, ObservedSelectableSelected, CurrentSearchText, null, start, PAGE_SIZE, ObservedELLSearchModel);
+      Food.invokeLater(new global::com.biz.brarivan.j2pcl.lang.ActionRunnable(() => {
+        if (!Equals(key, _loadedKey) || RequestRangeStart + rows.List.Count != start) return;
+        rows.List.AddRange(page.Rows);
+        foreach (var w in page.Rows) ObservedBrarivanArticleSearchModel.Add(w);
+      }));
+      return (uint)page.Rows.Count;
     }
 
     internal static void fill(global::com.biz.brarivan.cloud.connections.AbstractDefaultSearchModel<global::com.biz.brarivan.cloud.beans.WST, global::com.biz.brarivan.cloud.beans.WGR> rows, global::com.biz.brarivan.cloud.ws.ArticlePage page, global::com.biz.brarivan.cloud.beans.WGR parent) {

@@ -21,8 +21,13 @@ using Context = global::android.content.Context;
 namespace com.biz.brarivan.cloud.transactions
 {
   // A list the screens bind to; it tells the rows' views which data-bean context (the details transaction) serves them.
-  public class ObservedBeanCollection<T> : ObservableCollection<T>, Beans.IBrarivanDataBeanBindable {
+  public class ObservedBeanCollection<T> : ObservableCollection<T>, Beans.IBrarivanDataBeanBindable, Lists.ISupportIncrementalLoading {
     public ObservedBeanCollection(Beans.IBrarivanDataBeanContext context) { DataBeanContext = context; }
+    // Paging: set by a transaction whose server has more rows than the collection holds (the list asks near its end).
+    internal global::System.Func<bool> HasMore;
+    internal global::System.Func<uint> LoadMore;
+    public bool HasMoreItems => HasMore != null && HasMore();
+    public global::System.Threading.Tasks.Task<uint> LoadMoreItemsAsync(uint count) => global::System.Threading.Tasks.Task.FromResult(LoadMore == null ? 0u : LoadMore());
     public Beans.IBrarivanDataBeanContext DataBeanContext { get; }
     // One Reset tells the views (the pickers rebuild their rows on Reset only).
     public void ReplaceAll(IEnumerable<T> items) {

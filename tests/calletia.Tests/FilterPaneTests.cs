@@ -47,6 +47,26 @@ namespace calletia.Tests
 			Assert.Equal(before, storedBack);
 		}
 
+		[Fact]
+		public void ScrollingToTheEndOfTheListBringsTheServersNextPage()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			OpenCatalogue();
+			Device.Do("tap Filter", "pick xELLPicker 1", "pick xLSTPicker 1", "wait 300");
+			string[] Rows() => Device.Find<NativeListView2WST>("listView").Items.Select(w => w.Name).ToArray();
+			var first = Rows();
+			Device.Do("scroll listView", "wait 500");
+			var all = Rows();
+			Device.Home();
+			Device.LogOut();
+
+			Assert.Equal(20, first.Length);
+			Assert.Equal(first, all.Take(20));
+			Assert.Equal(new[] { "Squid rings, frozen", "Swordfish steaks", "Trout, smoked", "Tuna loin, frozen" }, all.Skip(20));
+		}
+
 		static System.Collections.Generic.IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
 	}
 }
