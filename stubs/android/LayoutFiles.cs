@@ -48,9 +48,9 @@ namespace AndroidHost
 
 		static View Build(XElement e, Context ctx)
 		{
-			// A view named with its Java package (android.support.v7.widget.Toolbar) is the binding's class (Android.Support.V7.Widget.Toolbar).
+			// A view named with its Java package (android.support.v7.widget.Toolbar) is also found as the binding's class (Android.Support.V7.Widget.Toolbar).
 			string name = e.Name.LocalName;
-			var type = (name.Contains('.') ? new[] { string.Join(".", name.Split('.').Select(p => char.ToUpperInvariant(p[0]) + p.Substring(1))) } : Namespaces.Select(ns => ns + name)).Select(FindType).FirstOrDefault(t => t != null)
+			var type = (name.Contains('.') ? new[] { name, string.Join(".", name.Split('.').Select(p => char.ToUpperInvariant(p[0]) + p.Substring(1))) } : Namespaces.Select(ns => ns + name)).Select(FindType).FirstOrDefault(t => t != null)
 				?? throw new InvalidOperationException("layout: unknown view " + e.Name.LocalName);
 			var view = (View)Activator.CreateInstance(type, ctx);
 			var id = (string)e.Attribute(A + "id");
