@@ -130,6 +130,8 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
 			{
+				// On the platform, as Android gives every element a renderer: Forms lays it out from now on.
+				if (child is VisualElement shown && !shown.IsPlatformEnabled) shown.IsPlatformEnabled = true;
 				var renderer = RendererFor(child);
 				var host = parent;
 				if (renderer != null)
