@@ -15,6 +15,13 @@ namespace calletia.Tests
 			Assert.IsType<WST4WGRPage>(Device.Page);
 		}
 
+		static void LogIn()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+		}
+
 		static bool PaneOpen()
 		{
 			var details = All(Device.Page).OfType<BrarivanArticleDetailPane>().Single();
@@ -26,9 +33,7 @@ namespace calletia.Tests
 		[Fact]
 		public void TheFilterButtonSlidesTheDetailsAsideAndTheOpenStateIsKeptForTheNextList()
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			LogIn();
 			OpenCatalogue();
 			bool before = PaneOpen();
 			Device.Do("tap Filter", "wait 400");
@@ -50,9 +55,7 @@ namespace calletia.Tests
 		[Fact]
 		public void ScrollingToTheEndOfTheListBringsTheServersNextPage()
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			LogIn();
 			OpenCatalogue();
 			Device.Do("tap Filter", "pick xELLPicker 1", "pick xLSTPicker 1", "wait 300");
 			string[] Rows() => Device.Find<NativeListView2WST>("listView").Items.Select(w => w.Name).ToArray();
