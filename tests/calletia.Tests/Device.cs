@@ -43,6 +43,12 @@ namespace calletia.Tests
 			}
 		}
 
+		/// <summary>Lets the device run until the condition holds (at most ten seconds), as a user waits for a slow page.</summary>
+		public static void Until(Func<bool> done)
+		{
+			for (int i = 0; i < 100 && !done(); i++) Do("wait 100");
+		}
+
 		public static Page Page
 		{
 			get { Start(); return TextHost.CurrentPage; }

@@ -15,6 +15,7 @@ namespace calletia.Tests
 		{
 			get
 			{
+				Device.Until(() => Device.Page is HomeSellyorderPage);
 				Assert.IsType<HomeSellyorderPage>(Device.Page);
 				var view = Device.Find<NativeWebView>("xWebView");
 				var renderer = (Xamarin.Forms.Platform.Android.WebViewRenderer)Xamarin.Forms.Platform.Android.Platform.GetRenderer(view);
@@ -102,6 +103,7 @@ namespace calletia.Tests
 			Assert.Contains(Device.App.PresentationModel.ELLSearchModel.List, lif => lif.name == "Coldwater Fish Trade");
 			Device.Home();
 			Device.Do("tap Catalogue", "wait 1500");
+			Device.Until(() => Device.Page is WST4WGRPage);
 			Assert.IsType<WST4WGRPage>(Device.Page);
 			Device.Server.Data.FindUser("lea").ELL.Remove(2);
 			Done();
@@ -150,6 +152,7 @@ namespace calletia.Tests
 			Assert.Contains("is booked", Loaded.Title);
 			Device.Home();
 			Device.Do("tap Reports", "wait 1500");
+			Device.Until(() => Device.Page is BrarivanReportPage);
 			Assert.IsType<BrarivanReportPage>(Device.Page);
 			Device.Server.Data.FindUser("tom").services.Remove("REPORTS");
 			Done();
