@@ -416,49 +416,6 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class WST4MNCDetails4FITransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.MNC, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BrarivanArticle> {
-    private Beans.LRZ _lrz;
-    private Beans.WGR _wgr;
-    public WST4MNCDetails4FITransaction(Context app, object parent) : base(app, parent, null, null) { }
-    public ObservedBeanCollection<Beans.LRZ> ObservedLRZSearchModel { get { return _lrzModel ?? (_lrzModel = new ObservedBeanCollection<Beans.LRZ>(getViewDetailsTransaction())); } }
-    private ObservedBeanCollection<Beans.LRZ> _lrzModel;
-    public Beans.LRZ ObservedLRZSelected { get => _lrz; set { if (set(ref _lrz, value, nameof(ObservedLRZSelected))) onFilterChanged(); } }
-    public ObservedBeanCollection<Beans.WGR> ObservedWGRSearchModel { get { return _wgrModel ?? (_wgrModel = new ObservedBeanCollection<Beans.WGR>(getViewDetailsTransaction())); } }
-    private ObservedBeanCollection<Beans.WGR> _wgrModel;
-    public Beans.WGR ObservedWGRSelected { get => _wgr; set { if (set(ref _wgr, value, nameof(ObservedWGRSelected))) onFilterChanged(); } }
-  }
-
-  public class BSP4MNCDetails4FITransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.MNC, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP4MNC> {
-    public BSP4MNCDetails4FITransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
-    // The test protocol of the menu: one entry per position of the selected menu, in list order.
-    public string createTestProtocolXML() {
-      var doc = new global::System.Xml.Linq.XElement("testprotocol",
-        new global::System.Xml.Linq.XAttribute("menu", ObservedSelectableSelected?.ToString() ?? ""),
-        getViewDetailsTransaction().FilteredModel.List.Where(b => b != null).Select((b, i) => new global::System.Xml.Linq.XElement("position", new global::System.Xml.Linq.XAttribute("pos", i + 1), b.ToString())));
-      LastTestProtocolXML = doc.ToString();
-      return LastTestProtocolXML;
-    }
-    public string LastTestProtocolXML { get; private set; }
-    // The additives per article id and the positions they were declared for; the additive data itself comes with the
-    // articles' product data (PRD) from the server.
-    public void refreshAdditivesList(Beans.MNC mnc, out Lists.Hashtable<global::com.biz.brarivan.j2pcl.math.BigDecimal, Util.J2CVector<Beans.PRD.Additive>> additives, out Util.J2CList<Beans.BSP4MNC> positions, out string errors) {
-      additives = AdditivesByArticle;
-      positions = new Util.J2CVector<Beans.BSP4MNC>();
-      positions.AddRange(getViewDetailsTransaction().FilteredModel.List.Where(b => b != null));
-      errors = additives.Count == 0 && positions.Count > 0 ? null : AdditiveErrors;
-    }
-    public Lists.Hashtable<global::com.biz.brarivan.j2pcl.math.BigDecimal, Util.J2CVector<Beans.PRD.Additive>> AdditivesByArticle { get; } = new Lists.Hashtable<global::com.biz.brarivan.j2pcl.math.BigDecimal, Util.J2CVector<Beans.PRD.Additive>>();
-    public string AdditiveErrors { get; set; }
-    // The allergens of the menu as declared by the articles' product data and as entered by hand, with their messages.
-    public Beans.PRD AllergensPRDX { get; set; }
-    public Beans.PRD AllergensManual { get; set; }
-    public string AllergensPRDXMessage { get; set; }
-    public string AllergensManualMessage { get; set; }
-    public void refreshAllergensList(out Beans.PRD prdx, out string prdxMessage, out Beans.PRD manual, out string manualMessage) {
-      prdx = AllergensPRDX; prdxMessage = AllergensPRDXMessage; manual = AllergensManual; manualMessage = AllergensManualMessage;
-    }
-  }
-
   public class PRD4ABODetails4ABOTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO> {
     public PRD4ABODetails4ABOTransaction(Context app, object parent) : this(app, parent, null, null, false) { }
     public PRD4ABODetails4ABOTransaction(Context app, object parent, global::System.Type pageType, string title, bool dashboard) : base(app, parent, pageType, title) { Dashboard = dashboard; }

@@ -17,6 +17,8 @@ using calletia.android;
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2BSP), typeof(NativeAndroidListViewRenderer4BSP))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2EKP), typeof(NativeAndroidListViewRenderer4EKP))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2WST), typeof(NativeAndroidListViewRenderer4WST))]
+[assembly: ExportRenderer(typeof(calletia.forms.NativeListView2BSP4MNC), typeof(NativeAndroidListViewRenderer4BSP4MNC))]
+[assembly: ExportRenderer(typeof(calletia.forms.NativeListView2BrarivanArticle), typeof(NativeAndroidListViewRenderer4BrarivanArticle))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2EKL), typeof(NativeAndroidListViewRenderer4EKL))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2EditEKL), typeof(NativeAndroidListViewRenderer4EditEKL))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2SortEKL), typeof(NativeAndroidListViewRenderer4SortEKL))]
