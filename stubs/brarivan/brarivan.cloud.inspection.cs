@@ -1,5 +1,5 @@
-// Stand-in for the vendor framework: the food inspection. The web service's menu categories (mncs) and test protocol
-// (mncprotocol) commands, the inspection list transaction (BSP4MNCDetails4FITransaction: the rows of
+// Stand-in for the vendor framework: the food inspection. The menu categories (the app's mnc_4_fi_N strings), the web
+// service's test protocol command (mncprotocol), the inspection list transaction (BSP4MNCDetails4FITransaction: the rows of
 // PresentationModel.BSP4FISearchModel, their actions, the allergen and additive tables, the protocol) and the catalogue
 // search for it (WST4MNCDetails4FITransaction: the rows of PresentationModel.WST4MNCSearchModel).
 using System.Collections.Generic;
@@ -15,13 +15,8 @@ using Context = global::android.content.Context;
 
 namespace com.biz.brarivan.cloud.ws
 {
-  /// <summary>The food-inspection commands: menu categories (mncs) and the test protocol (mncprotocol).</summary>
+  /// <summary>The food-inspection command: the test protocol (mncprotocol).</summary>
   public static class Inspection {
-    public static List<Beans.MNC> categories(string sessionId) {
-      var a = WebService.call("mncs", new JsonObject { ["sessionId"] = sessionId });
-      if (!WebService.ok(a)) return null;
-      return ((JsonArray)a["mnc"]).Select(m => new Beans.MNC(new BigDecimal(m["id"].ToJsonString()), (string)m["name"], new BigDecimal(m["ordinal"].ToJsonString()))).ToList();
-    }
     /// <summary>The protocol id the server gave the protocol, or null with the server's error.</summary>
     public static string submit(string sessionId, string xml, out string error) {
       var a = WebService.call("mncprotocol", new JsonObject { ["sessionId"] = sessionId, ["xml"] = xml });
@@ -37,13 +32,11 @@ namespace com.biz.brarivan.cloud.transactions
 
   internal static class FoodInspection {
     internal static FoodApp Food(Context app) => app as FoodApp;
-    // The menu categories come once from the server; the preferred one (or the first) is selected.
+    // The menu categories are the app's mnc_4_fi_0..6 strings, loaded once; the preferred one (or the first) is selected.
     internal static void loadCategories(FoodApp app) {
       var m = app?.PresentationModel.MNCSearchModel;
       if (m == null || !m.Empty) return;
-      var l = ws.Inspection.categories(app.ServletWriter.sessionId);
-      if (l == null) return;
-      foreach (var c in l) m.add(c, true);
+      for (int i = 0; i < 7; i++) m.add(new Beans.MNC(BigDecimal.valueOf(i + 1), app.Resources.getString("mnc_4_fi_" + i), BigDecimal.valueOf(i)), true);
       m.Selected = m.getItem(new Beans.MNC(BigDecimal.valueOf(app.PresentationModel.getPrefLong("i.foodapp.bsp4mnc.preferred.mnc.id", 0L)), "", BigDecimal.ZERO)) ?? m.getItem(0);
       m.notifyDataHasChanged();
     }
@@ -56,7 +49,9 @@ namespace com.biz.brarivan.cloud.transactions
       pm.WST4MNCSearchModel.List.AddRange(page.Rows);
       pm.WST4MNCSearchModel.notifyDataHasChanged();
     }
-    internal static Model.FoodAppMenueAction action(Model.MenuActionDescriptor d, string label, Util.MenuActionType type) => new Model.FoodAppMenueAction(null, d, label, type);
+    // The label is the text shown (the action sheets look the chosen text up among the labels).
+    internal static Model.FoodAppMenueAction action(Model.MenuActionDescriptor d, string label, Util.MenuActionType type) =>
+      new Model.FoodAppMenueAction(null, d, global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp().Resources.getString(label), type);
     // A catalogue article as an ingredient of the preferred (or first) menu category; its allergens start unknown.
     internal static Beans.BSP4MNC ingredient(FoodApp app, Beans.BrarivanArticle wst) {
       var pm = app.PresentationModel;
@@ -106,8 +101,8 @@ namespace com.biz.brarivan.cloud.transactions
       foreach (var w in details.FilteredModel.List) {
         var l = new Util.J2CVector<Model.IFoodAppMenueAction>();
         bool listed = app.PresentationModel.BSP4FISearchModel.List.Any(b => b.WST0 != null && Equals(b.WST0.id, w.id));
-        l.Add(listed ? FoodInspection.action(Model.MenuActionDescriptor.Remove, "action_bsp_remove_from_coldstore", Util.MenuActionType.MENU)
-                     : FoodInspection.action(Model.MenuActionDescriptor.Add, "action_wst_add_x_2_fi_list", Util.MenuActionType.MENU));
+        l.Add(listed ? FoodInspection.action(Model.MenuActionDescriptor.Remove, "action_wst_remove_from_fi_list", Util.MenuActionType.MENU)
+                     : FoodInspection.action(Model.MenuActionDescriptor.Add, "action_wst_add_2_fi_list", Util.MenuActionType.MENU));
         details.MenuActions[w] = l;
       }
       ObservedBrarivanArticleSearchModel.ReplaceAll(details.FilteredModel.List);
@@ -149,8 +144,8 @@ namespace com.biz.brarivan.cloud.transactions
       if (FoodInspection.Food(App) != null && !string.IsNullOrWhiteSpace(searchtext)) FoodInspection.search(FoodInspection.Food(App), searchtext.Trim());
       base.doPerformSearch(null, extendedsearch, requestType);
     }
-    // The rows are the inspection list's; each offers its category, its allergens, by-hand editing (entries made by
-    // hand) and removal.
+    // The rows are the inspection list's; each offers a complaint and removal on its row (with more: its category, its
+    // allergens and, for entries made by hand, editing).
     public override void onRowsChanged() {
       var app = FoodInspection.Food(App);
       if (app == null) return;
@@ -159,10 +154,12 @@ namespace com.biz.brarivan.cloud.transactions
       details.MenuActions.Clear();
       foreach (var b in details.FilteredModel.List) {
         var l = new Util.J2CVector<Model.IFoodAppMenueAction>();
-        l.Add(FoodInspection.action(Model.MenuActionDescriptor.MNC_SELECTION, "action_mnc_selection", Util.MenuActionType.CONTEXT));
-        l.Add(FoodInspection.action(Model.MenuActionDescriptor.MNC_EDIT_ALLERGENS, "action_mnc_edit_allergens", Util.MenuActionType.CONTEXT));
-        if (b.id != null && b.id.longValue() < 0) l.Add(FoodInspection.action(Model.MenuActionDescriptor.MNC_EDIT_MANUAL, "action_mnc_edit_manual", Util.MenuActionType.CONTEXT));
-        l.Add(FoodInspection.action(Model.MenuActionDescriptor.Remove, "action_bsp_remove_from_coldstore", Util.MenuActionType.CONTEXT));
+        l.Add(FoodInspection.action(Model.MenuActionDescriptor.Complain, "action_menu_plb_ins_complain_menutxt", Util.MenuActionType.MENU));
+        l.Add(FoodInspection.action(Model.MenuActionDescriptor.Remove, "action_wst_remove_from_fi_list", Util.MenuActionType.MENU));
+        l.Add(FoodInspection.action(Model.MenuActionDescriptor.MNC_SELECTION, "fi_select_mnc", Util.MenuActionType.MENU));
+        l.Add(FoodInspection.action(Model.MenuActionDescriptor.MNC_SELECTION, "fi_select_mnc", Util.MenuActionType.CONTEXT));
+        l.Add(FoodInspection.action(Model.MenuActionDescriptor.MNC_EDIT_ALLERGENS, "action_foodinspection_edit_bsp4mnc_allergens", Util.MenuActionType.CONTEXT));
+        if (b.id != null && b.id.longValue() < 0) l.Add(FoodInspection.action(Model.MenuActionDescriptor.MNC_EDIT_MANUAL, "action_foodinspection_edit_bsp4mnc_manually", Util.MenuActionType.CONTEXT));
         details.MenuActions[b] = l;
       }
       ObservedBrarivanArticleSearchModel.ReplaceAll(details.FilteredModel.List);
@@ -231,7 +228,7 @@ namespace com.biz.brarivan.cloud.transactions
         try { id = ws.Inspection.submit(session, xml, out error); } catch (System.Net.Http.HttpRequestException) { error = "error_no_connection"; }
         FoodApp.postToUIThread(() => {
           if (id == null) { details.ObservedTransactionStatus = new Beans.TransactionInfoMessage(app.Resources.getString(error)); return; }
-          app.PresentationModel.BSP4MNCReport.Add(new global::com.biz.brarivan.j2pcl.math.IfBSP4MNCReportEntry(global::com.biz.brarivan.itf.BSP4MNCReportEntryType.ReportCompleted, app.Resources.getString("bsp4mnc_test_protocol_submitted_log").Replace("{0}", id), null));
+          app.PresentationModel.BSP4MNCReport.Add(new global::com.biz.brarivan.j2pcl.math.IfBSP4MNCReportEntry(global::com.biz.brarivan.itf.BSP4MNCReportEntryType.ReportCompleted, app.Resources.getString("bsp4mnc_test_protocol_completed_log").Replace("{0}", id), null));
           ObservedSubmittedProtocolIDAsStr = id; ObservedCanConfirmCompletedProtocol = true;
         });
       });

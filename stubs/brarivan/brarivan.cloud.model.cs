@@ -306,9 +306,9 @@ namespace com.biz.brarivan.cloud.model
     public static readonly BrarivanArticle dummyWST = new global::com.biz.brarivan.itf.HidingSelectableBean();
   }
   public static class FoodAppUtils {
-    private static long _lastId = DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond;
+    private static long _lastId;
     private static readonly Regex EmailRegex = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$", RegexOptions.Compiled);
-    /// <summary>A process-wide unique, increasing id.</summary>
+    /// <summary>A process-wide unique, increasing id (from 1; callers narrow it to an int).</summary>
     public static long nextUniqueID() { return System.Threading.Interlocked.Increment(ref _lastId); }
     public static bool isValidEmailAddress(string email) { return !string.IsNullOrWhiteSpace(email) && EmailRegex.IsMatch(email.Trim()); }
     /// <summary>Joins two parts with the separator; an empty part drops the separator.</summary>

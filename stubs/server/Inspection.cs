@@ -1,4 +1,4 @@
-// Stand-in for the vendor's server: the food-inspection commands (menu categories, test protocols).
+// Stand-in for the vendor's server: the food-inspection command (test protocols).
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -7,16 +7,8 @@ using System.Xml.Linq;
 namespace calletia.server
 {
   public sealed partial class ServerData {
-    /// <summary>Menu categories (MNC) of the food inspection.</summary>
-    public List<MenuCategory> MNC { get; set; } = new List<MenuCategory>();
     /// <summary>Submitted test protocols.</summary>
     public List<TestProtocol> MNCProtocols { get; set; } = new List<TestProtocol>();
-  }
-
-  public sealed class MenuCategory {
-    public long id { get; set; }
-    public string name { get; set; }
-    public int ordinal { get; set; }
   }
 
   public sealed class TestProtocol {
@@ -31,20 +23,12 @@ namespace calletia.server
 
   public sealed partial class StandInServer {
     private void RegisterInspection() {
-      commands["mncs"] = q => WithSession(q, s => MenuCategories());
       commands["mncprotocol"] = q => WithSession(q, s => SubmitProtocol(s, q));
-    }
-
-    /// <summary>{sessionId} → {ok, mnc:[{id, name, ordinal}]}: the menu categories in their order.</summary>
-    private JsonObject MenuCategories() {
-      var mnc = new JsonArray();
-      foreach (var m in Data.MNC.OrderBy(m => m.ordinal)) mnc.Add(new JsonObject { ["id"] = m.id, ["name"] = m.name, ["ordinal"] = m.ordinal });
-      var a = Ok(); a["mnc"] = mnc; return a;
     }
 
     /// <summary>
     /// {sessionId, xml} → {ok, id}: stores the test protocol when it names the company, the contact's e-mail, the meal and
-    /// at least one ingredient of a known category; the id is the next protocol number. Refused as protocol_incomplete else.
+    /// at least one ingredient, each with its category; the id is the next protocol number. Refused as protocol_incomplete else.
     /// </summary>
     private JsonObject SubmitProtocol(Session s, JsonObject q) {
       XElement doc;
@@ -52,7 +36,7 @@ namespace calletia.server
       var p = new TestProtocol {
         usr = s.User.usr, company = (string)doc.Element("company")?.Attribute("name"), email = (string)doc.Element("contact")?.Attribute("email"),
         meal = (string)doc.Element("meal")?.Attribute("name"), xml = doc.ToString(),
-        ingredients = doc.Elements("ingredient").Where(i => Data.MNC.Any(m => m.id == (long?)i.Attribute("mnc"))).Select(i => (string)i.Attribute("name")).ToList() };
+        ingredients = doc.Elements("ingredient").Where(i => !string.IsNullOrEmpty((string)i.Attribute("mnc"))).Select(i => (string)i.Attribute("name")).ToList() };
       if (string.IsNullOrWhiteSpace(p.company) || string.IsNullOrWhiteSpace(p.email) || string.IsNullOrWhiteSpace(p.meal) || p.ingredients.Count == 0
           || p.ingredients.Count != doc.Elements("ingredient").Count()) return Refusal("protocol_incomplete");
       lock (Data.MNCProtocols) {
