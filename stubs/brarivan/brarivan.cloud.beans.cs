@@ -49,7 +49,8 @@ namespace com.biz.brarivan.cloud.beans
         this.id = id; this.shortName = shortName; this.name = name; this.info = info; this.text = text; this.isalba = isalba;
         int f; this.flag = int.TryParse(flag, NumberStyles.Integer, CultureInfo.InvariantCulture, out f) ? f : -1;
       }
-      public string id, shortName, name, info, text;
+      public string id, name, info, text;
+      public string shortName { get; set; }
       public int flag;
       public bool isalba;
       public event PropertyChangedEventHandler PropertyChanged;

@@ -173,6 +173,7 @@ namespace com.biz.brarivan.cloud.transactions
       var fi = app.PresentationModel.BSP4FISearchModel;
       if (action.Descriptor == Model.MenuActionDescriptor.MNC_SELECTION && child is Beans.MNC mnc) {
         b.MncId = b.quickOrderGrpId = mnc.id; b.quickOrderGrpName = mnc.Name;
+        if (b.id.longValue() < 0 && b.WST0 is Beans.WST w) w.wugName = mnc.Name;
       } else if (action.Descriptor == Model.MenuActionDescriptor.Remove) fi.remove(b);
       else return false;
       fi.notifyDataHasChanged();
