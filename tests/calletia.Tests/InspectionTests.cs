@@ -1,0 +1,98 @@
+using System.Linq;
+using AndroidHost;
+using calletia.forms;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	/// <summary>Food inspection (jobs 40-48), in food-inspection mode, through the module menu.</summary>
+	public class InspectionTests
+	{
+		static void Open()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.App.PresentationModel.putPrefString("i.foodapp.app.mode.food.inspection", "true");
+			Device.App.PresentationModel.BSP4FISearchModel.clear();
+			Device.Do("tap Settings");
+			Device.Home();
+			Device.Do("tap Food inspection", "type etUsername anna", "type etPassword anna2026", "wait 1200");
+			Assert.IsType<BSP4MNCPage>(Device.Page);
+		}
+
+		static void Leave()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.App.PresentationModel.putPrefString("i.foodapp.app.mode.food.inspection", "false");
+		}
+
+		static string[] Rows() => TextHost.NativeLines(Device.Find<NativeListView2BSP4MNC>("nativeListView2BSP")).ToArray();
+
+		static void AddByHand(string name)
+		{
+			Device.Do("tap [Tabbar_select]", "tap Add ingredient manually", "wait 300", "pick xMNCPicker 1", "type xMNCIngredientNameEntry " + name, "wait 300");
+		}
+
+		[Fact]
+		public void AnIngredientFoundInTheCatalogueAndOneAddedByHandAreOnTheListAndTheCategoryCanBeChanged()
+		{
+			Open();
+			Device.Do("type xSearchBar carrots", "wait 500");
+			Assert.IsType<WST4MNCPage>(Device.Page);
+			Device.Do("tap Add to list", "wait 700", "back", "wait 300");
+			AddByHand("Basil pesto");
+			var rows = Rows();
+			Device.Do("tap More", "wait 700", "tap Select menu category", "wait 300", "tap Dessert", "wait 700");
+			var changed = Device.App.PresentationModel.BSP4FISearchModel.List[0].quickOrderGrpName;
+			Leave();
+
+			Assert.Equal(2, rows.Length);
+			Assert.Contains("Baby carrots in butter", rows[0]);
+			Assert.Contains("Basil pesto", rows[1]);
+			Assert.Contains("Soup", rows[1]);
+			Assert.Equal("Dessert", changed);
+		}
+
+		[Fact]
+		public void TheCompanyNeedsFiveCharactersAndAValidEMailAndIsKept()
+		{
+			Open();
+			Device.Do("tap Filter", "tap xLabelCompanySummary", "wait 300", "key xMNCIngredientEditEKFAddress4CompanyEntry Bob", "key xMNCIngredientEditEKFAddress4EMAILEntry anna@bistro.example");
+			bool shortName = Device.Find<Button>("xOkButton").IsEnabled;
+			Device.Do("key xMNCIngredientEditEKFAddress4CompanyEntry Bistro Anna", "key xMNCIngredientEditEKFAddress4EMAILEntry anna@bistro");
+			bool badMail = Device.Find<Button>("xOkButton").IsEnabled;
+			Device.Do("key xMNCIngredientEditEKFAddress4EMAILEntry anna@bistro.example", "tap OK", "wait 300");
+			string company = Device.App.getPreference("i.foodapp.bsp4mnc.controlled.company.name");
+			string summary = Device.Find<Label>("xLabelCompanySummary").Text;
+			Leave();
+
+			Assert.False(shortName);
+			Assert.False(badMail);
+			Assert.Equal("Bistro Anna", company);
+			Assert.Equal("Bistro Anna", summary);
+		}
+
+		[Fact]
+		public void SubmitStaysDisabledUntilTheProtocolIsCompleteThenTheServerGivesItAnId()
+		{
+			Open();
+			AddByHand("Basil pesto");
+			Device.Do("tap Filter");
+			bool empty = Device.Find<Button>("xBtnSubmitTestProtocol").IsEnabled;
+			Device.Do("tap xLabelCompanySummary", "wait 300", "key xMNCIngredientEditEKFAddress4CompanyEntry Bistro Lea", "key xMNCIngredientEditEKFAddress4EMAILEntry anna@bistro.example", "tap OK", "wait 300");
+			bool noMeal = Device.Find<Button>("xBtnSubmitTestProtocol").IsEnabled;
+			Device.Do("tap xLabelRecipeSummary", "wait 300", "key xMNCIngredientEditRecipe4NameEntry Pasta Genovese", "tap Save", "wait 300");
+			bool complete = Device.Find<Button>("xBtnSubmitTestProtocol").IsEnabled;
+			Device.Do("tap xBtnSubmitTestProtocol", "wait 300", "tap OK", "wait 1500");
+			var id = TextHost.Find(Device.Server.Data.MNCProtocols.LastOrDefault()?.id.ToString() ?? "none");
+			Leave();
+
+			Assert.False(empty);
+			Assert.False(noMeal);
+			Assert.True(complete);
+			Assert.NotNull(id);
+		}
+	}
+}
