@@ -113,13 +113,12 @@ namespace Xamarin.Forms.Platform.Android
 			var main = Application.Current?.MainPage;
 			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
 			if (main != null && main.Bounds != screen) main.Layout(screen);
-			if (main != null) main.IsPlatformEnabled = true; // the navigation page is on the platform too: its alerts go out
 			var page = AndroidHost.TextHost.CurrentPage;
 			if (page != shown)
 			{
 				var old = shown;
 				shown = page;
-				if (page != null) typeof(VisualElement).GetProperty("IsPlatformEnabled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(page, true); // shown by the platform: its alerts and action sheets go out
+				foreach (var p in new[] { page, main }) if (p != null) typeof(VisualElement).GetProperty("IsPlatformEnabled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(p, true); // shown by the platform (the app's main page too): its alerts and action sheets go out
 				if (old != null && RendererFor(old) is IVisualElementRenderer oldRenderer) root.RemoveView(oldRenderer.View);
 				if (page != null && RendererFor(page) is IVisualElementRenderer renderer) root.AddView(renderer.View);
 			}

@@ -32,6 +32,15 @@ namespace com.biz.brarivan.cloud.transactions
 
   internal static class FoodInspection {
     internal static FoodApp Food(Context app) => app as FoodApp;
+    // The local supplier list (ELLLocalDBSearchModel): the suppliers the device's database holds records of; its
+    // observers hear of each synchronisation.
+    internal static void listLocalSuppliers(object ellModel) {
+      var m = ellModel as Model.FoodAppSearchModel<Beans.LIF, Beans.LIF>;
+      if (m == null) return;
+      m.clear();
+      foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) if (g.ELL != null) m.add(g.ELL, true);
+      m.notifyDataHasChanged();
+    }
     // The menu categories are the app's mnc_4_fi_0..6 strings, loaded once; the preferred one (or the first) is selected.
     internal static void loadCategories(FoodApp app) {
       var m = app?.PresentationModel.MNCSearchModel;

@@ -608,6 +608,7 @@ namespace com.biz.brarivan.cloud.transactions
     }
     // Drops the cold-store groups of suppliers that are no longer among the user's suppliers (the local LIF list).
     public static void synchronizeDB2LIF(object app, object ellModel) {
+      FoodInspection.listLocalSuppliers(ellModel);
       IEnumerable<Beans.LIF> ells = (ellModel as Conn.AbstractDefaultSearchModel<Beans.LIF, Beans.LIF>)?.List ?? (ellModel as System.Collections.IEnumerable)?.OfType<Beans.LIF>();
       if (ells == null) return;
       var known = new HashSet<Beans.LIF>(ells);
