@@ -50,10 +50,10 @@ namespace com.biz.brarivan.cloud.transactions
       m.notifyDataHasChanged();
     }
     // The catalogue search for the inspection list: its rows go to WST4MNCSearchModel, the search to CurrentWST7FISearch.
-    internal static void search(FoodApp app, string text) {
+    internal static void search(FoodApp app, string text, Beans.LIF lif = null, Beans.WGR wgr = null) {
       var pm = app.PresentationModel;
-      var page = ws.Articles.search(app.ServletWriter.sessionId, null, null, null, null, text, null, 0, WST4WGRDetails4WGRTransaction.PAGE_SIZE, pm.ELLSearchModel.List);
-      pm.CurrentWST7FISearch = new Lists.WST7FISearch(null, null, null, null, null, null, null, null, text, WST4WGRDetails4WGRTransaction.PAGE_SIZE);
+      var page = ws.Articles.search(app.ServletWriter.sessionId, lif, null, null, wgr, text, null, 0, WST4WGRDetails4WGRTransaction.PAGE_SIZE, pm.ELLSearchModel.List);
+      pm.CurrentWST7FISearch = new Lists.WST7FISearch(null, lif, null, wgr, null, null, null, null, text, WST4WGRDetails4WGRTransaction.PAGE_SIZE);
       pm.WST4MNCSearchModel.List.Clear();
       pm.WST4MNCSearchModel.List.AddRange(page.Rows);
       pm.WST4MNCSearchModel.notifyDataHasChanged();
@@ -88,7 +88,13 @@ namespace com.biz.brarivan.cloud.transactions
   public class WST4MNCDetails4FITransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.MNC, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BrarivanArticle> {
     private Beans.LRZ _lrz;
     private Beans.WGR _wgr;
-    public WST4MNCDetails4FITransaction(Context app, object parent) : base(app, parent, null, null) { onRowsChanged(); }
+    // The supplier picker starts with the user's suppliers, none chosen (the search looks at all); the groups are those of
+    // the chosen supplier's articles.
+    public WST4MNCDetails4FITransaction(Context app, object parent) : base(app, parent, null, null) {
+      var food = FoodInspection.Food(app);
+      if (food != null) ObservedELLSearchModel.ReplaceAll(food.PresentationModel.ELLSearchModel.List);
+      onRowsChanged();
+    }
     public ObservedBeanCollection<Beans.LRZ> ObservedLRZSearchModel { get { return _lrzModel ?? (_lrzModel = new ObservedBeanCollection<Beans.LRZ>(getViewDetailsTransaction())); } }
     private ObservedBeanCollection<Beans.LRZ> _lrzModel;
     public Beans.LRZ ObservedLRZSelected { get => _lrz; set { if (set(ref _lrz, value, nameof(ObservedLRZSelected))) onFilterChanged(); } }
@@ -97,9 +103,23 @@ namespace com.biz.brarivan.cloud.transactions
     public Beans.WGR ObservedWGRSelected { get => _wgr; set { if (set(ref _wgr, value, nameof(ObservedWGRSelected))) onFilterChanged(); } }
 
     public override void doPerformSearch(string searchtext, bool extendedsearch, int requestType) {
-      if (FoodInspection.Food(App) != null && !string.IsNullOrWhiteSpace(searchtext)) FoodInspection.search(FoodInspection.Food(App), searchtext.Trim());
+      if (FoodInspection.Food(App) != null && !string.IsNullOrWhiteSpace(searchtext)) FoodInspection.search(FoodInspection.Food(App), searchtext.Trim(), ObservedELLSelected, _wgr);
       base.doPerformSearch(searchtext, extendedsearch, requestType);
     }
+    // A supplier or group chosen: the groups follow the supplier, the last search runs again within them.
+    protected override void onFilterChanged() {
+      var app = FoodInspection.Food(App);
+      if (app == null) return;
+      if (!Equals(ObservedELLSelected, _wgrsOf)) {
+        _wgrsOf = ObservedELLSelected;
+        ObservedWGRSearchModel.ReplaceAll(_wgrsOf == null ? null : ws.Articles.groups(app.ServletWriter.sessionId, _wgrsOf, null, null));
+        if (_wgr != null && !ObservedWGRSearchModel.Contains(_wgr)) { _wgr = null; notify(nameof(ObservedWGRSelected)); }
+      }
+      string text = app.PresentationModel.CurrentWST7FISearch?.search;
+      if (!string.IsNullOrWhiteSpace(text)) FoodInspection.search(app, text, ObservedELLSelected, _wgr);
+      onRowsChanged();
+    }
+    private Beans.LIF _wgrsOf;
     // The rows are the catalogue search's; each offers to put the article on the inspection list or to take it off.
     public override void onRowsChanged() {
       var app = FoodInspection.Food(App);
