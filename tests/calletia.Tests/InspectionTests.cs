@@ -83,7 +83,9 @@ namespace calletia.Tests
 			bool empty = Device.Find<Button>("xBtnSubmitTestProtocol").IsEnabled;
 			Device.Do("tap xLabelCompanySummary", "wait 300", "key xMNCIngredientEditEKFAddress4CompanyEntry Bistro Lea", "key xMNCIngredientEditEKFAddress4EMAILEntry anna@bistro.example", "tap OK", "wait 300");
 			bool noMeal = Device.Find<Button>("xBtnSubmitTestProtocol").IsEnabled;
-			Device.Do("tap xLabelRecipeSummary", "wait 300", "key xMNCIngredientEditRecipe4NameEntry Pasta Genovese", "tap Save", "wait 300");
+			Device.Do("tap xLabelRecipeSummary", "wait 300", "key xMNCIngredientEditRecipe4NameEntry Stew");
+			bool shortMeal = Device.Find<Button>("xOkButton").IsEnabled;
+			Device.Do("key xMNCIngredientEditRecipe4NameEntry Pasta Genovese", "tap Save", "wait 300");
 			bool complete = Device.Find<Button>("xBtnSubmitTestProtocol").IsEnabled;
 			Device.Do("tap xBtnSubmitTestProtocol", "wait 300", "tap OK", "wait 1500");
 			var id = TextHost.Find(Device.Server.Data.MNCProtocols.LastOrDefault()?.id.ToString() ?? "none");
@@ -91,8 +93,24 @@ namespace calletia.Tests
 
 			Assert.False(empty);
 			Assert.False(noMeal);
+			Assert.False(shortMeal);
 			Assert.True(complete);
 			Assert.NotNull(id);
+		}
+
+		[Fact]
+		public void AllergensSetByHandShowInTheProtocolAndAComplaintGoesIntoItsHistory()
+		{
+			Open();
+			AddByHand("Basil pesto");
+			Device.Do("tap More", "wait 700", "tap Edit allergens", "wait 300", "tap off", "tap xMNCEditAllergensGlassPane", "wait 300");
+			Device.Do("tap Report wrong product data", "wait 700", "tap off", "tap xOkButton", "wait 300", "tap Filter");
+			var manual = TextHost.Find("Allergens (manual)");
+			var complained = TextHost.Find("Wrong product data reported: Basil pesto");
+			Leave();
+
+			Assert.NotNull(manual);
+			Assert.NotNull(complained);
 		}
 	}
 }
