@@ -26,6 +26,8 @@ namespace calletia.Tests
 			Device.Home();
 			Device.LogOut();
 			Device.App.PresentationModel.putPrefString("i.foodapp.app.mode.food.inspection", "false");
+			Device.Do("tap Settings");
+			Device.Home();
 		}
 
 		static string[] Rows() => TextHost.NativeLines(Device.Find<NativeListView2BSP4MNC>("nativeListView2BSP")).ToArray();
