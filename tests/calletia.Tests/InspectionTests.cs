@@ -101,7 +101,7 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void AllergensSetByHandShowInTheProtocolAndAComplaintGoesIntoItsHistory()
+		public void AllergensSetByHandAndAComplaintGoIntoTheProtocolAndClearingStartsANewOne()
 		{
 			Open();
 			AddByHand("Basil pesto");
@@ -109,10 +109,15 @@ namespace calletia.Tests
 			Device.Do("tap Report wrong product data", "wait 700", "tap off", "tap xOkButton", "wait 300", "tap Filter");
 			var manual = TextHost.Find("Allergens (manual)");
 			var complained = TextHost.Find("Wrong product data reported: Basil pesto");
+			Device.Do("tap [Tabbar_select]", "tap Clear inspection list", "tap Clear", "wait 300");
+			var cleared = Rows();
+			var history = TextHost.Find("Wrong product data reported: Basil pesto") ?? TextHost.Find("Test protocol started");
 			Leave();
 
 			Assert.NotNull(manual);
 			Assert.NotNull(complained);
+			Assert.Empty(cleared);
+			Assert.Equal("Test protocol started", ((Label)history).Text);
 		}
 	}
 }

@@ -160,10 +160,10 @@ public class BrarivanArticleTypedResultPaneBSP4MNC : BrarivanArticleTypedResultP
         try {
             DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4FISearchModel.clear();
             DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4FISearchModel.notifyDataHasChanged();
-            // Completed is set to false before the refresh so that
+            // Completed is cleared (unknown) before the refresh so that
             // refreshTestProtocolDetails(true, ...) reopens the protocol and writes a new start
-            // marker into the emptied report; it is set back to true afterwards.
-            DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4MNCReportCompleted = new bool?(false);
+            // marker into the emptied report; it is set to true afterwards.
+            DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4MNCReportCompleted = new bool?();
             DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4MNCReport.clear();
             DefaultXamarinActivity.getFoodApp().PresentationModel.BSP4MNCDeclarationErrorsOnMenu = (BSP4MNC) null;
             refreshTestProtocolDetails(true, true);
