@@ -21,8 +21,13 @@ using Context = global::android.content.Context;
 namespace com.biz.brarivan.cloud.transactions
 {
   // A list the screens bind to; it tells the rows' views which data-bean context (the details transaction) serves them.
-  public class ObservedBeanCollection<T> : ObservableCollection<T>, Beans.IBrarivanDataBeanBindable {
+  public class ObservedBeanCollection<T> : ObservableCollection<T>, Beans.IBrarivanDataBeanBindable, Lists.ISupportIncrementalLoading {
     public ObservedBeanCollection(Beans.IBrarivanDataBeanContext context) { DataBeanContext = context; }
+    // Paging: set by a transaction whose server has more rows than the collection holds (the list asks near its end).
+    internal global::System.Func<bool> HasMore;
+    internal global::System.Func<uint> LoadMore;
+    public bool HasMoreItems => HasMore != null && HasMore();
+    public global::System.Threading.Tasks.Task<uint> LoadMoreItemsAsync(uint count) => global::System.Threading.Tasks.Task.FromResult(LoadMore == null ? 0u : LoadMore());
     public Beans.IBrarivanDataBeanContext DataBeanContext { get; }
     // One Reset tells the views (the pickers rebuild their rows on Reset only).
     public void ReplaceAll(IEnumerable<T> items) {
@@ -154,7 +159,7 @@ namespace com.biz.brarivan.cloud.transactions
       Title = title;
       details = new WST7ViewDetails2Transaction<T3,T1> { Owner = this, App = app };
       FilteredModel = new Conn.AbstractDefaultSearchModel<T1,T2>();
-      ObservedSelectableSearchModel = new ObservedBeanCollection<T1>(details);
+      ObservedSelectableSearchModel = newSelectableModel();
       ObservedBrarivanArticleSearchModel = new ObservedBeanCollection<T3>(details);
       ObservedSelectableSortModel = new ObservedBeanCollection<T1>(details);
       FilteredModel.DataChanged += (s, e) => ObservedSelectableSearchModel.ReplaceAll(FilteredModel.List);
@@ -176,6 +181,7 @@ namespace com.biz.brarivan.cloud.transactions
     // The selectable parents (shopping lists, baskets, groups ...) and their owner (FilteredModel.Parent).
     public Conn.AbstractDefaultSearchModel<T1,T2> FilteredModel { get; }
     public ObservedBeanCollection<T1> ObservedSelectableSearchModel { get; }
+    protected virtual ObservedBeanCollection<T1> newSelectableModel() => new ObservedBeanCollection<T1>(details);
     public ObservedBeanCollection<T1> ObservedSelectableSortModel { get; }
     // Name of the parent kind for the screens' own binding names (ObservedEKLSelected, ObservedWGRSearchModel ...).
     protected virtual string SelectableAlias => null;
@@ -443,41 +449,6 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class WSTDetails4BrarivanReportTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ReportPERIOD, global::com.biz.brarivan.cloud.beans.ReportPERIOD, global::com.biz.brarivan.cloud.beans.ReportREPORT> {
-    private readonly global::com.biz.brarivan.cloud.helper.BrarivanReportObserver _observer;
-    private Beans.EKF _ekf; private Beans.EKG _ekg; private Beans.WGR _wgr; private Beans.WUG _wug; private Beans.ReportRANGE _range;
-    public WSTDetails4BrarivanReportTransaction(Context app, object parent, global::System.Type pageType, string title, global::com.biz.brarivan.cloud.helper.BrarivanReportObserver observer) : base(app, parent, pageType, title) { _observer = observer; }
-    protected override string SelectableAlias => "ReportPERIOD";
-    protected override string SearchNotification => "BrarivanReport";
-    // The query (period entities) the report rows belong to; it arrives with the report periods.
-    public Beans.ReportQUERY CurrentReportQUERY { get; private set; }
-    public void setCurrentReportQUERY(Beans.ReportQUERY query) {
-      CurrentReportQUERY = query;
-      notify(nameof(CurrentReportQUERY));
-      _observer?.onNotifyReportPeriodEntitiesChanged(query);
-    }
-    public ObservedBeanCollection<Beans.ReportPERIOD> ObservedReportPeriodSearchModel => ObservedSelectableSearchModel;
-    public Beans.ReportPERIOD ObservedReportPERIODSelected { get => ObservedSelectableSelected; set => ObservedSelectableSelected = value; }
-    public ObservableCollection<Beans.ReportRANGE> ObservedReportRangeSearchModel { get; } = new ObservableCollection<Beans.ReportRANGE>();
-    public Beans.ReportRANGE ObservedReportRANGESelected { get => _range; set { if (set(ref _range, value, nameof(ObservedReportRANGESelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.EKF> ObservedEKFSearchModel { get; } = new ObservableCollection<Beans.EKF>();
-    public Beans.EKF ObservedEKFSelected { get => _ekf; set { if (set(ref _ekf, value, nameof(ObservedEKFSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.EKG> ObservedEKGSearchModel { get; } = new ObservableCollection<Beans.EKG>();
-    public Beans.EKG ObservedEKGSelected { get => _ekg; set { if (set(ref _ekg, value, nameof(ObservedEKGSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.WGR> ObservedWGRSearchModel { get; } = new ObservableCollection<Beans.WGR>();
-    public Beans.WGR ObservedWGRSelected { get => _wgr; set { if (set(ref _wgr, value, nameof(ObservedWGRSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.WUG> ObservedWUGSearchModel { get; } = new ObservableCollection<Beans.WUG>();
-    public Beans.WUG ObservedWUGSelected { get => _wug; set { if (set(ref _wug, value, nameof(ObservedWUGSelected))) onFilterChanged(); } }
-    // Runs the report of the current selections, or opens one report row.
-    public Beans.ReportREPORT CurrentReport { get; private set; }
-    public void doPerformSearch() { CurrentReport = null; doPerformSearch(null, false, 0); }
-    public void doPerformSearch(Beans.ReportREPORT report) {
-      CurrentReport = report;
-      ObservedBrarivanArticleSelected = report;
-      doPerformSearch(null, false, 1);
-    }
-  }
-
   // Basket (BST) screen: positions (BSP) of the selected basket, quick order by scan/search, order submit.
   public class BSP4BSTDetails4BSTTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
     private readonly Recv.QuickOrderObserver _quickOrderObserver;
@@ -488,7 +459,7 @@ namespace com.biz.brarivan.cloud.transactions
       _quickOrderObserver = quickOrderObserver;
       if (checkColdStore && coldStoreHandler != null)
         foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) {
-          var model = new Recv.BSPSearchModel(parent as Beans.BST);
+          var model = new Recv.BSPSearchModel(new Beans.BST { lifId = g.ELL?.id, lfknr = g.LKD?.nr });
           lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot) model.List.AddRange(g.Records.OfType<Beans.BSP>());
           if (!model.Empty) coldStoreHandler.onColdStoreRecordsFound(model);
         }
@@ -526,9 +497,11 @@ namespace com.biz.brarivan.cloud.transactions
       ObservedSelectableSelected = null;
       ObservedCanSubmitOrder = false;
     }
-    // Takes cold-store records into the basket and removes them from the cold store.
+    // Takes cold-store records into the user's basket on the server and removes them from the cold store.
     public void doTransferColdStoreRecords(Recv.BSPSearchModel records) {
       if (records == null) return;
+      var answer = global::com.biz.brarivan.cloud.ws.ColdStore.transfer((App as global::com.biz.brarivan.android.FoodApp)?.ServletWriter.sessionId, records.Parent, records.List);
+      if (!global::com.biz.brarivan.cloud.ws.WebService.ok(answer)) { details.ObservedTransactionStatus = new Beans.TransactionInfoMessage(global::com.biz.brarivan.cloud.ws.WebService.error(answer)); return; }
       var rows = getViewDetailsTransaction().FilteredModel;
       foreach (Beans.BSP b in records.List) rows.add(b, true);
       rows.notifyDataHasChanged();
@@ -536,18 +509,22 @@ namespace com.biz.brarivan.cloud.transactions
         lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot) g.Records.RemoveAll(r => records.List.Contains(r as Beans.BSP));
         if (g.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(g);
       }
+      global::com.biz.brarivan.cloud.db.BSPTContract.Save();
       onRowsChanged();
       initOrderSubmit();
     }
   }
 
   // Cold store screen: the record groups of the local cold store and the records of the selected group.
-  public class BSP4BSTDetails4ColdStoreTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
+  public partial class BSP4BSTDetails4ColdStoreTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
     private global::com.biz.brarivan.cloud.db.BSPTContract.BSTTGroupSelectable _group;
     private readonly Recv.QuickOrderObserver _quickOrderObserver;
     public BSP4BSTDetails4ColdStoreTransaction(Context app, object parent, global::System.Type pageType, string title, Recv.QuickOrderObserver quickOrderObserver) : base(app, parent, pageType, title) {
       ObservedBSTSelected = parent as Beans.BST;
       _quickOrderObserver = quickOrderObserver;
+      var pm = (app as global::com.biz.brarivan.android.FoodApp)?.PresentationModel;
+      if (pm != null) ObservedELLSearchModel.ReplaceAll(pm.ELLSearchModel.List);
+      ObservedELLSelected = pm?.ELLSearchModel.Selected ?? ObservedELLSearchModel.FirstOrDefault();
       refreshGroups();
     }
     public Beans.BST ObservedBSTSelected { get; }
@@ -558,14 +535,22 @@ namespace com.biz.brarivan.cloud.transactions
       get => _group;
       set {
         if (!set(ref _group, value, nameof(ObservedBSPTGroupSelected))) return;
-        if (value != null) { ObservedELLSelected = value.ELL; ObservedLKDSelected = value.LKD; }
+        if (value != null) { ObservedELLSelected = ObservedELLSearchModel.FirstOrDefault(l => Equals(l, value.ELL)) ?? value.ELL; ObservedLKDSelected = value.LKD; }
         loadGroup();
       }
     }
+    // The pickers choose the group: a supplier brings its customer numbers, the pair its records.
+    protected override void onFilterChanged() {
+      if (ObservedLKDSelected == null || !Equals(ObservedLKDSelected.lifId, ObservedELLSelected?.id)) {
+        ObservedLKDSearchModel.ReplaceAll(ObservedELLSelected?.LKDs);
+        if (ObservedLKDSearchModel.FirstOrDefault() != null || ObservedLKDSelected != null) { ObservedLKDSelected = ObservedLKDSearchModel.FirstOrDefault(); return; }
+      }
+      refreshGroups();
+    }
     private void refreshGroups() {
-      ObservedBSPTGroupSearchModel.Clear();
-      foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) ObservedBSPTGroupSearchModel.Add(g);
-      if (_group != null && !ObservedBSPTGroupSearchModel.Contains(_group)) ObservedBSPTGroupSelected = null; else loadGroup();
+      ObservedBSPTGroupSearchModel.ReplaceAll(global::com.biz.brarivan.cloud.db.BSPTContract.Groups());
+      set(ref _group, global::com.biz.brarivan.cloud.db.BSPTContract.Group(ObservedELLSelected, ObservedLKDSelected, false), nameof(ObservedBSPTGroupSelected));
+      loadGroup();
     }
     private void loadGroup() {
       var rows = getViewDetailsTransaction().FilteredModel;
@@ -580,13 +565,6 @@ namespace com.biz.brarivan.cloud.transactions
       global::com.biz.brarivan.cloud.db.BSPTContract.Clear();
       refreshGroups();
     }
-    public void doPerformSearch(string searchtext, int requestType) {
-      base.doPerformSearch(searchtext, false, requestType);
-      if (string.IsNullOrWhiteSpace(searchtext)) return;
-      Beans.BSP found = ObservedBrarivanArticleSearchModel.FirstOrDefault();
-      if (found == null) _quickOrderObserver?.onNotifyQuickOrderNoResults(getViewDetailsTransaction().ObservedTransactionStatus);
-      else { ObservedBrarivanArticleSelected = found; _quickOrderObserver?.onNotifyQuickOrder(found, searchtext); }
-    }
   }
 
   // Copies between the lists and the local cold store.
@@ -600,17 +578,20 @@ namespace com.biz.brarivan.cloud.transactions
       lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot)
         foreach (var b in beans.OfType<Beans.BrarivanArticle>()) {
           if (listed != null && !listed.Contains(b)) continue;
-          int i = group.Records.FindIndex(r => Equals(r, b));
-          if (i >= 0) group.Records[i] = b; else group.Records.Add(b);
+          Beans.BSP r = global::com.biz.brarivan.cloud.db.BSPTContract.Record(b, ell, lkd);
+          int i = group.Records.FindIndex(x => Equals(x, r));
+          if (i >= 0) group.Records[i] = r; else group.Records.Add(r);
           rowcount++;
         }
-      if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group);
+      if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group); else global::com.biz.brarivan.cloud.db.BSPTContract.Save();
     }
-    // Drops the cold-store groups of suppliers that are no longer among the user's suppliers (the local LIF list).
+    // Lists the suppliers the device's database holds records of in the local LIF list (its observers hear of it), then
+    // drops the cold-store groups of suppliers that are no longer among the user's suppliers (the local LIF list); while
+    // that list is empty (no suppliers known on the device yet) the records stay.
     public static void synchronizeDB2LIF(object app, object ellModel) {
       FoodInspection.listLocalSuppliers(ellModel);
       IEnumerable<Beans.LIF> ells = (ellModel as Conn.AbstractDefaultSearchModel<Beans.LIF, Beans.LIF>)?.List ?? (ellModel as System.Collections.IEnumerable)?.OfType<Beans.LIF>();
-      if (ells == null) return;
+      if (ells == null || !ells.Any()) return;
       var known = new HashSet<Beans.LIF>(ells);
       foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups())
         if (g.ELL != null && !known.Contains(g.ELL)) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(g);
@@ -632,11 +613,12 @@ namespace com.biz.brarivan.cloud.transactions
       finally { _pending = null; }
     }
     // The pages of the lists need a session: without one (or when the server has ended it) the user logs in
-    // first, and the intent stored by setNextIntent4Start opens after a good login.
-    private void startWithSession(Intent intent, object bean) {
+    // first, and the intent stored by setNextIntent4Start opens after a good login. The server's recommendations for
+    // the page (supplier set-up where the page needs suppliers, a service to book) go on the intent.
+    private void startWithSession(Intent intent, object bean, bool needsSuppliers = false) {
       var app = global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp();
       bool valid;
-      try { valid = app.UserCredentials != null && global::com.biz.brarivan.cloud.ws.WebService.sessionValid(app.ServletWriter.sessionId); }
+      try { valid = app.UserCredentials != null && global::com.biz.brarivan.cloud.ws.WebService.sessionValid(app.ServletWriter.sessionId, intent, needsSuppliers); }
       catch (global::System.Net.Http.HttpRequestException) { valid = false; }
       if (valid) { start(intent, bean); return; }
       app.UserCredentials = null;
@@ -646,10 +628,10 @@ namespace com.biz.brarivan.cloud.transactions
       loading.putExtra("activity.loading.switch.to.intent", login);
       start(loading, null);
     }
-    public void startWST4WGRActivity(Intent intent) => startWithSession(intent, null);
-    public void startEKP4EKLActivity(Intent intent) => startWithSession(intent, null);
-    public void startLGP4LGBActivity(Intent intent) => startWithSession(intent, null);
-    public void startBSP4BSTActivity(Intent intent, Beans.BST bst) => startWithSession(intent, bst);
+    public void startWST4WGRActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startEKP4EKLActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startLGP4LGBActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startBSP4BSTActivity(Intent intent, Beans.BST bst) => startWithSession(intent, bst, true);
     public void startEditEKLActivity(Intent intent, Beans.EKL ekl) => startWithSession(intent, ekl);
     public void startBSP4MNCActivity(Intent intent, Beans.MNC mnc) => startWithSession(intent, mnc);
     public void startWST4MNCActivity(Intent intent, Beans.MNC mnc) => startWithSession(intent, mnc);
@@ -660,7 +642,7 @@ namespace com.biz.brarivan.cloud.transactions
     public void startBrandShopActivity(Intent intent) => startWithSession(intent, null);
     public void startUpdates4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
     public void startWatched4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
-    public void startEKP0PrseUpdatedActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
+    public void startEKP0PrseUpdatedActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article, true);
     public void startSellyorderApplet(Intent intent) => start(intent, null);
     // Logging out ends the session on the server and drops the user's credentials before the target page opens.
     public void startLogoutActivity(Intent intent) {
