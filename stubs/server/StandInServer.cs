@@ -52,6 +52,7 @@ namespace calletia.server
       RegisterArticleCommands();
       RegisterReports();
       RegisterColdStore();
+      RegisterInspection();
     }
 
     /// <summary>
