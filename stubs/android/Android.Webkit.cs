@@ -102,7 +102,7 @@ namespace Android.Webkit
             _client.OnPageStarted(this, url, null);
             if (load != _load) return;
             var ui = new Handler(Looper.MainLooper);
-            Task.Run(() =>
+            Task.Run(() => AndroidHost.UiThread.Work(() =>
             {
                 (int status, string url, string text) page = (0, url, null);
                 IDocument doc = null;
@@ -127,7 +127,7 @@ namespace Android.Webkit
                     if (error != null || page.status >= 400) _client.OnReceivedError(this, page.status, error ?? "HTTP " + page.status, Url);
                     _client.OnPageFinished(this, Url);
                 });
-            });
+            }));
         }
 
         /// <summary>Runs a script on the loaded page, with the added interfaces as window properties.</summary>

@@ -79,14 +79,14 @@ namespace AndroidHost
 			try { work(); } finally { Interlocked.Decrement(ref workers); }
 		}
 
-		/// <summary>Runs the UI thread until nothing has been due for a short while and no pool work is running.</summary>
+		/// <summary>Runs the UI thread until nothing has been due for a short while and no pool work or server request is running.</summary>
 		public static void Settle(int quietMs = 150, int maxMs = 5000)
 		{
 			var end = DateTime.UtcNow.AddMilliseconds(maxMs);
 			var quietSince = DateTime.UtcNow;
 			while (DateTime.UtcNow < end && (DateTime.UtcNow - quietSince).TotalMilliseconds < quietMs)
 			{
-				if (RunDue() || Volatile.Read(ref workers) > 0) quietSince = DateTime.UtcNow;
+				if (RunDue() || Volatile.Read(ref workers) > 0 || com.biz.brarivan.cloud.connections.ServerHttp.Pending > 0) quietSince = DateTime.UtcNow;
 				else Thread.Sleep(5);
 			}
 		}

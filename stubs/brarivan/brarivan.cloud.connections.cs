@@ -61,20 +61,27 @@ namespace com.biz.brarivan.cloud.connections
   public static class ServerHttp {
     private static readonly global::System.Net.Http.HttpClient client = new global::System.Net.Http.HttpClient();
     public static string BaseAddress { get; set; } = global::System.Environment.GetEnvironmentVariable("CALLETIA_SERVER_URL") ?? "http://127.0.0.1:8089/";
+    private static int pending;
+    /// <summary>Requests under way (the device's host waits for them before it calls the screen settled).</summary>
+    public static int Pending => global::System.Threading.Volatile.Read(ref pending);
+    private static T Counted<T>(global::System.Func<T> request) {
+      global::System.Threading.Interlocked.Increment(ref pending);
+      try { return request(); } finally { global::System.Threading.Interlocked.Decrement(ref pending); }
+    }
     public static global::System.Uri Map(global::System.Uri uri) {
       if (uri.IsLoopback) return uri;
       return new global::System.Uri(new global::System.Uri(BaseAddress), uri.Host + uri.PathAndQuery);
     }
-    public static string GetString(string url) => client.GetStringAsync(Map(new global::System.Uri(url))).GetAwaiter().GetResult();
-    public static string PostForm(string url, global::System.Collections.Generic.IDictionary<string, string> form) {
+    public static string GetString(string url) => Counted(() => client.GetStringAsync(Map(new global::System.Uri(url))).GetAwaiter().GetResult());
+    public static string PostForm(string url, global::System.Collections.Generic.IDictionary<string, string> form) => Counted(() => {
       var answer = client.PostAsync(Map(new global::System.Uri(url)), new global::System.Net.Http.FormUrlEncodedContent(form)).GetAwaiter().GetResult();
       return answer.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-    }
+    });
     // Added for the web-service client (brarivan.cloud.ws.cs): posts a JSON text, returns the answer's body whatever its status.
-    public static string PostJson(string url, string json) {
+    public static string PostJson(string url, string json) => Counted(() => {
       var answer = client.PostAsync(Map(new global::System.Uri(url)), new global::System.Net.Http.StringContent(json, global::System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
       return answer.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-    }
+    });
     // Added for the web view stand-in: a page request (GET, or POST with an encoded form), redirects followed; the
     // answer's status, its final address as the app named it (Unmap) and its text.
     public static (int status, string url, string text) Page(string method, string url, byte[] body, string mimeType) {
