@@ -5,6 +5,7 @@ using System.ComponentModel;
 using calletia.shared;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.beans;
+using com.biz.brarivan.cloud.transactions;
 
 namespace com.biz.brarivan.cloud.app
 {
@@ -30,8 +31,19 @@ namespace com.biz.brarivan.cloud.app
 
         public new PRD PRD0 { get { return base.PRD0; } set { base.PRD0 = value; Changed(); } }
 
-        /// <summary>The article's ingredients are watched.</summary>
-        public bool ObservedSelectedArticle4ABOEnabled { get { return _abo0 != null; } }
+        /// <summary>The article's ingredients are watched; setting it starts or ends the watch on the server.</summary>
+        public bool ObservedSelectedArticle4ABOEnabled
+        {
+            get { return _abo0 != null; }
+            set { if (value != (_abo0 != null)) (DataBeanContext as IArticleWatchContext)?.watch(_currentArticle, "ABO", value, null); Changed(); }
+        }
+
+        /// <summary>Set when the user has seen the change: the server is told (and the change is no longer pending).</summary>
+        public bool ObservedSelectedArticle4ABOAcknState
+        {
+            get { return false; }
+            set { if (value && ObservedSelectedArticle4ABOAcknEnabled) (DataBeanContext as IArticleWatchContext)?.acknowledge(_currentArticle, "ABO"); Changed(); }
+        }
 
         /// <summary>The watched product data changed and the change is not acknowledged yet.</summary>
         public bool ObservedSelectedArticle4ABOAcknEnabled { get { return _abo0 != null && _abo0.updated; } }

@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.beans;
+using com.biz.brarivan.cloud.transactions;
 
 namespace calletia.shared
 {
@@ -56,7 +57,11 @@ namespace calletia.shared
         }
 
         /// <summary>A price watch is set for the article.</summary>
-        public bool ObservedSelectedArticle4EKSEnabled { get { return EKS0?.ESP != null; } }
+        public bool ObservedSelectedArticle4EKSEnabled
+        {
+            get { return EKS0?.ESP != null; }
+            set { if (value != ObservedSelectedArticle4EKSEnabled) Watch(value, null); }
+        }
 
         /// <summary>The current price differs from the watched one by at least the alert limit (percent).</summary>
         public bool ObservedSelectedArticle4EKSAcknEnabled
@@ -74,7 +79,7 @@ namespace calletia.shared
         public bool ObservedSelectedArticle4EKSAcknState
         {
             get { return _acknState; }
-            set { _acknState = value; Changed(); }
+            set { _acknState = value; if (value && ObservedSelectedArticle4EKSAcknEnabled) (DataBeanContext as IArticleWatchContext)?.acknowledge(_currentArticle, "EKS"); Changed(); }
         }
 
         /// <summary>The alert limits to choose from: the first as given, the others as "notify at {0}" texts.</summary>
@@ -89,8 +94,16 @@ namespace calletia.shared
                 var eks = EKS0;
                 if (eks == null || value < 0 || value >= _suggestions.Count || eks.LimitChangePos == value) return;
                 eks.LimitChangePos = value;
-                Changed();
+                Watch(true, value);
             }
+        }
+
+        /// <summary>Starts, changes or ends the price watch on the server; the transaction then brings the new EKS beans.</summary>
+        private void Watch(bool on, int? limitPos)
+        {
+            (DataBeanContext as IArticleWatchContext)?.watch(_currentArticle, "EKS", on, limitPos);
+            EKS0 = null;
+            Changed();
         }
 
         private void FillSuggestions()

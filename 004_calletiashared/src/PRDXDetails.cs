@@ -7,12 +7,13 @@ namespace calletia.shared
 	{
 		NONE,
 		SECTIONHEADER,
-		PRDX_COMMON,
-		PRDX_INGREDIENTS,
 		COMMONINFO,
 		COMMONINFO_HUBSECTION,
 		INGREDIENTS,
 		INGREDIENTS_HUBSECTION,
+		/// <summary>The common-info and ingredients pages (the handler's names for the hub sections the collection builds).</summary>
+		PRDX_COMMON = COMMONINFO_HUBSECTION,
+		PRDX_INGREDIENTS = INGREDIENTS_HUBSECTION,
 		GENERALINFORMATIONLIST,
 		MANUFACTURERINFO,
 		ORIGINALCOUNTRYINFO,
@@ -46,10 +47,11 @@ namespace calletia.shared
 	/// </summary>
 	public enum WST7Details
 	{
-		NONE = 1000,
+		NONE,
 		SECTIONHEADER,
-		WST7_COMPACT,
 		WST7COMPACT_HUBSECTION,
+		/// <summary>The compact article page (the handler's name for the hub section).</summary>
+		WST7_COMPACT = WST7COMPACT_HUBSECTION,
 		WST7_DETAILS_COMPACT_HEADER,
 		WST7_DETAILS_COMPACT_ROW,
 		WST7_DETAIL_EKSTABLE,

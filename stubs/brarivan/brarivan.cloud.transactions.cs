@@ -40,7 +40,7 @@ namespace com.biz.brarivan.cloud.transactions
     int positionOf(Model.BrarivanDataBeanIf bean);
   }
 
-  public class WST7ViewDetails2Transaction<T1,T2> : global::com.biz.brarivan.cloud.beans.IBrarivanDataBeanContext, INotifyPropertyChanged {
+  public partial class WST7ViewDetails2Transaction<T1,T2> : global::com.biz.brarivan.cloud.beans.IBrarivanDataBeanContext, INotifyPropertyChanged {
     private Beans.ITransactionStatus _status;
     private readonly Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>> _actions = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>>();
     private readonly Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.BrarivanDataBeanIf>> _versions = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.BrarivanDataBeanIf>>();
@@ -197,6 +197,7 @@ namespace com.biz.brarivan.cloud.transactions
       set {
         if (!set(ref _article, value, nameof(ObservedBrarivanArticleSelected))) return;
         details.FilteredModel.Selected = value;
+        global::com.biz.brarivan.cloud.ws.ArticleDetails.load(App, value);
         details.RaisePropertyChanged(nameof(ObservedBrarivanArticleSelected));
       }
     }

@@ -1,0 +1,83 @@
+// Stand-in for the vendor framework: the article details the web service sends for a selected article (product data,
+// ingredients watch, price watches per customer number) and the details transaction's watch, acknowledge and complaint
+// requests, which notify the detail panes (onNotifyABOChanged / onNotifyESPChanged) as the vendor's transaction does.
+using System.Linq;
+using System.Text.Json.Nodes;
+using Beans = com.biz.brarivan.cloud.beans;
+using BigDecimal = com.biz.brarivan.j2pcl.math.BigDecimal;
+using FoodApp = com.biz.brarivan.android.FoodApp;
+
+namespace com.biz.brarivan.cloud.ws
+{
+  /// <summary>The article detail commands: articleDetails, watch, acknowledge, complain.</summary>
+  public static class ArticleDetails {
+    private static string str(JsonNode n) => n is JsonValue v && v.TryGetValue(out string s) ? s : null;
+    private static double num(JsonNode n) => n is JsonValue v && v.TryGetValue(out double d) ? d : 0d;
+
+    /// <summary>Puts the server's details of the article's catalogue article into it: PRD0, ABO0 and EKSList. False when refused.</summary>
+    public static bool load(object app, Beans.BrarivanArticle article) {
+      var food = app as FoodApp;
+      var wst = article?.WST0;
+      if (food?.ServletWriter.sessionId == null || wst?.id == null) return false;
+      var a = WebService.call("articleDetails", new JsonObject { ["sessionId"] = food.ServletWriter.sessionId, ["wstId"] = long.Parse(wst.id.toPlainString()) });
+      if (!WebService.ok(a)) return false;
+      string prdx = str(a["prdx"]);
+      wst.PRD0 = prdx == null ? null : new Beans.PRD(wst.id.toPlainString(), prdx, true);
+      wst.ABO0 = a["abo"] is JsonObject abo ? new Beans.ABO { id = wst.id, Name = wst.Name, WST0 = wst, updated = (bool)abo["updated"] } : null;
+      var limits = (a["limits"] as JsonArray).Select(str).ToArray();
+      var list = new global::com.biz.brarivan.j2pcl.util.J2CVector<Beans.EKS>();
+      foreach (JsonObject e in (JsonArray)a["eks"]) {
+        var lkdId = new BigDecimal(e["lkdId"].ToJsonString());
+        var lkd = food.PresentationModel.ELLSearchModel.List.Where(l => l.LKDs != null).SelectMany(l => l.LKDs).FirstOrDefault(k => Equals(k.id, lkdId))
+          ?? new Beans.LKD { id = lkdId, lifId = wst.lifId, nr = str(e["nr"]), info = str(e["info"]) };
+        list.Add(new Beans.EKS { lkd = lkd, wst = wst, LimitSuggestionArray = limits, LimitChangePos = (int)num(e["limitPos"]),
+          ESP = e["soll"] == null ? null : new Beans.ESP { espsoll = num(e["soll"]), espist = num(e["ist"]), ESAPrz = num(e["limitPercent"]) } });
+      }
+      wst.EKSList = list;
+      return true;
+    }
+
+    /// <summary>Sends one of the requests on the article for the logged-in user; true when the server took it.</summary>
+    public static bool send(object app, string command, Beans.BrarivanArticle article, JsonObject query) {
+      var food = app as FoodApp;
+      var wst = article?.WST0;
+      if (food?.ServletWriter.sessionId == null || wst?.id == null) return false;
+      query["sessionId"] = food.ServletWriter.sessionId;
+      query["wstId"] = long.Parse(wst.id.toPlainString());
+      return WebService.ok(WebService.call(command, query));
+    }
+  }
+}
+
+namespace com.biz.brarivan.cloud.transactions
+{
+  using ArticleDetails = global::com.biz.brarivan.cloud.ws.ArticleDetails;
+
+  /// <summary>What the watch tiles of the detail panes ask of the details transaction they belong to.</summary>
+  public interface IArticleWatchContext {
+    /// <summary>kind ABO (ingredients) or EKS (price): starts or ends the watch, or (limitPos) sets the price-alert limit.</summary>
+    bool watch(Beans.BrarivanArticle article, string kind, bool on, int? limitPos);
+    /// <summary>The user has seen the change of the watched ingredients (ABO) or price (EKS).</summary>
+    bool acknowledge(Beans.BrarivanArticle article, string kind);
+  }
+
+  public partial class WST7ViewDetails2Transaction<T1,T2> : IArticleWatchContext {
+    public bool watch(Beans.BrarivanArticle article, string kind, bool on, int? limitPos) {
+      var q = new JsonObject { ["kind"] = kind, ["on"] = on };
+      if (limitPos != null) q["limitPos"] = limitPos.Value;
+      return changed(article, kind, ArticleDetails.send(App, "watch", article, q));
+    }
+    public bool acknowledge(Beans.BrarivanArticle article, string kind) =>
+      changed(article, kind, ArticleDetails.send(App, "acknowledge", article, new JsonObject { ["kind"] = kind }));
+
+    // The article's details are fetched again, the dashboard's statistics are asked anew and the panes are told.
+    private bool changed(Beans.BrarivanArticle article, string kind, bool ok) {
+      if (!ok) return false;
+      ArticleDetails.load(App, article);
+      var pm = (App as global::com.biz.brarivan.android.FoodApp)?.PresentationModel;
+      if (pm != null) { if (kind == "ABO") pm.ABOStatisticsSelectedOnServerYet = false; else pm.EKSStatisticsSelectedOnServerYet = false; }
+      RaisePropertyChanged(kind == "ABO" ? "onNotifyABOChanged" : "onNotifyESPChanged");
+      return true;
+    }
+  }
+}
