@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using System.Linq;
+using AndroidHost;
+using com.biz.brarivan.cloud.managed;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	public class ArticleDetailTests
+	{
+		static void OpenCatalogue()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.Home();
+			Device.Do("wait 1200", "tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xLSTPicker 0", "tap Filter");
+		}
+
+		/// <summary>Taps the article's row and shows the details page (0 common, 1 ingredients, 2 prices) by swiping.</summary>
+		static void Show(int row, int page)
+		{
+			Device.Do("pick listView " + row, "wait 600");
+			var carousel = Visible(Device.Page).OfType<CarouselLayout>().Single();
+			var swipes = carousel.GestureRecognizers.OfType<SwipeGestureRecognizer>().ToList();
+			for (int i = 0; i < 3; i++) swipes.Single(s => s.Direction == SwipeDirection.Right).SendSwiped(carousel, SwipeDirection.Right);
+			for (int i = 0; i < page; i++) swipes.Single(s => s.Direction == SwipeDirection.Left).SendSwiped(carousel, SwipeDirection.Left);
+			Device.Do("wait 100");
+		}
+
+		/// <summary>The texts the user sees in the details pane (its native tiles and its labels and switches).</summary>
+		static List<string> Texts()
+		{
+			var pane = Visible(Device.Page).OfType<calletia.forms.BrarivanArticleDetailPane>().Single();
+			return Visible(pane).SelectMany(e => TextHost.NativeLines(e).Concat(e is Label l ? new[] { l.Text } : e is Switch s ? new[] { s.IsToggled ? "on" : "off" } : new string[0])).ToList();
+		}
+
+		static IEnumerable<Element> Visible(Element e)
+		{
+			if (e is VisualElement v && !v.IsVisible) yield break;
+			yield return e;
+			foreach (var c in ((IElementController)e).LogicalChildren.ToList())
+				foreach (var d in Visible(c)) yield return d;
+		}
+
+		[Fact]
+		public void TheTappedArticleShowsTheServersProductDataIngredientsAndPricesOnItsThreePages()
+		{
+			OpenCatalogue();
+			Show(0, 0);
+			var common = string.Join("|", Texts());
+			Assert.Contains("Meadowbrook Produce Ltd", common);
+			Assert.Contains("Keep cool (2-6 °C) and dry", common);
+
+			Show(0, 1);
+			var ingredients = string.Join("|", Texts());
+			Assert.Contains("Carrots from organic farming (100%)", ingredients);
+			Assert.Contains("\"Celery\"", ingredients);
+			Assert.Contains("\"Fibre\"", ingredients);
+
+			Show(1, 1);
+			Assert.Contains("Carrots (100%)", string.Join("|", Texts()));
+			Assert.DoesNotContain("Fibre", string.Join("|", Texts()));
+
+			Show(0, 2);
+			var prices = string.Join("|", Texts());
+			Assert.Contains("1.89 EUR / kg", prices);
+			Assert.Contains("MB-40211 (Kitchen, main site)", prices);
+			Device.Home();
+		}
+	}
+}
