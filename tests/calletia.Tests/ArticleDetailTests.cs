@@ -69,5 +69,43 @@ namespace calletia.Tests
 			Assert.Contains("MB-40211 (Kitchen, main site)", prices);
 			Device.Home();
 		}
+
+		[Fact]
+		public void WatchingIngredientsAndPricesAndAcknowledgingAChangeChangeTheDashboardCounts()
+		{
+			var data = Device.Server.Data;
+			var saved = (data.ABO.ToList(), data.EKS.Select(w => (w, w.updated)).ToList(), data.ESA.ToList());
+			OpenCatalogue();
+			Device.Home();
+			var pm = Device.App.PresentationModel;
+			int products = pm.ABOStatistics.watchedProductCount, prices = pm.EKSStatistics.watchedArticleCount, updates = pm.EKSStatistics.updatedArticleCount;
+
+			Device.Do("tap Catalogue", "wait 300");
+			Show(0, 1);
+			Assert.Contains("Watch ingredients", Texts());
+			Device.Do("tap off", "wait 300");
+			Assert.Contains("on", Texts());
+			Assert.Contains(data.ABO, w => w.usr == "anna" && w.wstId == 50004);
+
+			Show(0, 2);
+			Device.Do("tap off", "wait 300", "tap any change", "wait 300", "tap Alert at 10 %", "wait 300");
+			Assert.Contains("Alert at 10 %", string.Join("|", Texts()));
+			Assert.Equal(2, data.ESA.Single(e => e.usr == "anna" && e.wstId == 50004).limitPos);
+
+			Show(3, 2);
+			Assert.Contains("The purchase price has changed beyond the alert limit", Texts());
+			Device.Do("tap off", "wait 300");
+			Assert.False(data.EKS.Single(w => w.usr == "anna" && w.wstId == 50002).updated);
+
+			Device.Home();
+			Device.Do("wait 500");
+			Assert.Equal(products + 1, pm.ABOStatistics.watchedProductCount);
+			Assert.Equal(prices + 1, pm.EKSStatistics.watchedArticleCount);
+			Assert.Equal(updates - 1, pm.EKSStatistics.updatedArticleCount);
+
+			data.ABO.Clear(); data.ABO.AddRange(saved.Item1);
+			data.EKS.Clear(); foreach (var (w, u) in saved.Item2) { w.updated = u; data.EKS.Add(w); }
+			data.ESA.Clear(); data.ESA.AddRange(saved.Item3);
+		}
 	}
 }
