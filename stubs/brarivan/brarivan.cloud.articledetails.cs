@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using Beans = com.biz.brarivan.cloud.beans;
 using BigDecimal = com.biz.brarivan.j2pcl.math.BigDecimal;
+using Model = com.biz.brarivan.cloud.model;
 using FoodApp = com.biz.brarivan.android.FoodApp;
 
 namespace com.biz.brarivan.cloud.ws
@@ -69,6 +70,19 @@ namespace com.biz.brarivan.cloud.transactions
     }
     public bool acknowledge(Beans.BrarivanArticle article, string kind) =>
       changed(article, kind, ArticleDetails.send(App, "acknowledge", article, new JsonObject { ["kind"] = kind }));
+
+    // A complaint about the product data an article row or its details page reports: the complained attributes (1 nutrients,
+    // 2 allergens, 3 additives, 4 allergen codes), the allergens ticked and the remark go to the server.
+    private bool onArticleDetailsAction(Model.BrarivanDataBeanIf master, Model.IFoodAppMenueAction action) {
+      if (!(master is Beans.BrarivanArticle a) || action?.Id != Model.ServerEventType4FoodAppConst.WST7_R_PLB_INS
+          || (action.Descriptor != Model.MenuActionDescriptor.PLB_INS_COMPLAIN_ON_MENUTXT && action.Descriptor != Model.MenuActionDescriptor.SELLYARTICLEDETAILS_ACTION_ID_FLBINS_HYGIENE_REPORT_COMPLAINT)) return false;
+      var attributes = new JsonArray();
+      foreach (int i in new[] { 1, 2, 3, 4 }) if (a.hasAttributeBeenComplained(i)) attributes.Add(i);
+      var allergens = new JsonArray();
+      foreach (var x in a.PrdxComplainedAllergens?.Allergens.OfType<Beans.PRD.Allergen>() ?? Enumerable.Empty<Beans.PRD.Allergen>()) if (x.Checked) allergens.Add(x.id);
+      ArticleDetails.send(App, "complain", a, new JsonObject { ["attributes"] = attributes, ["allergens"] = allergens, ["remark"] = a.ComplainRemark });
+      return true;
+    }
 
     // The article's details are fetched again, the dashboard's statistics are asked anew and the panes are told.
     private bool changed(Beans.BrarivanArticle article, string kind, bool ok) {

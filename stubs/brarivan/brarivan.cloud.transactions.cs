@@ -91,6 +91,7 @@ namespace com.biz.brarivan.cloud.transactions
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       if (master == null) return;
       if (Owner != null && Owner.onDataBeanMenuAction(master, child, action)) return;
+      if (onArticleDetailsAction(master, action)) return;
       // Actions that open a dialog of the screen go to the handler the screen registered.
       IList<object> beans = new List<object> { master };
       switch (action == null ? (Model.MenuActionDescriptor?)null : action.Descriptor) {

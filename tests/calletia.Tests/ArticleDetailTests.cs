@@ -107,5 +107,35 @@ namespace calletia.Tests
 			data.EKS.Clear(); foreach (var (w, u) in saved.Item2) { w.updated = u; data.EKS.Add(w); }
 			data.ESA.Clear(); data.ESA.AddRange(saved.Item3);
 		}
+
+		/// <summary>Taps the switch beside the label.</summary>
+		static void Toggle(string label)
+		{
+			var sw = ((Element)TextHost.Find(label)).Parent.LogicalChildren.OfType<Switch>().Single();
+			sw.IsToggled = !sw.IsToggled;
+			Device.Do("wait 100");
+		}
+
+		[Fact]
+		public void AComplaintWithNothingChangedIsRefusedAndOneWithAChangeIsStored()
+		{
+			var complaints = Device.Server.Data.complaints;
+			int before = complaints.Count;
+			OpenCatalogue();
+			Show(1, 1);
+			Device.Do("tap Report wrong data", "wait 300", "tap OK");
+			Assert.False(Device.Find<Button>("xOkButton").IsEnabled);
+			Assert.Equal(before, complaints.Count);
+
+			Toggle("Nutrients");
+			Toggle("Allergen 1009");
+			Device.Do("tap OK", "wait 300");
+			var c = complaints.Last();
+			Assert.Equal((before + 1, 50001L, "anna"), (complaints.Count, c.wstId, c.usr));
+			Assert.Equal(new[] { 1 }, c.attributes);
+			Assert.Equal(new[] { "1009" }, c.allergens);
+			Assert.Equal("Report sent. Thank you.", Device.Find<Label>("xObservedTransactionStatusLabel").Text);
+			Device.Home();
+		}
 	}
 }
