@@ -137,5 +137,19 @@ namespace calletia.Tests
 			Assert.Equal("Report sent. Thank you.", Device.Find<Label>("xObservedTransactionStatusLabel").Text);
 			Device.Home();
 		}
+
+		[Fact]
+		public void TheManufacturersBrandShopOpensFromTheDetailsOnlyWhenItHasOne()
+		{
+			OpenCatalogue();
+			Show(0, 0);
+			Assert.DoesNotContain("Brand shop", string.Join("|", Texts()));
+
+			Show(1, 0);
+			Device.Do("tap Brand shop: Meadowbrook", "wait 800");
+			Assert.IsType<calletia.forms.PRD4LRZPage>(Device.Page);
+			Assert.Equal("Meadowbrook", Device.Page.Title);
+			Device.Home();
+		}
 	}
 }
