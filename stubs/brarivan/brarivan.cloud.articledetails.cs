@@ -71,9 +71,33 @@ namespace com.biz.brarivan.cloud.transactions
     public bool acknowledge(Beans.BrarivanArticle article, string kind) =>
       changed(article, kind, ArticleDetails.send(App, "acknowledge", article, new JsonObject { ["kind"] = kind }));
 
+    // The actions of a catalogue article's row (labels are the texts shown): swiped open (MENU) the quantity for the basket and the shopping list (a third
+    // one brings "more"), in the sheet (CONTEXT) basket, shopping list, cold store, alternatives and a complaint.
+    private global::System.Collections.Generic.IEnumerable<Model.IFoodAppMenueAction> articleMenuActions(Model.BrarivanDataBeanIf bean) {
+      var res = (App as global::com.biz.brarivan.android.FoodApp)?.Resources;
+      if (!(bean is Beans.WST w) || w.RemarkOrHeader || res == null) yield break;
+      var menu = global::com.biz.brarivan.j2pcl.util.MenuActionType.MENU;
+      var context = global::com.biz.brarivan.j2pcl.util.MenuActionType.CONTEXT;
+      yield return new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.BSP_DML, Model.MenuActionDescriptor.XMENUACTION_10_MATE, res.getString("action_wst_add_2_basket"), menu);
+      yield return new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.EKP_DML, Model.MenuActionDescriptor.Add2ekl, res.getString("action_wst_add_2_ekl"), menu);
+      yield return new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.Alternative_ReplaceArticle, res.getString("action_wst4search_find_alternative"), menu);
+      yield return new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.BSP_DML, Model.MenuActionDescriptor.BSP_ME_NUMBER, res.getString("action_wst_add_2_basket"), context);
+      yield return new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.EKP_DML, Model.MenuActionDescriptor.Add2ekl, res.getString("action_wst_add_2_ekl"), context);
+      yield return new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.ADD_2_COLDSTORE, res.getString("action_wst_add_2_coldstore"), context);
+      yield return new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.Alternative_ReplaceArticle, res.getString("action_wst4search_find_alternative"), context);
+      yield return new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.WST7_R_PLB_INS, Model.MenuActionDescriptor.SELLYDOCCOMPLAIN, res.getString("action_menu_plb_ins_complain_menutxt"), context);
+    }
+
     // A complaint about the product data an article row or its details page reports: the complained attributes (1 nutrients,
     // 2 allergens, 3 additives, 4 allergen codes), the allergens ticked and the remark go to the server.
     private bool onArticleDetailsAction(Model.BrarivanDataBeanIf master, Model.IFoodAppMenueAction action) {
+      // Alternatives: the article's search goes on as an alternative search (the result page asks for it).
+      var pm = (App as global::com.biz.brarivan.android.FoodApp)?.PresentationModel;
+      if (action?.Descriptor == Model.MenuActionDescriptor.Alternative_ReplaceArticle && master is Beans.WST w && pm != null) {
+        pm.CurrentWST7FISearch = new global::com.biz.brarivan.cloud.lists.WST7FISearch(w.id, w.LIF, null, null, null, null, null, null, w.Name, 18);
+        RaisePropertyChanged("onDoPerformWST7SearchAlternative");
+        return true;
+      }
       if (!(master is Beans.BrarivanArticle a) || action?.Id != Model.ServerEventType4FoodAppConst.WST7_R_PLB_INS
           || (action.Descriptor != Model.MenuActionDescriptor.PLB_INS_COMPLAIN_ON_MENUTXT && action.Descriptor != Model.MenuActionDescriptor.SELLYARTICLEDETAILS_ACTION_ID_FLBINS_HYGIENE_REPORT_COMPLAINT)) return false;
       var attributes = new JsonArray();

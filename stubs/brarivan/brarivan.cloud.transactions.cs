@@ -119,6 +119,7 @@ namespace com.biz.brarivan.cloud.transactions
       Util.J2CList<Model.IFoodAppMenueAction> l = new Util.J2CVector<Model.IFoodAppMenueAction>();
       Util.J2CList<Model.IFoodAppMenueAction> offered;
       if (bean != null && MenuActions.TryGetValue(bean, out offered)) l.AddRange(offered);
+      if (l.Count == 0) l.AddRange(articleMenuActions(bean));
       return l;
     }
     public bool getDataBeanChangedPositions(Model.BrarivanDataBeanIf bean, out int oldpos, out int newpos) {

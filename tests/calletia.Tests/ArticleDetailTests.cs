@@ -151,5 +151,22 @@ namespace calletia.Tests
 			Assert.Equal("Meadowbrook", Device.Page.Title);
 			Device.Home();
 		}
+
+		[Fact]
+		public void ASwipedRowOffersTheArticlesActionsAndFindAlternativesListsTheGroupsOtherArticles()
+		{
+			OpenCatalogue();
+			var list = Device.Find<calletia.forms.NativeListView2WST>("listView");
+			var swipe = (FortySevenDeg.SwipeListView.SwipeListView)((Android.Views.ViewGroup)Xamarin.Forms.Platform.Android.Platform.GetRenderer(list).View).GetChildAt(0);
+			swipe.OpenAnimate(0);
+			Assert.StartsWith("[0] Add to basket / Add to shopping list / More / Carrots, organic", TextHost.NativeLines(list).First());
+
+			Device.Do("tap More", "wait 600");
+			Assert.Equal("menu \"\" [Add to basket] [Add to shopping list] [Copy to cold store] [Find alternatives] [Report wrong product data] [Cancel]", TextHost.Dialogs().Single());
+			Device.Do("tap Find alternatives", "wait 800");
+			Assert.IsType<calletia.forms.WST4SearchPage>(Device.Page);
+			Assert.Equal(new[] { "Baby carrots in butter", "Carrots, washed", "Potatoes, waxy", "Red onions" }, Device.Find<calletia.forms.NativeListView2WST>("listView").Items.Select(w => w.Name));
+			Device.Home();
+		}
 	}
 }
