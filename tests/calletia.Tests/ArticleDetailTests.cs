@@ -74,11 +74,12 @@ namespace calletia.Tests
 		public void WatchingIngredientsAndPricesAndAcknowledgingAChangeChangeTheDashboardCounts()
 		{
 			var data = Device.Server.Data;
-			var saved = (data.ABO.ToList(), data.EKS.Select(w => (w, w.updated)).ToList(), data.ESA.ToList());
+			var saved = (data.ABO.Select(w => (w, w.updated)).ToList(), data.EKS.Select(w => (w, w.updated)).ToList(), data.ESA.ToList());
 			OpenCatalogue();
 			Device.Home();
 			var pm = Device.App.PresentationModel;
 			int products = pm.ABOStatistics.watchedProductCount, prices = pm.EKSStatistics.watchedArticleCount, updates = pm.EKSStatistics.updatedArticleCount;
+			int changed = pm.ABOStatistics.updatedProductCount;
 
 			Device.Do("tap Catalogue", "wait 300");
 			Show(0, 1);
@@ -97,13 +98,21 @@ namespace calletia.Tests
 			Device.Do("tap off", "wait 300");
 			Assert.False(data.EKS.Single(w => w.usr == "anna" && w.wstId == 50002).updated);
 
+			var groups = Device.Find<calletia.forms.NativeListView2WGR>("xWGRList");
+			groups.NotifyItemSelected(groups.Items.Single(g => g.name == "Fruit"));
+			Show(0, 1);
+			Assert.Contains("The ingredients of this article have changed", Texts());
+			Device.Do("tap off", "wait 300");
+			Assert.Equal(new[] { "Watch ingredients", "on" }, Texts().Skip(1).Take(2));
+
 			Device.Home();
 			Device.Do("wait 500");
+			Assert.Equal(changed - 1, pm.ABOStatistics.updatedProductCount);
 			Assert.Equal(products + 1, pm.ABOStatistics.watchedProductCount);
 			Assert.Equal(prices + 1, pm.EKSStatistics.watchedArticleCount);
 			Assert.Equal(updates - 1, pm.EKSStatistics.updatedArticleCount);
 
-			data.ABO.Clear(); data.ABO.AddRange(saved.Item1);
+			data.ABO.Clear(); foreach (var (w, u) in saved.Item1) { w.updated = u; data.ABO.Add(w); }
 			data.EKS.Clear(); foreach (var (w, u) in saved.Item2) { w.updated = u; data.EKS.Add(w); }
 			data.ESA.Clear(); data.ESA.AddRange(saved.Item3);
 		}
