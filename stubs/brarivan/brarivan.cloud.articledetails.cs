@@ -71,11 +71,11 @@ namespace com.biz.brarivan.cloud.transactions
     public bool acknowledge(Beans.BrarivanArticle article, string kind) =>
       changed(article, kind, ArticleDetails.send(App, "acknowledge", article, new JsonObject { ["kind"] = kind }));
 
-    // The actions of a catalogue article's row (labels are the texts shown): swiped open (MENU) the quantity for the basket and the shopping list (a third
+    // The actions of an article's row in the catalogue and the extended search (labels are the texts shown): swiped open (MENU) the quantity for the basket and the shopping list (a third
     // one brings "more"), in the sheet (CONTEXT) basket, shopping list, cold store, alternatives and a complaint.
     private global::System.Collections.Generic.IEnumerable<Model.IFoodAppMenueAction> articleMenuActions(Model.BrarivanDataBeanIf bean) {
       var res = (App as global::com.biz.brarivan.android.FoodApp)?.Resources;
-      if (!(bean is Beans.WST w) || w.RemarkOrHeader || res == null) yield break;
+      if (!(bean is Beans.WST w) || w.RemarkOrHeader || res == null || !(Owner is WST4WGRDetails4WGRTransaction || Owner is WSTDetails4ExtendedSearchTransaction)) yield break;
       var menu = global::com.biz.brarivan.j2pcl.util.MenuActionType.MENU;
       var context = global::com.biz.brarivan.j2pcl.util.MenuActionType.CONTEXT;
       yield return new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.BSP_DML, Model.MenuActionDescriptor.XMENUACTION_10_MATE, res.getString("action_wst_add_2_basket"), menu);

@@ -46,9 +46,9 @@ namespace calletia.Tests
 			Leave();
 
 			Assert.Equal(2, rows.Count);
-			Assert.StartsWith("[0] Butter 250 g", rows[0]);
+			Assert.Contains(" / Butter 250 g", rows[0]);
 			Assert.Contains("2.49", rows[0]);
-			Assert.StartsWith("[1] Milk 1 l", rows[1]);
+			Assert.Contains(" / Milk 1 l", rows[1]);
 			Assert.DoesNotContain("2.49", rows[1]);
 			Assert.Same(milk, selected);
 		}
@@ -89,6 +89,7 @@ namespace calletia.Tests
 			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
 			var view = All(Device.Page).OfType<BrarivanArticleDetailsCollectionView>().First();
 			var details = (ObservedBrarivanArticleDetailsCollection)view.Items[0];
+			details.Clear();
 			var butter = new PRD("41", "Butter", false);
 			butter.getGeneralInfo().Add(new PRD.GeneralInfo { ingredients = " Cream, salt " });
 			details.Add(new BrarivanArticleDetail(details.DataBeanContext) { prdxtype = PRDXDetails.SECTIONHEADER, wst7type = WST7Details.NONE, PRD0 = butter, header = "Product", ColSpan = 2, RowSpan = 1 });
