@@ -1,6 +1,7 @@
 // Stand-in for the device the app runs on: its UI thread with timers, its screen and its touch, as a text host.
 // The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer);
-// touch comes as lines on standard input: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scan CODE, back, wait MS, quit.
+// touch comes as lines on standard input: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, swipe NAME left|right|INDEX, scan CODE,
+// back, wait MS, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -308,6 +309,8 @@ namespace AndroidHost
 
 		/// <summary>Picks a row of a native list under an element's renderer (the platform sets it); true when there was one.</summary>
 		public static Func<Element, int, bool> NativePick { get; set; } = (e, i) => false;
+		/// <summary>Swipes a row of a native swipe list under an element's renderer open (the platform sets it); true when there was one.</summary>
+		public static Func<Element, int, bool> NativeSwipe { get; set; } = (e, i) => false;
 		/// <summary>Types into a field of a native view under a renderer by its name (the platform sets it); true when one was found.</summary>
 		public static Func<string, string, bool> NativeType { get; set; } = (name, text) => false;
 
@@ -398,13 +401,14 @@ namespace AndroidHost
 				case "key": KeyText(arg); break;
 				case "pick": Pick(arg); break;
 				case "scan": Scan(arg); break;
+				case "swipe": Swipe(arg); break;
 				case "back":
 					var top = Android.App.Dialog.Showing.LastOrDefault();
 					if (top != null) top.Cancel(); else Back();
 					break;
 				case "wait": UiThread.RunFor(TimeSpan.FromMilliseconds(int.Parse(arg))); break;
 				case "quit": Quit = true; break;
-				default: Say("commands: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scan CODE, back, wait MS, quit"); break;
+				default: Say("commands: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, swipe NAME left|right|INDEX, scan CODE, back, wait MS, quit"); break;
 			}
 		}
 
@@ -623,6 +627,21 @@ namespace AndroidHost
 			if (!(Find(parts[0]) is InputView field)) { Say("nothing to type into: " + parts[0]); return; }
 			SetFocused(field, true);
 			field.Text = parts.Length > 1 ? parts[1] : "";
+		}
+
+		/// <summary>`swipe NAME left|right`: swipes across the element (a pager moves on); `swipe LIST INDEX`: swipes a row of a native list open.</summary>
+		static void Swipe(string arg)
+		{
+			var parts = arg.Split(' ');
+			var e = Find(parts[0]);
+			if (e != null && int.TryParse(parts[parts.Length - 1], out int row)) { if (!NativeSwipe(e, row)) Say("no row " + row); return; }
+			var direction = parts[parts.Length - 1] == "right" ? SwipeDirection.Right : SwipeDirection.Left;
+			for (var x = e as View; x != null; x = x.Parent as View)
+			{
+				var swipe = x.GestureRecognizers.OfType<SwipeGestureRecognizer>().FirstOrDefault(g => g.Direction == direction);
+				if (swipe != null) { swipe.SendSwiped(x, direction); return; }
+			}
+			Say("nothing to swipe: " + arg);
 		}
 
 		static void Pick(string arg)

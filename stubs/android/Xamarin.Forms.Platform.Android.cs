@@ -81,6 +81,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.NativeLines = NativeLines;
 			AndroidHost.TextHost.NativeTap = NativeTap;
 			AndroidHost.TextHost.NativePick = NativePick;
+			AndroidHost.TextHost.NativeSwipe = NativeSwipe;
 			AndroidHost.TextHost.NativeType = NativeType;
 			// A page put on screen gets its renderers at once, as Android lays it out, not only when the host looks.
 			if (Application.Current != null) Application.Current.DescendantAdded += (s, e) => { if (e.Element is Page) AndroidHost.UiThread.Post(Refresh); };
@@ -198,6 +199,16 @@ namespace Xamarin.Forms.Platform.Android
 			if (list?.Adapter == null || index < 0 || index >= list.Adapter.Count) return false;
 			if (list is FortySevenDeg.SwipeListView.SwipeListView swipe) { swipe.PerformClickFrontView(index); return true; }
 			return list.PerformItemClick(list.GetChildAt(index - list.FirstVisiblePosition), index, list.Adapter.GetItemId(index));
+		}
+
+		/// <summary>A swipe on a row of a native swipe list: the row opens and shows its back view's buttons.</summary>
+		static bool NativeSwipe(Element element, int index)
+		{
+			var renderer = element is VisualElement ve ? GetRenderer(ve) : null;
+			var list = renderer == null ? null : Tree(renderer.View).OfType<FortySevenDeg.SwipeListView.SwipeListView>().FirstOrDefault();
+			if (list?.Adapter == null || index < 0 || index >= list.Adapter.Count) return false;
+			list.OpenAnimate(index);
+			return true;
 		}
 
 		static IEnumerable<AView> Tree(AView view)

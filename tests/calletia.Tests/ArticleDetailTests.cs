@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using AndroidHost;
-using com.biz.brarivan.cloud.managed;
 using Xamarin.Forms;
 using Xunit;
 
@@ -21,12 +20,8 @@ namespace calletia.Tests
 		/// <summary>Taps the article's row and shows the details page (0 common, 1 ingredients, 2 prices) by swiping.</summary>
 		static void Show(int row, int page)
 		{
-			Device.Do("pick listView " + row, "wait 600");
-			var carousel = Visible(Device.Page).OfType<CarouselLayout>().Single();
-			var swipes = carousel.GestureRecognizers.OfType<SwipeGestureRecognizer>().ToList();
-			for (int i = 0; i < 3; i++) swipes.Single(s => s.Direction == SwipeDirection.Right).SendSwiped(carousel, SwipeDirection.Right);
-			for (int i = 0; i < page; i++) swipes.Single(s => s.Direction == SwipeDirection.Left).SendSwiped(carousel, SwipeDirection.Left);
-			Device.Do("wait 100");
+			Device.Do("pick listView " + row, "wait 600", "swipe _stack right", "swipe _stack right");
+			for (int i = 0; i < page; i++) Device.Do("swipe _stack left");
 		}
 
 		/// <summary>The texts the user sees in the details pane (its native tiles and its labels and switches).</summary>
@@ -165,10 +160,8 @@ namespace calletia.Tests
 		public void ASwipedRowOffersTheArticlesActionsAndFindAlternativesListsTheGroupsOtherArticles()
 		{
 			OpenCatalogue();
-			var list = Device.Find<calletia.forms.NativeListView2WST>("listView");
-			var swipe = (FortySevenDeg.SwipeListView.SwipeListView)((Android.Views.ViewGroup)Xamarin.Forms.Platform.Android.Platform.GetRenderer(list).View).GetChildAt(0);
-			swipe.OpenAnimate(0);
-			Assert.StartsWith("[0] Add to basket / Add to shopping list / More / Carrots, organic", TextHost.NativeLines(list).First());
+			Device.Do("swipe listView 0");
+			Assert.StartsWith("[0] Add to basket / Add to shopping list / More / Carrots, organic", TextHost.NativeLines(Device.Find<Element>("listView")).First());
 
 			Device.Do("tap More", "wait 600");
 			Assert.Equal("menu \"\" [Add to basket] [Add to shopping list] [Copy to cold store] [Find alternatives] [Report wrong product data] [Cancel]", TextHost.Dialogs().Single());
