@@ -81,6 +81,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.NativeLines = NativeLines;
 			AndroidHost.TextHost.NativeTap = NativeTap;
 			AndroidHost.TextHost.NativePick = NativePick;
+			AndroidHost.TextHost.NativeScroll = NativeScroll;
 			AndroidHost.TextHost.NativeSwipe = NativeSwipe;
 			AndroidHost.TextHost.NativeType = NativeType;
 			// A page put on screen gets its renderers at once, as Android lays it out, not only when the host looks.
@@ -119,7 +120,7 @@ namespace Xamarin.Forms.Platform.Android
 			{
 				var old = shown;
 				shown = page;
-				if (page != null) typeof(VisualElement).GetProperty("IsPlatformEnabled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(page, true); // shown by the platform: its alerts and action sheets go out
+				foreach (var p in new[] { page, main }) if (p != null) typeof(VisualElement).GetProperty("IsPlatformEnabled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(p, true); // shown by the platform (the app's main page too): its alerts and action sheets go out
 				if (old != null && RendererFor(old) is IVisualElementRenderer oldRenderer) root.RemoveView(oldRenderer.View);
 				if (page != null && RendererFor(page) is IVisualElementRenderer renderer) root.AddView(renderer.View);
 			}
@@ -130,6 +131,8 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
 			{
+				// On the platform, as Android gives every element a renderer: Forms lays it out from now on.
+				if (child is VisualElement shown && !shown.IsPlatformEnabled) shown.IsPlatformEnabled = true;
 				var renderer = RendererFor(child);
 				var host = parent;
 				if (renderer != null)
@@ -199,6 +202,15 @@ namespace Xamarin.Forms.Platform.Android
 			if (list?.Adapter == null || index < 0 || index >= list.Adapter.Count) return false;
 			if (list is FortySevenDeg.SwipeListView.SwipeListView swipe) { swipe.PerformClickFrontView(index); return true; }
 			return list.PerformItemClick(list.GetChildAt(index - list.FirstVisiblePosition), index, list.Adapter.GetItemId(index));
+		}
+
+		/// <summary>A swipe up to the end of the native list an element's renderer shows.</summary>
+		static bool NativeScroll(Element element)
+		{
+			var list = element is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
+			if (list?.Adapter == null) return false;
+			list.SmoothScrollToPosition(list.Adapter.Count - 1);
+			return true;
 		}
 
 		/// <summary>A swipe on a row of a native swipe list: the row opens and shows its back view's buttons.</summary>
