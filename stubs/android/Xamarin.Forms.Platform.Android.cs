@@ -82,6 +82,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.NativeTap = NativeTap;
 			AndroidHost.TextHost.NativePick = NativePick;
 			AndroidHost.TextHost.NativeScroll = NativeScroll;
+			AndroidHost.TextHost.NativeSwipe = NativeSwipe;
 			AndroidHost.TextHost.NativeType = NativeType;
 			// A page put on screen gets its renderers at once, as Android lays it out, not only when the host looks.
 			if (Application.Current != null) Application.Current.DescendantAdded += (s, e) => { if (e.Element is Page) AndroidHost.UiThread.Post(Refresh); };
@@ -209,6 +210,16 @@ namespace Xamarin.Forms.Platform.Android
 			var list = element is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
 			if (list?.Adapter == null) return false;
 			list.SmoothScrollToPosition(list.Adapter.Count - 1);
+			return true;
+		}
+
+		/// <summary>A swipe on a row of a native swipe list: the row opens and shows its back view's buttons.</summary>
+		static bool NativeSwipe(Element element, int index)
+		{
+			var renderer = element is VisualElement ve ? GetRenderer(ve) : null;
+			var list = renderer == null ? null : Tree(renderer.View).OfType<FortySevenDeg.SwipeListView.SwipeListView>().FirstOrDefault();
+			if (list?.Adapter == null || index < 0 || index >= list.Adapter.Count) return false;
+			list.OpenAnimate(index);
 			return true;
 		}
 

@@ -45,7 +45,7 @@ namespace com.biz.brarivan.cloud.transactions
     int positionOf(Model.BrarivanDataBeanIf bean);
   }
 
-  public class WST7ViewDetails2Transaction<T1,T2> : global::com.biz.brarivan.cloud.beans.IBrarivanDataBeanContext, INotifyPropertyChanged {
+  public partial class WST7ViewDetails2Transaction<T1,T2> : global::com.biz.brarivan.cloud.beans.IBrarivanDataBeanContext, INotifyPropertyChanged {
     private Beans.ITransactionStatus _status;
     private readonly Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>> _actions = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>>();
     private readonly Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.BrarivanDataBeanIf>> _versions = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.BrarivanDataBeanIf>>();
@@ -96,6 +96,7 @@ namespace com.biz.brarivan.cloud.transactions
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       if (master == null) return;
       if (Owner != null && Owner.onDataBeanMenuAction(master, child, action)) return;
+      if (onArticleDetailsAction(master, action)) return;
       // Actions that open a dialog of the screen go to the handler the screen registered.
       IList<object> beans = new List<object> { master };
       switch (action == null ? (Model.MenuActionDescriptor?)null : action.Descriptor) {
@@ -123,6 +124,7 @@ namespace com.biz.brarivan.cloud.transactions
       Util.J2CList<Model.IFoodAppMenueAction> l = new Util.J2CVector<Model.IFoodAppMenueAction>();
       Util.J2CList<Model.IFoodAppMenueAction> offered;
       if (bean != null && MenuActions.TryGetValue(bean, out offered)) l.AddRange(offered);
+      if (l.Count == 0) l.AddRange(articleMenuActions(bean));
       return l;
     }
     public bool getDataBeanChangedPositions(Model.BrarivanDataBeanIf bean, out int oldpos, out int newpos) {
@@ -203,6 +205,7 @@ namespace com.biz.brarivan.cloud.transactions
       set {
         if (!set(ref _article, value, nameof(ObservedBrarivanArticleSelected))) return;
         details.FilteredModel.Selected = value;
+        global::com.biz.brarivan.cloud.ws.ArticleDetails.load(App, value);
         details.RaisePropertyChanged(nameof(ObservedBrarivanArticleSelected));
       }
     }

@@ -53,6 +53,7 @@ namespace calletia.server
       RegisterReports();
       RegisterColdStore();
       RegisterInspection();
+      RegisterArticleDetails();
     }
 
     /// <summary>
