@@ -113,6 +113,7 @@ namespace Xamarin.Forms.Platform.Android
 			var main = Application.Current?.MainPage;
 			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
 			if (main != null && main.Bounds != screen) main.Layout(screen);
+			if (main != null) main.IsPlatformEnabled = true; // the main page is on the platform too: the alerts the app shows on it go out
 			var page = AndroidHost.TextHost.CurrentPage;
 			if (page != shown)
 			{

@@ -386,7 +386,7 @@ namespace com.biz.brarivan.cloud.beans
   }
   // A new shopping list made after a prototype (or as a copy of a list), handed to OnDataBeanMenuAction.
   public class EKLNew : global::com.biz.brarivan.cloud.beans.EKL {
-    public EKLNew(global::com.biz.brarivan.cloud.beans.EKL prototype) { Prototype = prototype; }
+    public EKLNew(global::com.biz.brarivan.cloud.beans.EKL prototype) { Prototype = prototype; Name = prototype?.Name; }
     public global::com.biz.brarivan.cloud.beans.EKL Prototype { get; }
   }
   /// <summary>Basket (Bestellung) of a supplier and customer number; the second row line is its sum.</summary>

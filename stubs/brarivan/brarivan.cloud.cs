@@ -70,7 +70,11 @@ namespace com.biz.brarivan.cloud
 
     /// <summary>Opens a page of the given type on top of the stack.</summary>
     public bool Navigate(Type type, global::android.content.Intent intent, FoodApp app) {
-      return push(type, intent) != null;
+      Page parent = Content, page = push(type, intent);
+      // The page below hears of the sub page it opened (the app's OnSubIntentStarted), so it can hand on its transactions.
+      MethodInfo told = parent?.GetType().GetMethod("OnSubIntentStarted");
+      if (page != null && told != null && told.GetParameters()[0].ParameterType.IsInstanceOfType(page)) told.Invoke(parent, new object[] { page, intent });
+      return page != null;
     }
     /// <summary>Goes back to the root page.</summary>
     public void ClearToRoot() {

@@ -263,6 +263,8 @@ namespace com.biz.brarivan.cloud.transactions
     // Edits the parents of another transaction: its list is copied here and written back by applyDataBeanModifications.
     public void SetBaseTransaction(WST4WGRDetailsTransaction<T1,T2,T3> resultTransaction, WST7ViewDetails2Transaction<T3,T1> detailsTransaction) {
       _base = resultTransaction;
+      ObservedELLSelected = resultTransaction?.ObservedELLSelected;
+      ObservedLKDSelected = resultTransaction?.ObservedLKDSelected;
       SetBaseModel(resultTransaction?.FilteredModel);
     }
     protected void SetBaseModel(Conn.AbstractDefaultSearchModel<T1,T2> model) {
@@ -275,7 +277,10 @@ namespace com.biz.brarivan.cloud.transactions
       FilteredModel.notifyDataHasChanged();
       ObservedAnyDataBeanModifications = true;
     }
+    // Stores the edited list where it lives (the server) before the base model takes it.
+    protected virtual void store() { }
     public void applyDataBeanModifications() {
+      store();
       if (_baseModel != null) {
         _baseModel.NotifyObservers = false;
         _baseModel.List.Clear();
@@ -314,26 +319,26 @@ namespace com.biz.brarivan.cloud.transactions
   }
 
 
-  public class EKLEditTransaction : global::com.biz.brarivan.cloud.transactions.EditSelectableTransaction<global::com.biz.brarivan.cloud.beans.EKL,global::com.biz.brarivan.cloud.beans.LIF,global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKLEditTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
+  public partial class EKLEditTransaction : global::com.biz.brarivan.cloud.transactions.EditSelectableTransaction<global::com.biz.brarivan.cloud.beans.EKL,global::com.biz.brarivan.cloud.beans.LIF,global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKLEditTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { FilteredModel.DataChanged += (s, e) => offerRowActions(); }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
     // The action that creates a shopping list, and the list a new one starts from.
     public Model.IFoodAppMenueAction EKLNEWACTION { get; } = new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.Add, "EKLNEW");
-    public Beans.EKL EKLNewPrototyp => new Beans.EKL();
+    public Beans.EKL EKLNewPrototyp => new Beans.EKL { Name = App?.Resources.getString("action_addekl") };
     public void SetBaseModel(Lists.EKLSearchModel model) => base.SetBaseModel(model);
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) => details.OnDataBeanMenuAction(master, child, action);
     protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       Beans.EKLNew created = master as Beans.EKLNew ?? child as Beans.EKLNew;
-      if (created == null) return false;
+      if (created == null) return onRowAction(master as Beans.EKL, child as Beans.EKL, action);
       addSelectable(created);
       ObservedSelectableSelected = created;
       return true;
     }
   }
 
-  public class EKP4EKLDetails4EKLTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKP4EKLDetails4EKLTransaction(Context app, object parent, global::System.Type pageType, string title, bool readOnly) : base(app, parent, pageType, title) { ReadOnly = readOnly; }
+  public partial class EKP4EKLDetails4EKLTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKP4EKLDetails4EKLTransaction(Context app, object parent, global::System.Type pageType, string title, bool readOnly) : base(app, parent, pageType, title) { ReadOnly = readOnly; loadFromServer(); }
     public bool ReadOnly { get; }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;

@@ -1,0 +1,185 @@
+// Stand-in for the vendor framework: the list commands of the web service (shopping lists and their positions) and the
+// server loading of the shopping-list transactions (EKP4EKLDetails4EKLTransaction, EKLEditTransaction).
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Beans = com.biz.brarivan.cloud.beans;
+using BigDecimal = com.biz.brarivan.j2pcl.math.BigDecimal;
+
+namespace com.biz.brarivan.cloud.ws
+{
+  /// <summary>The list commands: shopping lists (ekls, eklsave) and their positions (ekps, ekpset).</summary>
+  public static class UserLists {
+    private static string str(JsonNode n) => n is JsonValue v && v.TryGetValue(out string s) ? s : null;
+    private static BigDecimal big(JsonNode n) => n == null ? null : new BigDecimal(n.ToJsonString());
+    internal static long? num(BigDecimal v) => v == null ? (long?)null : long.Parse(v.toPlainString(), System.Globalization.CultureInfo.InvariantCulture);
+
+    private static List<Beans.EKL> ekl(JsonObject a) =>
+      (a["ekl"] as JsonArray ?? new JsonArray()).Select(l => new Beans.EKL { id = big(l["id"]), Name = str(l["name"]) }).ToList();
+
+    /// <summary>The user's shopping lists at the supplier and customer number; null if refused.</summary>
+    public static List<Beans.EKL> lists(string sessionId, Beans.LIF lif, Beans.LKD lkd) {
+      var a = WebService.call("ekls", new JsonObject { ["sessionId"] = sessionId, ["lifId"] = num(lif?.id), ["lkdId"] = num(lkd?.id) });
+      return WebService.ok(a) ? ekl(a) : null;
+    }
+
+    /// <summary>Stores the user's shopping lists at the supplier and customer number as given (new ones without id, copies with their source); the stored lists.</summary>
+    public static List<Beans.EKL> save(string sessionId, Beans.LIF lif, Beans.LKD lkd, IEnumerable<Beans.EKL> lists) {
+      var arr = new JsonArray();
+      foreach (var l in lists) arr.Add(new JsonObject { ["id"] = num(l.id), ["name"] = l.Name, ["copyOf"] = num((l as Beans.EKLNew)?.Prototype?.id) });
+      var a = WebService.call("eklsave", new JsonObject { ["sessionId"] = sessionId, ["lifId"] = num(lif?.id), ["lkdId"] = num(lkd?.id), ["ekl"] = arr });
+      return WebService.ok(a) ? ekl(a) : null;
+    }
+
+    /// <summary>The rows of a list of articles with quantities (ekp, lgp, ...) as the list's beans.</summary>
+    internal static List<T> rows<T>(JsonArray rows, IEnumerable<Beans.LIF> known) where T : Beans.BrarivanArticle, new() {
+      var list = new List<T>();
+      int ordinal = 0;
+      foreach (var w in rows ?? new JsonArray()) {
+        var lifId = big(w["lifId"]);
+        var wst = new Beans.WST(big(w["id"]), str(w["name"]), str(w["lifname"]), null, lifId, null, str(w["ean"]), null, str(w["brand"]), null,
+          null, big(w["prse"]), null, null, big(w["wgrId"]), null, big(w["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal) { PAKE = str(w["pake"]) };
+        list.Add(new T { id = wst.id, WST0 = wst, PosME = (int?)w["me"] ?? 0, Ordinal = ordinal++ });
+      }
+      return list;
+    }
+
+    /// <summary>The positions of the shopping list that match the text.</summary>
+    public static List<Beans.EKP> positions(string sessionId, Beans.EKL ekl, string text, IEnumerable<Beans.LIF> known) {
+      var a = WebService.call("ekps", new JsonObject { ["sessionId"] = sessionId, ["eklId"] = num(ekl?.id), ["text"] = text });
+      return rows<Beans.EKP>(a["ekp"] as JsonArray, known);
+    }
+
+    /// <summary>Sets the quantity of the article on the shopping list (0 removes it); false if refused.</summary>
+    public static bool setPosition(string sessionId, Beans.EKL ekl, Beans.BrarivanArticle article, int me) =>
+      WebService.ok(WebService.call("ekpset", new JsonObject { ["sessionId"] = sessionId, ["eklId"] = num(ekl?.id), ["wstId"] = num(article?.id), ["me"] = me }));
+  }
+}
+
+namespace com.biz.brarivan.cloud.transactions
+{
+  using UserLists = global::com.biz.brarivan.cloud.ws.UserLists;
+  using Model = global::com.biz.brarivan.cloud.model;
+
+  public partial class EKP4EKLDetails4EKLTransaction {
+    private object _listsKey, _loadedKey;
+    private bool _loading;
+    private global::com.biz.brarivan.android.FoodApp Food => App as global::com.biz.brarivan.android.FoodApp;
+    private string SessionId => Food?.ServletWriter.sessionId;
+
+    // The pickers start with the user's suppliers; the first one (or the one of the list selected before) is chosen.
+    private void loadFromServer() {
+      var pm = Food?.PresentationModel;
+      if (pm == null) return;
+      foreach (var lif in pm.ELLSearchModel.List) ObservedELLSearchModel.Add(lif);
+      // The lists edited elsewhere (EKLEditTransaction) come back through the model: a removed selection falls to the first list.
+      FilteredModel.DataChanged += (s, e) => {
+        if (_loading) return;
+        if (FilteredModel.getItem(ObservedSelectableSelected) == null) ObservedSelectableSelected = FilteredModel.getItem(0);
+        onRowsChanged();
+      };
+      ObservedELLSelected = ObservedELLSearchModel.FirstOrDefault(l => Equals(l, pm.EKLSearchModel.Parent)) ?? ObservedELLSearchModel.FirstOrDefault();
+    }
+
+    // A picker changed: a new supplier brings its customer numbers; the lists follow supplier and customer number.
+    protected override void onFilterChanged() {
+      if (_loading || Food == null) return;
+      _loading = true;
+      try {
+        var ell = ObservedELLSelected;
+        if (ObservedLKDSelected == null || !Equals(ObservedLKDSelected.lifId, ell?.id)) {
+          ObservedLKDSearchModel.ReplaceAll(ell?.LKDs);
+          ObservedLKDSelected = ObservedLKDSearchModel.FirstOrDefault();
+        }
+        object key = global::System.Tuple.Create<object, object>(ell, ObservedLKDSelected);
+        if (!Equals(key, _listsKey)) {
+          _listsKey = key;
+          var lists = ell == null ? null : UserLists.lists(SessionId, ell, ObservedLKDSelected);
+          var before = ObservedSelectableSelected ?? Food.PresentationModel.EKLSearchModel.Selected;
+          FilteredModel.clear(ell);
+          if (lists != null) foreach (var l in lists) FilteredModel.add(l, true);
+          FilteredModel.notifyDataHasChanged();
+          ObservedSelectableSelected = FilteredModel.getItem(before) ?? FilteredModel.getItem(0);
+        }
+      } finally { _loading = false; }
+      onRowsChanged();
+    }
+
+    // The rows are the positions of the selected list that match the search text, asked again when one of them changed.
+    public override void onRowsChanged() {
+      if (_loading) return;
+      var rows = details.FilteredModel;
+      var pm = Food?.PresentationModel.EKLSearchModel;
+      if (pm != null && !ReferenceEquals(pm.List, FilteredModel.List)) {
+        pm.List.Clear(); pm.List.AddRange(FilteredModel.List); pm.Parent = FilteredModel.Parent; pm.Selected = ObservedSelectableSelected;
+      }
+      object key = global::System.Tuple.Create<object, object, object>(ObservedSelectableSelected, ObservedSelectableSelected?.id, CurrentSearchText);
+      if (!Equals(key, _loadedKey)) {
+        _loadedKey = key;
+        rows.NotifyObservers = false;
+        rows.clear(ObservedSelectableSelected);
+        if (ObservedSelectableSelected?.id != null) rows.List.AddRange(UserLists.positions(SessionId, ObservedSelectableSelected, CurrentSearchText, ObservedELLSearchModel));
+        rows.NotifyObservers = true;
+        rows.notifyDataHasChanged();
+      }
+      ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
+      if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
+    }
+
+    // A list quantity (EKP_DML) is stored on the server and the rows are asked again.
+    protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
+      if (action?.Id != Model.ServerEventType4FoodAppConst.EKP_DML || !(master is Beans.EKP ekp) || ObservedSelectableSelected == null) return false;
+      UserLists.setPosition(SessionId, ObservedSelectableSelected, ekp, ekp.PosME);
+      _loadedKey = null;
+      onRowsChanged();
+      return true;
+    }
+  }
+
+  public partial class EKLEditTransaction {
+    // The lists are stored on the server for the supplier and customer number of the transaction edited; the new ones get their ids.
+    protected override void store() {
+      var app = App as global::com.biz.brarivan.android.FoodApp;
+      if (app == null || ObservedELLSelected == null) return;
+      var stored = UserLists.save(app.ServletWriter.sessionId, ObservedELLSelected, ObservedLKDSelected, FilteredModel.List);
+      if (stored == null || stored.Count != FilteredModel.List.Count) return;
+      for (int i = 0; i < stored.Count; i++) FilteredModel.List[i].id = stored[i].id;
+    }
+
+    // Every list offers remove, rename and copy on its row ("more" sheet); the labels are shown as they are.
+    private static readonly Model.IFoodAppMenueAction[] RowActions = {
+      new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_REMOVE_CHILD, "Remove"),
+      new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_RENAME_CHILD, "Rename"),
+      new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_SAVE_CHILD, "Copy") };
+    private void offerRowActions() {
+      details.MenuActions.Clear();
+      foreach (var l in FilteredModel.List) { var a = new global::com.biz.brarivan.j2pcl.util.J2CVector<Model.IFoodAppMenueAction>(); a.AddRange(RowActions); details.MenuActions[l] = a; }
+    }
+
+    // Remove takes the list out, rename puts the renamed copy in its place, copy without a copy given makes one, sort moves the dragged list to the target's place in the sort panel.
+    private bool onRowAction(Beans.EKL master, Beans.EKL child, Model.IFoodAppMenueAction action) {
+      int at = FilteredModel.getItemPos(master);
+      if (at < 0) return false;
+      switch (action?.Descriptor) {
+        case Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_REMOVE_CHILD:
+          FilteredModel.List.RemoveAt(at);
+          if (Equals(ObservedSelectableSelected, master)) ObservedSelectableSelected = FilteredModel.getItem(0);
+          break;
+        case Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_RENAME_CHILD when child != null:
+          FilteredModel.List[at] = child;
+          break;
+        case Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_SAVE_CHILD:
+          addSelectable(new Beans.EKLNew(master));
+          return true;
+        case Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_SORT_CHILD when child != null:
+          int to = ObservedSelectableSortModel.IndexOf(child), from = ObservedSelectableSortModel.IndexOf(master);
+          if (to >= 0 && from >= 0) ObservedSelectableSortModel.Move(from, to);
+          return true;
+        default: return false;
+      }
+      FilteredModel.notifyDataHasChanged();
+      ObservedAnyDataBeanModifications = true;
+      return true;
+    }
+  }
+}

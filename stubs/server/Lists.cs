@@ -1,0 +1,108 @@
+// Stand-in for the vendor's server: the user's lists (shopping lists EKL with their positions, stock lists LGB) and the
+// articles whose prices changed since the user last looked (EKL0).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace calletia.server
+{
+  public sealed partial class ServerData {
+    /// <summary>Shopping lists (EKL) with their positions, per user, supplier and customer number.</summary>
+    public List<ShoppingList> EKL { get; set; } = new List<ShoppingList>();
+  }
+
+  public sealed class ShoppingList {
+    public long id { get; set; }
+    public string usr { get; set; }
+    public long lifId { get; set; }
+    public long lkdId { get; set; }
+    public string name { get; set; }
+    /// <summary>The positions: article (WST id) and quantity.</summary>
+    public List<Position> ekp { get; set; } = new List<Position>();
+  }
+
+  public sealed class Position {
+    public long wstId { get; set; }
+    public int me { get; set; }
+  }
+
+  public sealed partial class StandInServer {
+    private void RegisterListCommands() {
+      commands["ekls"] = q => WithSession(q, s => ShoppingLists(s, q));
+      commands["ekps"] = q => WithSession(q, s => ShoppingListPositions(s, q));
+      commands["eklsave"] = q => WithSession(q, s => SaveShoppingLists(s, q));
+      commands["ekpset"] = q => WithSession(q, s => SetShoppingListPosition(s, q));
+    }
+
+    private static bool Mine(string usr, Session s) => string.Equals(usr, s.User.usr, StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>{sessionId, lifId, lkdId} → {ok, ekl:[{id, name, count}]}: the user's shopping lists at that supplier and customer number, in their order.</summary>
+    private JsonObject ShoppingLists(Session s, JsonObject q) {
+      long? lif = Num(q, "lifId"), lkd = Num(q, "lkdId");
+      var ekl = new JsonArray();
+      foreach (var l in Data.EKL.Where(l => Mine(l.usr, s) && l.lifId == lif && l.lkdId == lkd))
+        ekl.Add(new JsonObject { ["id"] = l.id, ["name"] = l.name, ["count"] = l.ekp.Count });
+      var a = Ok(); a["ekl"] = ekl; return a;
+    }
+
+    /// <summary>An article row as the lists send it, with the quantity of the position.</summary>
+    private JsonObject Row(Article w, int me) {
+      var lif = Data.ELL.FirstOrDefault(e => e.id == w.lifId);
+      return new JsonObject { ["id"] = w.id, ["name"] = w.name, ["lifId"] = w.lifId, ["lifname"] = lif?.name, ["wgrId"] = w.wgrId,
+        ["brand"] = w.brand, ["ean"] = w.ean, ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["me"] = me };
+    }
+
+    /// <summary>{sessionId, eklId, text?} → {ok, ekp:[article rows with me]}: the positions of one of the user's lists matching the text, in list order.</summary>
+    private JsonObject ShoppingListPositions(Session s, JsonObject q) {
+      var list = Data.EKL.FirstOrDefault(l => l.id == Num(q, "eklId") && Mine(l.usr, s));
+      if (list == null) return Refusal("ekl_unknown");
+      var ekp = new JsonArray();
+      foreach (var p in list.ekp) {
+        var w = Data.WST.FirstOrDefault(x => x.id == p.wstId);
+        if (w != null && Matches(w, Str(q, "text"))) ekp.Add(Row(w, p.me));
+      }
+      var a = Ok(); a["ekp"] = ekp; return a;
+    }
+
+    /// <summary>
+    /// {sessionId, lifId, lkdId, ekl:[{id?, name, copyOf?}]} → {ok, ekl:[{id, name, count}]}: the user's lists at that supplier and
+    /// customer number become the given ones in the given order: a known id keeps its positions (and takes the name), a list
+    /// left out is removed, one without id is new (with the positions of copyOf, if given).
+    /// </summary>
+    private JsonObject SaveShoppingLists(Session s, JsonObject q) {
+      long lif = Num(q, "lifId") ?? 0, lkd = Num(q, "lkdId") ?? 0;
+      if (!s.User.ELL.Contains(lif) || !s.User.LKD.Contains(lkd)) return Refusal("lkd_not_confirmed");
+      var old = Data.EKL.Where(l => Mine(l.usr, s) && l.lifId == lif && l.lkdId == lkd).ToList();
+      var kept = new List<ShoppingList>();
+      foreach (var e in q["ekl"] as JsonArray ?? new JsonArray()) {
+        var o = (JsonObject)e;
+        var list = old.FirstOrDefault(l => l.id == Num(o, "id"));
+        if (list == null) {
+          var from = Data.EKL.FirstOrDefault(l => l.id == Num(o, "copyOf") && Mine(l.usr, s));
+          list = new ShoppingList { id = Data.EKL.Select(l => l.id).DefaultIfEmpty(800).Max() + 1 + kept.Count(k => !old.Contains(k)), usr = s.User.usr, lifId = lif, lkdId = lkd,
+            ekp = from == null ? new List<Position>() : from.ekp.Select(p => new Position { wstId = p.wstId, me = p.me }).ToList() };
+        }
+        list.name = Str(o, "name") ?? list.name;
+        kept.Add(list);
+      }
+      int at = Data.EKL.FindIndex(l => old.Contains(l));
+      Data.EKL.RemoveAll(l => old.Contains(l));
+      Data.EKL.InsertRange(at < 0 ? Data.EKL.Count : at, kept);
+      return ShoppingLists(s, q);
+    }
+
+    /// <summary>{sessionId, eklId, wstId, me} → {ok}: sets the quantity of the article on one of the user's lists (adds it at the end; me ≤ 0 removes it).</summary>
+    private JsonObject SetShoppingListPosition(Session s, JsonObject q) {
+      var list = Data.EKL.FirstOrDefault(l => l.id == Num(q, "eklId") && Mine(l.usr, s));
+      var w = Data.WST.FirstOrDefault(x => x.id == Num(q, "wstId"));
+      if (list == null || w == null) return Refusal("ekl_unknown");
+      int me = (int)(Num(q, "me") ?? 1);
+      var p = list.ekp.FirstOrDefault(x => x.wstId == w.id);
+      if (me <= 0) list.ekp.Remove(p);
+      else if (p != null) p.me = me;
+      else list.ekp.Add(new Position { wstId = w.id, me = me });
+      return Ok();
+    }
+  }
+}

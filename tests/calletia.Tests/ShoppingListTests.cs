@@ -1,0 +1,75 @@
+using System.Linq;
+using AndroidHost;
+using calletia.forms;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	public class ShoppingListTests
+	{
+		static void Open()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Assert.IsType<EKP4EKLPage>(Device.Page);
+		}
+
+		static string[] Rows() => Device.Find<NativeListView2EKP>("listView").Items.Select(w => w.Name + " " + w.PosME).ToArray();
+		static string[] Lists(string name) => Device.Find<NativeListView2T<com.biz.brarivan.cloud.beans.EKL>>(name).Items.Select(l => l.Name).ToArray();
+
+		[Fact]
+		public void TheShoppingListsShowTheServersListsAndPositionsOfTheChosenSupplier()
+		{
+			Open();
+			Device.Do("tap Filter", "pick xELLPicker 0");
+			Assert.Equal(new[] { "Weekly vegetables", "Cafe fruit" }, Lists("xEKLList"));
+			Assert.Equal(new[] { "Carrots, washed 10", "Potatoes, waxy 25", "Red onions 5" }, Rows());
+
+			Device.Do("pick xEKLList 1");
+			Assert.Equal(new[] { "Apples, Elstar 6" }, Rows());
+
+			Device.Do("pick xELLPicker 1");
+			Assert.Equal(new[] { "Fish Friday" }, Lists("xEKLList"));
+			Assert.Equal(new[] { "Salmon fillet, skin on 4", "Cod loins, frozen 8" }, Rows());
+			Device.Home();
+		}
+
+		[Fact]
+		public void ANewListIsKeptOnlyWhenSavedAndBackWithChangesAsksFirst()
+		{
+			Open();
+			Device.Do("tap Filter", "pick xELLPicker 1", "tap Filter", "tap [Tabbar_select]", "tap Edit shopping list", "wait 300");
+			Assert.IsType<EditEKLPage>(Device.Page);
+			Assert.Equal(new[] { "Fish Friday" }, Lists("mylist"));
+
+			Device.Do("tap New", "back");
+			Assert.IsType<EditEKLPage>(Device.Page);
+			Assert.StartsWith("alert \"Save changes?\"", TextHost.Dialogs().Single());
+			Device.Do("tap Discard changes", "tap Filter");
+			Assert.Equal(new[] { "Fish Friday" }, Lists("xEKLList"));
+			Device.Do("tap Filter");
+
+			Device.Do("tap [Tabbar_select]", "tap Edit shopping list", "wait 300", "tap New");
+			More(0); Device.Do("tap Copy");
+			More(0); Device.Do("tap Remove", "tap Save");
+			Assert.IsType<EKP4EKLPage>(Device.Page);
+			Device.Do("tap Filter");
+			Assert.Equal(new[] { "New shopping list", "Fish Friday" }, Lists("xEKLList"));
+			Assert.Empty(Rows());
+			Device.Do("pick xEKLList 1");
+			Assert.Equal(new[] { "Salmon fillet, skin on 4", "Cod loins, frozen 8" }, Rows());
+			Assert.Equal(new[] { "New shopping list", "Fish Friday" }, Device.Server.Data.EKL.Where(l => l.usr == "anna" && l.lifId == 2).Select(l => l.name));
+			Device.Home();
+		}
+
+		/// <summary>Presses the "more" button of a list row in the editor (as its renderer reports it).</summary>
+		static void More(int row)
+		{
+			var list = Device.Find<NativeListView2EditEKL>("mylist");
+			list.NotifySetPopupMenuAction(list.Items[row], null, null);
+			Device.Do("wait 100");
+		}
+	}
+}
