@@ -344,8 +344,8 @@ namespace com.biz.brarivan.cloud.transactions
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
   }
 
-  public class EKP0PrseUpdated4EKL0Details4EKL0Transaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKP0PrseUpdated4EKL0Details4EKL0Transaction(Context app, object parent, global::System.Type pageType, string title, bool silent) : base(app, parent, pageType, title) { Silent = silent; }
+  public partial class EKP0PrseUpdated4EKL0Details4EKL0Transaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKP0PrseUpdated4EKL0Details4EKL0Transaction(Context app, object parent, global::System.Type pageType, string title, bool silent) : base(app, parent, pageType, title) { Silent = silent; loadFromServer(); }
     public bool Silent { get; }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
@@ -464,9 +464,9 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class PRD4ABODetails4ABOTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO> {
+  public partial class PRD4ABODetails4ABOTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO> {
     public PRD4ABODetails4ABOTransaction(Context app, object parent) : this(app, parent, null, null, false) { }
-    public PRD4ABODetails4ABOTransaction(Context app, object parent, global::System.Type pageType, string title, bool dashboard) : base(app, parent, pageType, title) { Dashboard = dashboard; }
+    public PRD4ABODetails4ABOTransaction(Context app, object parent, global::System.Type pageType, string title, bool dashboard) : base(app, parent, pageType, title) { Dashboard = dashboard; onRowsChanged(); }
     public bool Dashboard { get; }
     protected override string SearchNotification => "PRD7";
     // Whether the search came from the user (search bar) rather than from a silent refresh.

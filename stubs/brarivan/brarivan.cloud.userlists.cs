@@ -50,6 +50,20 @@ namespace com.biz.brarivan.cloud.ws
       return rows<Beans.EKP>(a["ekp"] as JsonArray, known);
     }
 
+    /// <summary>The user's watched prices at the supplier that changed since the date the server keeps for the user, matching the text.</summary>
+    public static List<Beans.EKP> priceUpdates(string sessionId, Beans.LIF lif, Beans.LKD lkd, string text, IEnumerable<Beans.LIF> known) {
+      var a = WebService.call("prseupdates", new JsonObject { ["sessionId"] = sessionId, ["lifId"] = num(lif?.id), ["lkdId"] = num(lkd?.id), ["text"] = text });
+      return rows<Beans.EKP>(a["ekp"] as JsonArray, known);
+    }
+
+    /// <summary>The user's watched ingredients (ABO) that match the text, with their change flags, the changed ones first.</summary>
+    public static List<Beans.ABO> watchedIngredients(string sessionId, string text, IEnumerable<Beans.LIF> known) {
+      var a = WebService.call("abos", new JsonObject { ["sessionId"] = sessionId, ["text"] = text });
+      var list = rows<Beans.ABO>(a["abo"] as JsonArray, known);
+      for (int i = 0; i < list.Count; i++) list[i].updated = (bool)a["abo"][i]["updated"];
+      return list;
+    }
+
     /// <summary>Sets the quantity of the article on the shopping list (0 removes it); false if refused.</summary>
     public static bool setPosition(string sessionId, Beans.EKL ekl, Beans.BrarivanArticle article, int me) =>
       WebService.ok(WebService.call("ekpset", new JsonObject { ["sessionId"] = sessionId, ["eklId"] = num(ekl?.id), ["wstId"] = num(article?.id), ["me"] = me }));
@@ -180,6 +194,70 @@ namespace com.biz.brarivan.cloud.transactions
       FilteredModel.notifyDataHasChanged();
       ObservedAnyDataBeanModifications = true;
       return true;
+    }
+  }
+
+  public partial class EKP0PrseUpdated4EKL0Details4EKL0Transaction {
+    private object _loadedKey;
+    private bool _loading;
+    private global::com.biz.brarivan.android.FoodApp Food => App as global::com.biz.brarivan.android.FoodApp;
+
+    // The pickers start with the user's suppliers, the first one chosen.
+    private void loadFromServer() {
+      var pm = Food?.PresentationModel;
+      if (pm == null) return;
+      foreach (var lif in pm.ELLSearchModel.List) ObservedELLSearchModel.Add(lif);
+      ObservedELLSelected = ObservedELLSearchModel.FirstOrDefault();
+    }
+
+    // A new supplier brings its customer numbers.
+    protected override void onFilterChanged() {
+      if (_loading) return;
+      _loading = true;
+      try {
+        if (ObservedLKDSelected == null || !Equals(ObservedLKDSelected.lifId, ObservedELLSelected?.id)) {
+          ObservedLKDSearchModel.ReplaceAll(ObservedELLSelected?.LKDs);
+          ObservedLKDSelected = ObservedLKDSearchModel.FirstOrDefault();
+        }
+      } finally { _loading = false; }
+      onRowsChanged();
+    }
+
+    // The rows are the server's changed prices for supplier, customer number and search text, asked again when one of them changed.
+    public override void onRowsChanged() {
+      if (_loading) return;
+      var rows = details.FilteredModel;
+      object key = global::System.Tuple.Create<object, object, object>(ObservedELLSelected, ObservedLKDSelected, CurrentSearchText);
+      if (!Equals(key, _loadedKey) && Food?.ServletWriter.sessionId != null) {
+        _loadedKey = key;
+        rows.NotifyObservers = false;
+        rows.clear(ObservedSelectableSelected);
+        if (ObservedELLSelected != null) rows.List.AddRange(UserLists.priceUpdates(Food.ServletWriter.sessionId, ObservedELLSelected, ObservedLKDSelected, CurrentSearchText, ObservedELLSearchModel));
+        rows.NotifyObservers = true;
+        rows.notifyDataHasChanged();
+      }
+      ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
+      if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
+    }
+  }
+
+  public partial class PRD4ABODetails4ABOTransaction {
+    private object _loadedKey;
+
+    // The rows are the server's watched ingredients matching the search text, asked again when the text changed.
+    public override void onRowsChanged() {
+      var app = App as global::com.biz.brarivan.android.FoodApp;
+      var rows = details.FilteredModel;
+      if (!Equals(CurrentSearchText ?? "", _loadedKey) && app?.ServletWriter.sessionId != null) {
+        _loadedKey = CurrentSearchText ?? "";
+        rows.NotifyObservers = false;
+        rows.clear(ObservedSelectableSelected);
+        rows.List.AddRange(UserLists.watchedIngredients(app.ServletWriter.sessionId, CurrentSearchText, app.PresentationModel.ELLSearchModel.List));
+        rows.NotifyObservers = true;
+        rows.notifyDataHasChanged();
+      }
+      ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
+      if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
     }
   }
 }

@@ -10,6 +10,21 @@ namespace calletia.server
   public sealed partial class ServerData {
     /// <summary>Shopping lists (EKL) with their positions, per user, supplier and customer number.</summary>
     public List<ShoppingList> EKL { get; set; } = new List<ShoppingList>();
+    /// <summary>Price changes: on the date the article's price changed from old to the next change's old (or the current price).</summary>
+    public List<PriceChange> priceChanges { get; set; } = new List<PriceChange>();
+    /// <summary>Per user, the date from which price changes count as new.</summary>
+    public List<PricesSeen> pricesSeen { get; set; } = new List<PricesSeen>();
+  }
+
+  public sealed class PriceChange {
+    public long wstId { get; set; }
+    public DateTime date { get; set; }
+    public decimal old { get; set; }
+  }
+
+  public sealed class PricesSeen {
+    public string usr { get; set; }
+    public DateTime date { get; set; }
   }
 
   public sealed class ShoppingList {
@@ -33,6 +48,8 @@ namespace calletia.server
       commands["ekps"] = q => WithSession(q, s => ShoppingListPositions(s, q));
       commands["eklsave"] = q => WithSession(q, s => SaveShoppingLists(s, q));
       commands["ekpset"] = q => WithSession(q, s => SetShoppingListPosition(s, q));
+      commands["prseupdates"] = q => WithSession(q, s => PriceUpdates(s, q));
+      commands["abos"] = q => WithSession(q, s => WatchedIngredients(s, q));
     }
 
     private static bool Mine(string usr, Session s) => string.Equals(usr, s.User.usr, StringComparison.OrdinalIgnoreCase);
@@ -103,6 +120,33 @@ namespace calletia.server
       else if (p != null) p.me = me;
       else list.ekp.Add(new Position { wstId = w.id, me = me });
       return Ok();
+    }
+
+    /// <summary>
+    /// {sessionId, lifId, lkdId, text?} → {ok, ekp:[article rows with old]}: the user's watched prices (EKS) at the supplier whose
+    /// price changed since the date kept for the user (the earliest old price of those changes), by name.
+    /// </summary>
+    private JsonObject PriceUpdates(Session s, JsonObject q) {
+      var visible = Visible(s, q, out var refusal);
+      if (refusal != null) return refusal;
+      var since = Data.pricesSeen.FirstOrDefault(p => Mine(p.usr, s))?.date ?? DateTime.MinValue;
+      var ekp = new JsonArray();
+      foreach (var w in visible.Where(w => Data.EKS.Any(e => Mine(e.usr, s) && e.wstId == w.id) && Matches(w, Str(q, "text"))).OrderBy(w => w.name, StringComparer.OrdinalIgnoreCase)) {
+        var change = Data.priceChanges.Where(c => c.wstId == w.id && c.date > since).OrderBy(c => c.date).FirstOrDefault();
+        if (change == null) continue;
+        var row = Row(w, 0); row["old"] = change.old; ekp.Add(row);
+      }
+      var a = Ok(); a["ekp"] = ekp; return a;
+    }
+
+    /// <summary>{sessionId, text?} → {ok, abo:[article rows with updated]}: the user's watched ingredients (ABO) matching the text, the changed ones first, by name.</summary>
+    private JsonObject WatchedIngredients(Session s, JsonObject q) {
+      var abo = new JsonArray();
+      foreach (var (w, watch) in Data.ABO.Where(a => Mine(a.usr, s)).Select(a => (Data.WST.FirstOrDefault(x => x.id == a.wstId), a))
+                 .Where(p => p.Item1 != null && Matches(p.Item1, Str(q, "text"))).OrderByDescending(p => p.a.updated).ThenBy(p => p.Item1.name, StringComparer.OrdinalIgnoreCase)) {
+        var row = Row(w, 0); row["updated"] = watch.updated; abo.Add(row);
+      }
+      var a = Ok(); a["abo"] = abo; return a;
     }
   }
 }

@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using calletia.forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	public class UpdatesListTests
+	{
+		static void LogIn(string module)
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap " + module, "type etUsername anna", "type etPassword anna2026", "wait 500");
+		}
+
+		static string[] Rows<T>() where T : com.biz.brarivan.cloud.beans.BrarivanArticle =>
+			Device.Find<NativeListView2T<T>>("listView").Items.Select(w => w.Name).ToArray();
+
+		[Fact]
+		public void UpdatedPricesListTheWatchedPricesChangedSinceTheUsersDate()
+		{
+			LogIn("Shopping lists");
+			Device.Home();
+			var data = Device.Server.Data;
+			Device.Do("wait 500", "tap " + data.EKS.Count(w => w.usr == "anna") + " prices watched", "wait 500");
+			Assert.IsType<EKP0PrseUpdated4EKL0Page>(Device.Page);
+			Assert.Equal(new[] { "Red onions" }, Rows<com.biz.brarivan.cloud.beans.EKP>());
+
+			Device.Do("tap Filter", "pick xELLPicker 1");
+			Assert.Equal(new[] { "Salmon fillet, skin on" }, Rows<com.biz.brarivan.cloud.beans.EKP>());
+
+			var change = new calletia.server.PriceChange { wstId = 50001, date = new DateTime(2026, 12, 12), old = 1.25m };
+			data.priceChanges.Add(change);
+			Device.Do("pick xELLPicker 0");
+			Assert.Equal(new[] { "Carrots, washed", "Red onions" }, Rows<com.biz.brarivan.cloud.beans.EKP>());
+			data.priceChanges.Remove(change);
+			Device.Home();
+		}
+
+		[Fact]
+		public void WatchedIngredientsShowTheUsersSubscriptionsTheChangedOnesFirst()
+		{
+			LogIn("Watched ingredients");
+			Assert.IsType<PRD4ABOPage>(Device.Page);
+			var rows = Device.Find<NativeListView2ABO>("listView").Items;
+			Assert.Equal(new[] { "Apples, Elstar", "Whole milk 3.5%", "Mature cheddar, block" }, rows.Select(a => a.Name));
+			Assert.Equal(new[] { true, true, false }, rows.Select(a => a.updated));
+
+			Device.Do("type xSearchBar cheddar");
+			Assert.Equal(new[] { "Mature cheddar, block" }, Rows<com.biz.brarivan.cloud.beans.ABO>());
+			Device.Home();
+		}
+	}
+}
