@@ -351,10 +351,10 @@ namespace com.biz.brarivan.cloud.transactions
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
   }
 
-  public class LGP4LGBDetails4LGBTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LGB, global::com.biz.brarivan.cloud.beans.LGO, global::com.biz.brarivan.cloud.beans.LGP> {
+  public partial class LGP4LGBDetails4LGBTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LGB, global::com.biz.brarivan.cloud.beans.LGO, global::com.biz.brarivan.cloud.beans.LGP> {
     private Beans.LGO _lgo;
     private Beans.LGS _lgs;
-    public LGP4LGBDetails4LGBTransaction(Context app, object parent, global::System.Type pageType, string title, bool editPosME) : base(app, parent, pageType, title) { EditPosME = editPosME; }
+    public LGP4LGBDetails4LGBTransaction(Context app, object parent, global::System.Type pageType, string title, bool editPosME) : base(app, parent, pageType, title) { EditPosME = editPosME; loadFromServer(); }
     public bool EditPosME { get; }
     protected override string SelectableAlias => "LGB";
     public ObservedBeanCollection<Beans.LGB> ObservedLGBSearchModel => ObservedSelectableSearchModel;

@@ -64,6 +64,27 @@ namespace com.biz.brarivan.cloud.ws
       return list;
     }
 
+    /// <summary>The user's storage locations (LGO) and storage lists (LGS).</summary>
+    public static void storage(string sessionId, List<Beans.LGO> lgo, List<Beans.LGS> lgs) {
+      var a = WebService.call("lgos", new JsonObject { ["sessionId"] = sessionId });
+      foreach (var l in a["lgo"] as JsonArray ?? new JsonArray()) lgo.Add(new Beans.LGO { id = big(l["id"]), name = str(l["name"]) });
+      foreach (var l in a["lgs"] as JsonArray ?? new JsonArray()) lgs.Add(new Beans.LGS { id = big(l["id"]), name = str(l["name"]) });
+    }
+
+    /// <summary>The user's stock lists (LGB) of the supplier, customer number, storage location and storage list.</summary>
+    public static List<Beans.LGB> stockLists(string sessionId, Beans.LIF lif, Beans.LKD lkd, Beans.LGO lgo, Beans.LGS lgs) {
+      var a = WebService.call("lgbs", new JsonObject { ["sessionId"] = sessionId, ["lifId"] = num(lif?.id), ["lkdId"] = num(lkd?.id), ["lgoId"] = num(lgo?.id), ["lgsId"] = num(lgs?.id) });
+      return (a["lgb"] as JsonArray ?? new JsonArray()).Select(l => new Beans.LGB { id = big(l["id"]), name = str(l["name"]) }).ToList();
+    }
+
+    /// <summary>The positions of the stock list that match the text.</summary>
+    public static List<Beans.LGP> stockPositions(string sessionId, Beans.LGB lgb, string text, IEnumerable<Beans.LIF> known) =>
+      rows<Beans.LGP>(WebService.call("lgps", new JsonObject { ["sessionId"] = sessionId, ["lgbId"] = num(lgb?.id), ["text"] = text })["lgp"] as JsonArray, known);
+
+    /// <summary>Sets the stock quantity of the article on the stock list; false if refused.</summary>
+    public static bool setStockPosition(string sessionId, Beans.LGB lgb, Beans.BrarivanArticle article, int me) =>
+      WebService.ok(WebService.call("lgpset", new JsonObject { ["sessionId"] = sessionId, ["lgbId"] = num(lgb?.id), ["wstId"] = num(article?.id), ["me"] = me }));
+
     /// <summary>Sets the quantity of the article on the shopping list (0 removes it); false if refused.</summary>
     public static bool setPosition(string sessionId, Beans.EKL ekl, Beans.BrarivanArticle article, int me) =>
       WebService.ok(WebService.call("ekpset", new JsonObject { ["sessionId"] = sessionId, ["eklId"] = num(ekl?.id), ["wstId"] = num(article?.id), ["me"] = me }));
@@ -258,6 +279,84 @@ namespace com.biz.brarivan.cloud.transactions
       }
       ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
       if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
+    }
+  }
+
+  public partial class LGP4LGBDetails4LGBTransaction {
+    private object _listsKey, _loadedKey;
+    private bool _loading;
+    private global::com.biz.brarivan.android.FoodApp Food => App as global::com.biz.brarivan.android.FoodApp;
+    private string SessionId => Food?.ServletWriter.sessionId;
+
+    // The pickers start with the user's suppliers, storage locations and storage lists, the first of each (or the list's location) chosen.
+    private void loadFromServer() {
+      var pm = Food?.PresentationModel;
+      if (pm == null || SessionId == null) return;
+      var lgo = new List<Beans.LGO>(); var lgs = new List<Beans.LGS>();
+      UserLists.storage(SessionId, lgo, lgs);
+      pm.LGOSearchModel.clear(); pm.LGOSearchModel.List.AddRange(lgo);
+      _loading = true;
+      try {
+        ObservedLGOSearchModel.ReplaceAll(lgo); ObservedLGSSearchModel.ReplaceAll(lgs);
+        foreach (var lif in pm.ELLSearchModel.List) ObservedELLSearchModel.Add(lif);
+        ObservedELLSelected = ObservedELLSearchModel.FirstOrDefault();
+        ObservedLGOSelected = lgo.FirstOrDefault(l => Equals(l, pm.LGBSearchModel.Parent)) ?? lgo.FirstOrDefault();
+        ObservedLGSSelected = lgs.FirstOrDefault();
+      } finally { _loading = false; }
+      onFilterChanged();
+    }
+
+    // A picker changed: a new supplier brings its customer numbers; the stock lists follow all four pickers.
+    protected override void onFilterChanged() {
+      if (_loading || SessionId == null) return;
+      _loading = true;
+      try {
+        if (ObservedLKDSelected == null || !Equals(ObservedLKDSelected.lifId, ObservedELLSelected?.id)) {
+          ObservedLKDSearchModel.ReplaceAll(ObservedELLSelected?.LKDs);
+          ObservedLKDSelected = ObservedLKDSearchModel.FirstOrDefault();
+        }
+        object key = global::System.Tuple.Create<object, object, object, object>(ObservedELLSelected, ObservedLKDSelected, ObservedLGOSelected, ObservedLGSSelected);
+        if (!Equals(key, _listsKey)) {
+          _listsKey = key;
+          var before = ObservedSelectableSelected ?? Food.PresentationModel.LGBSearchModel.Selected;
+          FilteredModel.clear(ObservedLGOSelected);
+          if (ObservedELLSelected != null) foreach (var l in UserLists.stockLists(SessionId, ObservedELLSelected, ObservedLKDSelected, ObservedLGOSelected, ObservedLGSSelected)) FilteredModel.add(l, true);
+          FilteredModel.notifyDataHasChanged();
+          var pm = Food.PresentationModel.LGBSearchModel;
+          pm.clear(ObservedLGOSelected); pm.List.AddRange(FilteredModel.List);
+          ObservedSelectableSelected = FilteredModel.getItem(before) ?? FilteredModel.getItem(0);
+          pm.Selected = ObservedSelectableSelected;
+        }
+      } finally { _loading = false; }
+      onRowsChanged();
+    }
+
+    // The rows are the positions of the selected stock list that match the search text.
+    public override void onRowsChanged() {
+      if (_loading || SessionId == null) return;
+      var rows = details.FilteredModel;
+      object key = global::System.Tuple.Create<object, object>(ObservedSelectableSelected, CurrentSearchText);
+      if (!Equals(key, _loadedKey)) {
+        _loadedKey = key;
+        rows.NotifyObservers = false;
+        rows.clear(ObservedSelectableSelected);
+        if (ObservedSelectableSelected != null) rows.List.AddRange(UserLists.stockPositions(SessionId, ObservedSelectableSelected, CurrentSearchText, ObservedELLSearchModel));
+        rows.NotifyObservers = true;
+        rows.notifyDataHasChanged();
+        var pm = Food.PresentationModel.LGPSearchModel;
+        pm.clear(ObservedSelectableSelected); pm.List.AddRange(rows.List);
+      }
+      ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
+      if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
+    }
+
+    // A stock quantity (LGP_DML) is stored on the server and the rows are asked again.
+    protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
+      if (action?.Id != Model.ServerEventType4FoodAppConst.LGP_DML || !(master is Beans.LGP lgp) || ObservedSelectableSelected == null) return false;
+      UserLists.setStockPosition(SessionId, ObservedSelectableSelected, lgp, lgp.PosME);
+      _loadedKey = null;
+      onRowsChanged();
+      return true;
     }
   }
 }

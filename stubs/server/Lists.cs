@@ -10,10 +10,32 @@ namespace calletia.server
   public sealed partial class ServerData {
     /// <summary>Shopping lists (EKL) with their positions, per user, supplier and customer number.</summary>
     public List<ShoppingList> EKL { get; set; } = new List<ShoppingList>();
+    /// <summary>Stock lists (LGB) with their positions, per user, supplier, customer number, storage location and storage list.</summary>
+    public List<StockList> LGB { get; set; } = new List<StockList>();
+    /// <summary>Storage locations (LGO) and storage lists (LGS) of the users.</summary>
+    public List<Named> LGO { get; set; } = new List<Named>();
+    public List<Named> LGS { get; set; } = new List<Named>();
     /// <summary>Price changes: on the date the article's price changed from old to the next change's old (or the current price).</summary>
     public List<PriceChange> priceChanges { get; set; } = new List<PriceChange>();
     /// <summary>Per user, the date from which price changes count as new.</summary>
     public List<PricesSeen> pricesSeen { get; set; } = new List<PricesSeen>();
+  }
+
+  public sealed class StockList {
+    public long id { get; set; }
+    public string usr { get; set; }
+    public long lifId { get; set; }
+    public long lkdId { get; set; }
+    public long lgoId { get; set; }
+    public long lgsId { get; set; }
+    public string name { get; set; }
+    public List<Position> lgp { get; set; } = new List<Position>();
+  }
+
+  public sealed class Named {
+    public long id { get; set; }
+    public string usr { get; set; }
+    public string name { get; set; }
   }
 
   public sealed class PriceChange {
@@ -50,6 +72,10 @@ namespace calletia.server
       commands["ekpset"] = q => WithSession(q, s => SetShoppingListPosition(s, q));
       commands["prseupdates"] = q => WithSession(q, s => PriceUpdates(s, q));
       commands["abos"] = q => WithSession(q, s => WatchedIngredients(s, q));
+      commands["lgos"] = q => WithSession(q, s => StorageLocations(s));
+      commands["lgbs"] = q => WithSession(q, s => StockLists(s, q));
+      commands["lgps"] = q => WithSession(q, s => StockListPositions(s, q));
+      commands["lgpset"] = q => WithSession(q, s => SetStockListPosition(s, q));
     }
 
     private static bool Mine(string usr, Session s) => string.Equals(usr, s.User.usr, StringComparison.OrdinalIgnoreCase);
@@ -73,13 +99,58 @@ namespace calletia.server
     /// <summary>{sessionId, eklId, text?} → {ok, ekp:[article rows with me]}: the positions of one of the user's lists matching the text, in list order.</summary>
     private JsonObject ShoppingListPositions(Session s, JsonObject q) {
       var list = Data.EKL.FirstOrDefault(l => l.id == Num(q, "eklId") && Mine(l.usr, s));
-      if (list == null) return Refusal("ekl_unknown");
-      var ekp = new JsonArray();
-      foreach (var p in list.ekp) {
+      return list == null ? Refusal("ekl_unknown") : Positions("ekp", list.ekp, Str(q, "text"));
+    }
+
+    private JsonObject Positions(string name, List<Position> positions, string text) {
+      var rows = new JsonArray();
+      foreach (var p in positions) {
         var w = Data.WST.FirstOrDefault(x => x.id == p.wstId);
-        if (w != null && Matches(w, Str(q, "text"))) ekp.Add(Row(w, p.me));
+        if (w != null && Matches(w, text)) rows.Add(Row(w, p.me));
       }
-      var a = Ok(); a["ekp"] = ekp; return a;
+      var a = Ok(); a[name] = rows; return a;
+    }
+
+    /// <summary>Sets the quantity of the article among the positions (adds it at the end; me ≤ 0 removes it).</summary>
+    private static void SetPosition(List<Position> positions, long wstId, int me) {
+      var p = positions.FirstOrDefault(x => x.wstId == wstId);
+      if (me <= 0) positions.Remove(p);
+      else if (p != null) p.me = me;
+      else positions.Add(new Position { wstId = wstId, me = me });
+    }
+
+    private static JsonArray Names(IEnumerable<Named> items) {
+      var a = new JsonArray();
+      foreach (var n in items) a.Add(new JsonObject { ["id"] = n.id, ["name"] = n.name });
+      return a;
+    }
+
+    /// <summary>{sessionId} → {ok, lgo:[{id, name}], lgs:[{id, name}]}: the user's storage locations and storage lists.</summary>
+    private JsonObject StorageLocations(Session s) {
+      var a = Ok(); a["lgo"] = Names(Data.LGO.Where(l => Mine(l.usr, s))); a["lgs"] = Names(Data.LGS.Where(l => Mine(l.usr, s))); return a;
+    }
+
+    /// <summary>{sessionId, lifId, lkdId, lgoId, lgsId} → {ok, lgb:[{id, name}]}: the user's stock lists of that supplier, customer number, location and storage list.</summary>
+    private JsonObject StockLists(Session s, JsonObject q) {
+      var a = Ok();
+      a["lgb"] = Names(Data.LGB.Where(l => Mine(l.usr, s) && l.lifId == Num(q, "lifId") && l.lkdId == Num(q, "lkdId") && l.lgoId == Num(q, "lgoId") && l.lgsId == Num(q, "lgsId"))
+        .Select(l => new Named { id = l.id, name = l.name }));
+      return a;
+    }
+
+    /// <summary>{sessionId, lgbId, text?} → {ok, lgp:[article rows with me]}: the positions of one of the user's stock lists matching the text.</summary>
+    private JsonObject StockListPositions(Session s, JsonObject q) {
+      var list = Data.LGB.FirstOrDefault(l => l.id == Num(q, "lgbId") && Mine(l.usr, s));
+      return list == null ? Refusal("lgb_unknown") : Positions("lgp", list.lgp, Str(q, "text"));
+    }
+
+    /// <summary>{sessionId, lgbId, wstId, me} → {ok}: sets the stock quantity of the article on one of the user's stock lists.</summary>
+    private JsonObject SetStockListPosition(Session s, JsonObject q) {
+      var list = Data.LGB.FirstOrDefault(l => l.id == Num(q, "lgbId") && Mine(l.usr, s));
+      var w = Data.WST.FirstOrDefault(x => x.id == Num(q, "wstId"));
+      if (list == null || w == null) return Refusal("lgb_unknown");
+      SetPosition(list.lgp, w.id, (int)(Num(q, "me") ?? 1));
+      return Ok();
     }
 
     /// <summary>
@@ -114,11 +185,7 @@ namespace calletia.server
       var list = Data.EKL.FirstOrDefault(l => l.id == Num(q, "eklId") && Mine(l.usr, s));
       var w = Data.WST.FirstOrDefault(x => x.id == Num(q, "wstId"));
       if (list == null || w == null) return Refusal("ekl_unknown");
-      int me = (int)(Num(q, "me") ?? 1);
-      var p = list.ekp.FirstOrDefault(x => x.wstId == w.id);
-      if (me <= 0) list.ekp.Remove(p);
-      else if (p != null) p.me = me;
-      else list.ekp.Add(new Position { wstId = w.id, me = me });
+      SetPosition(list.ekp, w.id, (int)(Num(q, "me") ?? 1));
       return Ok();
     }
 

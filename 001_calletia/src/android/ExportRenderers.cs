@@ -16,6 +16,7 @@ using calletia.android;
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2ABO), typeof(NativeAndroidListViewRenderer4ABO))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2BSP), typeof(NativeAndroidListViewRenderer4BSP))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2EKP), typeof(NativeAndroidListViewRenderer4EKP))]
+[assembly: ExportRenderer(typeof(calletia.forms.NativeListView2LGP), typeof(NativeAndroidListViewRenderer4LGP))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2WST), typeof(NativeAndroidListViewRenderer4WST))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2EKL), typeof(NativeAndroidListViewRenderer4EKL))]
 [assembly: ExportRenderer(typeof(calletia.forms.NativeListView2EditEKL), typeof(NativeAndroidListViewRenderer4EditEKL))]

@@ -5,13 +5,15 @@ using Xunit;
 
 namespace calletia.Tests
 {
-	public class UpdatesListTests
+	public class ListsTests
 	{
 		static void LogIn(string module)
 		{
 			Device.Home();
 			Device.LogOut();
-			Device.Do("tap " + module, "type etUsername anna", "type etPassword anna2026", "wait 500");
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.Home();
+			Device.Do("wait 1200", "tap " + module, "wait 300");
 		}
 
 		static string[] Rows<T>() where T : com.biz.brarivan.cloud.beans.BrarivanArticle =>
@@ -20,10 +22,8 @@ namespace calletia.Tests
 		[Fact]
 		public void UpdatedPricesListTheWatchedPricesChangedSinceTheUsersDate()
 		{
-			LogIn("Shopping lists");
-			Device.Home();
 			var data = Device.Server.Data;
-			Device.Do("wait 500", "tap " + data.EKS.Count(w => w.usr == "anna") + " prices watched", "wait 500");
+			LogIn(data.EKS.Count(w => w.usr == "anna") + " prices watched");
 			Assert.IsType<EKP0PrseUpdated4EKL0Page>(Device.Page);
 			Assert.Equal(new[] { "Red onions" }, Rows<com.biz.brarivan.cloud.beans.EKP>());
 
@@ -49,6 +49,30 @@ namespace calletia.Tests
 
 			Device.Do("type xSearchBar cheddar");
 			Assert.Equal(new[] { "Mature cheddar, block" }, Rows<com.biz.brarivan.cloud.beans.ABO>());
+			Device.Home();
+		}
+
+		[Fact]
+		public void StockListsShowTheServersListsAndPositionsAndWarnWhenTheUserHasNone()
+		{
+			LogIn("Storage lists");
+			Assert.IsType<LGP4LGBPage>(Device.Page);
+			Assert.Empty(AndroidHost.TextHost.Dialogs());
+			Assert.Equal(new[] { "Carrots, washed", "Potatoes, waxy" }, Rows<com.biz.brarivan.cloud.beans.LGP>());
+
+			Device.Do("tap Filter", "pick xLGOPicker 1");
+			Assert.Equal(new[] { "Onion crates" }, Device.Find<NativeListView2LGB>("xLGBList").Items.Select(l => l.name));
+			Assert.Equal(new[] { "Red onions" }, Rows<com.biz.brarivan.cloud.beans.LGP>());
+			Device.Do("pick xLGOPicker 0");
+
+			var data = Device.Server.Data;
+			var places = data.LGO.ToList();
+			data.LGO.Clear();
+			LogIn("Storage lists");
+			Assert.IsType<LGP4LGBPage>(Device.Page);
+			Assert.StartsWith("alert \"No storage data\"", AndroidHost.TextHost.Dialogs().Single());
+			Device.Do("tap OK");
+			data.LGO.AddRange(places);
 			Device.Home();
 		}
 	}
