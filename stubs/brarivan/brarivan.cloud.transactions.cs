@@ -477,11 +477,11 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class PRD4LRZDetails4LRZTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LRZ, global::com.biz.brarivan.cloud.beans.ERZ, global::com.biz.brarivan.cloud.beans.ABO> {
-    public PRD4LRZDetails4LRZTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
+  public partial class PRD4LRZDetails4LRZTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LRZ, global::com.biz.brarivan.cloud.beans.ERZ, global::com.biz.brarivan.cloud.beans.ABO> {
+    public PRD4LRZDetails4LRZTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { ObservedLRZSearchModel = new LRZCollection(details); loadFromServer(); }
     protected override string SelectableAlias => "LRZ";
     protected override string SearchNotification => "PRD7";
-    public ObservedBeanCollection<Beans.LRZ> ObservedLRZSearchModel => ObservedSelectableSearchModel;
+    public LRZCollection ObservedLRZSearchModel { get; }
     public Beans.LRZ ObservedLRZSelected { get => ObservedSelectableSelected; set => ObservedSelectableSelected = value; }
     public bool CurrentSearchReadOnly { get; private set; }
     public void doPerformSearch(string searchtext, bool extendedsearch, bool readOnly, object region) {

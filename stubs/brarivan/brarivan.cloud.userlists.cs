@@ -85,6 +85,16 @@ namespace com.biz.brarivan.cloud.ws
     public static bool setStockPosition(string sessionId, Beans.LGB lgb, Beans.BrarivanArticle article, int me) =>
       WebService.ok(WebService.call("lgpset", new JsonObject { ["sessionId"] = sessionId, ["lgbId"] = num(lgb?.id), ["wstId"] = num(article?.id), ["me"] = me }));
 
+    /// <summary>The shops of the brand (manufacturer ERZ).</summary>
+    public static List<Beans.LRZ> brandShops(string sessionId, Beans.ERZ erz) {
+      var a = WebService.call("lrzs", new JsonObject { ["sessionId"] = sessionId, ["erzId"] = num(erz?.id) });
+      return (a["lrz"] as JsonArray ?? new JsonArray()).Select(l => new Beans.LRZ { id = big(l["id"]), name = str(l["name"]) }).ToList();
+    }
+
+    /// <summary>The brand's products in the shop (all its shops without one) that match the text.</summary>
+    public static List<Beans.ABO> brandProducts(string sessionId, Beans.ERZ erz, Beans.LRZ lrz, string text, IEnumerable<Beans.LIF> known) =>
+      rows<Beans.ABO>(WebService.call("prd4lrz", new JsonObject { ["sessionId"] = sessionId, ["erzId"] = num(erz?.id), ["lrzId"] = num(lrz?.id), ["text"] = text })["prd"] as JsonArray, known);
+
     /// <summary>Sets the quantity of the article on the shopping list (0 removes it); false if refused.</summary>
     public static bool setPosition(string sessionId, Beans.EKL ekl, Beans.BrarivanArticle article, int me) =>
       WebService.ok(WebService.call("ekpset", new JsonObject { ["sessionId"] = sessionId, ["eklId"] = num(ekl?.id), ["wstId"] = num(article?.id), ["me"] = me }));
@@ -357,6 +367,49 @@ namespace com.biz.brarivan.cloud.transactions
       _loadedKey = null;
       onRowsChanged();
       return true;
+    }
+  }
+
+  public partial class PRD4LRZDetails4LRZTransaction {
+    private object _loadedKey;
+    private global::com.biz.brarivan.android.FoodApp Food => App as global::com.biz.brarivan.android.FoodApp;
+
+    /// <summary>The shops as the shop picker binds them (its items are the collection's values).</summary>
+    public sealed class LRZCollection : ObservedBeanCollection<Beans.LRZ> {
+      public LRZCollection(Beans.IBrarivanDataBeanContext context) : base(context) { }
+      public IList<Beans.LRZ> ObservedLRZSearchModelValues => this;
+    }
+
+    // The shops are those of the brand chosen on the dashboard (PM.ERZSearchModel); the one opened with (or the first) is chosen.
+    private void loadFromServer() {
+      var pm = Food?.PresentationModel;
+      if (pm == null || Food.ServletWriter.sessionId == null) return;
+      var before = ObservedSelectableSelected;
+      FilteredModel.clear(pm.ERZSearchModel.Selected);
+      foreach (var l in UserLists.brandShops(Food.ServletWriter.sessionId, pm.ERZSearchModel.Selected)) FilteredModel.add(l, true);
+      pm.LRZ4ERZSearchModel.clear(pm.ERZSearchModel.Selected); pm.LRZ4ERZSearchModel.List.AddRange(FilteredModel.List);
+      ObservedLRZSearchModel.ReplaceAll(FilteredModel.List);
+      FilteredModel.notifyDataHasChanged();
+      ObservedSelectableSelected = FilteredModel.getItem(before) ?? FilteredModel.getItem(0);
+    }
+
+    // The rows are the brand's products in the chosen shop that match the search text, asked again when one of them changed.
+    public override void onRowsChanged() {
+      var pm = Food?.PresentationModel;
+      var rows = details.FilteredModel;
+      object key = global::System.Tuple.Create<object, object>(ObservedSelectableSelected, CurrentSearchText);
+      if (!Equals(key, _loadedKey) && pm != null && Food.ServletWriter.sessionId != null) {
+        _loadedKey = key;
+        pm.LRZ4ERZSearchModel.Selected = ObservedSelectableSelected;
+        rows.NotifyObservers = false;
+        rows.clear(ObservedSelectableSelected);
+        rows.List.AddRange(UserLists.brandProducts(Food.ServletWriter.sessionId, pm.ERZSearchModel.Selected, ObservedSelectableSelected, CurrentSearchText, pm.ELLSearchModel.List));
+        rows.NotifyObservers = true;
+        rows.notifyDataHasChanged();
+        pm.PRD4LRZSearchModel.clear(ObservedSelectableSelected); pm.PRD4LRZSearchModel.List.AddRange(rows.List);
+      }
+      ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
+      if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
     }
   }
 }

@@ -73,6 +73,8 @@ namespace calletia.server
       commands["prseupdates"] = q => WithSession(q, s => PriceUpdates(s, q));
       commands["abos"] = q => WithSession(q, s => WatchedIngredients(s, q));
       commands["lgos"] = q => WithSession(q, s => StorageLocations(s));
+      commands["lrzs"] = q => WithSession(q, s => BrandShops(s, q));
+      commands["prd4lrz"] = q => WithSession(q, s => BrandShopProducts(s, q));
       commands["lgbs"] = q => WithSession(q, s => StockLists(s, q));
       commands["lgps"] = q => WithSession(q, s => StockListPositions(s, q));
       commands["lgpset"] = q => WithSession(q, s => SetStockListPosition(s, q));
@@ -214,6 +216,26 @@ namespace calletia.server
         var row = Row(w, 0); row["updated"] = watch.updated; abo.Add(row);
       }
       var a = Ok(); a["abo"] = abo; return a;
+    }
+    /// <summary>The brand of the query's erzId and the articles of that brand.</summary>
+    private IEnumerable<Article> BrandArticles(JsonObject q) {
+      var brand = Data.brands.FirstOrDefault(b => long.TryParse(b.id, out long id) && id == Num(q, "erzId"));
+      return brand == null ? Enumerable.Empty<Article>() : Data.WST.Where(w => w.brand == brand.name);
+    }
+
+    /// <summary>{sessionId, erzId} → {ok, lrz:[{id, name}]}: the brand's shops, one per supplier that sells the brand (id = the supplier's).</summary>
+    private JsonObject BrandShops(Session s, JsonObject q) {
+      var a = Ok();
+      a["lrz"] = Names(Data.ELL.Where(e => BrandArticles(q).Any(w => w.lifId == e.id)).Select(e => new Named { id = e.id, name = e.name }));
+      return a;
+    }
+
+    /// <summary>{sessionId, erzId, lrzId?, text?} → {ok, prd:[article rows]}: the brand's articles (at the shop's supplier) matching the text, by name.</summary>
+    private JsonObject BrandShopProducts(Session s, JsonObject q) {
+      long? lrz = Num(q, "lrzId");
+      var prd = new JsonArray();
+      foreach (var w in BrandArticles(q).Where(w => (lrz == null || w.lifId == lrz) && Matches(w, Str(q, "text"))).OrderBy(w => w.name, StringComparer.OrdinalIgnoreCase)) prd.Add(Row(w, 0));
+      var a = Ok(); a["prd"] = prd; return a;
     }
   }
 }

@@ -75,5 +75,17 @@ namespace calletia.Tests
 			data.LGO.AddRange(places);
 			Device.Home();
 		}
+
+		[Fact]
+		public void TheBrandShopListsItsBrandsProductsAndAScanFindsOneOfThem()
+		{
+			LogIn("Meadowbrook");
+			Assert.IsType<PRD4LRZPage>(Device.Page);
+			Assert.Equal(new[] { "Apples, Elstar", "Carrots, washed", "Potatoes, waxy", "Red onions" }, Rows<com.biz.brarivan.cloud.beans.ABO>());
+
+			Device.Do("tap [Tabbar_camera]", "scan 4000000500022", "wait 300");
+			Assert.Equal(new[] { "Red onions" }, Rows<com.biz.brarivan.cloud.beans.ABO>());
+			Device.Home();
+		}
 	}
 }
