@@ -40,7 +40,7 @@ namespace com.biz.brarivan.cloud.transactions
     int positionOf(Model.BrarivanDataBeanIf bean);
   }
 
-  public class WST7ViewDetails2Transaction<T1,T2> : global::com.biz.brarivan.cloud.beans.IBrarivanDataBeanContext, INotifyPropertyChanged {
+  public partial class WST7ViewDetails2Transaction<T1,T2> : global::com.biz.brarivan.cloud.beans.IBrarivanDataBeanContext, INotifyPropertyChanged {
     private Beans.ITransactionStatus _status;
     private readonly Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>> _actions = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>>();
     private readonly Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.BrarivanDataBeanIf>> _versions = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.BrarivanDataBeanIf>>();
@@ -91,10 +91,12 @@ namespace com.biz.brarivan.cloud.transactions
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       if (master == null) return;
       if (Owner != null && Owner.onDataBeanMenuAction(master, child, action)) return;
+      if (onShoppingListAction(master, child, action)) return;
       // Actions that open a dialog of the screen go to the handler the screen registered.
       IList<object> beans = new List<object> { master };
       switch (action == null ? (Model.MenuActionDescriptor?)null : action.Descriptor) {
         case Model.MenuActionDescriptor.Add2ekl when child == null && !(master is Beans.EKL) && EKLSelectHandler != null:
+          loadEKLSelectCollection(master as Beans.BrarivanArticle);
           EKLSelectHandler.OnEKLSelect4Bean(beans, this, action); return;
         case Model.MenuActionDescriptor.Complain when PRDXComplainHandler != null:
         case Model.MenuActionDescriptor.SELLYDOCCOMPLAIN when PRDXComplainHandler != null:

@@ -95,8 +95,8 @@ namespace com.biz.brarivan.cloud.ws
     public static List<Beans.ABO> brandProducts(string sessionId, Beans.ERZ erz, Beans.LRZ lrz, string text, IEnumerable<Beans.LIF> known) =>
       rows<Beans.ABO>(WebService.call("prd4lrz", new JsonObject { ["sessionId"] = sessionId, ["erzId"] = num(erz?.id), ["lrzId"] = num(lrz?.id), ["text"] = text })["prd"] as JsonArray, known);
 
-    /// <summary>Sets the quantity of the article on the shopping list (0 removes it); false if refused.</summary>
-    public static bool setPosition(string sessionId, Beans.EKL ekl, Beans.BrarivanArticle article, int me) =>
+    /// <summary>Sets the quantity of the article on the shopping list (0 removes it; null adds it once if not listed); false if refused.</summary>
+    public static bool setPosition(string sessionId, Beans.EKL ekl, Beans.BrarivanArticle article, int? me) =>
       WebService.ok(WebService.call("ekpset", new JsonObject { ["sessionId"] = sessionId, ["eklId"] = num(ekl?.id), ["wstId"] = num(article?.id), ["me"] = me }));
   }
 }
@@ -183,10 +183,12 @@ namespace com.biz.brarivan.cloud.transactions
 
   public partial class EKLEditTransaction {
     // The lists are stored on the server for the supplier and customer number of the transaction edited; the new ones get their ids.
+    // Without a transaction edited (the list choice of an article) they are the lists of the model's supplier at its first customer number.
     protected override void store() {
       var app = App as global::com.biz.brarivan.android.FoodApp;
-      if (app == null || ObservedELLSelected == null) return;
-      var stored = UserLists.save(app.ServletWriter.sessionId, ObservedELLSelected, ObservedLKDSelected, FilteredModel.List);
+      var lif = ObservedELLSelected ?? FilteredModel.Parent;
+      if (app == null || lif == null) return;
+      var stored = UserLists.save(app.ServletWriter.sessionId, lif, ObservedLKDSelected ?? lif.LKDs?.FirstOrDefault(), FilteredModel.List);
       if (stored == null || stored.Count != FilteredModel.List.Count) return;
       for (int i = 0; i < stored.Count; i++) FilteredModel.List[i].id = stored[i].id;
     }
@@ -410,6 +412,32 @@ namespace com.biz.brarivan.cloud.transactions
       }
       ObservedBrarivanArticleSearchModel.ReplaceAll(rows.List);
       if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
+    }
+  }
+
+  public partial class WST7ViewDetails2Transaction<T1,T2> {
+    // The lists offered for an article are the user's lists at the article's supplier and the first customer number there.
+    private void loadEKLSelectCollection(Beans.BrarivanArticle article) {
+      var app = App as global::com.biz.brarivan.android.FoodApp;
+      var lif = app?.PresentationModel.ELLSearchModel.List.FirstOrDefault(l => l.id?.toPlainString() == article?.LifIdStr);
+      FilteredEKLSelectCollection.clear(lif);
+      if (lif != null) FilteredEKLSelectCollection.List.AddRange(UserLists.lists(app.ServletWriter.sessionId, lif, lif.LKDs?.FirstOrDefault()) ?? new List<Beans.EKL>());
+      FilteredEKLSelectCollection.notifyDataHasChanged();
+    }
+
+    // An article put on a shopping list (EKP_DML): on the list chosen (master) or, from the supplier's context, on the list just made.
+    private bool onShoppingListAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
+      if (action?.Id != Model.ServerEventType4FoodAppConst.EKP_DML || action.Descriptor == Model.MenuActionDescriptor.PROSENT_ME) return false;
+      var ekl = master as Beans.EKL;
+      var article = child as Beans.BrarivanArticle;
+      if (action.Descriptor == Model.MenuActionDescriptor.CONTEXT_MENU_TYPE_LIF && child == null) {
+        ekl = FilteredEKLSelectCollection.List.OfType<Beans.EKLNew>().LastOrDefault();
+        article = master as Beans.BrarivanArticle;
+      }
+      var app = App as global::com.biz.brarivan.android.FoodApp;
+      if (ekl?.id == null || article == null || app == null) return false;
+      UserLists.setPosition(app.ServletWriter.sessionId, ekl, article, null);
+      return true;
     }
   }
 }

@@ -182,11 +182,12 @@ namespace calletia.server
       return ShoppingLists(s, q);
     }
 
-    /// <summary>{sessionId, eklId, wstId, me} → {ok}: sets the quantity of the article on one of the user's lists (adds it at the end; me ≤ 0 removes it).</summary>
+    /// <summary>{sessionId, eklId, wstId, me?} → {ok}: sets the quantity of the article on one of the user's lists (adds it at the end; me ≤ 0 removes it; without me an article not listed yet is added once).</summary>
     private JsonObject SetShoppingListPosition(Session s, JsonObject q) {
       var list = Data.EKL.FirstOrDefault(l => l.id == Num(q, "eklId") && Mine(l.usr, s));
       var w = Data.WST.FirstOrDefault(x => x.id == Num(q, "wstId"));
       if (list == null || w == null) return Refusal("ekl_unknown");
+      if (Num(q, "me") == null && list.ekp.Any(p => p.wstId == w.id)) return Ok();
       SetPosition(list.ekp, w.id, (int)(Num(q, "me") ?? 1));
       return Ok();
     }

@@ -71,5 +71,42 @@ namespace calletia.Tests
 			list.NotifySetPopupMenuAction(list.Items[row], null, null);
 			Device.Do("wait 100");
 		}
+
+		[Fact]
+		public void AnArticleGoesOnTheChosenListOrOnANewOne()
+		{
+			Open();
+			Device.Home();
+			Device.Do("wait 1200", "tap Catalogue", "wait 300");
+			var rows = Device.Find<NativeListView2WST>("listView").Items;
+			var carrots = rows.First(w => w.Name == "Carrots, organic");
+			Add(carrots);
+			var choice = All(Device.Page).OfType<NativeListView2SelectEKL>().Single();
+			Assert.Equal(new[] { "Weekly vegetables", "Cafe fruit" }, choice.Items.Select(l => l.Name));
+			choice.NotifyItemSelected(choice.Items[1]);
+			Device.Do("wait 400");
+			Assert.Equal(new long[] { 50003, 50004 }, Device.Server.Data.EKL.Single(l => l.id == 802).ekp.Select(p => p.wstId));
+
+			Add(rows.First(w => w.Name == "Potatoes, waxy"));
+			Device.Do("tap New", "wait 300");
+			var made = Device.Server.Data.EKL.Last(l => l.usr == "anna" && l.lifId == 1);
+			Assert.Equal("New shopping list", made.name);
+			Assert.Equal(new long[] { 50005 }, made.ekp.Select(p => p.wstId));
+			Device.Server.Data.EKL.Remove(made);
+			Device.Server.Data.EKL.Single(l => l.id == 802).ekp.RemoveAll(p => p.wstId == 50004);
+			Device.Home();
+		}
+
+		/// <summary>The article's "add to shopping list" action, as its row menu gives it.</summary>
+		static void Add(com.biz.brarivan.cloud.beans.BrarivanArticle article)
+		{
+			var list = Device.Find<NativeListView2WST>("listView");
+			((com.biz.brarivan.cloud.beans.IBrarivanDataBeanBindable)list.Items).DataBeanContext.OnDataBeanMenuAction(article, null,
+				new com.biz.brarivan.cloud.model.FoodAppMenueAction(null, com.biz.brarivan.cloud.model.MenuActionDescriptor.Add2ekl, "action_wst_add_2_ekl"));
+			Device.Do("wait 100");
+		}
+
+		static System.Collections.Generic.IEnumerable<Element> All(Element e) =>
+			new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
 	}
 }
