@@ -33,6 +33,10 @@ namespace calletia.Tests
 			Device.Do("pick xELLPicker 1");
 			Assert.Equal(new[] { "Fish Friday" }, Lists("xEKLList"));
 			Assert.Equal(new[] { "Salmon fillet, skin on 4", "Cod loins, frozen 8" }, Rows());
+
+			Device.Do("tap Filter", "tap [Tabbar_select]", "tap Edit list quantities", "wait 300");
+			Assert.Equal("Edit list quantities", Device.Page.Title);
+			Assert.True(Device.Find<NativeListView2EKP>("listView").TableViewEditPosME);
 			Device.Home();
 		}
 
