@@ -332,7 +332,7 @@ namespace com.biz.brarivan.cloud.transactions
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) => details.OnDataBeanMenuAction(master, child, action);
     protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       Beans.EKLNew created = master as Beans.EKLNew ?? child as Beans.EKLNew;
-      if (created == null) return onRowAction(master as Beans.EKL, child as Beans.EKL, action);
+      if (created == null || action != EKLNEWACTION && action?.Descriptor != Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_SAVE_CHILD) return onRowAction(master as Beans.EKL, child as Beans.EKL, action);
       addSelectable(created);
       ObservedSelectableSelected = created;
       return true;

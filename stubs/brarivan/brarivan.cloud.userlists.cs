@@ -203,7 +203,7 @@ namespace com.biz.brarivan.cloud.transactions
       foreach (var l in FilteredModel.List) { var a = new global::com.biz.brarivan.j2pcl.util.J2CVector<Model.IFoodAppMenueAction>(); a.AddRange(RowActions); details.MenuActions[l] = a; }
     }
 
-    // Remove takes the list out, rename puts the renamed copy in its place, copy without a copy given makes one, sort moves the dragged list to the target's place in the sort panel.
+    // Remove takes the list out, rename puts the renamed copy in its place, sort moves the dragged list to the target's place in the sort panel.
     private bool onRowAction(Beans.EKL master, Beans.EKL child, Model.IFoodAppMenueAction action) {
       int at = FilteredModel.getItemPos(master);
       if (at < 0) return false;
@@ -215,9 +215,6 @@ namespace com.biz.brarivan.cloud.transactions
         case Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_RENAME_CHILD when child != null:
           FilteredModel.List[at] = child;
           break;
-        case Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_SAVE_CHILD:
-          addSelectable(new Beans.EKLNew(master));
-          return true;
         case Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_SORT_CHILD when child != null:
           int to = ObservedSelectableSortModel.IndexOf(child), from = ObservedSelectableSortModel.IndexOf(master);
           if (to >= 0 && from >= 0) ObservedSelectableSortModel.Move(from, to);
