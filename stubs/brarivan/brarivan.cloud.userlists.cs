@@ -1,5 +1,7 @@
-// Stand-in for the vendor framework: the list commands of the web service (shopping lists and their positions) and the
-// server loading of the shopping-list transactions (EKP4EKLDetails4EKLTransaction, EKLEditTransaction).
+// Stand-in for the vendor framework: the list commands of the web service (shopping lists, stock lists, updated prices,
+// watched ingredients, brand shops) and the server loading of their transactions (EKP4EKLDetails4EKLTransaction,
+// EKLEditTransaction, EKP0PrseUpdated4EKL0Details4EKL0Transaction, PRD4ABODetails4ABOTransaction, LGP4LGBDetails4LGBTransaction,
+// PRD4LRZDetails4LRZTransaction) and of the shopping-list choice of an article (WST7ViewDetails2Transaction).
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -8,7 +10,7 @@ using BigDecimal = com.biz.brarivan.j2pcl.math.BigDecimal;
 
 namespace com.biz.brarivan.cloud.ws
 {
-  /// <summary>The list commands: shopping lists (ekls, eklsave) and their positions (ekps, ekpset).</summary>
+  /// <summary>The list commands: shopping lists (ekls, eklsave, ekps, ekpset), updated prices (prseupdates), watched ingredients (abos), stock lists (lgos, lgbs, lgps, lgpset), brand shops (lrzs, prd4lrz).</summary>
   public static class UserLists {
     private static string str(JsonNode n) => n is JsonValue v && v.TryGetValue(out string s) ? s : null;
     private static BigDecimal big(JsonNode n) => n == null ? null : new BigDecimal(n.ToJsonString());

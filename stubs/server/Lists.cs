@@ -1,5 +1,5 @@
-// Stand-in for the vendor's server: the user's lists (shopping lists EKL with their positions, stock lists LGB) and the
-// articles whose prices changed since the user last looked (EKL0).
+// Stand-in for the vendor's server: the user's lists (shopping lists EKL and stock lists LGB with their positions), the
+// watched prices changed since the date kept per user, the watched ingredients (ABO) and the brands' shops and products.
 using System;
 using System.Collections.Generic;
 using System.Linq;
