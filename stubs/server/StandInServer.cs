@@ -53,6 +53,7 @@ namespace calletia.server
       RegisterListCommands();
       RegisterReports();
       RegisterColdStore();
+      RegisterInspection();
     }
 
     /// <summary>
