@@ -97,10 +97,12 @@ namespace com.biz.brarivan.cloud.transactions
       if (master == null) return;
       if (Owner != null && Owner.onDataBeanMenuAction(master, child, action)) return;
       if (onArticleDetailsAction(master, action)) return;
+      if (onShoppingListAction(master, child, action)) return;
       // Actions that open a dialog of the screen go to the handler the screen registered.
       IList<object> beans = new List<object> { master };
       switch (action == null ? (Model.MenuActionDescriptor?)null : action.Descriptor) {
         case Model.MenuActionDescriptor.Add2ekl when child == null && !(master is Beans.EKL) && EKLSelectHandler != null:
+          loadEKLSelectCollection(master as Beans.BrarivanArticle);
           EKLSelectHandler.OnEKLSelect4Bean(beans, this, action); return;
         case Model.MenuActionDescriptor.Complain when PRDXComplainHandler != null:
         case Model.MenuActionDescriptor.SELLYDOCCOMPLAIN when PRDXComplainHandler != null:
@@ -272,6 +274,8 @@ namespace com.biz.brarivan.cloud.transactions
     // Edits the parents of another transaction: its list is copied here and written back by applyDataBeanModifications.
     public void SetBaseTransaction(WST4WGRDetailsTransaction<T1,T2,T3> resultTransaction, WST7ViewDetails2Transaction<T3,T1> detailsTransaction) {
       _base = resultTransaction;
+      ObservedELLSelected = resultTransaction?.ObservedELLSelected;
+      ObservedLKDSelected = resultTransaction?.ObservedLKDSelected;
       SetBaseModel(resultTransaction?.FilteredModel);
     }
     protected void SetBaseModel(Conn.AbstractDefaultSearchModel<T1,T2> model) {
@@ -284,7 +288,10 @@ namespace com.biz.brarivan.cloud.transactions
       FilteredModel.notifyDataHasChanged();
       ObservedAnyDataBeanModifications = true;
     }
+    // Stores the edited list where it lives (the server) before the base model takes it.
+    protected virtual void store() { }
     public void applyDataBeanModifications() {
+      store();
       if (_baseModel != null) {
         _baseModel.NotifyObservers = false;
         _baseModel.List.Clear();
@@ -323,42 +330,42 @@ namespace com.biz.brarivan.cloud.transactions
   }
 
 
-  public class EKLEditTransaction : global::com.biz.brarivan.cloud.transactions.EditSelectableTransaction<global::com.biz.brarivan.cloud.beans.EKL,global::com.biz.brarivan.cloud.beans.LIF,global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKLEditTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
+  public partial class EKLEditTransaction : global::com.biz.brarivan.cloud.transactions.EditSelectableTransaction<global::com.biz.brarivan.cloud.beans.EKL,global::com.biz.brarivan.cloud.beans.LIF,global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKLEditTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { FilteredModel.DataChanged += (s, e) => offerRowActions(); }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
     // The action that creates a shopping list, and the list a new one starts from.
     public Model.IFoodAppMenueAction EKLNEWACTION { get; } = new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.Add, "EKLNEW");
-    public Beans.EKL EKLNewPrototyp => new Beans.EKL();
+    public Beans.EKL EKLNewPrototyp => new Beans.EKL { Name = App?.Resources.getString("action_addekl") };
     public void SetBaseModel(Lists.EKLSearchModel model) => base.SetBaseModel(model);
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) => details.OnDataBeanMenuAction(master, child, action);
     protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       Beans.EKLNew created = master as Beans.EKLNew ?? child as Beans.EKLNew;
-      if (created == null) return false;
+      if (created == null || action != EKLNEWACTION && action?.Descriptor != Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_SAVE_CHILD) return onRowAction(master as Beans.EKL, child as Beans.EKL, action);
       addSelectable(created);
       ObservedSelectableSelected = created;
       return true;
     }
   }
 
-  public class EKP4EKLDetails4EKLTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKP4EKLDetails4EKLTransaction(Context app, object parent, global::System.Type pageType, string title, bool readOnly) : base(app, parent, pageType, title) { ReadOnly = readOnly; }
+  public partial class EKP4EKLDetails4EKLTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKP4EKLDetails4EKLTransaction(Context app, object parent, global::System.Type pageType, string title, bool readOnly) : base(app, parent, pageType, title) { ReadOnly = readOnly; loadFromServer(); }
     public bool ReadOnly { get; }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
   }
 
-  public class EKP0PrseUpdated4EKL0Details4EKL0Transaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKP0PrseUpdated4EKL0Details4EKL0Transaction(Context app, object parent, global::System.Type pageType, string title, bool silent) : base(app, parent, pageType, title) { Silent = silent; }
+  public partial class EKP0PrseUpdated4EKL0Details4EKL0Transaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKP0PrseUpdated4EKL0Details4EKL0Transaction(Context app, object parent, global::System.Type pageType, string title, bool silent) : base(app, parent, pageType, title) { Silent = silent; loadFromServer(); }
     public bool Silent { get; }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
   }
 
-  public class LGP4LGBDetails4LGBTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LGB, global::com.biz.brarivan.cloud.beans.LGO, global::com.biz.brarivan.cloud.beans.LGP> {
+  public partial class LGP4LGBDetails4LGBTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LGB, global::com.biz.brarivan.cloud.beans.LGO, global::com.biz.brarivan.cloud.beans.LGP> {
     private Beans.LGO _lgo;
     private Beans.LGS _lgs;
-    public LGP4LGBDetails4LGBTransaction(Context app, object parent, global::System.Type pageType, string title, bool editPosME) : base(app, parent, pageType, title) { EditPosME = editPosME; }
+    public LGP4LGBDetails4LGBTransaction(Context app, object parent, global::System.Type pageType, string title, bool editPosME) : base(app, parent, pageType, title) { EditPosME = editPosME; loadFromServer(); }
     public bool EditPosME { get; }
     protected override string SelectableAlias => "LGB";
     public ObservedBeanCollection<Beans.LGB> ObservedLGBSearchModel => ObservedSelectableSearchModel;
@@ -425,9 +432,9 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class PRD4ABODetails4ABOTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO> {
+  public partial class PRD4ABODetails4ABOTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO> {
     public PRD4ABODetails4ABOTransaction(Context app, object parent) : this(app, parent, null, null, false) { }
-    public PRD4ABODetails4ABOTransaction(Context app, object parent, global::System.Type pageType, string title, bool dashboard) : base(app, parent, pageType, title) { Dashboard = dashboard; }
+    public PRD4ABODetails4ABOTransaction(Context app, object parent, global::System.Type pageType, string title, bool dashboard) : base(app, parent, pageType, title) { Dashboard = dashboard; onRowsChanged(); }
     public bool Dashboard { get; }
     protected override string SearchNotification => "PRD7";
     // Whether the search came from the user (search bar) rather than from a silent refresh.
@@ -438,11 +445,11 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class PRD4LRZDetails4LRZTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LRZ, global::com.biz.brarivan.cloud.beans.ERZ, global::com.biz.brarivan.cloud.beans.ABO> {
-    public PRD4LRZDetails4LRZTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
+  public partial class PRD4LRZDetails4LRZTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LRZ, global::com.biz.brarivan.cloud.beans.ERZ, global::com.biz.brarivan.cloud.beans.ABO> {
+    public PRD4LRZDetails4LRZTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { ObservedLRZSearchModel = new LRZCollection(details); loadFromServer(); }
     protected override string SelectableAlias => "LRZ";
     protected override string SearchNotification => "PRD7";
-    public ObservedBeanCollection<Beans.LRZ> ObservedLRZSearchModel => ObservedSelectableSearchModel;
+    public LRZCollection ObservedLRZSearchModel { get; }
     public Beans.LRZ ObservedLRZSelected { get => ObservedSelectableSelected; set => ObservedSelectableSelected = value; }
     public bool CurrentSearchReadOnly { get; private set; }
     public void doPerformSearch(string searchtext, bool extendedsearch, bool readOnly, object region) {

@@ -1,0 +1,120 @@
+using System.Linq;
+using AndroidHost;
+using calletia.forms;
+using Xamarin.Forms;
+using Xunit;
+
+namespace calletia.Tests
+{
+	public class ShoppingListTests
+	{
+		static void Open()
+		{
+			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Assert.IsType<EKP4EKLPage>(Device.Page);
+		}
+
+		static string[] Rows() => Device.Find<NativeListView2EKP>("listView").Items.Select(w => w.Name + " " + w.PosME).ToArray();
+		static string[] Lists(string name) => Device.Find<NativeListView2T<com.biz.brarivan.cloud.beans.EKL>>(name).Items.Select(l => l.Name).ToArray();
+
+		[Fact]
+		public void TheShoppingListsShowTheServersListsAndPositionsOfTheChosenSupplier()
+		{
+			Open();
+			Device.Do("tap Filter", "pick xELLPicker 0");
+			Assert.Equal(new[] { "Weekly vegetables", "Cafe fruit" }, Lists("xEKLList"));
+			Assert.Equal(new[] { "Carrots, washed 10", "Potatoes, waxy 25", "Red onions 5" }, Rows());
+
+			Device.Do("pick xEKLList 1");
+			Assert.Equal(new[] { "Apples, Elstar 6" }, Rows());
+
+			Device.Do("pick xELLPicker 1");
+			Assert.Equal(new[] { "Fish Friday" }, Lists("xEKLList"));
+			Assert.Equal(new[] { "Salmon fillet, skin on 4", "Cod loins, frozen 8" }, Rows());
+
+			Device.Do("tap Filter", "tap [Tabbar_select]", "tap Edit list quantities", "wait 300");
+			Assert.Equal("Edit list quantities", Device.Page.Title);
+			Assert.True(Device.Find<NativeListView2EKP>("listView").TableViewEditPosME);
+			Device.Home();
+		}
+
+		[Fact]
+		public void ANewListIsKeptOnlyWhenSavedAndBackWithChangesAsksFirst()
+		{
+			Open();
+			Device.Do("tap Filter", "pick xELLPicker 1", "tap Filter", "tap [Tabbar_select]", "tap Edit shopping list", "wait 300");
+			Assert.IsType<EditEKLPage>(Device.Page);
+			Assert.Equal(new[] { "Fish Friday" }, Lists("mylist"));
+
+			Device.Do("tap New", "back");
+			Assert.IsType<EditEKLPage>(Device.Page);
+			Assert.StartsWith("alert \"Save changes?\"", TextHost.Dialogs().Single());
+			Device.Do("tap Discard changes", "tap Filter");
+			Assert.Equal(new[] { "Fish Friday" }, Lists("xEKLList"));
+			Device.Do("tap Filter");
+
+			Device.Do("tap [Tabbar_select]", "tap Edit shopping list", "wait 300", "tap New");
+			More(0); Device.Do("tap Copy");
+			More(0); Device.Do("tap Rename");
+			Native<Android.Widget.EditText>(((Android.App.AlertDialog)Android.App.Dialog.Showing.Last()).View).Single().Text = "Fish Monday";
+			Device.Do("tap OK");
+			More(1); Device.Do("tap Remove", "wait 600", "tap Save");
+			Assert.IsType<EKP4EKLPage>(Device.Page);
+			Device.Do("tap Filter");
+			Assert.Equal(new[] { "Fish Monday", "Fish Friday" }, Lists("xEKLList"));
+			Assert.Equal(new[] { "Salmon fillet, skin on 4", "Cod loins, frozen 8" }, Rows());
+			Assert.Equal(new[] { "Fish Monday", "Fish Friday" }, Device.Server.Data.EKL.Where(l => l.usr == "anna" && l.lifId == 2).Select(l => l.name));
+			Device.Home();
+		}
+
+		/// <summary>Presses the "more" button of a list row in the editor (the row's text-less button).</summary>
+		static void More(int row)
+		{
+			var list = Native<Android.Widget.ListView>(Xamarin.Forms.Platform.Android.Platform.GetRenderer(Device.Find<NativeListView2EditEKL>("mylist")).View).Single();
+			Native<Android.Widget.Button>(list.GetChildAt(row)).Single().PerformClick();
+			Device.Do("wait 100");
+		}
+
+		static System.Collections.Generic.IEnumerable<T> Native<T>(Android.Views.View v) =>
+			(v is T t ? new[] { t } : new T[0]).Concat(v is Android.Views.ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Native<T>(g.GetChildAt(i))) : new T[0]);
+
+		[Fact]
+		public void AnArticleGoesOnTheChosenListOrOnANewOne()
+		{
+			Open();
+			Device.Home();
+			Device.Do("wait 1200", "tap Catalogue", "wait 300");
+			var rows = Device.Find<NativeListView2WST>("listView").Items;
+			var carrots = rows.First(w => w.Name == "Carrots, organic");
+			Add(carrots);
+			var choice = All(Device.Page).OfType<NativeListView2SelectEKL>().Single();
+			Assert.Equal(new[] { "Weekly vegetables", "Cafe fruit" }, choice.Items.Select(l => l.Name));
+			choice.NotifyItemSelected(choice.Items[1]);
+			Device.Do("wait 400");
+			Assert.Equal(new long[] { 50003, 50004 }, Device.Server.Data.EKL.Single(l => l.id == 802).ekp.Select(p => p.wstId));
+
+			Add(rows.First(w => w.Name == "Potatoes, waxy"));
+			Device.Do("tap New", "wait 300");
+			var made = Device.Server.Data.EKL.Last(l => l.usr == "anna" && l.lifId == 1);
+			Assert.Equal("New shopping list", made.name);
+			Assert.Equal(new long[] { 50005 }, made.ekp.Select(p => p.wstId));
+			Device.Server.Data.EKL.Remove(made);
+			Device.Server.Data.EKL.Single(l => l.id == 802).ekp.RemoveAll(p => p.wstId == 50004);
+			Device.Home();
+		}
+
+		/// <summary>The article's "add to shopping list" action, as its row menu gives it.</summary>
+		static void Add(com.biz.brarivan.cloud.beans.BrarivanArticle article)
+		{
+			var list = Device.Find<NativeListView2WST>("listView");
+			((com.biz.brarivan.cloud.beans.IBrarivanDataBeanBindable)list.Items).DataBeanContext.OnDataBeanMenuAction(article, null,
+				new com.biz.brarivan.cloud.model.FoodAppMenueAction(null, com.biz.brarivan.cloud.model.MenuActionDescriptor.Add2ekl, "action_wst_add_2_ekl"));
+			Device.Do("wait 100");
+		}
+
+		static System.Collections.Generic.IEnumerable<Element> All(Element e) =>
+			new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
+	}
+}
