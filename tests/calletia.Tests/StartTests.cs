@@ -25,6 +25,8 @@ namespace calletia.Tests
 		public void TheModuleMenuOffersTheRegisteredModulesAndHidesThoseThatNeedALogin()
 		{
 			Device.Home();
+			Device.LogOut();
+			Device.Do("tap Settings", "back");
 			var lists = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().ToList();
 			var rows = lists.SelectMany(TextHost.Rows).ToList();
 
