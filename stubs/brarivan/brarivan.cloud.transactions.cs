@@ -522,13 +522,15 @@ namespace com.biz.brarivan.cloud.transactions
   }
 
   // Basket (BST) screen: positions (BSP) of the selected basket, quick order by scan/search, order submit.
-  public class BSP4BSTDetails4BSTTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
+  // The basket of the chosen supplier and customer number is kept on the server (brarivan.cloud.baskets.cs).
+  public partial class BSP4BSTDetails4BSTTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
     private readonly Recv.QuickOrderObserver _quickOrderObserver;
     private bool _canSubmit;
     private string _orderInfo;
-    private global::System.DateTime _ldate;
+    private global::System.DateTime? _ldate;
     public BSP4BSTDetails4BSTTransaction(Context app, object parent, global::System.Type pageType, string title, Recv.QuickOrderObserver quickOrderObserver, Recv.ColdStoreRecordTransferHandler coldStoreHandler, bool checkColdStore) : base(app, parent, pageType, title) {
       _quickOrderObserver = quickOrderObserver;
+      loadFromServer(parent as Beans.BST);
       if (checkColdStore && coldStoreHandler != null)
         foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) {
           var model = new Recv.BSPSearchModel(parent as Beans.BST);
@@ -538,43 +540,33 @@ namespace com.biz.brarivan.cloud.transactions
     }
     protected override string SelectableAlias => "BST";
     public bool ObservedCanSubmitOrder { get => _canSubmit; private set => set(ref _canSubmit, value, nameof(ObservedCanSubmitOrder)); }
-    public string ObservedOrderInfo { get => _orderInfo; set => set(ref _orderInfo, value, nameof(ObservedOrderInfo)); }
-    public global::System.DateTime ObservedSelectedLDate { get => _ldate; set => set(ref _ldate, value, nameof(ObservedSelectedLDate)); }
+    // The remark and the delivery date are kept with the basket on the server.
+    public string ObservedOrderInfo { get => _orderInfo; set { if (set(ref _orderInfo, value, nameof(ObservedOrderInfo))) storeOrderData(); } }
+    public global::System.DateTime? ObservedSelectedLDate { get => _ldate; set { if (set(ref _ldate, value, nameof(ObservedSelectedLDate))) storeOrderData(); } }
     // An order can be submitted while the basket has positions.
     public void initOrderSubmit() => ObservedCanSubmitOrder = getViewDetailsTransaction().FilteredModel.List.Count > 0;
-    public bool OrderSubmitRequested { get; private set; }
+    // Sends the basket as an order; the status line tells the server's answer.
     public void startOrderSubmit() {
       if (!ObservedCanSubmitOrder) return;
-      OrderSubmitRequested = true;
       ObservedCanSubmitOrder = false;
-      notify(nameof(OrderSubmitRequested));
+      sendOrder();
     }
-    // Quick order: a scanned code or search text that names a position of the basket selects it and reports it.
+    // Quick order: a scanned code or a searched text puts the article it names into the basket (one more of it).
     public override void doPerformSearch(string searchtext, bool extendedsearch, int requestType) {
-      base.doPerformSearch(extendedsearch ? searchtext : null, extendedsearch, requestType);
-      if (extendedsearch || string.IsNullOrWhiteSpace(searchtext)) return;
-      Beans.BSP found = getViewDetailsTransaction().FilteredModel.List.FirstOrDefault(b => matches(b, searchtext.Trim()));
-      if (found == null) { _quickOrderObserver?.onNotifyQuickOrderNoResults(getViewDetailsTransaction().ObservedTransactionStatus); return; }
-      ObservedBrarivanArticleSelected = found;
-      initOrderSubmit();
-      _quickOrderObserver?.onNotifyQuickOrder(found, searchtext);
+      base.doPerformSearch(null, extendedsearch, requestType);
+      if (string.IsNullOrWhiteSpace(searchtext)) return;
+      quickOrder(searchtext.Trim());
     }
     // Removes the basket: its positions go, nothing is left to submit.
     public void doRemoveBST() {
       var rows = getViewDetailsTransaction().FilteredModel;
       foreach (Beans.BSP b in rows.List.ToList()) _quickOrderObserver?.onNotifyBSPTRemovedOrder(b);
-      rows.clear();
-      rows.notifyDataHasChanged();
-      if (FilteredModel.remove(ObservedSelectableSelected)) FilteredModel.notifyDataHasChanged();
-      ObservedSelectableSelected = null;
-      ObservedCanSubmitOrder = false;
+      removeBasket();
     }
     // Takes cold-store records into the basket and removes them from the cold store.
     public void doTransferColdStoreRecords(Recv.BSPSearchModel records) {
       if (records == null) return;
-      var rows = getViewDetailsTransaction().FilteredModel;
-      foreach (Beans.BSP b in records.List) rows.add(b, true);
-      rows.notifyDataHasChanged();
+      foreach (Beans.BSP b in records.List) add2Basket(b);
       foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) {
         lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot) g.Records.RemoveAll(r => records.List.Contains(r as Beans.BSP));
         if (g.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(g);

@@ -50,6 +50,7 @@ namespace calletia.server
       commands["lkds"] = q => WithSession(q, s => CustomerNumbers(s, q));
       RegisterDashboard();
       RegisterArticleCommands();
+      RegisterBasketCommands();
     }
 
     /// <summary>
