@@ -113,6 +113,7 @@ namespace Xamarin.Forms.Platform.Android
 			var main = Application.Current?.MainPage;
 			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
 			if (main != null && main.Bounds != screen) main.Layout(screen);
+			if (main != null && !main.IsPlatformEnabled) main.IsPlatformEnabled = true; // the application's main page is on the platform: its alerts go out
 			var page = AndroidHost.TextHost.CurrentPage;
 			if (page != shown)
 			{
@@ -159,7 +160,20 @@ namespace Xamarin.Forms.Platform.Android
 		}
 
 		/// <summary>Types into a field of the page a shown web view has loaded; true when one has that name.</summary>
-		static bool NativeType(string name, string text) => WebViews().Any(web => web.Type(name, text));
+		static bool NativeType(string name, string text) => WebViews().Any(web => web.Type(name, text)) || DialogType(name, text);
+
+		/// <summary>Types into a field of the dialog on top, named by its layout id (e.g. bsptinfo); true when it has one.</summary>
+		static bool DialogType(string name, string text)
+		{
+			int id;
+			lock (global::Android.Content.Res.Resources.Identifiers)
+				if (!global::Android.Content.Res.Resources.Identifiers.TryGetValue(("id", name), out id)) return false;
+			var field = global::Android.App.Dialog.Showing.OfType<global::Android.App.AlertDialog>().Reverse().Where(d => d.View != null)
+				.SelectMany(d => Tree(d.View)).OfType<global::Android.Widget.EditText>().FirstOrDefault(v => v.Id == id);
+			if (field == null) return false;
+			field.Text = text;
+			return true;
+		}
 
 		static IEnumerable<global::Android.Webkit.WebView> WebViews()
 		{

@@ -125,8 +125,8 @@ namespace com.biz.brarivan.cloud.transactions
         if (a != null) foreach (var b in a.Rows) {
           rows.List.Add(b);
           var actions = new global::com.biz.brarivan.j2pcl.util.J2CVector<Model.IFoodAppMenueAction>();
-          actions.Add(new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.BSP_DML, Model.MenuActionDescriptor.XMENUACTION_11_EDITBSPTINFO, "action_edit1_bsptinfo", global::com.biz.brarivan.j2pcl.util.MenuActionType.MENU));
-          actions.Add(new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.BSP_DML, Model.MenuActionDescriptor.Remove, "action_bsp_remove_from_basket", global::com.biz.brarivan.j2pcl.util.MenuActionType.MENU));
+          actions.Add(new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.BSP_DML, Model.MenuActionDescriptor.XMENUACTION_11_EDITBSPTINFO, Food.Resources.getString("action_edit1_bsptinfo"), global::com.biz.brarivan.j2pcl.util.MenuActionType.MENU));
+          actions.Add(new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.BSP_DML, Model.MenuActionDescriptor.Remove, Food.Resources.getString("action_bsp_remove_from_basket"), global::com.biz.brarivan.j2pcl.util.MenuActionType.MENU));
           getViewDetailsTransaction().MenuActions[b] = actions;
         }
         rows.NotifyObservers = true;
