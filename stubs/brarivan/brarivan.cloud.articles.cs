@@ -50,7 +50,7 @@ namespace com.biz.brarivan.cloud.ws
       foreach (var w in (JsonArray)a["wst"]) {
         var lifId = big(w["lifId"]);
         page.Rows.Add(new Beans.WST(big(w["id"]), str(w["name"]), str(w["lifname"]), null, lifId, null, str(w["ean"]), null, str(w["brand"]), null,
-          null, big(w["prse"]), null, null, big(w["wgrId"]), null, big(w["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal++) { PAKE = str(w["pake"]) });
+          null, big(w["prse"]), null, null, big(w["wgrId"]), null, big(w["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal++) { PAKE = str(w["pake"]), Added2BasketME = (int?)w["bspme"] ?? 0 });
       }
       return page;
     }

@@ -7,6 +7,7 @@ using System.Text.Json.Nodes;
 using Beans = com.biz.brarivan.cloud.beans;
 using Model = com.biz.brarivan.cloud.model;
 using BigDecimal = com.biz.brarivan.j2pcl.math.BigDecimal;
+using Context = global::android.content.Context;
 
 namespace com.biz.brarivan.cloud.ws
 {
@@ -159,6 +160,18 @@ namespace com.biz.brarivan.cloud.transactions
 
     private void add2Basket(Beans.BrarivanArticle b) {
       if (ObservedLKDSelected != null) show(Baskets.set(SessionId, ObservedLKDSelected, (b.WST0 ?? b).id, null, System.Math.Max(1, b.Added2BasketME), true, null, false, Known));
+    }
+
+    // From an article list: the basket of the article's supplier, at the list's customer number when it is one of that
+    // supplier's (else at the supplier's first one), gets the article with the row's quantity.
+    internal static void add2Basket<T3,T1>(Context app, Beans.BrarivanArticle article, Beans.LKD listLKD, WST7ViewDetails2Transaction<T3,T1> details) {
+      var food = app as global::com.biz.brarivan.android.FoodApp;
+      var wst = article?.WST0;
+      if (food == null || wst?.id == null) return;
+      var known = food.PresentationModel.ELLSearchModel.List;
+      var lkd = listLKD != null && Equals(listLKD.lifId, wst.lifId) ? listLKD : Beans.LIF.instance(wst.lifId, known).getAnyLKD4DML();
+      var a = lkd == null ? null : Baskets.set(food.ServletWriter.sessionId, lkd, wst.id, null, article.Added2BasketME, false, null, false, known);
+      details.ObservedTransactionStatus = new Beans.TransactionInfoMessage(a?.Touched != null ? food.Resources.getString("bsp_item_has_been_added_2_bst").Replace("{0}", wst.Name) : a?.Message ?? food.Resources.getString("lif_select_lkd"));
     }
 
     private void removeBasket() {

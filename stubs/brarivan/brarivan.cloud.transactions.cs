@@ -239,7 +239,11 @@ namespace com.biz.brarivan.cloud.transactions
     }
     void IDetailsOwner.onRowsChanged() => onRowsChanged();
     bool IDetailsOwner.onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) => onDataBeanMenuAction(master, child, action);
-    protected virtual bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) => false;
+    // An article's basket quantity (ADD2BSP_ME) goes into the basket of its supplier; the action is kept as the row's modification.
+    protected virtual bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
+      if (action?.Descriptor == Model.MenuActionDescriptor.ADD2BSP_ME) { BSP4BSTDetails4BSTTransaction.add2Basket(App, master as Beans.BrarivanArticle, ObservedLKDSelected, details); onRowsChanged(); }
+      return false;
+    }
     public string TransactionModule => GetType().Name.Replace("Transaction", "");
     // Position of a row in the parent's rows, or of a parent in the selectable list.
     int IDetailsOwner.positionOf(Model.BrarivanDataBeanIf bean) {

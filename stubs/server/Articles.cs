@@ -79,7 +79,7 @@ namespace calletia.server
       foreach (var w in found.Skip(start).Take(count)) {
         var lif = Data.ELL.FirstOrDefault(e => e.id == w.lifId);
         wst.Add(new JsonObject { ["id"] = w.id, ["name"] = w.name, ["lifId"] = w.lifId, ["lifname"] = lif?.name, ["wgrId"] = w.wgrId,
-          ["brand"] = w.brand, ["ean"] = w.ean, ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst });
+          ["brand"] = w.brand, ["ean"] = w.ean, ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["bspme"] = BasketME(s, Num(q, "lkdId"), w.id) });
       }
       var a = Ok(); a["total"] = found.Count; a["wst"] = wst;
       if (found.Count == 0 && (text != null || alt != null)) a["message"] = "No articles found for \"" + (text ?? alt.ToString()) + "\"";

@@ -61,6 +61,10 @@ namespace calletia.server
       return command(s, b);
     });
 
+    /// <summary>The quantity of the article in the user's basket at the customer number (in all the user's baskets without one).</summary>
+    private int BasketME(Session s, long? lkdId, long wstId) =>
+      Data.BST.Where(b => string.Equals(b.usr, s.User.usr, StringComparison.OrdinalIgnoreCase) && (lkdId == null || b.lkdId == lkdId)).SelectMany(b => b.bsp).Where(p => p.wstId == wstId).Sum(p => p.me);
+
     private static void Clear(Basket b) { b.bsp.Clear(); b.remark = null; b.ldate = null; }
 
     /// <summary>{ok, bst:{id, lkdId, lifId, lfknr, remark, ldate, sum, wrgcode}, bsp:[{id, name, lifId, lifname, ean, brand, prse, pake, mwst, me, info, sum}]}.</summary>
