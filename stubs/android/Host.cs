@@ -86,8 +86,8 @@ namespace AndroidHost
 			var quietSince = DateTime.UtcNow;
 			while (DateTime.UtcNow < end && (DateTime.UtcNow - quietSince).TotalMilliseconds < quietMs)
 			{
-				if (RunDue() || Volatile.Read(ref workers) > 0) quietSince = DateTime.UtcNow;
-				else Thread.Sleep(5);
+				if (RunDue()) quietSince = DateTime.UtcNow;
+				else { if (Volatile.Read(ref workers) > 0) quietSince = DateTime.UtcNow; Thread.Sleep(5); }
 			}
 		}
 

@@ -39,7 +39,7 @@ namespace calletia.Tests
 			Device.Do("type xSearchBar salmon");
 			Assert.Equal("No article found for \"salmon\"", Status());
 
-			Device.Do("tap [Tabbar_camera]", "tap Scan continuously", "scan 4000000500022", "wait 2100", "scan 4000000500046", "wait 2100");
+			Device.Do("tap [Tabbar_camera]", "tap Scan continuously", "scan 4000000500022", "wait 2100", "scan 4000000500046", "wait 2100", "scan");
 			Assert.Equal(new[] { "Red onions x2", "Carrots, organic x1" }, Rows());
 			Assert.Equal(new long[] { 50002, 50004 }, Basket().bsp.Select(p => p.wstId));
 
