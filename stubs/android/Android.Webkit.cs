@@ -102,7 +102,7 @@ namespace Android.Webkit
             _client.OnPageStarted(this, url, null);
             if (load != _load) return;
             var ui = new Handler(Looper.MainLooper);
-            Task.Run(() =>
+            Task.Run(() => AndroidHost.UiThread.Work(() =>
             {
                 (int status, string url, string text) page = (0, url, null);
                 IDocument doc = null;
@@ -127,7 +127,7 @@ namespace Android.Webkit
                     if (error != null || page.status >= 400) _client.OnReceivedError(this, page.status, error ?? "HTTP " + page.status, Url);
                     _client.OnPageFinished(this, Url);
                 });
-            });
+            }));
         }
 
         /// <summary>Runs a script on the loaded page, with the added interfaces as window properties.</summary>
@@ -153,7 +153,7 @@ namespace Android.Webkit
             doc.ExecuteScript(script);
         }
 
-        /// <summary>What the host prints of the loaded page: its title, its fields and its buttons and links.</summary>
+        /// <summary>What the host prints of the loaded page: its title, its fields, its buttons and links and its table rows.</summary>
         public IEnumerable<string> PageLines()
         {
             if (Document == null) yield break;
@@ -162,6 +162,7 @@ namespace Android.Webkit
             if (fields.Count > 0) yield return "fields " + string.Join(" ", fields);
             var taps = Document.QuerySelectorAll("button, input[type=submit], a[href]").Select(TextOf).ToList();
             if (taps.Count > 0) yield return "buttons [" + string.Join("] [", taps) + "]";
+            foreach (var row in Document.QuerySelectorAll("tr")) yield return "row " + string.Join(" | ", row.Children.Select(c => c.TextContent.Trim()));
         }
 
         static string TextOf(IElement e) => e is IHtmlInputElement i ? i.Value : e.TextContent.Trim();

@@ -90,6 +90,7 @@ namespace ZXing.Mobile
                     var text = await NextCode(token).ConfigureAwait(false);
                     if (text == null) break;
                     scanHandler(ToResult(text));
+                    if (text.Length == 0) break; // an empty code: the user closed the camera
                     try { await Task.Delay(delay, token).ConfigureAwait(false); } catch (TaskCanceledException) { break; }
                 }
             });

@@ -158,8 +158,8 @@ namespace com.biz.brarivan.cloud.transactions
       _quickOrderObserver?.onNotifyQuickOrder(found, text);
     }
 
-    private void add2Basket(Beans.BrarivanArticle b) {
-      if (ObservedLKDSelected != null) show(Baskets.set(SessionId, ObservedLKDSelected, (b.WST0 ?? b).id, null, System.Math.Max(1, b.Added2BasketME), true, null, false, Known));
+    private void reloadBasket() {
+      if (ObservedLKDSelected != null) show(Baskets.load(SessionId, ObservedLKDSelected, Known));
     }
 
     // From an article list: the basket of the article's supplier, at the list's customer number when it is one of that

@@ -21,8 +21,13 @@ using Context = global::android.content.Context;
 namespace com.biz.brarivan.cloud.transactions
 {
   // A list the screens bind to; it tells the rows' views which data-bean context (the details transaction) serves them.
-  public class ObservedBeanCollection<T> : ObservableCollection<T>, Beans.IBrarivanDataBeanBindable {
+  public class ObservedBeanCollection<T> : ObservableCollection<T>, Beans.IBrarivanDataBeanBindable, Lists.ISupportIncrementalLoading {
     public ObservedBeanCollection(Beans.IBrarivanDataBeanContext context) { DataBeanContext = context; }
+    // Paging: set by a transaction whose server has more rows than the collection holds (the list asks near its end).
+    internal global::System.Func<bool> HasMore;
+    internal global::System.Func<uint> LoadMore;
+    public bool HasMoreItems => HasMore != null && HasMore();
+    public global::System.Threading.Tasks.Task<uint> LoadMoreItemsAsync(uint count) => global::System.Threading.Tasks.Task.FromResult(LoadMore == null ? 0u : LoadMore());
     public Beans.IBrarivanDataBeanContext DataBeanContext { get; }
     // One Reset tells the views (the pickers rebuild their rows on Reset only).
     public void ReplaceAll(IEnumerable<T> items) {
@@ -40,7 +45,7 @@ namespace com.biz.brarivan.cloud.transactions
     int positionOf(Model.BrarivanDataBeanIf bean);
   }
 
-  public class WST7ViewDetails2Transaction<T1,T2> : global::com.biz.brarivan.cloud.beans.IBrarivanDataBeanContext, INotifyPropertyChanged {
+  public partial class WST7ViewDetails2Transaction<T1,T2> : global::com.biz.brarivan.cloud.beans.IBrarivanDataBeanContext, INotifyPropertyChanged {
     private Beans.ITransactionStatus _status;
     private readonly Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>> _actions = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.IFoodAppMenueAction>>();
     private readonly Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.BrarivanDataBeanIf>> _versions = new Dictionary<Model.BrarivanDataBeanIf, Util.J2CList<Model.BrarivanDataBeanIf>>();
@@ -91,10 +96,13 @@ namespace com.biz.brarivan.cloud.transactions
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       if (master == null) return;
       if (Owner != null && Owner.onDataBeanMenuAction(master, child, action)) return;
+      if (onArticleDetailsAction(master, action)) return;
+      if (onShoppingListAction(master, child, action)) return;
       // Actions that open a dialog of the screen go to the handler the screen registered.
       IList<object> beans = new List<object> { master };
       switch (action == null ? (Model.MenuActionDescriptor?)null : action.Descriptor) {
         case Model.MenuActionDescriptor.Add2ekl when child == null && !(master is Beans.EKL) && EKLSelectHandler != null:
+          loadEKLSelectCollection(master as Beans.BrarivanArticle);
           EKLSelectHandler.OnEKLSelect4Bean(beans, this, action); return;
         case Model.MenuActionDescriptor.Complain when PRDXComplainHandler != null:
         case Model.MenuActionDescriptor.SELLYDOCCOMPLAIN when PRDXComplainHandler != null:
@@ -118,6 +126,7 @@ namespace com.biz.brarivan.cloud.transactions
       Util.J2CList<Model.IFoodAppMenueAction> l = new Util.J2CVector<Model.IFoodAppMenueAction>();
       Util.J2CList<Model.IFoodAppMenueAction> offered;
       if (bean != null && MenuActions.TryGetValue(bean, out offered)) l.AddRange(offered);
+      if (l.Count == 0) l.AddRange(articleMenuActions(bean));
       return l;
     }
     public bool getDataBeanChangedPositions(Model.BrarivanDataBeanIf bean, out int oldpos, out int newpos) {
@@ -154,7 +163,7 @@ namespace com.biz.brarivan.cloud.transactions
       Title = title;
       details = new WST7ViewDetails2Transaction<T3,T1> { Owner = this, App = app };
       FilteredModel = new Conn.AbstractDefaultSearchModel<T1,T2>();
-      ObservedSelectableSearchModel = new ObservedBeanCollection<T1>(details);
+      ObservedSelectableSearchModel = newSelectableModel();
       ObservedBrarivanArticleSearchModel = new ObservedBeanCollection<T3>(details);
       ObservedSelectableSortModel = new ObservedBeanCollection<T1>(details);
       FilteredModel.DataChanged += (s, e) => ObservedSelectableSearchModel.ReplaceAll(FilteredModel.List);
@@ -176,6 +185,7 @@ namespace com.biz.brarivan.cloud.transactions
     // The selectable parents (shopping lists, baskets, groups ...) and their owner (FilteredModel.Parent).
     public Conn.AbstractDefaultSearchModel<T1,T2> FilteredModel { get; }
     public ObservedBeanCollection<T1> ObservedSelectableSearchModel { get; }
+    protected virtual ObservedBeanCollection<T1> newSelectableModel() => new ObservedBeanCollection<T1>(details);
     public ObservedBeanCollection<T1> ObservedSelectableSortModel { get; }
     // Name of the parent kind for the screens' own binding names (ObservedEKLSelected, ObservedWGRSearchModel ...).
     protected virtual string SelectableAlias => null;
@@ -197,6 +207,7 @@ namespace com.biz.brarivan.cloud.transactions
       set {
         if (!set(ref _article, value, nameof(ObservedBrarivanArticleSelected))) return;
         details.FilteredModel.Selected = value;
+        global::com.biz.brarivan.cloud.ws.ArticleDetails.load(App, value);
         details.RaisePropertyChanged(nameof(ObservedBrarivanArticleSelected));
       }
     }
@@ -267,6 +278,8 @@ namespace com.biz.brarivan.cloud.transactions
     // Edits the parents of another transaction: its list is copied here and written back by applyDataBeanModifications.
     public void SetBaseTransaction(WST4WGRDetailsTransaction<T1,T2,T3> resultTransaction, WST7ViewDetails2Transaction<T3,T1> detailsTransaction) {
       _base = resultTransaction;
+      ObservedELLSelected = resultTransaction?.ObservedELLSelected;
+      ObservedLKDSelected = resultTransaction?.ObservedLKDSelected;
       SetBaseModel(resultTransaction?.FilteredModel);
     }
     protected void SetBaseModel(Conn.AbstractDefaultSearchModel<T1,T2> model) {
@@ -279,7 +292,10 @@ namespace com.biz.brarivan.cloud.transactions
       FilteredModel.notifyDataHasChanged();
       ObservedAnyDataBeanModifications = true;
     }
+    // Stores the edited list where it lives (the server) before the base model takes it.
+    protected virtual void store() { }
     public void applyDataBeanModifications() {
+      store();
       if (_baseModel != null) {
         _baseModel.NotifyObservers = false;
         _baseModel.List.Clear();
@@ -318,42 +334,42 @@ namespace com.biz.brarivan.cloud.transactions
   }
 
 
-  public class EKLEditTransaction : global::com.biz.brarivan.cloud.transactions.EditSelectableTransaction<global::com.biz.brarivan.cloud.beans.EKL,global::com.biz.brarivan.cloud.beans.LIF,global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKLEditTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
+  public partial class EKLEditTransaction : global::com.biz.brarivan.cloud.transactions.EditSelectableTransaction<global::com.biz.brarivan.cloud.beans.EKL,global::com.biz.brarivan.cloud.beans.LIF,global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKLEditTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { FilteredModel.DataChanged += (s, e) => offerRowActions(); }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
     // The action that creates a shopping list, and the list a new one starts from.
     public Model.IFoodAppMenueAction EKLNEWACTION { get; } = new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.Add, "EKLNEW");
-    public Beans.EKL EKLNewPrototyp => new Beans.EKL();
+    public Beans.EKL EKLNewPrototyp => new Beans.EKL { Name = App?.Resources.getString("action_addekl") };
     public void SetBaseModel(Lists.EKLSearchModel model) => base.SetBaseModel(model);
     public void OnDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) => details.OnDataBeanMenuAction(master, child, action);
     protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       Beans.EKLNew created = master as Beans.EKLNew ?? child as Beans.EKLNew;
-      if (created == null) return false;
+      if (created == null || action != EKLNEWACTION && action?.Descriptor != Model.MenuActionDescriptor.WGRELEMENT2RECORDMENUE_SAVE_CHILD) return onRowAction(master as Beans.EKL, child as Beans.EKL, action);
       addSelectable(created);
       ObservedSelectableSelected = created;
       return true;
     }
   }
 
-  public class EKP4EKLDetails4EKLTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKP4EKLDetails4EKLTransaction(Context app, object parent, global::System.Type pageType, string title, bool readOnly) : base(app, parent, pageType, title) { ReadOnly = readOnly; }
+  public partial class EKP4EKLDetails4EKLTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKP4EKLDetails4EKLTransaction(Context app, object parent, global::System.Type pageType, string title, bool readOnly) : base(app, parent, pageType, title) { ReadOnly = readOnly; loadFromServer(); }
     public bool ReadOnly { get; }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
   }
 
-  public class EKP0PrseUpdated4EKL0Details4EKL0Transaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
-    public EKP0PrseUpdated4EKL0Details4EKL0Transaction(Context app, object parent, global::System.Type pageType, string title, bool silent) : base(app, parent, pageType, title) { Silent = silent; }
+  public partial class EKP0PrseUpdated4EKL0Details4EKL0Transaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.EKL, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.EKP> {
+    public EKP0PrseUpdated4EKL0Details4EKL0Transaction(Context app, object parent, global::System.Type pageType, string title, bool silent) : base(app, parent, pageType, title) { Silent = silent; loadFromServer(); }
     public bool Silent { get; }
     protected override string SelectableAlias => "EKL";
     public ObservedBeanCollection<Beans.EKL> ObservedEKLSearchModel => ObservedSelectableSearchModel;
   }
 
-  public class LGP4LGBDetails4LGBTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LGB, global::com.biz.brarivan.cloud.beans.LGO, global::com.biz.brarivan.cloud.beans.LGP> {
+  public partial class LGP4LGBDetails4LGBTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LGB, global::com.biz.brarivan.cloud.beans.LGO, global::com.biz.brarivan.cloud.beans.LGP> {
     private Beans.LGO _lgo;
     private Beans.LGS _lgs;
-    public LGP4LGBDetails4LGBTransaction(Context app, object parent, global::System.Type pageType, string title, bool editPosME) : base(app, parent, pageType, title) { EditPosME = editPosME; }
+    public LGP4LGBDetails4LGBTransaction(Context app, object parent, global::System.Type pageType, string title, bool editPosME) : base(app, parent, pageType, title) { EditPosME = editPosME; loadFromServer(); }
     public bool EditPosME { get; }
     protected override string SelectableAlias => "LGB";
     public ObservedBeanCollection<Beans.LGB> ObservedLGBSearchModel => ObservedSelectableSearchModel;
@@ -420,52 +436,9 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class WST4MNCDetails4FITransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.MNC, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BrarivanArticle> {
-    private Beans.LRZ _lrz;
-    private Beans.WGR _wgr;
-    public WST4MNCDetails4FITransaction(Context app, object parent) : base(app, parent, null, null) { }
-    public ObservedBeanCollection<Beans.LRZ> ObservedLRZSearchModel { get { return _lrzModel ?? (_lrzModel = new ObservedBeanCollection<Beans.LRZ>(getViewDetailsTransaction())); } }
-    private ObservedBeanCollection<Beans.LRZ> _lrzModel;
-    public Beans.LRZ ObservedLRZSelected { get => _lrz; set { if (set(ref _lrz, value, nameof(ObservedLRZSelected))) onFilterChanged(); } }
-    public ObservedBeanCollection<Beans.WGR> ObservedWGRSearchModel { get { return _wgrModel ?? (_wgrModel = new ObservedBeanCollection<Beans.WGR>(getViewDetailsTransaction())); } }
-    private ObservedBeanCollection<Beans.WGR> _wgrModel;
-    public Beans.WGR ObservedWGRSelected { get => _wgr; set { if (set(ref _wgr, value, nameof(ObservedWGRSelected))) onFilterChanged(); } }
-  }
-
-  public class BSP4MNCDetails4FITransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.MNC, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP4MNC> {
-    public BSP4MNCDetails4FITransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
-    // The test protocol of the menu: one entry per position of the selected menu, in list order.
-    public string createTestProtocolXML() {
-      var doc = new global::System.Xml.Linq.XElement("testprotocol",
-        new global::System.Xml.Linq.XAttribute("menu", ObservedSelectableSelected?.ToString() ?? ""),
-        getViewDetailsTransaction().FilteredModel.List.Where(b => b != null).Select((b, i) => new global::System.Xml.Linq.XElement("position", new global::System.Xml.Linq.XAttribute("pos", i + 1), b.ToString())));
-      LastTestProtocolXML = doc.ToString();
-      return LastTestProtocolXML;
-    }
-    public string LastTestProtocolXML { get; private set; }
-    // The additives per article id and the positions they were declared for; the additive data itself comes with the
-    // articles' product data (PRD) from the server.
-    public void refreshAdditivesList(Beans.MNC mnc, out Lists.Hashtable<global::com.biz.brarivan.j2pcl.math.BigDecimal, Util.J2CVector<Beans.PRD.Additive>> additives, out Util.J2CList<Beans.BSP4MNC> positions, out string errors) {
-      additives = AdditivesByArticle;
-      positions = new Util.J2CVector<Beans.BSP4MNC>();
-      positions.AddRange(getViewDetailsTransaction().FilteredModel.List.Where(b => b != null));
-      errors = additives.Count == 0 && positions.Count > 0 ? null : AdditiveErrors;
-    }
-    public Lists.Hashtable<global::com.biz.brarivan.j2pcl.math.BigDecimal, Util.J2CVector<Beans.PRD.Additive>> AdditivesByArticle { get; } = new Lists.Hashtable<global::com.biz.brarivan.j2pcl.math.BigDecimal, Util.J2CVector<Beans.PRD.Additive>>();
-    public string AdditiveErrors { get; set; }
-    // The allergens of the menu as declared by the articles' product data and as entered by hand, with their messages.
-    public Beans.PRD AllergensPRDX { get; set; }
-    public Beans.PRD AllergensManual { get; set; }
-    public string AllergensPRDXMessage { get; set; }
-    public string AllergensManualMessage { get; set; }
-    public void refreshAllergensList(out Beans.PRD prdx, out string prdxMessage, out Beans.PRD manual, out string manualMessage) {
-      prdx = AllergensPRDX; prdxMessage = AllergensPRDXMessage; manual = AllergensManual; manualMessage = AllergensManualMessage;
-    }
-  }
-
-  public class PRD4ABODetails4ABOTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO> {
+  public partial class PRD4ABODetails4ABOTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO, global::com.biz.brarivan.cloud.beans.ABO> {
     public PRD4ABODetails4ABOTransaction(Context app, object parent) : this(app, parent, null, null, false) { }
-    public PRD4ABODetails4ABOTransaction(Context app, object parent, global::System.Type pageType, string title, bool dashboard) : base(app, parent, pageType, title) { Dashboard = dashboard; }
+    public PRD4ABODetails4ABOTransaction(Context app, object parent, global::System.Type pageType, string title, bool dashboard) : base(app, parent, pageType, title) { Dashboard = dashboard; onRowsChanged(); }
     public bool Dashboard { get; }
     protected override string SearchNotification => "PRD7";
     // Whether the search came from the user (search bar) rather than from a silent refresh.
@@ -476,52 +449,17 @@ namespace com.biz.brarivan.cloud.transactions
     }
   }
 
-  public class PRD4LRZDetails4LRZTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LRZ, global::com.biz.brarivan.cloud.beans.ERZ, global::com.biz.brarivan.cloud.beans.ABO> {
-    public PRD4LRZDetails4LRZTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { }
+  public partial class PRD4LRZDetails4LRZTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.LRZ, global::com.biz.brarivan.cloud.beans.ERZ, global::com.biz.brarivan.cloud.beans.ABO> {
+    public PRD4LRZDetails4LRZTransaction(Context app, object parent, global::System.Type pageType, string title) : base(app, parent, pageType, title) { ObservedLRZSearchModel = new LRZCollection(details); loadFromServer(); }
     protected override string SelectableAlias => "LRZ";
     protected override string SearchNotification => "PRD7";
-    public ObservedBeanCollection<Beans.LRZ> ObservedLRZSearchModel => ObservedSelectableSearchModel;
+    public LRZCollection ObservedLRZSearchModel { get; }
     public Beans.LRZ ObservedLRZSelected { get => ObservedSelectableSelected; set => ObservedSelectableSelected = value; }
     public bool CurrentSearchReadOnly { get; private set; }
     public void doPerformSearch(string searchtext, bool extendedsearch, bool readOnly, object region) {
       CurrentSearchReadOnly = readOnly;
       if (region is Beans.LRZ lrz) ObservedSelectableSelected = lrz;
       base.doPerformSearch(searchtext, extendedsearch, 0);
-    }
-  }
-
-  public class WSTDetails4BrarivanReportTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.ReportPERIOD, global::com.biz.brarivan.cloud.beans.ReportPERIOD, global::com.biz.brarivan.cloud.beans.ReportREPORT> {
-    private readonly global::com.biz.brarivan.cloud.helper.BrarivanReportObserver _observer;
-    private Beans.EKF _ekf; private Beans.EKG _ekg; private Beans.WGR _wgr; private Beans.WUG _wug; private Beans.ReportRANGE _range;
-    public WSTDetails4BrarivanReportTransaction(Context app, object parent, global::System.Type pageType, string title, global::com.biz.brarivan.cloud.helper.BrarivanReportObserver observer) : base(app, parent, pageType, title) { _observer = observer; }
-    protected override string SelectableAlias => "ReportPERIOD";
-    protected override string SearchNotification => "BrarivanReport";
-    // The query (period entities) the report rows belong to; it arrives with the report periods.
-    public Beans.ReportQUERY CurrentReportQUERY { get; private set; }
-    public void setCurrentReportQUERY(Beans.ReportQUERY query) {
-      CurrentReportQUERY = query;
-      notify(nameof(CurrentReportQUERY));
-      _observer?.onNotifyReportPeriodEntitiesChanged(query);
-    }
-    public ObservedBeanCollection<Beans.ReportPERIOD> ObservedReportPeriodSearchModel => ObservedSelectableSearchModel;
-    public Beans.ReportPERIOD ObservedReportPERIODSelected { get => ObservedSelectableSelected; set => ObservedSelectableSelected = value; }
-    public ObservableCollection<Beans.ReportRANGE> ObservedReportRangeSearchModel { get; } = new ObservableCollection<Beans.ReportRANGE>();
-    public Beans.ReportRANGE ObservedReportRANGESelected { get => _range; set { if (set(ref _range, value, nameof(ObservedReportRANGESelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.EKF> ObservedEKFSearchModel { get; } = new ObservableCollection<Beans.EKF>();
-    public Beans.EKF ObservedEKFSelected { get => _ekf; set { if (set(ref _ekf, value, nameof(ObservedEKFSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.EKG> ObservedEKGSearchModel { get; } = new ObservableCollection<Beans.EKG>();
-    public Beans.EKG ObservedEKGSelected { get => _ekg; set { if (set(ref _ekg, value, nameof(ObservedEKGSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.WGR> ObservedWGRSearchModel { get; } = new ObservableCollection<Beans.WGR>();
-    public Beans.WGR ObservedWGRSelected { get => _wgr; set { if (set(ref _wgr, value, nameof(ObservedWGRSelected))) onFilterChanged(); } }
-    public ObservableCollection<Beans.WUG> ObservedWUGSearchModel { get; } = new ObservableCollection<Beans.WUG>();
-    public Beans.WUG ObservedWUGSelected { get => _wug; set { if (set(ref _wug, value, nameof(ObservedWUGSelected))) onFilterChanged(); } }
-    // Runs the report of the current selections, or opens one report row.
-    public Beans.ReportREPORT CurrentReport { get; private set; }
-    public void doPerformSearch() { CurrentReport = null; doPerformSearch(null, false, 0); }
-    public void doPerformSearch(Beans.ReportREPORT report) {
-      CurrentReport = report;
-      ObservedBrarivanArticleSelected = report;
-      doPerformSearch(null, false, 1);
     }
   }
 
@@ -537,7 +475,7 @@ namespace com.biz.brarivan.cloud.transactions
       loadFromServer(parent as Beans.BST);
       if (checkColdStore && coldStoreHandler != null)
         foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) {
-          var model = new Recv.BSPSearchModel(parent as Beans.BST);
+          var model = new Recv.BSPSearchModel(new Beans.BST { lifId = g.ELL?.id, lfknr = g.LKD?.nr });
           lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot) model.List.AddRange(g.Records.OfType<Beans.BSP>());
           if (!model.Empty) coldStoreHandler.onColdStoreRecordsFound(model);
         }
@@ -567,26 +505,32 @@ namespace com.biz.brarivan.cloud.transactions
       foreach (Beans.BSP b in rows.List.ToList()) _quickOrderObserver?.onNotifyBSPTRemovedOrder(b);
       removeBasket();
     }
-    // Takes cold-store records into the basket and removes them from the cold store.
+    // Takes cold-store records into the user's basket on the server and removes them from the cold store.
     public void doTransferColdStoreRecords(Recv.BSPSearchModel records) {
       if (records == null) return;
-      foreach (Beans.BSP b in records.List) add2Basket(b);
+      var answer = global::com.biz.brarivan.cloud.ws.ColdStore.transfer((App as global::com.biz.brarivan.android.FoodApp)?.ServletWriter.sessionId, records.Parent, records.List);
+      if (!global::com.biz.brarivan.cloud.ws.WebService.ok(answer)) { details.ObservedTransactionStatus = new Beans.TransactionInfoMessage(global::com.biz.brarivan.cloud.ws.WebService.error(answer)); return; }
+      reloadBasket();
       foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) {
         lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot) g.Records.RemoveAll(r => records.List.Contains(r as Beans.BSP));
         if (g.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(g);
       }
+      global::com.biz.brarivan.cloud.db.BSPTContract.Save();
       onRowsChanged();
       initOrderSubmit();
     }
   }
 
   // Cold store screen: the record groups of the local cold store and the records of the selected group.
-  public class BSP4BSTDetails4ColdStoreTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
+  public partial class BSP4BSTDetails4ColdStoreTransaction : global::com.biz.brarivan.cloud.transactions.WST4WGRDetailsTransaction<global::com.biz.brarivan.cloud.beans.BST, global::com.biz.brarivan.cloud.beans.LIF, global::com.biz.brarivan.cloud.beans.BSP> {
     private global::com.biz.brarivan.cloud.db.BSPTContract.BSTTGroupSelectable _group;
     private readonly Recv.QuickOrderObserver _quickOrderObserver;
     public BSP4BSTDetails4ColdStoreTransaction(Context app, object parent, global::System.Type pageType, string title, Recv.QuickOrderObserver quickOrderObserver) : base(app, parent, pageType, title) {
       ObservedBSTSelected = parent as Beans.BST;
       _quickOrderObserver = quickOrderObserver;
+      var pm = (app as global::com.biz.brarivan.android.FoodApp)?.PresentationModel;
+      if (pm != null) ObservedELLSearchModel.ReplaceAll(pm.ELLSearchModel.List);
+      ObservedELLSelected = pm?.ELLSearchModel.Selected ?? ObservedELLSearchModel.FirstOrDefault();
       refreshGroups();
     }
     public Beans.BST ObservedBSTSelected { get; }
@@ -597,14 +541,22 @@ namespace com.biz.brarivan.cloud.transactions
       get => _group;
       set {
         if (!set(ref _group, value, nameof(ObservedBSPTGroupSelected))) return;
-        if (value != null) { ObservedELLSelected = value.ELL; ObservedLKDSelected = value.LKD; }
+        if (value != null) { ObservedELLSelected = ObservedELLSearchModel.FirstOrDefault(l => Equals(l, value.ELL)) ?? value.ELL; ObservedLKDSelected = value.LKD; }
         loadGroup();
       }
     }
+    // The pickers choose the group: a supplier brings its customer numbers, the pair its records.
+    protected override void onFilterChanged() {
+      if (ObservedLKDSelected == null || !Equals(ObservedLKDSelected.lifId, ObservedELLSelected?.id)) {
+        ObservedLKDSearchModel.ReplaceAll(ObservedELLSelected?.LKDs);
+        if (ObservedLKDSearchModel.FirstOrDefault() != null || ObservedLKDSelected != null) { ObservedLKDSelected = ObservedLKDSearchModel.FirstOrDefault(); return; }
+      }
+      refreshGroups();
+    }
     private void refreshGroups() {
-      ObservedBSPTGroupSearchModel.Clear();
-      foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups()) ObservedBSPTGroupSearchModel.Add(g);
-      if (_group != null && !ObservedBSPTGroupSearchModel.Contains(_group)) ObservedBSPTGroupSelected = null; else loadGroup();
+      ObservedBSPTGroupSearchModel.ReplaceAll(global::com.biz.brarivan.cloud.db.BSPTContract.Groups());
+      set(ref _group, global::com.biz.brarivan.cloud.db.BSPTContract.Group(ObservedELLSelected, ObservedLKDSelected, false), nameof(ObservedBSPTGroupSelected));
+      loadGroup();
     }
     private void loadGroup() {
       var rows = getViewDetailsTransaction().FilteredModel;
@@ -619,13 +571,6 @@ namespace com.biz.brarivan.cloud.transactions
       global::com.biz.brarivan.cloud.db.BSPTContract.Clear();
       refreshGroups();
     }
-    public void doPerformSearch(string searchtext, int requestType) {
-      base.doPerformSearch(searchtext, false, requestType);
-      if (string.IsNullOrWhiteSpace(searchtext)) return;
-      Beans.BSP found = ObservedBrarivanArticleSearchModel.FirstOrDefault();
-      if (found == null) _quickOrderObserver?.onNotifyQuickOrderNoResults(getViewDetailsTransaction().ObservedTransactionStatus);
-      else { ObservedBrarivanArticleSelected = found; _quickOrderObserver?.onNotifyQuickOrder(found, searchtext); }
-    }
   }
 
   // Copies between the lists and the local cold store.
@@ -639,16 +584,20 @@ namespace com.biz.brarivan.cloud.transactions
       lock (global::com.biz.brarivan.cloud.db.BSPTContract.SyncRoot)
         foreach (var b in beans.OfType<Beans.BrarivanArticle>()) {
           if (listed != null && !listed.Contains(b)) continue;
-          int i = group.Records.FindIndex(r => Equals(r, b));
-          if (i >= 0) group.Records[i] = b; else group.Records.Add(b);
+          Beans.BSP r = global::com.biz.brarivan.cloud.db.BSPTContract.Record(b, ell, lkd);
+          int i = group.Records.FindIndex(x => Equals(x, r));
+          if (i >= 0) group.Records[i] = r; else group.Records.Add(r);
           rowcount++;
         }
-      if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group);
+      if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group); else global::com.biz.brarivan.cloud.db.BSPTContract.Save();
     }
-    // Drops the cold-store groups of suppliers that are no longer among the user's suppliers (the local LIF list).
+    // Lists the suppliers the device's database holds records of in the local LIF list (its observers hear of it), then
+    // drops the cold-store groups of suppliers that are no longer among the user's suppliers (the local LIF list); while
+    // that list is empty (no suppliers known on the device yet) the records stay.
     public static void synchronizeDB2LIF(object app, object ellModel) {
+      FoodInspection.listLocalSuppliers(ellModel);
       IEnumerable<Beans.LIF> ells = (ellModel as Conn.AbstractDefaultSearchModel<Beans.LIF, Beans.LIF>)?.List ?? (ellModel as System.Collections.IEnumerable)?.OfType<Beans.LIF>();
-      if (ells == null) return;
+      if (ells == null || !ells.Any()) return;
       var known = new HashSet<Beans.LIF>(ells);
       foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups())
         if (g.ELL != null && !known.Contains(g.ELL)) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(g);
@@ -670,11 +619,12 @@ namespace com.biz.brarivan.cloud.transactions
       finally { _pending = null; }
     }
     // The pages of the lists need a session: without one (or when the server has ended it) the user logs in
-    // first, and the intent stored by setNextIntent4Start opens after a good login.
-    private void startWithSession(Intent intent, object bean) {
+    // first, and the intent stored by setNextIntent4Start opens after a good login. The server's recommendations for
+    // the page (supplier set-up where the page needs suppliers, a service to book) go on the intent.
+    private void startWithSession(Intent intent, object bean, bool needsSuppliers = false) {
       var app = global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp();
       bool valid;
-      try { valid = app.UserCredentials != null && global::com.biz.brarivan.cloud.ws.WebService.sessionValid(app.ServletWriter.sessionId); }
+      try { valid = app.UserCredentials != null && global::com.biz.brarivan.cloud.ws.WebService.sessionValid(app.ServletWriter.sessionId, intent, needsSuppliers); }
       catch (global::System.Net.Http.HttpRequestException) { valid = false; }
       if (valid) { start(intent, bean); return; }
       app.UserCredentials = null;
@@ -684,10 +634,10 @@ namespace com.biz.brarivan.cloud.transactions
       loading.putExtra("activity.loading.switch.to.intent", login);
       start(loading, null);
     }
-    public void startWST4WGRActivity(Intent intent) => startWithSession(intent, null);
-    public void startEKP4EKLActivity(Intent intent) => startWithSession(intent, null);
-    public void startLGP4LGBActivity(Intent intent) => startWithSession(intent, null);
-    public void startBSP4BSTActivity(Intent intent, Beans.BST bst) => startWithSession(intent, bst);
+    public void startWST4WGRActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startEKP4EKLActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startLGP4LGBActivity(Intent intent) => startWithSession(intent, null, true);
+    public void startBSP4BSTActivity(Intent intent, Beans.BST bst) => startWithSession(intent, bst, true);
     public void startEditEKLActivity(Intent intent, Beans.EKL ekl) => startWithSession(intent, ekl);
     public void startBSP4MNCActivity(Intent intent, Beans.MNC mnc) => startWithSession(intent, mnc);
     public void startWST4MNCActivity(Intent intent, Beans.MNC mnc) => startWithSession(intent, mnc);
@@ -698,7 +648,7 @@ namespace com.biz.brarivan.cloud.transactions
     public void startBrandShopActivity(Intent intent) => startWithSession(intent, null);
     public void startUpdates4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
     public void startWatched4IngredientsActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
-    public void startEKP0PrseUpdatedActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article);
+    public void startEKP0PrseUpdatedActivity(Intent intent, Beans.BrarivanArticle article) => startWithSession(intent, article, true);
     public void startSellyorderApplet(Intent intent) => start(intent, null);
     // Logging out ends the session on the server and drops the user's credentials before the target page opens.
     public void startLogoutActivity(Intent intent) {

@@ -22,10 +22,10 @@ namespace calletia.server
     public string remark { get; set; }
     /// <summary>Wished delivery date (yyyy-MM-dd) or null.</summary>
     public string ldate { get; set; }
-    public List<Position> bsp { get; set; } = new List<Position>();
+    public List<BasketPosition> bsp { get; set; } = new List<BasketPosition>();
   }
 
-  public sealed class Position {
+  public sealed class BasketPosition {
     public long wstId { get; set; }
     public int me { get; set; }
     public string info { get; set; }
@@ -37,7 +37,7 @@ namespace calletia.server
     public long lkdId { get; set; }
     public string remark { get; set; }
     public string ldate { get; set; }
-    public List<Position> bsp { get; set; } = new List<Position>();
+    public List<BasketPosition> bsp { get; set; } = new List<BasketPosition>();
   }
 
   public sealed partial class StandInServer {
@@ -56,10 +56,15 @@ namespace calletia.server
     private JsonObject WithBasket(JsonObject q, Func<Session, Basket, JsonObject> command) => WithSession(q, s => {
       long? lkd = Num(q, "lkdId");
       if (lkd == null || !Data.LKD.Any(k => k.id == lkd && k.unlocked && s.User.LKD.Contains(k.id))) return Refusal("lkd_not_confirmed");
-      var b = Data.BST.FirstOrDefault(x => x.lkdId == lkd && string.Equals(x.usr, s.User.usr, StringComparison.OrdinalIgnoreCase));
-      if (b == null) Data.BST.Add(b = new Basket { id = Data.BST.Select(x => x.id).DefaultIfEmpty(9000).Max() + 1, usr = s.User.usr, lkdId = lkd.Value });
-      return command(s, b);
+      return command(s, BasketOf(s, lkd.Value));
     });
+
+    /// <summary>The user's basket at the customer number, made empty if there is none yet.</summary>
+    private Basket BasketOf(Session s, long lkd) {
+      var b = Data.BST.FirstOrDefault(x => x.lkdId == lkd && string.Equals(x.usr, s.User.usr, StringComparison.OrdinalIgnoreCase));
+      if (b == null) Data.BST.Add(b = new Basket { id = Data.BST.Select(x => x.id).DefaultIfEmpty(9000).Max() + 1, usr = s.User.usr, lkdId = lkd });
+      return b;
+    }
 
     /// <summary>The quantity of the article in the user's basket at the customer number (in all the user's baskets without one).</summary>
     private int BasketME(Session s, long? lkdId, long wstId) =>
@@ -105,7 +110,7 @@ namespace calletia.server
         return none;
       }
       var p = b.bsp.FirstOrDefault(x => x.wstId == article.id);
-      if (p == null) b.bsp.Add(p = new Position { wstId = article.id });
+      if (p == null) b.bsp.Add(p = new BasketPosition { wstId = article.id });
       long? me = Num(q, "me");
       bool add = q["add"] is JsonValue v && v.TryGetValue(out bool t) && t;
       if (q.ContainsKey("info")) p.info = Str(q, "info");

@@ -19,6 +19,7 @@ namespace calletia.Tests
 			Device.Home();
 			Device.Do("wait 1200", "tap Baskets", "wait 300");
 			Assert.IsType<BSP4BSTPage>(Device.Page);
+			if (Rows().Length > 0) Device.Do("tap [Tabbar_select]", "tap Delete basket", "tap Delete");
 		}
 
 		static void Leave() { Device.Home(); Device.LogOut(); }
@@ -52,23 +53,23 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void TheQuantityButtonOfABasketRowAndOfTheCatalogueRowSetTheQuantityInTheBasket()
+		public void AnArticleAddedFromTheCatalogueWithItsQuantityShowsInTheBasketWhoseRowButtonSetsTheQuantity()
 		{
 			OpenBaskets();
-			Device.Do("type xSearchBar carrots", "tap 1");
+			Device.Home();
+			Device.Do("tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xWGRList 0", "wait 300", "swipe listView 0", "tap Add to basket", "wait 600");
 			Assert.Equal("Order quantity", Device.Find<Label>("xBspMeHeaderLabel").Text);
 			Device.Do("type xBspMeEntry lots");
 			Assert.True(Device.Find<Entry>("xBspMeEntry").IsVisible);
-			Device.Do("type xBspMeEntry 7", "wait 400");
-			Assert.Equal(new[] { "Carrots, organic x7" }, Rows());
-
-			Device.Home();
-			Device.Do("wait 1200", "tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xWGRList 0", "wait 300", "tap 7", "type xBspMeEntry 3", "wait 400");
-			Assert.Equal(3, Device.Find<NativeListView2WST>("listView").Items.Single(w => w.Name == "Carrots, organic").Added2BasketME);
+			Device.Do("type xBspMeEntry 4", "wait 400");
+			Assert.Equal(4, Device.Find<NativeListView2WST>("listView").Items.Single(w => w.Name == "Carrots, organic").Added2BasketME);
 
 			Device.Home();
 			Device.Do("wait 1200", "tap Baskets", "wait 300");
-			Assert.Equal(new[] { "Carrots, organic x3" }, Rows());
+			Assert.Equal(new[] { "Carrots, organic x4" }, Rows());
+			Device.Do("tap 4", "type xBspMeEntry 7", "wait 400");
+			Assert.Equal(new[] { "Carrots, organic x7" }, Rows());
+			Assert.Equal(7, Basket().bsp.Single().me);
 			Device.Do("tap Delete", "wait 400");
 			Assert.Empty(Basket().bsp);
 			Leave();
