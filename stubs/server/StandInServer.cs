@@ -55,6 +55,7 @@ namespace calletia.server
       RegisterColdStore();
       RegisterInspection();
       RegisterArticleDetails();
+      RegisterBasketCommands();
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ namespace calletia.Tests
 			Device.Do("tap [Tabbar_select]", "tap Move to basket", "tap OK", "wait 1500");
 			Assert.IsType<BSP4BSTPage>(Device.Page);
 			Device.Do("tap OK", "wait 300");
-			var basket = Device.Server.Data.BST.Single(b => b.USR_ID == 1001 && b.lifId == 1 && b.lkdId == 101);
+			var basket = Device.Server.Data.BST.Single(b => b.usr == "anna" && b.lkdId == 101);
 			Assert.Equal(new long[] { 50001, 50002 }, basket.bsp.Select(p => p.wstId).OrderBy(w => w));
 
 			Device.Home();
