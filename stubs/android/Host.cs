@@ -71,16 +71,24 @@ namespace AndroidHost
 				if (!RunDue()) Thread.Sleep(5);
 		}
 
-		static int workers;
+		static readonly List<DateTime> working = new List<DateTime>();
 
 		/// <summary>Runs work of the app's thread pool, counted so that settling waits for it.</summary>
 		public static void Work(Action work)
 		{
-			Interlocked.Increment(ref workers);
-			try { work(); } finally { Interlocked.Decrement(ref workers); }
+			var started = DateTime.UtcNow;
+			lock (working) working.Add(started);
+			try { work(); } finally { lock (working) working.Remove(started); }
 		}
 
-		/// <summary>Runs the UI thread until nothing has been due for a short while and no pool work or server request is running.</summary>
+		/// <summary>Pool work that started within the last two seconds (longer work, like the camera's focus loop, runs in the background).</summary>
+		static bool Working()
+		{
+			var since = DateTime.UtcNow.AddSeconds(-2);
+			lock (working) return working.Exists(t => t > since);
+		}
+
+		/// <summary>Runs the UI thread until nothing has been due for a short while and no fresh pool work or server request is running.</summary>
 		public static void Settle(int quietMs = 150, int maxMs = 5000)
 		{
 			var end = DateTime.UtcNow.AddMilliseconds(maxMs);
@@ -88,7 +96,7 @@ namespace AndroidHost
 			while (DateTime.UtcNow < end && (DateTime.UtcNow - quietSince).TotalMilliseconds < quietMs)
 			{
 				if (RunDue()) quietSince = DateTime.UtcNow;
-				else { if (Volatile.Read(ref workers) > 0 || com.biz.brarivan.cloud.connections.ServerHttp.Pending > 0) quietSince = DateTime.UtcNow; Thread.Sleep(5); }
+				else { if (Working() || com.biz.brarivan.cloud.connections.ServerHttp.Pending > 0) quietSince = DateTime.UtcNow; Thread.Sleep(5); }
 			}
 		}
 

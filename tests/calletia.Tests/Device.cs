@@ -62,6 +62,9 @@ namespace calletia.Tests
 			Start();
 			App.ServletWriter.sessionId = null;
 			App.clearUserCredentials();
+			// Each test's lists open with the filter pane closed, as on a fresh device.
+			calletia.shared.SharedResources.SELLYARTICLEDETAILS_NAVIGATION_PANE_OPEN = false;
+			App.putPreference("i.foodapp.articles.navigation.pane.open", "false");
 		}
 
 		/// <summary>The named element of the current page (an x:Name or a field name).</summary>
