@@ -17,7 +17,9 @@ namespace calletia.Tests
 			Device.LogOut();
 			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
 			Device.Home();
-			Device.Do("wait 1200", "tap Baskets", "wait 300");
+			// anna's baskets start empty (other tests add to them).
+			foreach (var b in Device.Server.Data.BST.Where(b => b.usr == "anna")) b.bsp.Clear();
+			Device.Do("wait 1200", "tap Baskets", "wait 300", "pick xELLPicker 0");
 			Assert.IsType<BSP4BSTPage>(Device.Page);
 			if (Rows().Length > 0) Device.Do("tap [Tabbar_select]", "tap Delete basket", "tap Delete");
 		}

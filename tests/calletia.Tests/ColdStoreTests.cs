@@ -14,6 +14,8 @@ namespace calletia.Tests
 			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
 			Device.Home();
 			Device.Do("wait 1200");
+			// The store on the device starts empty (other tests copy articles into it).
+			foreach (var g in com.biz.brarivan.cloud.db.BSPTContract.Groups()) com.biz.brarivan.cloud.db.BSPTContract.Remove(g);
 		}
 
 		static void Open()
@@ -59,7 +61,10 @@ namespace calletia.Tests
 		public void TheCatalogueCopiesItsRowsToTheColdStoreAndRemoveEmptiesIt()
 		{
 			LogIn();
-			Device.Do("tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "tap [Tabbar_select]", "tap Copy to cold store", "wait 500");
+			Device.Do("tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xLSTPicker 0");
+			var groups = Device.Find<NativeListView2WGR>("xWGRList");
+			groups.NotifyItemSelected(groups.Items.Single(g => g.name == "Vegetables"));
+			Device.Do("wait 100", "tap [Tabbar_select]", "tap Copy to cold store", "wait 500");
 			Assert.Equal("4 items copied to the cold store.", Status());
 
 			Device.Home();
