@@ -1,6 +1,6 @@
 // Stand-in for the device the app runs on: its UI thread with timers, its screen and its touch, as a text host.
 // The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer);
-// touch comes as lines on standard input: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX,
+// touch comes as lines on standard input: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX,
 // scan CODE, back, wait MS, quit.
 using System;
 using System.Collections.Concurrent;
@@ -315,6 +315,8 @@ namespace AndroidHost
 		public static Func<Element, int, bool> NativeSwipe { get; set; } = (e, i) => false;
 		/// <summary>Types into a field of a native view under a renderer by its name (the platform sets it); true when one was found.</summary>
 		public static Func<string, string, bool> NativeType { get; set; } = (name, text) => false;
+		/// <summary>Taps the text-less button of a row of a native list under an element's renderer (the platform sets it); true when the row has one.</summary>
+		public static Func<Element, int, bool> NativeRowButton { get; set; } = (e, i) => false;
 
 		/// <summary>Brings the screen up to date before it is read or touched (the platform sets it).</summary>
 		public static Action Refresh { get; set; } = () => { };
@@ -352,8 +354,13 @@ namespace AndroidHost
 					if (a is ActionSheetArguments sh) lines.Add("menu \"" + sh.Title + "\" [" + string.Join("] [", sh.Buttons.Concat(new[] { sh.Destruction, sh.Cancel }).Where(b => b != null)) + "]");
 				}
 			foreach (var d in Android.App.Dialog.Showing.OfType<Android.App.AlertDialog>())
+			{
+				var fields = new List<Android.Widget.EditText>();
+				d.View?.FindViewTraversal(v => { if (v is Android.Widget.EditText f) fields.Add(f); return false; });
 				lines.Add("dialog: " + string.Join(" / ", new[] { d.Title, d.Message }.Where(t => !string.IsNullOrEmpty(t)))
+					+ string.Concat(fields.Select(f => " " + d.Context.Resources.GetResourceEntryName(f.Id) + "=\"" + f.Text + "\""))
 					+ string.Concat(new[] { -1, -2, -3 }.Select(d.GetButton).Where(b => b != null && b.Visibility == Android.Views.ViewStates.Visible).Select(b => " [" + b.Text + "]")));
+			}
 			return lines;
 		}
 
@@ -411,7 +418,7 @@ namespace AndroidHost
 					break;
 				case "wait": UiThread.RunFor(TimeSpan.FromMilliseconds(int.Parse(arg))); break;
 				case "quit": Quit = true; break;
-				default: Say("commands: screen, tap NAME|TEXT, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, scan CODE, back, wait MS, quit"); break;
+				default: Say("commands: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, scan CODE, back, wait MS, quit"); break;
 			}
 		}
 
@@ -566,7 +573,7 @@ namespace AndroidHost
 			var e = Find(key);
 			if (e == null)
 			{
-				if (!NativeTap(key)) Say("nothing to tap: " + key);
+				if (!NativeTap(key) && !RowButton(key)) Say("nothing to tap: " + key);
 				return;
 			}
 			if (e is VisualElement ve && !ve.IsEnabled) { Say("disabled: " + key); return; }
@@ -596,6 +603,13 @@ namespace AndroidHost
 			}
 			if (e is VisualElement focusable) { SetFocused(focusable, true); return; }
 			Say("nothing to tap: " + key);
+		}
+
+		/// <summary>`tap LIST INDEX`: taps the text-less button of a native list's row (e.g. its "more" button).</summary>
+		static bool RowButton(string key)
+		{
+			int cut = key.LastIndexOf(' ');
+			return cut > 0 && int.TryParse(key.Substring(cut + 1), out int row) && Find(key.Substring(0, cut)) is Element list && NativeRowButton(list, row);
 		}
 
 		static bool Overlap(View a, View b) =>

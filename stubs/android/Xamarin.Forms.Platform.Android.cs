@@ -84,6 +84,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.NativeScroll = NativeScroll;
 			AndroidHost.TextHost.NativeSwipe = NativeSwipe;
 			AndroidHost.TextHost.NativeType = NativeType;
+			AndroidHost.TextHost.NativeRowButton = NativeRowButton;
 			// A page put on screen gets its renderers at once, as Android lays it out, not only when the host looks.
 			if (Application.Current != null) Application.Current.DescendantAdded += (s, e) => { if (e.Element is Page) AndroidHost.UiThread.Post(Refresh); };
 		}
@@ -235,6 +236,14 @@ namespace Xamarin.Forms.Platform.Android
 			if (list?.Adapter == null || index < 0 || index >= list.Adapter.Count) return false;
 			list.OpenAnimate(index);
 			return true;
+		}
+
+		/// <summary>A tap on the text-less button of a native list's row (a row's "more" button); true when the row shows one that takes it.</summary>
+		static bool NativeRowButton(Element element, int index)
+		{
+			var list = element is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
+			var row = list?.GetChildAt(index - list.FirstVisiblePosition);
+			return row != null && Shown(row).OfType<global::Android.Widget.Button>().FirstOrDefault(b => string.IsNullOrEmpty(b.Text))?.PerformClick() == true;
 		}
 
 		static IEnumerable<AView> Tree(AView view)

@@ -84,7 +84,7 @@ namespace calletia.Tests
 			Assert.Equal(1, Basket().bsp.Single(p => p.wstId == 50005).me);
 
 			Device.Do("tap Order note", "wait 400", "tap Clear");
-			Assert.Contains("dialog: Order note [OK] [Cancel] [Clear]", TextHost.Dialogs());
+			Assert.Contains("dialog: Order note bsptinfo=\"\" [OK] [Cancel] [Clear]", TextHost.Dialogs());
 			Device.Do("tap Cancel", "tap Delete", "wait 400");
 			Assert.Equal(new[] { "Red onions x1" }, Rows());
 			Device.Do("tap Delete", "wait 400");

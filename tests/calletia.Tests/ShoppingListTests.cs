@@ -55,12 +55,9 @@ namespace calletia.Tests
 			Assert.Equal(new[] { "Fish Friday" }, Lists("xEKLList"));
 			Device.Do("tap Filter");
 
-			Device.Do("tap [Tabbar_select]", "tap Edit shopping list", "wait 300", "tap New");
-			More(0); Device.Do("tap Copy");
-			More(0); Device.Do("tap Rename");
-			Native<Android.Widget.EditText>(((Android.App.AlertDialog)Android.App.Dialog.Showing.Last()).View).Single().Text = "Fish Monday";
-			Device.Do("tap OK");
-			More(1); Device.Do("tap Remove", "wait 600", "tap Save");
+			Device.Do("tap [Tabbar_select]", "tap Edit shopping list", "wait 300", "tap New", "tap mylist 0", "tap Copy", "tap mylist 0", "tap Rename");
+			Assert.Equal("dialog: Rename cell_edit_text=\"Fish Friday\" [OK] [Cancel]", TextHost.Dialogs().Single());
+			Device.Do("type cell_edit_text Fish Monday", "tap OK", "tap mylist 1", "tap Remove", "wait 600", "tap Save");
 			Assert.IsType<EKP4EKLPage>(Device.Page);
 			Device.Do("tap Filter");
 			Assert.Equal(new[] { "Fish Monday", "Fish Friday" }, Lists("xEKLList"));
@@ -68,17 +65,6 @@ namespace calletia.Tests
 			Assert.Equal(new[] { "Fish Monday", "Fish Friday" }, Device.Server.Data.EKL.Where(l => l.usr == "anna" && l.lifId == 2).Select(l => l.name));
 			Device.Home();
 		}
-
-		/// <summary>Presses the "more" button of a list row in the editor (the row's text-less button).</summary>
-		static void More(int row)
-		{
-			var list = Native<Android.Widget.ListView>(Xamarin.Forms.Platform.Android.Platform.GetRenderer(Device.Find<NativeListView2EditEKL>("mylist")).View).Single();
-			Native<Android.Widget.Button>(list.GetChildAt(row)).Single().PerformClick();
-			Device.Do("wait 100");
-		}
-
-		static System.Collections.Generic.IEnumerable<T> Native<T>(Android.Views.View v) =>
-			(v is T t ? new[] { t } : new T[0]).Concat(v is Android.Views.ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Native<T>(g.GetChildAt(i))) : new T[0]);
 
 		[Fact]
 		public void AnArticleGoesOnTheChosenListOrOnANewOne()
