@@ -591,16 +591,9 @@ namespace com.biz.brarivan.cloud.transactions
         }
       if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group); else global::com.biz.brarivan.cloud.db.BSPTContract.Save();
     }
-    // Lists the suppliers the device's database holds records of in the local LIF list (its observers hear of it), then
-    // drops the cold-store groups of suppliers that are no longer among the user's suppliers (the local LIF list); while
-    // that list is empty (no suppliers known on the device yet) the records stay.
+    // Lists the suppliers the device's database holds records of in the local LIF list (its observers hear of it).
     public static void synchronizeDB2LIF(object app, object ellModel) {
       FoodInspection.listLocalSuppliers(ellModel);
-      IEnumerable<Beans.LIF> ells = (ellModel as Conn.AbstractDefaultSearchModel<Beans.LIF, Beans.LIF>)?.List ?? (ellModel as System.Collections.IEnumerable)?.OfType<Beans.LIF>();
-      if (ells == null || !ells.Any()) return;
-      var known = new HashSet<Beans.LIF>(ells);
-      foreach (var g in global::com.biz.brarivan.cloud.db.BSPTContract.Groups())
-        if (g.ELL != null && !known.Contains(g.ELL)) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(g);
     }
   }
 

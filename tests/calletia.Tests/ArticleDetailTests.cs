@@ -10,9 +10,7 @@ namespace calletia.Tests
 	{
 		static void OpenCatalogue()
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.LogIn();
 			Device.Home();
 			Device.Do("wait 1200", "tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xLSTPicker 0", "tap Filter");
 		}

@@ -13,9 +13,7 @@ namespace calletia.Tests
 	{
 		static void OpenBaskets()
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.LogIn();
 			Device.Home();
 			// anna's baskets start empty (other tests add to them).
 			foreach (var b in Device.Server.Data.BST.Where(b => b.usr == "anna")) b.bsp.Clear();

@@ -22,9 +22,7 @@ namespace calletia.Tests
 
 		static void LogInAsAnna()
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.LogIn();
 			Device.Home();
 			Device.Do("wait 500");
 		}

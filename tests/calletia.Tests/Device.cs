@@ -67,6 +67,14 @@ namespace calletia.Tests
 			App.putPreference("i.foodapp.articles.navigation.pane.open", "false");
 		}
 
+		/// <summary>Logs anna in afresh as a user does: a module that needs a session asks for the login.</summary>
+		public static void LogIn()
+		{
+			Home();
+			LogOut();
+			Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+		}
+
 		/// <summary>The named element of the current page (an x:Name or a field name).</summary>
 		public static T Find<T>(string name) where T : Element => (T)TextHost.Find(name);
 

@@ -17,9 +17,7 @@ namespace calletia.Tests
 
 		static void LogIn()
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.LogIn();
 		}
 
 		static bool PaneOpen()

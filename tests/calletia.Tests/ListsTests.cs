@@ -9,9 +9,7 @@ namespace calletia.Tests
 	{
 		static void LogIn(string module)
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.LogIn();
 			Device.Home();
 			Device.Do("wait 1200", "tap " + module, "wait 300");
 		}

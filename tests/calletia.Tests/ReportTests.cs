@@ -21,9 +21,7 @@ namespace calletia.Tests
 		[Fact]
 		public void AReportOpensAtTheQueryOfTheChosenFiltersWithTheFiguresOfTheOrderHistory()
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.LogIn();
 			Device.Home();
 			Device.Do("wait 1200", "tap Reports", "wait 300");
 			Assert.IsType<BrarivanReportPage>(Device.Page);

@@ -10,9 +10,7 @@ namespace calletia.Tests
 	{
 		static void Open()
 		{
-			Device.Home();
-			Device.LogOut();
-			Device.Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.LogIn();
 			Assert.IsType<EKP4EKLPage>(Device.Page);
 		}
 
