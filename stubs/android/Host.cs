@@ -1,6 +1,6 @@
 // Stand-in for the device the app runs on: its UI thread with timers, its screen and its touch, as a text host.
 // The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer);
-// touch comes as lines on standard input: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX,
+// touch comes as lines on standard input: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX,
 // scan CODE, back, wait MS, quit.
 using System;
 using System.Collections.Concurrent;
@@ -325,6 +325,8 @@ namespace AndroidHost
 		public static Func<string, string, bool> NativeType { get; set; } = (name, text) => false;
 		/// <summary>Taps the text-less button of a row of a native list under an element's renderer (the platform sets it); true when the row has one.</summary>
 		public static Func<Element, int, bool> NativeRowButton { get; set; } = (e, i) => false;
+		/// <summary>Drags a row's button of one native list onto a row of another (the platform sets it); true when the drag started.</summary>
+		public static Func<Element, int, Element, int, bool> NativeDrag { get; set; } = (e, i, t, j) => false;
 
 		/// <summary>Brings the screen up to date before it is read or touched (the platform sets it).</summary>
 		public static Action Refresh { get; set; } = () => { };
@@ -420,13 +422,14 @@ namespace AndroidHost
 				case "scroll": if (!NativeScroll(Find(arg))) Say("no list: " + arg); break;
 				case "scan": Scan(arg); break;
 				case "swipe": Swipe(arg); break;
+				case "drag": Drag(arg); break;
 				case "back":
 					var top = Android.App.Dialog.Showing.LastOrDefault();
 					if (top != null) top.Cancel(); else Back();
 					break;
 				case "wait": UiThread.RunFor(TimeSpan.FromMilliseconds(int.Parse(arg))); break;
 				case "quit": Quit = true; break;
-				default: Say("commands: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, scan CODE, back, wait MS, quit"); break;
+				default: Say("commands: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX, scan CODE, back, wait MS, quit"); break;
 			}
 		}
 
@@ -668,6 +671,13 @@ namespace AndroidHost
 				if (swipe != null) { swipe.SendSwiped(x, direction); return; }
 			}
 			Say("nothing to swipe: " + arg);
+		}
+
+		/// <summary>`drag LIST INDEX TARGET INDEX`: touches a row's drag button and drops it on a row of the target list.</summary>
+		static void Drag(string arg)
+		{
+			var p = arg.Split(' ');
+			if (p.Length != 4 || !NativeDrag(Find(p[0]), int.Parse(p[1]), Find(p[2]), int.Parse(p[3]))) Say("nothing to drag: " + arg);
 		}
 
 		static void Pick(string arg)

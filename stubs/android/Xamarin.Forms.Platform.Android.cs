@@ -85,6 +85,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.NativeSwipe = NativeSwipe;
 			AndroidHost.TextHost.NativeType = NativeType;
 			AndroidHost.TextHost.NativeRowButton = NativeRowButton;
+			AndroidHost.TextHost.NativeDrag = NativeDrag;
 			// A page put on screen gets its renderers at once, as Android lays it out, not only when the host looks.
 			if (Application.Current != null) Application.Current.DescendantAdded += (s, e) => { if (e.Element is Page) AndroidHost.UiThread.Post(Refresh); };
 		}
@@ -244,6 +245,20 @@ namespace Xamarin.Forms.Platform.Android
 			var list = element is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
 			var row = list?.GetChildAt(index - list.FirstVisiblePosition);
 			return row != null && Shown(row).OfType<global::Android.Widget.Button>().FirstOrDefault(b => string.IsNullOrEmpty(b.Text))?.PerformClick() == true;
+		}
+
+		/// <summary>A drag from a row's button (touched down) onto a row of a native list: the drop target gets entered, location, drop and ended.</summary>
+		static bool NativeDrag(Element from, int fromRow, Element to, int toRow)
+		{
+			global::Android.Widget.ListView List(Element e) => e is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
+			AView source = List(from)?.GetChildAt(fromRow - List(from).FirstVisiblePosition), target = List(to)?.GetChildAt(toRow - List(to).FirstVisiblePosition);
+			if (source == null || target == null) return false;
+			var down = global::Android.Views.MotionEvent.Obtain(0, 0, global::Android.Views.MotionEventActions.Down, 0, 0, 0);
+			if (!Shown(source).Any(v => v.DispatchTouchEvent(down)) || AView.CurrentDrag is not var (_, data, _, state)) return false;
+			foreach (var action in new[] { global::Android.Views.DragAction.Entered, global::Android.Views.DragAction.Location, global::Android.Views.DragAction.Drop, global::Android.Views.DragAction.Ended })
+				target.DispatchDragEvent(global::Android.Views.DragEvent.Obtain(action, 0, 0, state, data));
+			AView.EndDrag();
+			return true;
 		}
 
 		static IEnumerable<AView> Tree(AView view)

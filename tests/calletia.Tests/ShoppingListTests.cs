@@ -65,6 +65,22 @@ namespace calletia.Tests
 		}
 
 		[Fact]
+		public void ARowDraggedOntoAnotherInTheSortPanelTakesItsPlaceWhenSaved()
+		{
+			Open();
+			Device.Do("tap Filter", "pick xELLPicker 0", "tap Filter", "tap [Tabbar_select]", "tap Edit shopping list", "wait 300", "tap Sort");
+			Assert.Equal(new[] { "Weekly vegetables", "Cafe fruit" }, Lists("listView"));
+			Device.Do("drag mylist 1 listView 0", "tap Done");
+			Assert.Equal(new[] { "Cafe fruit", "Weekly vegetables" }, Lists("mylist"));
+			Device.Do("tap Save", "wait 300");
+			var lists = Device.Server.Data.EKL.Where(l => l.usr == "anna" && l.lifId == 1).ToList();
+			Assert.Equal(new[] { "Cafe fruit", "Weekly vegetables" }, lists.Select(l => l.name));
+			Device.Server.Data.EKL.Remove(lists[0]);
+			Device.Server.Data.EKL.Insert(Device.Server.Data.EKL.IndexOf(lists[1]) + 1, lists[0]);
+			Device.Home();
+		}
+
+		[Fact]
 		public void AnArticleGoesOnTheChosenListOrOnANewOne()
 		{
 			Open();
