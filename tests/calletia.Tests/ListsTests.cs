@@ -21,7 +21,7 @@ namespace calletia.Tests
 		public void UpdatedPricesListTheWatchedPricesChangedSinceTheUsersDate()
 		{
 			var data = Device.Server.Data;
-			LogIn(data.EKS.Count(w => w.usr == "anna") + " prices watched");
+			LogIn("Price updates");
 			Assert.IsType<EKP0PrseUpdated4EKL0Page>(Device.Page);
 			Assert.Equal(new[] { "Red onions" }, Rows<com.biz.brarivan.cloud.beans.EKP>());
 
