@@ -88,7 +88,7 @@ namespace AndroidHost
 			lock (working) return working.Exists(t => t > since);
 		}
 
-		/// <summary>Runs the UI thread until nothing has been due for a short while and no fresh pool work or server request is running.</summary>
+		/// <summary>Runs the UI thread until nothing has been due for a short while and no fresh pool work, queued pool work or server request is running.</summary>
 		public static void Settle(int quietMs = 150, int maxMs = 5000)
 		{
 			var end = DateTime.UtcNow.AddMilliseconds(maxMs);
@@ -96,7 +96,7 @@ namespace AndroidHost
 			while (DateTime.UtcNow < end && (DateTime.UtcNow - quietSince).TotalMilliseconds < quietMs)
 			{
 				if (RunDue()) quietSince = DateTime.UtcNow;
-				else { if (Working() || com.biz.brarivan.cloud.connections.ServerHttp.Pending > 0) quietSince = DateTime.UtcNow; Thread.Sleep(5); }
+				else { if (Working() || com.biz.brarivan.cloud.connections.ServerHttp.Pending > 0 || ThreadPool.PendingWorkItemCount > 0) quietSince = DateTime.UtcNow; Thread.Sleep(5); }
 			}
 		}
 

@@ -160,7 +160,7 @@ namespace Java.Util.Concurrent
     {
         public static IExecutorService NewCachedThreadPool() => new CachedThreadPool();
 
-        /// <summary>Runs each command on a pool thread (the .NET pool grows on demand like Java's cached pool).</summary>
+        /// <summary>Runs each command on a thread of its own at once, as Java's cached pool does when none is idle (a command that waits in a loop holds no one else up).</summary>
         sealed class CachedThreadPool : Java.Lang.Object, IExecutorService
         {
             volatile bool _shutdown;
@@ -168,7 +168,7 @@ namespace Java.Util.Concurrent
             {
                 if (command == null) throw new ArgumentNullException(nameof(command));
                 if (_shutdown) throw new InvalidOperationException("executor has been shut down");
-                System.Threading.ThreadPool.QueueUserWorkItem(_ => AndroidHost.UiThread.Work(command.Run));
+                new System.Threading.Thread(() => AndroidHost.UiThread.Work(command.Run)) { IsBackground = true }.Start();
             }
             public void Shutdown() => _shutdown = true;
         }
