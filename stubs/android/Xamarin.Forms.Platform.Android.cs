@@ -220,10 +220,17 @@ namespace Xamarin.Forms.Platform.Android
 			return list.PerformItemClick(list.GetChildAt(index - list.FirstVisiblePosition), index, list.Adapter.GetItemId(index));
 		}
 
+		/// <summary>The native list an element's renderer shows, if any.</summary>
+		static global::Android.Widget.ListView NativeList(Element element) =>
+			element is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
+
+		/// <summary>A shown row of the native list an element's renderer shows, if any.</summary>
+		static AView NativeRow(Element element, int index) => NativeList(element) is global::Android.Widget.ListView list ? list.GetChildAt(index - list.FirstVisiblePosition) : null;
+
 		/// <summary>A swipe up to the end of the native list an element's renderer shows.</summary>
 		static bool NativeScroll(Element element)
 		{
-			var list = element is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
+			var list = NativeList(element);
 			if (list?.Adapter == null) return false;
 			list.SmoothScrollToPosition(list.Adapter.Count - 1);
 			return true;
@@ -242,16 +249,14 @@ namespace Xamarin.Forms.Platform.Android
 		/// <summary>A tap on the text-less button of a native list's row (a row's "more" button); true when the row shows one that takes it.</summary>
 		static bool NativeRowButton(Element element, int index)
 		{
-			var list = element is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
-			var row = list?.GetChildAt(index - list.FirstVisiblePosition);
+			var row = NativeRow(element, index);
 			return row != null && Shown(row).OfType<global::Android.Widget.Button>().FirstOrDefault(b => string.IsNullOrEmpty(b.Text))?.PerformClick() == true;
 		}
 
 		/// <summary>A drag from a row's button (touched down) onto a row of a native list: the drop target gets entered, location, drop and ended.</summary>
 		static bool NativeDrag(Element from, int fromRow, Element to, int toRow)
 		{
-			global::Android.Widget.ListView List(Element e) => e is VisualElement ve && GetRenderer(ve) is IVisualElementRenderer r ? Tree(r.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() : null;
-			AView source = List(from)?.GetChildAt(fromRow - List(from).FirstVisiblePosition), target = List(to)?.GetChildAt(toRow - List(to).FirstVisiblePosition);
+			AView source = NativeRow(from, fromRow), target = NativeRow(to, toRow);
 			if (source == null || target == null) return false;
 			var down = global::Android.Views.MotionEvent.Obtain(0, 0, global::Android.Views.MotionEventActions.Down, 0, 0, 0);
 			if (!Shown(source).Any(v => v.DispatchTouchEvent(down)) || AView.CurrentDrag is not var (_, data, _, state)) return false;

@@ -11,8 +11,8 @@ namespace calletia.server
   public sealed partial class ServerData {
     /// <summary>The users' baskets, one per user and customer number (made when first asked for).</summary>
     public List<Basket> BST { get; set; } = new List<Basket>();
-    /// <summary>The orders sent.</summary>
-    public List<Order> orders { get; set; } = new List<Order>();
+    /// <summary>The orders sent: each the basket as it was sent, under the order's id.</summary>
+    public List<Basket> orders { get; set; } = new List<Basket>();
   }
 
   public sealed class Basket {
@@ -29,15 +29,6 @@ namespace calletia.server
     public long wstId { get; set; }
     public int me { get; set; }
     public string info { get; set; }
-  }
-
-  public sealed class Order {
-    public long id { get; set; }
-    public string usr { get; set; }
-    public long lkdId { get; set; }
-    public string remark { get; set; }
-    public string ldate { get; set; }
-    public List<BasketPosition> bsp { get; set; } = new List<BasketPosition>();
   }
 
   public sealed partial class StandInServer {
@@ -127,7 +118,7 @@ namespace calletia.server
     /// </summary>
     private JsonObject SendOrder(Session s, Basket b, JsonObject q) {
       if (b.bsp.Count == 0) return Refusal("basket_empty");
-      var o = new Order { id = Data.orders.Select(x => x.id).DefaultIfEmpty(5000).Max() + 1, usr = s.User.usr, lkdId = b.lkdId,
+      var o = new Basket { id = Data.orders.Select(x => x.id).DefaultIfEmpty(5000).Max() + 1, usr = s.User.usr, lkdId = b.lkdId,
         remark = Str(q, "remark"), ldate = Str(q, "ldate"), bsp = b.bsp.ToList() };
       Data.orders.Add(o);
       Clear(b);

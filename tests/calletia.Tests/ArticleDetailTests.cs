@@ -91,8 +91,7 @@ namespace calletia.Tests
 			Device.Do("tap off", "wait 300");
 			Assert.False(data.EKS.Single(w => w.usr == "anna" && w.wstId == 50002).updated);
 
-			var groups = Device.Find<calletia.forms.NativeListView2WGR>("xWGRList");
-			groups.NotifyItemSelected(groups.Items.Single(g => g.name == "Fruit"));
+			Device.Group("Fruit");
 			Show(0, 1);
 			Assert.Contains("The ingredients of this article have changed", Texts());
 			Device.Do("tap off", "wait 300");

@@ -21,14 +21,6 @@ namespace calletia.Tests
 
 		static string[] Rows() => Device.Find<NativeListView2WST>("listView").Items.Select(w => w.Name).ToArray();
 
-		/// <summary>Taps the group's row in the filter pane's group list (as its renderer reports a row tap).</summary>
-		static void Group(string name)
-		{
-			var groups = Device.Find<NativeListView2WGR>("xWGRList");
-			groups.NotifyItemSelected(groups.Items.Single(g => g.name == name));
-			Device.Do("wait 100");
-		}
-
 		static string Status() => Device.Find<Label>("xObservedTransactionStatusLabel").Text;
 
 		[Fact]
@@ -36,7 +28,7 @@ namespace calletia.Tests
 		{
 			OpenCatalogue();
 			Device.Do("tap Filter", "pick xELLPicker 0");
-			Group("Vegetables");
+			Device.Group("Vegetables");
 			Assert.Equal(new[] { "Carrots, organic", "Carrots, washed", "Potatoes, waxy", "Red onions" }, Rows());
 
 			Device.Do("pick xLSTPicker 1");
@@ -47,7 +39,7 @@ namespace calletia.Tests
 			Assert.Equal(new[] { "Cod loins, frozen", "Salmon fillet, skin on" }, Rows());
 
 			Device.Do("pick xELLPicker 0", "pick xLSTPicker 0");
-			Group("Fruit");
+			Device.Group("Fruit");
 			Assert.Equal(new[] { "Apples, Elstar" }, Rows());
 			Leave();
 		}
@@ -57,7 +49,7 @@ namespace calletia.Tests
 		{
 			OpenCatalogue();
 			Device.Do("tap Filter", "pick xELLPicker 0", "pick xLSTPicker 0");
-			Group("Vegetables");
+			Device.Group("Vegetables");
 			Device.Do("tap Filter", "type xSearchBar carrots");
 			Assert.Equal(new[] { "Carrots, organic", "Carrots, washed" }, Rows());
 
@@ -84,7 +76,7 @@ namespace calletia.Tests
 		{
 			OpenCatalogue();
 			Device.Do("tap Filter", "pick xELLPicker 0");
-			Group("Vegetables");
+			Device.Group("Vegetables");
 			Device.Do("type xSearchBar apples", "tap [Tabbar_select]", "tap Extended search", "wait 300");
 			Assert.IsType<WST4SearchPage>(Device.Page);
 			Assert.Equal(new[] { "Apples, Elstar" }, Rows());

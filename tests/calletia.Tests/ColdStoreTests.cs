@@ -60,9 +60,8 @@ namespace calletia.Tests
 		{
 			LogIn();
 			Device.Do("tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xLSTPicker 0");
-			var groups = Device.Find<NativeListView2WGR>("xWGRList");
-			groups.NotifyItemSelected(groups.Items.Single(g => g.name == "Vegetables"));
-			Device.Do("wait 100", "tap [Tabbar_select]", "tap Copy to cold store", "wait 500");
+			Device.Group("Vegetables");
+			Device.Do("tap [Tabbar_select]", "tap Copy to cold store", "wait 500");
 			Assert.Equal("4 items copied to the cold store.", Status());
 
 			Device.Home();

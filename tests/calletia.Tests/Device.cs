@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using AndroidHost;
 using Xamarin.Forms;
 
@@ -73,6 +74,14 @@ namespace calletia.Tests
 			Home();
 			LogOut();
 			Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
+		}
+
+		/// <summary>Taps the group's row in the filter pane's group list (as its renderer reports a row tap).</summary>
+		public static void Group(string name)
+		{
+			var groups = Find<calletia.forms.NativeListView2WGR>("xWGRList");
+			groups.NotifyItemSelected(groups.Items.Single(g => g.name == name));
+			Do("wait 100");
 		}
 
 		/// <summary>The named element of the current page (an x:Name or a field name).</summary>

@@ -86,9 +86,8 @@ namespace calletia.Tests
 			Open();
 			Device.Home();
 			Device.Do("wait 1200", "tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xLSTPicker 0");
-			var groups = Device.Find<NativeListView2WGR>("xWGRList");
-			groups.NotifyItemSelected(groups.Items.Single(g => g.name == "Vegetables"));
-			Device.Do("wait 100", "tap Filter");
+			Device.Group("Vegetables");
+			Device.Do("tap Filter");
 			var rows = Device.Find<NativeListView2WST>("listView").Items;
 			var carrots = rows.First(w => w.Name == "Carrots, organic");
 			Add(carrots);
