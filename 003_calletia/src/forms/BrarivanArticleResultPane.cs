@@ -6,6 +6,7 @@ using com.biz.brarivan.cloud.beans;
 using com.biz.brarivan.cloud.model;
 using android.content;
 using com.biz.brarivan.j2pcl.lang;
+using android.net;
 
 
 namespace calletia.forms

@@ -1,4 +1,5 @@
 using android.content;
+using android.os;
 using android.text;
 using android.util;
 using android.view;

@@ -5,6 +5,7 @@ using com.biz.brarivan.cloud.model;
 using com.biz.brarivan.android.pcl;
 using com.biz.brarivan.cloud.transactions;
 using calletia.shared;
+using com.biz.brarivan.toolkit.pcl;
 using com.biz.brarivan.android;
 using com.biz.brarivan.cloud.beans;
 using android.content;

@@ -1,12 +1,13 @@
 // Stand-in for the vendor framework (com.biz.brarivan.cloud.managed): the pager view models. They implement the app's
-// IHomeViewModel, so they are compiled with the app instead of the framework stand-in.
+// IHomeViewModel, so they are compiled with the app instead of the framework stand-in, in the namespace they stand for.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using calletia.forms;
 using Xamarin.Forms;
 
-namespace calletia.forms
+namespace com.biz.brarivan.cloud.managed
 {
     /// <summary>Base for the view models: raises PropertyChanged when a value really changes.</summary>
     public abstract class PagerViewModelBase : INotifyPropertyChanged

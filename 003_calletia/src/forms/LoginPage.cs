@@ -3,6 +3,7 @@ namespace calletia.forms
 	using System;
 
 	using android.content;
+	using android.net;
 	using android.text;
 	using android.view;
 	using android.widget;

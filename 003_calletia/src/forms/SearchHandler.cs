@@ -7,6 +7,7 @@ using com.biz.brarivan.cloud.beans;
 
 using android.app;
 using android.content;
+using android.os;
 using android.text;
 using android.view;
 using android.widget;

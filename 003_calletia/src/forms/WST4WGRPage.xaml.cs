@@ -1,6 +1,7 @@
 using System;
 using Xamarin.Forms;
 using android.content;
+using android.os;
 using com.biz.brarivan.android;
 using com.biz.brarivan.app.common;
 using com.biz.brarivan.cloud.model;

@@ -3,6 +3,7 @@ using android.content;
 
 
 using com.biz.brarivan.cloud.interfaces;
+using android.net;
 
 namespace calletia.ios
 {

@@ -1,5 +1,7 @@
+using android.os;
 using android.view;
 using android.widget;
+using android.net;
 
 using Xamarin.Forms;
 

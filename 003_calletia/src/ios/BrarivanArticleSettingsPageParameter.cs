@@ -4,6 +4,7 @@ using android.content;
 using java.lang;
 
 using com.biz.brarivan.cloud.interfaces;
+using android.net;
 
 namespace calletia.ios
 {

@@ -1,6 +1,7 @@
 using System;
 
 using android.content;
+using android.content.res;
 
 
 using com.biz.brarivan.cloud.interfaces;

@@ -12,6 +12,7 @@ using com.biz.brarivan.j2pcl.util;
 using Xamarin.Forms;
 using android.app;
 using android.content;
+using android.os;
 using com.biz.brarivan.cloud;
 using com.biz.brarivan.cloud.model.remote;
 using com.biz.brarivan.j2pcl.io;

@@ -5,6 +5,7 @@ using java.lang;
 
 using com.biz.brarivan.cloud.interfaces;
 
+using android.net;
 
 namespace calletia.ios
 {

@@ -4,6 +4,7 @@ using java.lang;
 
 using com.biz.brarivan.cloud.interfaces;
 using android.content;
+using android.net;
 using com.biz.brarivan.android;
 
 namespace calletia.ios

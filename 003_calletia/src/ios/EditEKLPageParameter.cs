@@ -3,6 +3,7 @@ using android.content;
 
 
 using com.biz.brarivan.cloud.interfaces;
+using android.net;
 using com.biz.brarivan.cloud.beans;
 
 namespace calletia.ios
