@@ -1,5 +1,5 @@
 // Stand-in for the device the app runs on: its UI thread with timers, its screen and its touch, as a text host.
-// The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer);
+// The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer, the window's tabs);
 // touch comes as lines on standard input: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX,
 // scan CODE, back, wait MS, quit.
 using System;
@@ -374,6 +374,21 @@ namespace AndroidHost
 			return lines;
 		}
 
+		/// <summary>The tabs of the tab bars the window shows beside the pages (the dashboard's modules).</summary>
+		public static List<string> Tabs() => TabViews().Select(t => t.Text).ToList();
+
+		static List<Android.Widget.TextView> TabViews()
+		{
+			var tabs = new List<Android.Widget.TextView>();
+			Android.App.Activity.Current?.Window.DecorView.FindViewTraversal(v =>
+			{
+				if (v is Android.Support.Design.Widget.TabLayout bar && bar.Visibility == Android.Views.ViewStates.Visible && bar.IsAttachedToWindow)
+					for (int i = 0; i < bar.ChildCount; i++) if (bar.GetChildAt(i) is Android.Widget.TextView tab) tabs.Add(tab);
+				return false;
+			});
+			return tabs;
+		}
+
 		/// <summary>Presses a button of the dialog on top; true when one had that text.</summary>
 		static bool AnswerDialog(string text)
 		{
@@ -459,6 +474,7 @@ namespace AndroidHost
 			var names = Names(page);
 			Say("== " + page.GetType().Name + (string.IsNullOrEmpty(page.Title) ? "" : " \"" + page.Title + "\""));
 			foreach (var item in page.ToolbarItems) Say("  toolbar \"" + item.Text + "\"");
+			foreach (var tab in Tabs()) Say("  tab \"" + tab + "\"");
 			Print(page, names, 1);
 		}
 
@@ -581,6 +597,8 @@ namespace AndroidHost
 			var page = CurrentPage;
 			var item = page?.ToolbarItems.FirstOrDefault(t => t.Text == key);
 			if (item != null) { ((IMenuItemController)item).Activate(); return; }
+			var tabView = TabViews().FirstOrDefault(t => t.Text == key);
+			if (tabView != null) { tabView.PerformClick(); return; }
 			var e = Find(key);
 			if (e == null)
 			{

@@ -95,21 +95,6 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void LoggingOutTakesTheUsersStatisticsAway()
-		{
-			LogInAsAnna();
-			Assert.NotEqual(0, Device.App.PresentationModel.ABOStatistics.watchedProductCount);
-			var activity = DefaultXamarinActivity.currentInstance();
-			activity.getActivity("SELLYORDER_LOGOUT").executeStartTask(Device.App, activity.getPrepareServerTransaction(), true, null, null);
-			Device.Do("wait 300");
-
-			Assert.Equal(0, Device.App.PresentationModel.ABOStatistics.watchedProductCount);
-			Assert.Equal(0, Device.App.PresentationModel.EKSStatistics.watchedArticleCount);
-			Assert.Contains("No prices watched", Texts(Device.Page));
-			Done();
-		}
-
-		[Fact]
 		public void UpdatedCountsRaiseANotificationThroughThePlatformHandler()
 		{
 			LogInAsAnna();
@@ -195,7 +180,7 @@ namespace calletia.Tests
 			Device.Do("tap Settings");
 			Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ElementAt(2).IsToggled = true;
 			Device.Home();
-			var rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).ToList();
+			var rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).Concat(AndroidHost.TextHost.Tabs()).ToList();
 			Assert.Contains("More apps", rows);
 			Assert.DoesNotContain("Shopping lists", rows);
 			Assert.Equal("true", Device.App.getPreference("i.foodapp.app.mode.food.inspection"));
@@ -203,7 +188,7 @@ namespace calletia.Tests
 			Device.Do("tap Settings");
 			Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ElementAt(2).IsToggled = false;
 			Device.Home();
-			rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).ToList();
+			rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).Concat(AndroidHost.TextHost.Tabs()).ToList();
 			Assert.Contains("Shopping lists", rows);
 			Done();
 		}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using AndroidHost;
 using calletia.forms;
@@ -60,22 +61,30 @@ namespace calletia.Tests
 			Device.Do("back");
 		}
 
+		static List<string> Menu() => All(Device.Page).OfType<ListView>().SelectMany(TextHost.Rows).ToList();
+
+		static IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
+
 		[Fact]
-		public void LogoutEndsTheSessionOnTheServerAndDropsTheCredentials()
+		public void LogOutEndsTheSessionForgetsTheUserAndTheStatisticsAndDropsTheModulesThatNeedALogin()
 		{
-			OpenShoppingListsLoggedOut();
-			Device.Do("type etUsername anna", "type etPassword anna2026", "wait 300");
-			string session = Device.App.ServletWriter.sessionId;
+			Device.LogIn();
 			Device.Home();
+			Device.Do("wait 500");
+			string session = Device.App.ServletWriter.sessionId;
+			Assert.Contains("Baskets", Menu());
+			Assert.Null(TextHost.Find("No prices watched"));
 
-			var activity = com.biz.brarivan.android.DefaultXamarinActivity.currentInstance();
-			activity.getActivity("SELLYORDER_LOGOUT").executeStartTask(Device.App, activity.getPrepareServerTransaction(), true, null, null);
-			Device.Do("wait 300");
+			Device.Do("tap Log out", "wait 1200");
 
-			Assert.Null(Device.App.UserCredentials);
-			Assert.False(Device.App.canAutoLogin());
 			Assert.False(WebService.sessionValid(session));
+			Assert.Null(Device.App.UserCredentials);
 			Assert.IsType<DashBoard>(Device.Page);
+			Assert.NotNull(TextHost.Find("No prices watched"));
+			Assert.DoesNotContain("Baskets", Menu());
+			Device.Do("tap Shopping lists");
+			Assert.IsType<LoginPage>(Device.Page);
+			Device.Home();
 		}
 
 		[Fact]

@@ -30,7 +30,8 @@ namespace calletia.Tests
 			var lists = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().ToList();
 			var rows = lists.SelectMany(TextHost.Rows).ToList();
 
-			Assert.Contains("Shopping lists", rows);
+			Assert.Contains("Shopping lists", TextHost.Tabs());
+			Assert.Contains("Log out", TextHost.Tabs());
 			Assert.Contains("Settings", rows);
 			Assert.DoesNotContain("Baskets", rows);
 		}

@@ -138,8 +138,13 @@ namespace calletia.Droid
 				BrarivanDevice.AndroidScaleFactor = Resources.DisplayMetrics.Density;
 			} catch {}
 
+			// the tab control is read by the forms app's navigation page as it is built
+			TabControlLayout tabControlLayout = new TabControlLayout(this);
+			DashBoard.tabControlLayout = tabControlLayout;
+
 			FoodApp initFoodApp = this.FoodApp;
 			LoadApplication(FormsApp);
+			((global::Android.Views.ViewGroup)Window.DecorView).AddView(tabControlLayout, new FrameLayout.LayoutParams(global::Android.Views.ViewGroup.LayoutParams.MatchParent, global::Android.Views.ViewGroup.LayoutParams.WrapContent, GravityFlags.Bottom));
 
 			try {
 				if ((int)Build.VERSION.SdkInt < 21) {
