@@ -68,8 +68,8 @@ namespace calletia.Droid
 		}
 
 		void OnTabClicked(Tab tab) {
-			DashBoard dashBoard = (navigationPage != null) ? navigationPage.RootPage as DashBoard : null;
-			if (dashBoard != null && tab.Position < tabModules.Count) {
+			DashBoard dashBoard = navigationPage.RootPage as DashBoard;
+			if (dashBoard != null) {
 				dashBoard.showModule(tabModules[tab.Position]);
 			}
 		}
