@@ -471,7 +471,7 @@ namespace AndroidHost
 			if (!(element is Page))
 			{
 				double slid = element is VisualElement sv ? sv.TranslationX : 0;
-				if (name != null || text != null || element is ListView || element is Picker || slid != 0)
+				if (name != null || text != null || element is ListView || element is Picker || element is InputView || slid != 0)
 					Say(pad + element.GetType().Name + (name != null ? " " + name : "") + (text != null ? " \"" + text + "\"" : "") + (element is VisualElement v && !v.IsEnabled ? " (disabled)" : "") + (slid != 0 ? " (slid " + slid + ")" : ""));
 			}
 			foreach (var native in NativeLines(element)) Say(pad + "  | " + native);
@@ -612,6 +612,7 @@ namespace AndroidHost
 					if (tap != null) { tap.SendTapped(v); return; }
 				}
 			}
+			if (e is Label && InRow(e, x => x is Switch) is Switch rowSwitch) { rowSwitch.IsToggled = !rowSwitch.IsToggled; return; }
 			if (e is VisualElement focusable) { SetFocused(focusable, true); return; }
 			Say("nothing to tap: " + key);
 		}
@@ -621,6 +622,14 @@ namespace AndroidHost
 		{
 			int cut = key.LastIndexOf(' ');
 			return cut > 0 && int.TryParse(key.Substring(cut + 1), out int row) && Find(key.Substring(0, cut)) is Element list && NativeRowButton(list, row);
+		}
+
+		/// <summary>The first element that matches in the row of a label: beside it in its grid row, or the field under it when it is a caption in a stack.</summary>
+		static Element InRow(Element label, Func<Element, bool> match)
+		{
+			if (!(label is View x && x.Parent is Layout<View> p)) return null;
+			var row = p is Grid ? p.Children.Where(c => c != x && Grid.GetRow(c) == Grid.GetRow(x)) : p.Children.SkipWhile(c => c != x).Skip(1).Take(1);
+			return row.Where(c => c.IsVisible).SelectMany(All).FirstOrDefault(match);
 		}
 
 		static bool Overlap(View a, View b) =>
@@ -639,6 +648,7 @@ namespace AndroidHost
 		{
 			var parts = arg.Split(new[] { ' ' }, 2);
 			var e = Find(parts[0]);
+			if (e is Label) e = InRow(e, x => x is InputView) ?? e;
 			string text = parts.Length > 1 ? parts[1] : "";
 			switch (e)
 			{

@@ -61,13 +61,15 @@ namespace com.biz.brarivan.cloud.transactions
     // The label is the text shown (the action sheets look the chosen text up among the labels).
     internal static Model.FoodAppMenueAction action(Model.MenuActionDescriptor d, string label, Util.MenuActionType type) =>
       new Model.FoodAppMenueAction(null, d, global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp().Resources.getString(label), type);
-    // A catalogue article as an ingredient of the preferred (or first) menu category; its allergens start unknown.
+    // A catalogue article as an ingredient of the preferred (or first) menu category, with its product data loaded when it is
+    // added; without product data its allergens start unknown.
     internal static Beans.BSP4MNC ingredient(FoodApp app, Beans.BrarivanArticle wst) {
       var pm = app.PresentationModel;
       var mnc = pm.MNCSearchModel.getItem(new Beans.MNC(BigDecimal.valueOf(pm.getPrefLong("i.foodapp.bsp4mnc.preferred.mnc.id", 0L)), "", BigDecimal.ZERO)) ?? pm.MNCSearchModel.getItem(0);
       if (mnc == null) return null;
       var bsp = new Beans.BSP(0, wst.id, wst.Name, wst as Beans.WST, mnc.id, (wst as Beans.WST)?.lifId, null, BigDecimal.ZERO, mnc.id, BigDecimal.ZERO, mnc.Name, null, null);
       var b = new Beans.BSP4MNC(wst.id.intValue(), bsp, BigDecimal.ZERO, mnc.id, mnc.Name, false);
+      if (wst.PRD0 == null) ws.ArticleDetails.load(app, wst);
       if (wst.PRD0 == null) {
         var prd = new Beans.PRD("-1", Model.FoodAppConstant.PRDX_XML_TMPL, true);
         var l = new Util.J2CVector<Beans.PRD.PRDAttribute>();

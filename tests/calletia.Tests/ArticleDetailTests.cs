@@ -109,14 +109,6 @@ namespace calletia.Tests
 			data.ESA.Clear(); data.ESA.AddRange(saved.Item3);
 		}
 
-		/// <summary>Taps the switch beside the label.</summary>
-		static void Toggle(string label)
-		{
-			var sw = ((Element)TextHost.Find(label)).Parent.LogicalChildren.OfType<Switch>().Single();
-			sw.IsToggled = !sw.IsToggled;
-			Device.Do("wait 100");
-		}
-
 		[Fact]
 		public void AComplaintWithNothingChangedIsRefusedAndOneWithAChangeIsStored()
 		{
@@ -128,9 +120,7 @@ namespace calletia.Tests
 			Assert.False(Device.Find<Button>("xOkButton").IsEnabled);
 			Assert.Equal(before, complaints.Count);
 
-			Toggle("Nutrients");
-			Toggle("Allergen 1009");
-			Device.Do("tap OK", "wait 300");
+			Device.Do("tap Nutrients", "tap Celery", "tap OK", "wait 300");
 			var c = complaints.Last();
 			Assert.Equal((before + 1, 50001L, "anna"), (complaints.Count, c.wstId, c.usr));
 			Assert.Equal(new[] { 1 }, c.attributes);

@@ -9,26 +9,24 @@ namespace calletia.Tests
 	/// <summary>Food inspection (jobs 40-48), in food-inspection mode, through the module menu.</summary>
 	public class InspectionTests
 	{
-		static void Open()
+		static void Mode(bool on)
 		{
 			Device.Home();
 			Device.LogOut();
-			Device.App.PresentationModel.putPrefString("i.foodapp.app.mode.food.inspection", "true");
-			Device.App.PresentationModel.BSP4FISearchModel.clear();
 			Device.Do("tap Settings");
+			if ((Device.App.PresentationModel.getPrefString("i.foodapp.app.mode.food.inspection", "false") == "true") != on) Device.Do("tap Food inspection mode");
 			Device.Home();
+		}
+
+		static void Open()
+		{
+			Mode(true);
+			Device.App.PresentationModel.BSP4FISearchModel.clear();
 			Device.Do("tap Food inspection", "type etUsername anna", "type etPassword anna2026", "wait 1200");
 			Assert.IsType<BSP4MNCPage>(Device.Page);
 		}
 
-		static void Leave()
-		{
-			Device.Home();
-			Device.LogOut();
-			Device.App.PresentationModel.putPrefString("i.foodapp.app.mode.food.inspection", "false");
-			Device.Do("tap Settings");
-			Device.Home();
-		}
+		static void Leave() => Mode(false);
 
 		static string[] Rows() => TextHost.NativeLines(Device.Find<NativeListView2BSP4MNC>("nativeListView2BSP")).ToArray();
 
@@ -55,6 +53,30 @@ namespace calletia.Tests
 			Assert.Contains("Basil pesto", rows[1]);
 			Assert.Contains("Soup", rows[1]);
 			Assert.Equal("Dessert", changed);
+		}
+
+		[Fact]
+		public void AScannedArticleBringsItsAllergensAndAdditivesIntoTheProtocolWithoutOpeningItsDetails()
+		{
+			Open();
+			Device.Do("tap [Tabbar_camera]", "wait 300", "scan 4000000502026", "wait 700", "tap Add to list", "wait 700", "back", "wait 300", "tap Filter");
+			var allergens = Device.Find<Grid>("xPageAllergensPRDXGrid").Children.OfType<Label>().Select(l => l.Text).ToList();
+			var additives = Device.Find<Grid>("xPageAdditivesGrid").Children.OfType<Label>().Select(l => l.Text).ToList();
+			Leave();
+
+			Assert.Contains("Milk", allergens);
+			Assert.Contains("E160b", additives);
+		}
+
+		[Fact]
+		public void TheDeclarationErrorsAreTickedByNameWithARemarkAndShowInTheProtocol()
+		{
+			Open();
+			Device.Do("tap Filter", "tap xLabelDeclarationErrorsOnMenu", "wait 300", "tap Nutrients", "tap Milk", "type Remark Pesto tastes of peanuts", "tap Save", "wait 300");
+			string errors = Device.Find<Label>("xLabelDeclarationErrorsOnMenu").Text;
+			Leave();
+
+			Assert.Equal("Pesto tastes of peanuts; (Nutrients); (Milk)", errors);
 		}
 
 		[Fact]
