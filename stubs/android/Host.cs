@@ -474,8 +474,9 @@ namespace AndroidHost
 				if (name != null || text != null || element is ListView || element is Picker || slid != 0)
 					Say(pad + element.GetType().Name + (name != null ? " " + name : "") + (text != null ? " \"" + text + "\"" : "") + (element is VisualElement v && !v.IsEnabled ? " (disabled)" : "") + (slid != 0 ? " (slid " + slid + ")" : ""));
 			}
-			foreach (var native in NativeLines(element)) Say(pad + "  | " + native);
-			if (element is ListView list) { int i = 0; foreach (var row in Rows(list)) Say(pad + "  [" + i++ + "] " + row); return; }
+			var natives = NativeLines(element).ToList();
+			foreach (var native in natives) Say(pad + "  | " + native);
+			if (element is ListView list) { if (natives.Count > 0) return; int i = 0; foreach (var row in Rows(list)) Say(pad + "  [" + i++ + "] " + row); return; }
 			if (element is Picker picker) { for (int i = 0; i < picker.Items.Count; i++) Say(pad + "  [" + i + "] " + picker.Items[i] + (i == picker.SelectedIndex ? " *" : "")); return; }
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList()) Print(child, names, depth + 1);
 		}
@@ -601,8 +602,8 @@ namespace AndroidHost
 			for (var x = e as View; x != null; x = x.Parent as View)
 			{
 				if (!(x.Parent is Grid g)) continue;
-				var over = g.Children.OfType<Button>().Where(o => string.IsNullOrEmpty(o.Text) && o.IsVisible && o != x && Overlap(o, x) && (x.InputTransparent || g.Children.IndexOf(o) > g.Children.IndexOf(x))).LastOrDefault();
-				if (over != null) { Click(over); return; }
+				var over = g.Children.Where(o => ButtonOf(o) is Button ob && string.IsNullOrEmpty(ob.Text) && o.IsVisible && o != x && Overlap(o, x) && (x.InputTransparent || g.Children.IndexOf(o) > g.Children.IndexOf(x))).LastOrDefault();
+				if (over != null) { Click(ButtonOf(over)); return; }
 			}
 			for (var x = e; x != null; x = x.Parent)
 			{
@@ -622,6 +623,9 @@ namespace AndroidHost
 			int cut = key.LastIndexOf(' ');
 			return cut > 0 && int.TryParse(key.Substring(cut + 1), out int row) && Find(key.Substring(0, cut)) is Element list && NativeRowButton(list, row);
 		}
+
+		/// <summary>The button a touch on the view reaches: the view itself, or the button a frame holds.</summary>
+		static Button ButtonOf(View v) => v as Button ?? (v as Frame)?.Content as Button;
 
 		static bool Overlap(View a, View b) =>
 			Grid.GetRow(a) < Grid.GetRow(b) + Grid.GetRowSpan(b) && Grid.GetRow(b) < Grid.GetRow(a) + Grid.GetRowSpan(a)

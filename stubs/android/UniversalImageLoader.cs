@@ -45,14 +45,14 @@ namespace UniversalImageLoader.Core
     }
 
     /// <summary>
-    /// Shows the loading image, then fetches the address through <see cref="Fetch"/> (set by the host
-    /// to the stand-in HTTP layer) off the UI thread and shows the result, or the failure image.
-    /// Without a fetcher the address is only recorded on the ImageView (ImageUri).
+    /// Shows the loading image, then fetches the address through <see cref="Fetch"/> (the stand-in HTTP
+    /// layer, which sends the vendor's image servlet to the server stand-in) off the UI thread and shows
+    /// the result, or the failure image. Without a fetcher the address is only recorded on the ImageView (ImageUri).
     /// </summary>
     public sealed class ImageLoader : Java.Lang.Object
     {
         /// <summary>Returns the image bytes for an address, or throws.</summary>
-        public static Func<string, byte[]> Fetch;
+        public static Func<string, byte[]> Fetch = com.biz.brarivan.cloud.connections.ServerHttp.GetBytes;
 
         public static ImageLoader Instance { get; } = new ImageLoader();
         ImageLoader() { }

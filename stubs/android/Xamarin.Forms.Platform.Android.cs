@@ -7,6 +7,9 @@ using System.ComponentModel;
 using System.Linq;
 using Xamarin.Forms.Internals;
 
+// As Forms' Android platform registers its own list view renderer.
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ListView), typeof(Xamarin.Forms.Platform.Android.ListViewRenderer))]
+
 namespace Xamarin.Forms
 {
 	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
@@ -130,7 +133,7 @@ namespace Xamarin.Forms.Platform.Android
 			if (page != null) Render(page, RendererFor(page)?.View as AViewGroup ?? root);
 		}
 
-		static void Render(Element element, AViewGroup parent)
+		internal static void Render(Element element, AViewGroup parent)
 		{
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
 			{
@@ -155,12 +158,22 @@ namespace Xamarin.Forms.Platform.Android
 			if (Tree(renderer.View).OfType<global::Android.Widget.ListView>().FirstOrDefault() is global::Android.Widget.ListView list)
 			{
 				for (int i = 0; i < list.ChildCount; i++)
-					yield return "[" + (list.FirstVisiblePosition + i) + "] " + string.Join(" / ", Shown(list.GetChildAt(i)).OfType<global::Android.Widget.TextView>().Select(t => t.Text.Replace('\n', ' ')).Where(t => !string.IsNullOrEmpty(t)));
+				{
+					var texts = Shown(list.GetChildAt(i)).OfType<global::Android.Widget.TextView>().Select(t => t.Text.Replace('\n', ' ')).Where(t => !string.IsNullOrEmpty(t)).ToList();
+					if (texts.Count > 0) yield return "[" + (list.FirstVisiblePosition + i) + "] " + string.Join(" / ", texts);
+				}
 				yield break;
 			}
+			// A frame drawn with fully rounded corners, and a border drawn around the view.
+			if (renderer.View is global::Android.Support.V7.Widget.CardView card && card.Width > 0 && card.Radius * 2 >= Math.Min(card.Width, card.Height))
+				yield return "CardView round " + card.Width + "x" + card.Height;
+			if (renderer.View.Background is global::Android.Graphics.Drawables.GradientDrawable g && g.StrokeWidth > 0)
+				yield return "border " + g.StrokeWidth + "px #" + g.StrokeColor.ToArgb().ToString("X8");
 			foreach (var view in Tree(renderer.View))
 				if (view is global::Android.Widget.TextView tv && view.Visibility == global::Android.Views.ViewStates.Visible && !string.IsNullOrEmpty(tv.Text))
 					yield return tv.GetType().Name + " \"" + tv.Text + "\"";
+				else if (view is global::Android.Widget.ImageView iv && view.Visibility == global::Android.Views.ViewStates.Visible && iv.ImageBitmap?.Source != null)
+					yield return "ImageView \"" + iv.ImageBitmap.Source + "\"";
 			foreach (var web in Tree(renderer.View).OfType<global::Android.Webkit.WebView>())
 				foreach (var line in web.PageLines()) yield return line;
 		}
@@ -519,6 +532,45 @@ namespace Xamarin.Forms.Platform.Android
 		}
 	}
 
+	/// <summary>A list view: a native list whose rows are the element's cells, each made by the cell's registered renderer (GetCell), as Forms' list adapter makes them.</summary>
+	public class ListViewRenderer : ViewRenderer<ListView, global::Android.Widget.ListView>
+	{
+		protected override global::Android.Widget.ListView CreateNativeControl() => new global::Android.Widget.ListView(Context);
+
+		protected override void OnElementChanged(ElementChangedEventArgs<ListView> e)
+		{
+			base.OnElementChanged(e);
+			if (e.NewElement != null) Control.Adapter = new ListViewAdapter(Context, e.NewElement);
+		}
+
+		sealed class ListViewAdapter : global::Android.Widget.BaseAdapter
+		{
+			readonly AContext context;
+			readonly ITemplatedItemsList<Cell> cells;
+
+			public ListViewAdapter(AContext context, ListView list)
+			{
+				this.context = context;
+				cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+				cells.CollectionChanged += (s, e) => NotifyDataSetChanged();
+			}
+
+			public override int Count => cells.Count;
+
+			public override Java.Lang.Object GetItem(int position) => null;
+
+			public override long GetItemId(int position) => position;
+
+			public override AView GetView(int position, AView convertView, AViewGroup parent)
+			{
+				var cell = cells[position];
+				var type = Registrar.Registered.GetHandlerType(cell.GetType());
+				var renderer = type != null && typeof(CellRenderer).IsAssignableFrom(type) ? (CellRenderer)Activator.CreateInstance(type) : new CellRenderer();
+				return renderer.GetCell(cell, convertView, parent, context);
+			}
+		}
+	}
+
 	/// <summary>A page: the page is told when it is shown in the window and when it leaves it.</summary>
 	public class PageRenderer : VisualElementRenderer<Page>
 	{
@@ -603,10 +655,25 @@ namespace Xamarin.Forms.Platform.Android.AppCompat
 		public void SetElement(VisualElement element)
 		{
 			var old = Element;
+			if (old != null) old.SizeChanged -= Place;
 			Element = (Frame)element;
 			OnElementChanged(new ElementChangedEventArgs<Frame>(old, Element));
+			if (Element != null) { Element.SizeChanged += Place; Place(Element, EventArgs.Empty); }
 		}
 
-		protected virtual void OnElementChanged(ElementChangedEventArgs<Frame> e) { }
+		/// <summary>The frame's content gets its renderers here, so they are there when a renderer's OnElementChanged goes on.</summary>
+		protected virtual void OnElementChanged(ElementChangedEventArgs<Frame> e)
+		{
+			if (e.NewElement != null) Xamarin.Forms.Platform.Android.Platform.Render(e.NewElement, this);
+		}
+
+		/// <summary>The view takes the element's bounds (in pixels) as the platform lays it out.</summary>
+		void Place(object sender, EventArgs e)
+		{
+			if (Element == null || Element.Width < 0 || Element.Height < 0) return;
+			float d = Resources.DisplayMetrics.Density;
+			var b = Element.Bounds;
+			Layout((int)(b.X * d), (int)(b.Y * d), (int)(b.Right * d), (int)(b.Bottom * d));
+		}
 	}
 }

@@ -15,7 +15,7 @@ namespace com.biz.brarivan.cloud.ws
     public string Message { get; set; }
   }
 
-  /// <summary>The article commands: assortments (lsts), goods groups (wgrs), article search (articles), suggestions (suggest).</summary>
+  /// <summary>The article commands: assortments (lsts), goods groups (wgrs), brands (brands), article search (articles), suggestions (suggest).</summary>
   public static class Articles {
     private static string str(JsonNode n) => n is JsonValue v && v.TryGetValue(out string s) ? s : null;
     private static BigDecimal big(JsonNode n) => n == null ? null : new BigDecimal(n.ToJsonString());
@@ -37,10 +37,17 @@ namespace com.biz.brarivan.cloud.ws
       return (a["wgr"] as JsonArray).Select(g => new Beans.WGR { id = big(g["id"]), name = str(g["name"]), FetchCount = (long)g["count"] }).ToList();
     }
 
-    /// <summary>A page of articles (start, count) matching the filters; alternativeTo: the articles that can replace that article.</summary>
-    public static ArticlePage search(string sessionId, Beans.LIF lif, Beans.LKD lkd, Beans.LST lst, Beans.WGR wgr, string text, string alternativeTo, int start, int count, IEnumerable<Beans.LIF> known) {
+    /// <summary>The brands of the articles of the supplier (of all the user's suppliers without one).</summary>
+    public static List<Beans.LRZ> brands(string sessionId, Beans.LIF lif) {
+      var q = new JsonObject { ["sessionId"] = sessionId };
+      put(q, "lifId", lif?.id);
+      return (WebService.call("brands", q)["lrz"] as JsonArray ?? new JsonArray()).Select(l => new Beans.LRZ { id = big(l["id"]), name = str(l["name"]) }).ToList();
+    }
+
+    /// <summary>A page of articles (start, count) matching the filters (and the brand); alternativeTo: the articles that can replace that article.</summary>
+    public static ArticlePage search(string sessionId, Beans.LIF lif, Beans.LKD lkd, Beans.LST lst, Beans.WGR wgr, string text, string alternativeTo, int start, int count, IEnumerable<Beans.LIF> known, Beans.LRZ brand = null) {
       var q = new JsonObject { ["sessionId"] = sessionId, ["text"] = text, ["start"] = start, ["count"] = count };
-      put(q, "lifId", lif?.id); put(q, "lkdId", lkd?.id); put(q, "lstId", lst?.id); put(q, "wgrId", wgr?.id);
+      put(q, "lifId", lif?.id); put(q, "lkdId", lkd?.id); put(q, "lstId", lst?.id); put(q, "wgrId", wgr?.id); put(q, "erzId", brand?.id);
       if (alternativeTo != null) put(q, "wstId", new BigDecimal(alternativeTo));
       var a = WebService.call("articles", q);
       var page = new ArticlePage { Message = str(a["message"]) ?? (WebService.ok(a) ? null : WebService.error(a)) };
@@ -50,7 +57,7 @@ namespace com.biz.brarivan.cloud.ws
       foreach (var w in (JsonArray)a["wst"]) {
         var lifId = big(w["lifId"]);
         page.Rows.Add(new Beans.WST(big(w["id"]), str(w["name"]), str(w["lifname"]), null, lifId, null, str(w["ean"]), null, str(w["brand"]), null,
-          null, big(w["prse"]), null, null, big(w["wgrId"]), null, big(w["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal++) { PAKE = str(w["pake"]), Added2BasketME = (int?)w["bspme"] ?? 0 });
+          null, big(w["prse"]), null, null, big(w["wgrId"]), null, big(w["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal++) { PAKE = str(w["pake"]), PicIdStr = str(w["pic"]), Added2BasketME = (int?)w["bspme"] ?? 0 });
       }
       return page;
     }
@@ -160,9 +167,35 @@ namespace com.biz.brarivan.cloud.transactions
   }
 
   public partial class WSTDetails4ExtendedSearchTransaction {
-    private object _loadedKey;
+    private object _loadedKey, _filterKey;
     /// <summary>The count of all articles the last search matched.</summary>
     public int ObservedArticleTotal { get; private set; }
+
+    // The supplier picker holds the user's suppliers, the one the page was opened for chosen; without one the groups and
+    // brands are those of all of them.
+    private void loadFromServer(Beans.LIF lif) {
+      var app = App as global::com.biz.brarivan.android.FoodApp;
+      if (app != null) foreach (var l in app.PresentationModel.ELLSearchModel.List) ObservedELLSearchModel.Add(l);
+      if (lif != null && !ObservedELLSearchModel.Contains(lif)) ObservedELLSearchModel.Add(lif);
+      if (lif != null) ObservedELLSelected = lif; else onFilterChanged();
+    }
+
+    // The groups list and the brand picker show those of the articles the search looks at (the chosen supplier's while
+    // restricted); a chosen group or brand that is not among them is dropped.
+    protected override void onFilterChanged() {
+      var app = App as global::com.biz.brarivan.android.FoodApp;
+      var ell = ELLRestricted ? ObservedELLSelected : null;
+      if (app != null && app.ServletWriter.sessionId != null && !Equals(_filterKey, global::System.Tuple.Create<object>(ell))) {
+        _filterKey = global::System.Tuple.Create<object>(ell);
+        FilteredModel.clear();
+        foreach (var g in Articles.groups(app.ServletWriter.sessionId, ell, null, null) ?? new List<Beans.WGR>()) FilteredModel.add(g, true);
+        FilteredModel.notifyDataHasChanged();
+        ObservedLRZSearchModel.ReplaceAll(Articles.brands(app.ServletWriter.sessionId, ell));
+        if (ObservedLRZSelected != null && !ObservedLRZSearchModel.Contains(ObservedLRZSelected)) ObservedLRZSelected = null;
+        ObservedSelectableSelected = FilteredModel.getItem(ObservedSelectableSelected);
+      }
+      onRowsChanged();
+    }
 
     // The extended search looks at all groups (or the chosen one) of the supplier the page was opened for, or of all the
     // user's suppliers once unrestricted; the alternative search asks for the articles that can replace CurrentFISearch's.
@@ -174,7 +207,7 @@ namespace com.biz.brarivan.cloud.transactions
       if (!Equals(key, _loadedKey) && (CurrentSearchText != null || fi?.wstid != null) && app != null) {
         _loadedKey = key;
         var page = Articles.search(app.ServletWriter.sessionId, ELLRestricted ? ObservedELLSelected : null, null, null, ObservedSelectableSelected,
-          fi?.wstid != null ? null : CurrentSearchText, fi?.wstid, 0, WST4WGRDetails4WGRTransaction.PAGE_SIZE, app.PresentationModel.ELLSearchModel.List);
+          fi?.wstid != null ? null : CurrentSearchText, fi?.wstid, 0, WST4WGRDetails4WGRTransaction.PAGE_SIZE, app.PresentationModel.ELLSearchModel.List, ObservedLRZSelected);
         WST4WGRDetails4WGRTransaction.fill(rows, page, ObservedSelectableSelected);
         ObservedArticleTotal = page.Total;
         if (page.Message != null) getViewDetailsTransaction().ObservedTransactionStatus = new global::com.biz.brarivan.cloud.beans.TransactionInfoMessage(page.Message);

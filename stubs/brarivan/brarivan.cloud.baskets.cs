@@ -40,7 +40,7 @@ namespace com.biz.brarivan.cloud.ws
       foreach (var p in (JsonArray)a["bsp"]) {
         var lifId = big(p["lifId"]);
         var wst = new Beans.WST(big(p["id"]), str(p["name"]), str(p["lifname"]), null, lifId, null, str(p["ean"]), null, str(p["brand"]), null,
-          null, big(p["prse"]), null, null, null, null, big(p["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal) { PAKE = str(p["pake"]) };
+          null, big(p["prse"]), null, null, null, null, big(p["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal) { PAKE = str(p["pake"]), PicIdStr = str(p["pic"]) };
         r.Rows.Add(new Beans.BSP(ordinal++, wst.id, wst.Name, wst, r.Basket.id, lifId, r.Basket.lfknr, null, null, big(p["sum"]), null, big(p["me"]), str(p["info"])));
       }
       return r;

@@ -414,7 +414,7 @@ namespace com.biz.brarivan.cloud.transactions
     public WSTDetails4ExtendedSearchTransaction(Context app, object parent, global::System.Type pageType, string title, Beans.LIF lif, string subActivityOf) : base(app, parent, pageType, title) {
       SubActivityOf = subActivityOf;
       ELLRestricted = lif != null;
-      if (lif != null) { ObservedELLSearchModel.Add(lif); ObservedELLSelected = lif; }
+      loadFromServer(lif);
     }
     public string SubActivityOf { get; }
     protected override string SelectableAlias => "WGR";
@@ -425,7 +425,7 @@ namespace com.biz.brarivan.cloud.transactions
     public Beans.LRZ ObservedLRZSelected { get => _lrz; set { if (set(ref _lrz, value, nameof(ObservedLRZSelected))) onFilterChanged(); } }
     // Whether the search is limited to the supplier the page was opened for.
     public bool ELLRestricted { get; private set; }
-    public void disableELLRestriction() { ELLRestricted = false; notify(nameof(ELLRestricted)); }
+    public void disableELLRestriction() { ELLRestricted = false; notify(nameof(ELLRestricted)); onFilterChanged(); }
     // The alternative (food-inspection) search the current result came from.
     public Lists.WST7FISearch CurrentFISearch { get; private set; }
     public void doPerformSearch(string searchtext, bool extendedsearch, int requestType, Lists.WST7FISearch fisearch) {

@@ -40,7 +40,7 @@ namespace com.biz.brarivan.cloud.ws
       foreach (var w in rows ?? new JsonArray()) {
         var lifId = big(w["lifId"]);
         var wst = new Beans.WST(big(w["id"]), str(w["name"]), str(w["lifname"]), null, lifId, null, str(w["ean"]), null, str(w["brand"]), null,
-          null, big(w["prse"]), null, null, big(w["wgrId"]), null, big(w["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal) { PAKE = str(w["pake"]) };
+          null, big(w["prse"]), null, null, big(w["wgrId"]), null, big(w["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal) { PAKE = str(w["pake"]), PicIdStr = str(w["pic"]) };
         list.Add(new T { id = wst.id, WST0 = wst, PosME = (int?)w["me"] ?? 0, Ordinal = ordinal++ });
       }
       return list;

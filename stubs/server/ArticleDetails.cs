@@ -59,6 +59,7 @@ namespace calletia.server
 
     private static XElement Prdx(Article a, ProductData p, Brand erz) {
       var prd = new XElement("PRD", new XAttribute("lifId", a.lifId));
+      if (a.pic != null) prd.Add(new XAttribute("picId", a.pic));
       if (erz != null) { prd.Add(new XAttribute("erzId", erz.id), new XAttribute("erzName", erz.name)); }
       prd.Add(new XElement("BaseInfo", new XAttribute("identification", a.ean ?? ""), new XAttribute("name", a.name), new XAttribute("manufacturer", p.manufacturer ?? ""), new XAttribute("brand", a.brand ?? "")));
       prd.Add(new XElement("GeneralInfo", new XAttribute("ingredients", p.ingredients ?? ""), new XAttribute("storageInstruction", p.storage ?? ""), new XAttribute("commonInfo", p.info ?? "")));

@@ -12,6 +12,7 @@ namespace calletia.server
       commands["wgrs"] = q => WithSession(q, s => Groups(s, q));
       commands["articles"] = q => WithSession(q, s => Articles(s, q));
       commands["suggest"] = q => WithSession(q, s => Suggest(s, q));
+      commands["brands"] = q => WithSession(q, s => Brands(s, q));
     }
 
     private static long? Num(JsonObject q, string name) => q[name] is JsonValue v && v.TryGetValue(out long l) ? l : (long?)null;
@@ -52,34 +53,44 @@ namespace calletia.server
       var a = Ok(); a["wgr"] = wgr; return a;
     }
 
+    /// <summary>{sessionId, lifId?} → {ok, lrz:[{id, name}]}: the brands of the visible articles (the extended search's brand picker).</summary>
+    private JsonObject Brands(Session s, JsonObject q) {
+      var visible = Visible(s, q, out var refusal);
+      if (refusal != null) return refusal;
+      var lrz = new JsonArray();
+      foreach (var b in Data.brands.Where(b => visible.Any(w => w.brand == b.name))) lrz.Add(new JsonObject { ["id"] = long.Parse(b.id), ["name"] = b.name });
+      var a = Ok(); a["lrz"] = lrz; return a;
+    }
+
     /// <summary>True when every word of the text is in the article's name, brand or EAN (case-insensitive).</summary>
     private static bool Matches(Article w, string text) =>
       string.IsNullOrWhiteSpace(text) || text.Split(' ', StringSplitOptions.RemoveEmptyEntries).All(t =>
         (w.name ?? "").Contains(t, StringComparison.OrdinalIgnoreCase) || (w.brand ?? "").Contains(t, StringComparison.OrdinalIgnoreCase) || w.ean == t);
 
     /// <summary>
-    /// {sessionId, lifId?, lkdId?, lstId?, wgrId?, text?, wstId?, start, count} → {ok, total, wst:[...], message?}: the visible
-    /// articles of the group matching the text, by name, paged (start/count, default 0/50). With wstId (the alternative
+    /// {sessionId, lifId?, lkdId?, lstId?, wgrId?, erzId?, text?, wstId?, start, count} → {ok, total, wst:[...], message?}: the visible
+    /// articles of the group (and brand) matching the text, by name, paged (start/count, default 0/50). With wstId (the alternative
     /// search) the articles of that article's group at any of the user's suppliers but the article itself. message tells
     /// an empty result of a search text.
     /// </summary>
     private JsonObject Articles(Session s, JsonObject q) {
       var visible = Visible(s, q, out var refusal);
       if (refusal != null) return refusal;
-      long? wgr = Num(q, "wgrId"), alt = Num(q, "wstId");
+      long? wgr = Num(q, "wgrId"), alt = Num(q, "wstId"), erz = Num(q, "erzId");
+      string brand = erz == null ? null : Data.brands.FirstOrDefault(b => b.id == erz.ToString())?.name ?? "";
       string text = Str(q, "text");
       if (alt != null) {
         var of = Data.WST.FirstOrDefault(w => w.id == alt);
         visible = Data.WST.Where(w => s.User.ELL.Contains(w.lifId) && of != null && w.wgrId == of.wgrId && w.id != of.id);
         text = null;
       }
-      var found = visible.Where(w => (wgr == null || w.wgrId == wgr) && Matches(w, text)).OrderBy(w => w.name, StringComparer.OrdinalIgnoreCase).ToList();
+      var found = visible.Where(w => (wgr == null || w.wgrId == wgr) && (brand == null || w.brand == brand) && Matches(w, text)).OrderBy(w => w.name, StringComparer.OrdinalIgnoreCase).ToList();
       int start = (int)Math.Max(0, Num(q, "start") ?? 0), count = (int)Math.Max(1, Num(q, "count") ?? 50);
       var wst = new JsonArray();
       foreach (var w in found.Skip(start).Take(count)) {
         var lif = Data.ELL.FirstOrDefault(e => e.id == w.lifId);
         wst.Add(new JsonObject { ["id"] = w.id, ["name"] = w.name, ["lifId"] = w.lifId, ["lifname"] = lif?.name, ["wgrId"] = w.wgrId,
-          ["brand"] = w.brand, ["ean"] = w.ean, ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["bspme"] = BasketME(s, Num(q, "lkdId"), w.id) });
+          ["brand"] = w.brand, ["ean"] = w.ean, ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["pic"] = w.pic, ["bspme"] = BasketME(s, Num(q, "lkdId"), w.id) });
       }
       var a = Ok(); a["total"] = found.Count; a["wst"] = wst;
       if (found.Count == 0 && (text != null || alt != null)) a["message"] = "No articles found for \"" + (text ?? alt.ToString()) + "\"";

@@ -73,7 +73,7 @@ namespace calletia.server
         var w = Data.WST.First(x => x.id == p.wstId);
         total += w.prse * p.me;
         bsp.Add(new JsonObject { ["id"] = w.id, ["name"] = w.name, ["lifId"] = w.lifId, ["lifname"] = lif?.name, ["ean"] = w.ean, ["brand"] = w.brand,
-          ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["me"] = p.me, ["info"] = p.info, ["sum"] = w.prse * p.me });
+          ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["pic"] = w.pic, ["me"] = p.me, ["info"] = p.info, ["sum"] = w.prse * p.me });
       }
       var a = Ok();
       a["bst"] = new JsonObject { ["id"] = b.id, ["lkdId"] = b.lkdId, ["lifId"] = lkd.lifId, ["lfknr"] = lkd.nr, ["name"] = lif?.name + " " + lkd.nr,

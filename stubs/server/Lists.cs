@@ -95,7 +95,7 @@ namespace calletia.server
     private JsonObject Row(Article w, int me) {
       var lif = Data.ELL.FirstOrDefault(e => e.id == w.lifId);
       return new JsonObject { ["id"] = w.id, ["name"] = w.name, ["lifId"] = w.lifId, ["lifname"] = lif?.name, ["wgrId"] = w.wgrId,
-        ["brand"] = w.brand, ["ean"] = w.ean, ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["me"] = me };
+        ["brand"] = w.brand, ["ean"] = w.ean, ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["pic"] = w.pic, ["me"] = me };
     }
 
     /// <summary>{sessionId, eklId, text?} → {ok, ekp:[article rows with me]}: the positions of one of the user's lists matching the text, in list order.</summary>

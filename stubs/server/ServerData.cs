@@ -75,6 +75,8 @@ namespace calletia.server
     public decimal prse { get; set; }
     public string pake { get; set; }
     public decimal mwst { get; set; }
+    /// <summary>The id of the article's picture (the image servlet's pic).</summary>
+    public string pic { get; set; }
   }
 
   public sealed class Assortment {

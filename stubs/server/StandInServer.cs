@@ -105,6 +105,7 @@ namespace calletia.server
         string[] seg = ctx.Request.Url.AbsolutePath.TrimStart('/').Split('/', 2);
         string host = seg[0], path = seg.Length > 1 ? seg[1] : "";
         if (ServeWebApp(ctx, host, path)) return;
+        if (ServeImage(ctx, path)) return;
         if (path.StartsWith("ws/", StringComparison.Ordinal)) {
           if (ctx.Request.HttpMethod != "POST") { Answer(ctx, 405, Refusal("post_required")); return; }
           if (!commands.TryGetValue(path.Substring(3), out var command)) { Answer(ctx, 404, Refusal("unknown_command")); return; }

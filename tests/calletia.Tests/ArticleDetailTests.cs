@@ -64,6 +64,18 @@ namespace calletia.Tests
 		}
 
 		[Fact]
+		public void TheDetailsShowTheArticlesPictureFromTheServersImageServlet()
+		{
+			OpenCatalogue();
+			Show(0, 0);
+			var image = Texts().Single(t => t?.StartsWith("ImageView ") == true);
+			Device.Home();
+
+			Assert.StartsWith("ImageView \"https://home.vendor.example/servlet/ImageServlet?", image);
+			Assert.Contains("&pic=P50004&", image);
+		}
+
+		[Fact]
 		public void WatchingIngredientsAndPricesAndAcknowledgingAChangeChangeTheDashboardCounts()
 		{
 			var data = Device.Server.Data;

@@ -60,14 +60,14 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void SuggestionsComeFromTheServerOnlyFromThreeCharactersOn()
+		public void SuggestionsComeFromTheServerOnlyFromThreeCharactersOnInTheirNativeCells()
 		{
 			OpenCatalogue();
 			Device.Do("key xSearchBar ca", "wait 800");
 			Assert.Empty(TextHost.Rows(Device.Find<ListView>("xSuggestionListView")));
 
 			Device.Do("key xSearchBar carr", "wait 800");
-			Assert.Equal(new[] { "Baby carrots in butter", "Carrots, organic", "Carrots, washed" }, TextHost.Rows(Device.Find<ListView>("xSuggestionListView")));
+			Assert.Equal(new[] { "[0] Baby carrots in butter", "[1] Carrots, organic", "[2] Carrots, washed" }, TextHost.NativeLines(Device.Find<ListView>("xSuggestionListView")));
 			Leave();
 		}
 

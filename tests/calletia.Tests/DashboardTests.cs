@@ -63,6 +63,18 @@ namespace calletia.Tests
 		}
 
 		[Fact]
+		public void TheStatisticsButtonsStandInRoundBorderedFrames()
+		{
+			LogInAsAnna();
+			var frames = Device.Page.LogicalChildren.SelectMany(All).OfType<BorderFrame>().ToList();
+			var lines = frames.Select(f => (AndroidHost.TextHost.NativeLines(f).Single(), AndroidHost.TextHost.NativeLines(f.Content).Single())).ToList();
+			Done();
+
+			Assert.Equal(4, frames.Count(f => f.Content is NativeStatisticsButton));
+			Assert.All(lines, l => { Assert.StartsWith("CardView round ", l.Item1); Assert.StartsWith("border ", l.Item2); });
+		}
+
+		[Fact]
 		public void WatchedIngredientsFromTheMenuOpenAfterTheLoginWithTheUsersIngredients()
 		{
 			Device.Home();

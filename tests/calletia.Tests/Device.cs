@@ -76,12 +76,10 @@ namespace calletia.Tests
 			Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
 		}
 
-		/// <summary>Taps the group's row in the filter pane's group list (as its renderer reports a row tap).</summary>
+		/// <summary>Picks the group's row in the filter pane's group list.</summary>
 		public static void Group(string name)
 		{
-			var groups = Find<calletia.forms.NativeListView2WGR>("xWGRList");
-			groups.NotifyItemSelected(groups.Items.Single(g => g.name == name));
-			Do("wait 100");
+			Do("pick xWGRList " + Find<calletia.forms.NativeListView2WGR>("xWGRList").Items.ToList().FindIndex(g => g.name == name), "wait 100");
 		}
 
 		/// <summary>The named element of the current page (an x:Name or a field name).</summary>

@@ -68,6 +68,32 @@ namespace calletia.Tests
 			Assert.Equal(new[] { "Squid rings, frozen", "Swordfish steaks", "Trout, smoked", "Tuna loin, frozen" }, all.Skip(20));
 		}
 
+		[Fact]
+		public void TheExtendedSearchsPaneListsTheServersBrandsSuppliersAndGroupsAndABrandOrGroupNarrowsTheResults()
+		{
+			LogIn();
+			OpenCatalogue();
+			Device.Do("tap Filter", "pick xELLPicker 0", "tap Filter", "type xSearchBar meadowbrook", "tap [Tabbar_select]", "tap Extended search", "wait 300", "tap Filter");
+			string[] Rows() => Device.Find<NativeListView2WST>("listView").Items.Select(w => w.Name).ToArray();
+			var brands = Device.Find<Picker>("xLRZPicker").Items.ToArray();
+			int suppliers = Device.Find<Picker>("xELLPicker").Items.Count;
+			var groups = AndroidHost.TextHost.NativeLines(Device.Find<Element>("xWGRList")).ToArray();
+			var all = Rows();
+			Device.Do("pick xLRZPicker 0", "wait 300");
+			var brand = Rows();
+			Device.Do("pick xWGRList 1", "wait 300");
+			var fruit = Rows();
+			Device.Home();
+			Device.LogOut();
+
+			Assert.Equal(new[] { "Meadowbrook" }, brands);
+			Assert.Equal(3, suppliers);
+			Assert.Equal(new[] { "[0] Vegetables / 4", "[1] Fruit / 1" }, groups);
+			Assert.Equal(new[] { "Apples, Elstar", "Carrots, organic", "Carrots, washed", "Potatoes, waxy", "Red onions" }, all);
+			Assert.Equal(new[] { "Apples, Elstar", "Carrots, washed", "Potatoes, waxy", "Red onions" }, brand);
+			Assert.Equal(new[] { "Apples, Elstar" }, fruit);
+		}
+
 		static System.Collections.Generic.IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
 	}
 }
