@@ -35,10 +35,26 @@ namespace Android.App
         public int Priority { get; set; }
     }
 
+    /// <summary>Marks the app's application class, which Android creates before any activity.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    public sealed class ApplicationAttribute : Attribute { }
+
     public class Application : Context
     {
-        static readonly Application _instance = new Application();
-        public static Context Context => _instance;
+        static Application _instance;
+        public static Context Context => _instance ?? (_instance = new Application());
+
+        public Application() { }
+        protected Application(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) { }
+
+        public virtual void OnCreate() { }
+
+        /// <summary>The system's side: creates the app's application (its [Application] class, else a plain one) and calls OnCreate, before any activity.</summary>
+        public static void Create(Type type)
+        {
+            _instance = type == null ? new Application() : (Application)System.Activator.CreateInstance(type, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+            _instance.OnCreate();
+        }
     }
 
     /// <summary>
@@ -139,10 +155,28 @@ namespace Android.App
             IsResumed = false;
         }
 
+        /// <summary>The activity is no longer visible (the user went home): OnStop.</summary>
+        public void PerformStop()
+        {
+            if (_stopped || IsDestroyed) return;
+            OnStop();
+            _stopped = true;
+        }
+
+        /// <summary>A stopped activity comes back (the user returned to the app): it is restarted and started.</summary>
+        public void PerformRestart()
+        {
+            if (!_stopped || IsDestroyed) return;
+            _stopped = false;
+            OnStart();
+        }
+
+        bool _stopped;
+
         public void PerformDestroy()
         {
             if (IsDestroyed) return;
-            OnStop();
+            if (!_stopped) OnStop();
             OnDestroy();
             IsDestroyed = true;
             Window.Detach();
@@ -174,6 +208,7 @@ namespace Android.App
                 {
                     foreach (var above in Stack.SkipWhile(a => a != existing).Skip(1).Reverse()) above.Finish();
                     existing.Intent = intent;
+                    existing.PerformRestart();
                     existing.PerformResume();
                     return existing;
                 }
@@ -334,12 +369,27 @@ namespace Android.App
         }
     }
 
-    /// <summary>Records the posted notifications (<see cref="Posted"/>, by id); nothing is shown.</summary>
+    /// <summary>The posted notifications (<see cref="Posted"/>, by id); the host shows them and the user taps them (<see cref="Tap"/>).</summary>
     public class NotificationManager : Java.Lang.Object
     {
         public static readonly Dictionary<int, Notification> Posted = new Dictionary<int, Notification>();
         public void Notify(int id, Notification notification) { lock (Posted) Posted[id] = notification; }
         public void Cancel(int id) { lock (Posted) Posted.Remove(id); }
+
+        /// <summary>The system's side of a tap on the notification with this title: its pending intent is sent, an auto-cancel one goes away; false when none has it.</summary>
+        public static bool Tap(string title)
+        {
+            Notification n;
+            lock (Posted)
+            {
+                var posted = Posted.FirstOrDefault(p => p.Value.Title == title);
+                if (posted.Value == null) return false;
+                n = posted.Value;
+                if (n.AutoCancel) Posted.Remove(posted.Key);
+            }
+            n.ContentIntent?.Send();
+            return true;
+        }
     }
 
     public class Notification : Java.Lang.Object

@@ -1,7 +1,7 @@
 // Stand-in for the device the app runs on: its UI thread with timers, its screen and its touch, as a text host.
 // The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer);
 // touch comes as lines on standard input: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX,
-// scan CODE, back, wait MS, quit.
+// scan CODE, back, home, resume, wait MS, quit. The posted notifications show on the screen; a tap on one's title sends its pending intent.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -217,17 +217,32 @@ namespace AndroidHost
 		public IResourceDictionary GetSystemResources() => new ResourceDictionary();
 	}
 
-	/// <summary>The device's side of the start: the UI thread and the launch of an activity.</summary>
+	/// <summary>The device's side of the start: the UI thread, the app's application and the launch of an activity.</summary>
 	public static class AndroidDevice
 	{
 		/// <summary>Makes the calling thread the UI thread and launches the activity as Android's launcher does.</summary>
-		public static Android.App.Activity Launch(Type activityType)
+		public static Android.App.Activity Launch(Type activityType) => Start(activityType.Assembly, new Android.Content.Intent(null, activityType));
+
+		/// <summary>Opens a link as Android does for a browser's VIEW intent: the app's activity whose intent filter matches it starts with it; null when none does.</summary>
+		public static Android.App.Activity Open(Assembly app, string link)
 		{
-			ResourceTables.Install(activityType.Assembly, Path.Combine(AppContext.BaseDirectory, "Resources"));
+			var intent = new Android.Content.Intent(Android.Content.Intent.ActionView) { DataString = link };
+			if (Uri.TryCreate(link, UriKind.Absolute, out var uri))
+				intent.ComponentType = app.GetTypes().FirstOrDefault(t => t.GetCustomAttributes<Android.App.IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)
+					&& f.Categories != null && f.Categories.Contains(Android.Content.Intent.CategoryBrowsable) && f.Categories.Contains(Android.Content.Intent.CategoryDefault)
+					&& f.DataScheme == uri.Scheme && (f.DataHost == null || f.DataHost == uri.Host) && (f.DataPathPrefix == null || uri.AbsolutePath.StartsWith(f.DataPathPrefix, StringComparison.Ordinal))));
+			if (intent.ComponentType == null) { TextHost.Say("no app opens " + link); return null; }
+			return Start(app, intent);
+		}
+
+		/// <summary>Makes the calling thread the UI thread, creates the app's application (its [Application] class) and starts the intent's activity.</summary>
+		static Android.App.Activity Start(Assembly app, Android.Content.Intent intent)
+		{
+			ResourceTables.Install(app, Path.Combine(AppContext.BaseDirectory, "Resources"));
 			UiThread.Attach();
 			Android.OS.Looper.PrepareMainLooper((action, ms) => UiThread.PostAt(DateTime.UtcNow.AddMilliseconds(ms), action));
-			var context = Android.App.Application.Context;
-			var activity = Android.App.Activity.Start(context, new Android.Content.Intent(context, activityType));
+			Android.App.Application.Create(app.GetTypes().FirstOrDefault(t => t.IsDefined(typeof(Android.App.ApplicationAttribute), false)));
+			var activity = Android.App.Activity.Start(Android.App.Application.Context, intent);
 			UiThread.Settle();
 			TextHost.Refresh();
 			return activity;
@@ -427,9 +442,19 @@ namespace AndroidHost
 					var top = Android.App.Dialog.Showing.LastOrDefault();
 					if (top != null) top.Cancel(); else Back();
 					break;
+				case "home":
+					var shown = Android.App.Activity.Current;
+					shown?.PerformPause();
+					shown?.PerformStop();
+					break;
+				case "resume":
+					var left = Android.App.Activity.Current;
+					left?.PerformRestart();
+					left?.PerformResume();
+					break;
 				case "wait": UiThread.RunFor(TimeSpan.FromMilliseconds(int.Parse(arg))); break;
 				case "quit": Quit = true; break;
-				default: Say("commands: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX, scan CODE, back, wait MS, quit"); break;
+				default: Say("commands: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX, scan CODE, back, home, resume, wait MS, quit"); break;
 			}
 		}
 
@@ -451,8 +476,19 @@ namespace AndroidHost
 			}
 		}
 
+		/// <summary>The app was sent to the background (`home`): the device shows its home screen.</summary>
+		static bool AtHome => Android.App.Activity.Current is Android.App.Activity top && !top.IsResumed;
+
+		/// <summary>The posted notifications as the status bar lists them: title and text.</summary>
+		public static List<string> Notifications()
+		{
+			lock (Android.App.NotificationManager.Posted) return Android.App.NotificationManager.Posted.Values.Select(n => "notification: " + n.Title + " / " + n.Text).ToList();
+		}
+
 		public static void Screen()
 		{
+			foreach (var notification in Notifications()) Say("** " + notification);
+			if (AtHome) { Say("(home screen)"); return; }
 			var page = CurrentPage;
 			if (page == null) { Say("(no page)"); return; }
 			foreach (var dialog in Dialogs()) Say("!! " + dialog);
@@ -577,6 +613,7 @@ namespace AndroidHost
 
 		public static void Tap(string key)
 		{
+			if (AtHome) { if (!Android.App.NotificationManager.Tap(key)) Say("nothing to tap: " + key); return; }
 			if (AnswerDialog(key)) return;
 			var page = CurrentPage;
 			var item = page?.ToolbarItems.FirstOrDefault(t => t.Text == key);
@@ -584,7 +621,7 @@ namespace AndroidHost
 			var e = Find(key);
 			if (e == null)
 			{
-				if (!NativeTap(key) && !RowButton(key)) Say("nothing to tap: " + key);
+				if (!NativeTap(key) && !RowButton(key) && !Android.App.NotificationManager.Tap(key)) Say("nothing to tap: " + key);
 				return;
 			}
 			if (e is VisualElement ve && !ve.IsEnabled) { Say("disabled: " + key); return; }

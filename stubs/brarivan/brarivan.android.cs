@@ -104,7 +104,6 @@ namespace com.biz.brarivan.android
     private global::com.biz.brarivan.cloud.model.FoodAppServices services;
     private bool? networkConnected;
     private bool switchToStartForced;
-    private long lastSessionUse = DateTimeHelperClass.CurrentUnixTimeMillis();
     private int progressVersion;
 
     public FoodApp() : this("FoodApp") { }
@@ -143,13 +142,13 @@ namespace com.biz.brarivan.android
     /// <summary>
     /// Logs in at the server on a worker thread. On success the session and credentials are kept (the
     /// password too when remember is set), the user's suppliers are loaded and the intent set by
-    /// setNextIntent4Start opens, else the dashboard. On refusal the error is shown and the login page
+    /// setNextIntent4Start opens (startNextIntent), else the dashboard. On refusal the error is shown and the login page
     /// reopens, marked "trials exceeded" when the server has locked the user name after too many failed
     /// tries. With reload, a login of the same user is done again.
     /// </summary>
     public void doLogin(string usr, string pwd, bool remember, bool reload) {
       var cur = UserCredentials;
-      if (!reload && cur != null && cur.usr == usr && cur.pwd == pwd && ServletWriter.sessionId != null) { postToUIThread(() => startIntent(takeNextIntent4Start() ?? dashboardIntent())); return; }
+      if (!reload && cur != null && cur.usr == usr && cur.pwd == pwd && ServletWriter.sessionId != null) { postToUIThread(startNextIntent); return; }
       if (reload) ServletWriter.sessionId = null;
       if (usr != null) putPreference(PREF_LOGIN_USR, usr);
       toggleProgress(true);
@@ -165,7 +164,7 @@ namespace com.biz.brarivan.android
         catch (Exception e) { handleException(e); result = null; }
         if (result != null && result.Ok) {
           ServletWriter.sessionId = result.SessionId;
-          UserCredentials = result.Credentials; touchSession(); switchToStartForced = false;
+          UserCredentials = result.Credentials; switchToStartForced = false;
           if (remember) putPreference(PREF_AUTOLOGIN_PWD, pwd); else removePreference(PREF_AUTOLOGIN_PWD);
           postToUIThread(() => {
             var ell = PresentationModel.ELLSearchModel;
@@ -175,7 +174,7 @@ namespace com.biz.brarivan.android
             ell.notifyDataHasChanged();
             watched();
             toggleProgress(false);
-            startIntent(takeNextIntent4Start() ?? dashboardIntent());
+            startNextIntent();
           });
         } else {
           UserCredentials = null;
@@ -223,15 +222,31 @@ namespace com.biz.brarivan.android
       });
     }
     private global::android.content.Intent dashboardIntent() { return new global::android.content.Intent(this, typeof(global::com.biz.brarivan.cloud.model.remote.DashboardActivity)); }
+    /// <summary>
+    /// After a login: the intent stored by setNextIntent4Start opens through a loading intent, whose module start task asks
+    /// the server as any start does (supplier set-up, service booking); without one, the dashboard.
+    /// </summary>
+    private void startNextIntent() {
+      var next = takeNextIntent4Start();
+      if (next == null) { startIntent(dashboardIntent()); return; }
+      var loading = new global::android.content.Intent(this, typeof(global::com.biz.brarivan.cloud.model.remote.LoadingActivity));
+      loading.putExtra("activity.loading.switch.to.intent", next);
+      startIntent(loading);
+    }
 
     // ---- session ----
-    /// <summary>Idle time after which the session counts as expired.</summary>
-    public long SessionTimeoutMillis { get; set; } = 30 * 60 * 1000;
-    /// <summary>Marks the session as used now (server calls do this).</summary>
-    public void touchSession() { Interlocked.Exchange(ref lastSessionUse, DateTimeHelperClass.CurrentUnixTimeMillis()); }
-    /// <summary>True when the app should return to its start and log in again: forced, or a logged-in session idle past SessionTimeoutMillis.</summary>
+    /// <summary>
+    /// True when the app should return to its start and log in again: the server has ended the app's session (it answered
+    /// session_expired). After OnSleep dismissed the server connection, reading this takes the connection up again: the
+    /// server is asked for the session first, which it has ended when it was idle past its lifetime.
+    /// </summary>
     public bool SwitchToStartRecommended {
-      get { return switchToStartForced || (UserCredentials != null && DateTimeHelperClass.CurrentUnixTimeMillis() - Interlocked.Read(ref lastSessionUse) > SessionTimeoutMillis); }
+      get {
+        string session = ServletWriter.sessionId;
+        if (ServerConnector.takeUp() && session != null)
+          try { global::com.biz.brarivan.cloud.ws.WebService.sessionValid(session); } catch (global::System.Net.Http.HttpRequestException) { }
+        return switchToStartForced;
+      }
       set { switchToStartForced = value; }
     }
     /// <summary>Whether a network is available (the platform's answer unless set).</summary>
@@ -265,9 +280,12 @@ namespace com.biz.brarivan.android
   /// <summary>The connection to the vendor's server; dismiss cancels what is in flight.</summary>
   public class ServerConnector {
     private CancellationTokenSource cts = new CancellationTokenSource();
+    private bool dismissed;
     /// <summary>Server calls observe this token; it is cancelled by dismiss.</summary>
     public CancellationToken Token { get { lock (this) return cts.Token; } }
-    public void dismiss() { CancellationTokenSource old; lock (this) { old = cts; cts = new CancellationTokenSource(); } old.Cancel(); old.Dispose(); }
+    public void dismiss() { CancellationTokenSource old; lock (this) { old = cts; cts = new CancellationTokenSource(); dismissed = true; } old.Cancel(); old.Dispose(); }
+    /// <summary>Takes the connection up again; true when dismiss had let it go.</summary>
+    public bool takeUp() { lock (this) { bool was = dismissed; dismissed = false; return was; } }
   }
 
   public static class DateTimeHelperClass {

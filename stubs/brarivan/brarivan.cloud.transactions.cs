@@ -613,7 +613,8 @@ namespace com.biz.brarivan.cloud.transactions
     }
     // The pages of the lists need a session: without one (or when the server has ended it) the user logs in
     // first, and the intent stored by setNextIntent4Start opens after a good login. The server's recommendations for
-    // the page (supplier set-up where the page needs suppliers, a service to book) go on the intent.
+    // the page (supplier set-up where the page needs suppliers, a service to book) go on the intent. The remembered
+    // password logs in by itself only while the app is not told to return to its start (the server ended its session).
     private void startWithSession(Intent intent, object bean, bool needsSuppliers = false) {
       var app = global::com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp();
       bool valid;
@@ -621,7 +622,7 @@ namespace com.biz.brarivan.cloud.transactions
       catch (global::System.Net.Http.HttpRequestException) { valid = false; }
       if (valid) { start(intent, bean); return; }
       app.UserCredentials = null;
-      if (app.doAutoLogin()) return;
+      if (!app.SwitchToStartRecommended && app.doAutoLogin()) return;
       var login = new Intent(app, typeof(global::com.biz.brarivan.cloud.model.remote.LoginActivity2));
       var loading = new Intent(app, typeof(global::com.biz.brarivan.cloud.model.remote.LoadingActivity));
       loading.putExtra("activity.loading.switch.to.intent", login);

@@ -8,6 +8,8 @@ namespace calletia.server
   /// <summary>The whole data file. Property names are the JSON names (matched case-insensitively).</summary>
   public sealed partial class ServerData {
     public List<User> users { get; set; } = new List<User>();
+    /// <summary>Seconds a session may stay idle before the server ends it.</summary>
+    public double sessionLifetime { get; set; } = 1800;
     /// <summary>The pages that open only for users who booked their service (page type name → service).</summary>
     public Dictionary<string, string> bookable { get; set; } = new Dictionary<string, string>();
     /// <summary>Suppliers (ELL/LIF).</summary>

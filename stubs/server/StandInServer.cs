@@ -36,8 +36,11 @@ namespace calletia.server
     public int MaxLoginTrials { get; }
     /// <summary>How long a locked user name stays locked (default 30 s).</summary>
     public TimeSpan LockoutTime { get; }
-    /// <summary>Idle time after which a session ends (default 30 min); every command with a valid session renews it.</summary>
-    public TimeSpan SessionTimeout { get; }
+    /// <summary>
+    /// Idle time after which a session ends: data.json's sessionLifetime (seconds), unless CALLETIA_SESSION_LIFETIME (seconds)
+    /// sets another for the run (a shorter one, to try its end); every command with a valid session renews it.
+    /// </summary>
+    public TimeSpan SessionTimeout { get; set; }
 
     private StandInServer(HttpListener listener, Uri baseAddress, ServerData data, int maxLoginTrials, TimeSpan lockout, TimeSpan sessionTimeout) {
       this.listener = listener; BaseAddress = baseAddress; Data = data;
@@ -74,7 +77,8 @@ namespace calletia.server
         try { l.Start(); }
         catch (HttpListenerException) when (port == 0 && attempt < 10) { l.Close(); continue; }
         var server = new StandInServer(l, new Uri("http://127.0.0.1:" + p + "/"), data, maxLoginTrials,
-          lockout ?? TimeSpan.FromSeconds(30), sessionTimeout ?? TimeSpan.FromMinutes(30));
+          lockout ?? TimeSpan.FromSeconds(30), sessionTimeout ?? TimeSpan.FromSeconds(
+            double.TryParse(Environment.GetEnvironmentVariable("CALLETIA_SESSION_LIFETIME"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double seconds) ? seconds : data.sessionLifetime));
         Task.Run(server.Serve);
         return server;
       }

@@ -110,18 +110,17 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void UpdatedCountsRaiseANotificationThroughThePlatformHandler()
+		public void TheUpdateNotificationShowsAfterALoginAndATapOnItBringsTheAppBack()
 		{
 			LogInAsAnna();
-			Device.App.Services.startReportService(new FoodAppServices.InitServiceCallbackQueryABOStatistics(), true);
-			Device.Do("wait 500");
 			var data = Device.Server.Data;
-			Android.App.Notification posted;
-			lock (Android.App.NotificationManager.Posted)
-				posted = Android.App.NotificationManager.Posted[ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_ABO_STATISTICS];
+			int watched = data.ABO.Count(w => w.usr == "anna" && data.WST.Any(a => a.id == w.wstId));
+			Assert.Contains("notification: Ingredient updates / " + watched + " products watched", AndroidHost.TextHost.Notifications());
 
-			Assert.Equal("Ingredient updates", posted.Title);
-			Assert.Equal(data.ABO.Count(w => w.usr == "anna" && w.updated).ToString(), posted.ContentInfo);
+			Device.Do("home", "tap Ingredient updates");
+			Assert.True(Android.App.Activity.Current.IsResumed);
+			Assert.IsType<DashBoard>(Device.Page);
+			Assert.DoesNotContain(AndroidHost.TextHost.Notifications(), n => n.StartsWith("notification: Ingredient updates"));
 			Done();
 		}
 

@@ -79,19 +79,22 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void ASessionTheServerEndedLeadsBackToTheLogin()
+		public void ASessionTheServerEndedAsksForALoginAfterWhichTheModuleAskedForMeetsItsGates()
 		{
 			OpenShoppingListsLoggedOut();
-			Device.Do("type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.Do("type etUsername tom", "type etPassword grill2026", "wait 300");
 			Device.Home();
-			WebService.logout(Device.App.ServletWriter.sessionId);
-			Device.App.removePreference(com.biz.brarivan.android.FoodApp.PREF_AUTOLOGIN_PWD);
+			Assert.True(Device.App.canAutoLogin());
 
-			Device.Do("tap Shopping lists");
-
+			var lifetime = Device.Server.SessionTimeout;
+			Device.Server.SessionTimeout = System.TimeSpan.FromMilliseconds(300);
+			try { Device.Do("wait 600", "tap Reports"); }
+			finally { Device.Server.SessionTimeout = lifetime; }
 			Assert.IsType<LoginPage>(Device.Page);
-			Assert.True(Device.App.SwitchToStartRecommended);
-			Device.App.SwitchToStartRecommended = false;
+
+			Device.Do("type etUsername tom", "type etPassword grill2026", "wait 1000");
+			Assert.IsType<HomeSellyorderPage>(Device.Page);
+			Assert.Contains("service=REPORTS", ((UrlWebViewSource)Device.Find<NativeWebView>("xWebView").Source).Url);
 			Device.Home();
 		}
 	}

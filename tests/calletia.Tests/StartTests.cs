@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Android.App;
 using AndroidHost;
@@ -47,21 +48,49 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void AResumeAfterTheSessionEndedClearsTheCredentialsAndReturnsToTheDashboard()
+		public void HomeAndResumeKeepTheLoginWithinTheSessionLifetimeAndPastItLeadBackToTheDashboardLoggedOut()
 		{
-			Device.Home();
-			Device.Do("tap Settings");
-			var app = DefaultXamarinActivity.getFoodApp();
-			app.UserCredentials = new com.biz.brarivan.toolkit.lang.UserCredentials { usr = "anna", pwd = "anna2026" };
-			app.SwitchToStartRecommended = true;
+			Device.LogIn();
+			Device.Do("home", "resume");
+			Assert.IsType<EKP4EKLPage>(Device.Page);
+			Assert.Equal("anna", Device.App.UserCredentials.usr);
 
-			Activity.Current.PerformPause();
-			Activity.Current.PerformResume();
-			Device.Do("wait 200");
+			var lifetime = Device.Server.SessionTimeout;
+			Device.Server.SessionTimeout = System.TimeSpan.FromMilliseconds(300);
+			try { Device.Do("home", "wait 600", "resume"); }
+			finally { Device.Server.SessionTimeout = lifetime; }
 
-			Assert.Null(app.UserCredentials);
+			Assert.True(Activity.Current.IsResumed);
 			Assert.IsType<DashBoard>(Device.Page);
-			app.SwitchToStartRecommended = false;
+			Assert.Null(Device.App.UserCredentials);
+			Device.Do("tap Shopping lists");
+			Assert.IsType<LoginPage>(Device.Page);
+			Device.Home();
+		}
+
+		/// <summary>Starts the program afresh with a link as its argument, as Android does for a link while the app isn't running; what it printed.</summary>
+		static string OpenLink(string link)
+		{
+			var start = new System.Diagnostics.ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+			start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "example.dll"));
+			start.ArgumentList.Add(link);
+			start.Environment["XDG_DATA_HOME"] = Path.Combine(Path.GetTempPath(), "calletia-link-" + System.Guid.NewGuid().ToString("N"));
+			using (var program = System.Diagnostics.Process.Start(start))
+			{
+				try { program.StandardInput.Write("screen\nquit\n"); program.StandardInput.Close(); } catch (IOException) { }
+				string output = program.StandardOutput.ReadToEnd();
+				program.WaitForExit();
+				return output;
+			}
+		}
+
+		[Fact]
+		public void ALinkStartsTheActivityWhoseFilterMatchesItAtTheDashboardAndAnotherIsRefused()
+		{
+			Assert.Contains("== DashBoard", OpenLink("calletia://anything"));
+			string refused = OpenLink("mailto:x");
+			Assert.Contains("no app opens mailto:x", refused);
+			Assert.DoesNotContain("==", refused);
 		}
 
 		static System.Collections.Generic.IEnumerable<Element> All(Element e)

@@ -110,6 +110,15 @@ namespace calletia.Tests
 		}
 
 		[Fact]
+		public void AUserWithoutSuppliersWhoLogsInForTheShoppingListsLandsOnTheSupplierSetUp()
+		{
+			OpenLogin();
+			Device.Do("type etUsername lea", "type etPassword welcome1", "wait 1000");
+			Assert.Contains("/settings/ELL.faces", Loaded.Url);
+			Done();
+		}
+
+		[Fact]
 		public void TheSupplierPageShowsTheUsersSuppliersFromTheServer()
 		{
 			LogIn("anna", "anna2026");

@@ -1,13 +1,11 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
-using com.biz.brarivan.android.deferred;
 
 namespace calletia.Droid
 {
 	/// <summary>
-	/// The activity Android launches: it sets up the platform environment, creates the food app with
-	/// MainActivity as its target and starts MainActivity.
+	/// The activity Android launches: it starts MainActivity (the food app was created by MainApplication).
 	/// </summary>
 	[Activity(Label = "calletia", MainLauncher = true)]
 	public class LauncherActivity : Activity
@@ -15,8 +13,6 @@ namespace calletia.Droid
 		protected override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
-			MyAndroidApp.initializeEnvironment(ApplicationContext);
-			new MyAndroidApp(ApplicationContext, typeof(MainActivity));
 			StartActivity(new Intent(this, typeof(MainActivity)));
 			Finish();
 		}
