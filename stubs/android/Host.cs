@@ -325,6 +325,8 @@ namespace AndroidHost
 		public static Func<string, string, bool> NativeType { get; set; } = (name, text) => false;
 		/// <summary>Taps the text-less button of a row of a native list under an element's renderer (the platform sets it); true when the row has one.</summary>
 		public static Func<Element, int, bool> NativeRowButton { get; set; } = (e, i) => false;
+		/// <summary>Whether an element's renderer shows a native list (the platform sets it).</summary>
+		public static Func<Element, bool> NativeHasList { get; set; } = e => false;
 		/// <summary>Drags a row's button of one native list onto a row of another (the platform sets it); true when the drag started.</summary>
 		public static Func<Element, int, Element, int, bool> NativeDrag { get; set; } = (e, i, t, j) => false;
 
@@ -556,14 +558,14 @@ namespace AndroidHost
 					foreach (var d in All(c)) yield return d;
 		}
 
-		/// <summary>The visible element of the current page with this name, else with this text.</summary>
+		/// <summary>The visible element of the current page with this name (the front-most: a later one lies over an earlier one), else with this text.</summary>
 		public static Element Find(string key)
 		{
 			var page = CurrentPage;
 			if (page == null) return null;
 			var names = Names(page);
 			var all = All(page).ToList();
-			return all.FirstOrDefault(e => names.TryGetValue(e, out var n) && n == key)
+			return all.LastOrDefault(e => names.TryGetValue(e, out var n) && n == key)
 				?? all.FirstOrDefault(e => TextOf(e) == key)
 				?? all.FirstOrDefault(e => TextOf(e) != null && TextOf(e).StartsWith(key, StringComparison.OrdinalIgnoreCase));
 		}
@@ -685,7 +687,7 @@ namespace AndroidHost
 			var parts = arg.Split(' ');
 			var e = Find(parts[0]);
 			if (e == null && int.TryParse(parts[0], out int nth) && CurrentPage != null)
-				e = All(CurrentPage).Where(x => x is ListView || x is Picker).ElementAtOrDefault(nth);
+				e = All(CurrentPage).Where(x => x is ListView || x is Picker || NativeHasList(x)).ElementAtOrDefault(nth);
 			int index = int.Parse(parts[parts.Length - 1]);
 			switch (e)
 			{

@@ -86,6 +86,7 @@ namespace Xamarin.Forms.Platform.Android
 			AndroidHost.TextHost.NativeType = NativeType;
 			AndroidHost.TextHost.NativeRowButton = NativeRowButton;
 			AndroidHost.TextHost.NativeDrag = NativeDrag;
+			AndroidHost.TextHost.NativeHasList = e => NativeList(e) != null;
 			// A page put on screen gets its renderers at once, as Android lays it out, not only when the host looks.
 			if (Application.Current != null) Application.Current.DescendantAdded += (s, e) => { if (e.Element is Page) AndroidHost.UiThread.Post(Refresh); };
 		}
@@ -194,9 +195,37 @@ namespace Xamarin.Forms.Platform.Android
 			lock (renderers) all = renderers.Values.ToList();
 			foreach (var renderer in all)
 				foreach (var view in Tree(renderer.View))
-					if (view is global::Android.Widget.TextView tv && (tv.Text == text || tv.Text?.Replace('\n', ' ') == text) && view.IsAttachedToWindow)
+					if (view is global::Android.Widget.TextView tv && (tv.Text == text || tv.Text?.Replace('\n', ' ') == text) && view.IsAttachedToWindow && !Covered(view))
+					{
+						if (!view.Clickable && !(view is global::Android.Widget.Button) && RowClick(view)) return true;
 						return view.PerformClick();
+					}
 			return WebViews().Any(web => web.Tap(text));
+		}
+
+		/// <summary>The row of a native list that a view lies in (the list's child), with the list.</summary>
+		static (global::Android.Widget.ListView list, AView row) RowOf(AView view)
+		{
+			for (var v = view; v?.Parent is AView parent; v = parent)
+				if (parent is global::Android.Widget.ListView list) return (list, v);
+			return (null, null);
+		}
+
+		/// <summary>A view in a closed row of a swipe list while other rows are swiped open: those rows' buttons lie behind their fronts.</summary>
+		static bool Covered(AView view)
+		{
+			var (list, row) = RowOf(view);
+			return list is FortySevenDeg.SwipeListView.SwipeListView swipe && swipe.OpenedPositions.Count > 0 && !swipe.OpenedPositions.Contains(swipe.GetPositionForView(row));
+		}
+
+		/// <summary>A touch on a view of a native row that takes no clicks itself goes to the row: the list's row click; true when there was a row.</summary>
+		static bool RowClick(AView view)
+		{
+			var (list, row) = RowOf(view);
+			if (list == null) return false;
+			int position = list.GetPositionForView(row);
+			if (list is FortySevenDeg.SwipeListView.SwipeListView swipe) { swipe.PerformClickFrontView(position); return true; }
+			return list.PerformItemClick(row, position, list.Adapter.GetItemId(position));
 		}
 
 		/// <summary>The views the user can see in a native row: visible ones under visible parents.</summary>

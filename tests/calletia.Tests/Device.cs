@@ -76,12 +76,11 @@ namespace calletia.Tests
 			Do("tap Shopping lists", "type etUsername anna", "type etPassword anna2026", "wait 300");
 		}
 
-		/// <summary>Taps the group's row in the filter pane's group list (as its renderer reports a row tap).</summary>
+		/// <summary>Picks the group's row in the filter pane's group list, found by its text on the screen ("[1] Fruit / 1").</summary>
 		public static void Group(string name)
 		{
-			var groups = Find<calletia.forms.NativeListView2WGR>("xWGRList");
-			groups.NotifyItemSelected(groups.Items.Single(g => g.name == name));
-			Do("wait 100");
+			var row = TextHost.NativeLines(Find<Element>("xWGRList")).Single(l => l.Substring(l.IndexOf("] ") + 2).Split(" / ")[0] == name);
+			Do("pick xWGRList " + row.Substring(1, row.IndexOf(']') - 1), "wait 100");
 		}
 
 		/// <summary>The named element of the current page (an x:Name or a field name).</summary>

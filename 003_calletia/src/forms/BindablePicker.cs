@@ -117,7 +117,8 @@ namespace calletia.forms
 		public T SelectedItem 
 		{
 			get { return (T)GetValue (SelectedItemProperty); }
-			set { SetValue (SelectedItemProperty, value); }
+			// The picker's own updates keep a OneWay binding, so it goes on showing the entry the model selects.
+			set { ((IElementController)this).SetValueFromRenderer (SelectedItemProperty, value); }
 		}
 
 
