@@ -35,7 +35,9 @@ namespace calletia.Tests
 			Assert.Equal(new[] { "Carrots, washed", "Red onions" }, Rows());
 
 			Device.Do("pick xELLPicker 1");
-			Assert.StartsWith("CW-7730", Device.Find<Picker>("xLKDPicker").Items.Single());
+			// The new supplier's customer number and assortment that the model selected show in their pickers.
+			Assert.StartsWith("CW-7730", (string)Device.Find<Picker>("xLKDPicker").SelectedItem);
+			Assert.Equal("Full range", Device.Find<Picker>("xLSTPicker").SelectedItem);
 			Assert.Equal(new[] { "Cod loins, frozen", "Salmon fillet, skin on" }, Rows());
 
 			Device.Do("pick xELLPicker 0", "pick xLSTPicker 0");

@@ -57,18 +57,18 @@ namespace calletia.Tests
 		{
 			OpenBaskets();
 			Device.Home();
-			Device.Do("tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xWGRList 0", "wait 300", "swipe listView 0", "tap Add to basket", "wait 600");
+			Device.Do("tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xWGRList 0", "wait 300", "swipe listView 2", "tap Add to basket", "wait 600");
 			Assert.Equal("Order quantity", Device.Find<Label>("xBspMeHeaderLabel").Text);
 			Device.Do("type xBspMeEntry lots");
 			Assert.True(Device.Find<Entry>("xBspMeEntry").IsVisible);
 			Device.Do("type xBspMeEntry 4", "wait 400");
-			Assert.Equal(4, Device.Find<NativeListView2WST>("listView").Items.Single(w => w.Name == "Carrots, organic").Added2BasketME);
+			Assert.Equal(4, Device.Find<NativeListView2WST>("listView").Items.Single(w => w.Name == "Potatoes, waxy").Added2BasketME);
 
 			Device.Home();
 			Device.Do("wait 1200", "tap Baskets", "wait 300");
-			Assert.Equal(new[] { "Carrots, organic x4" }, Rows());
+			Assert.Equal(new[] { "Potatoes, waxy x4" }, Rows());
 			Device.Do("tap 4", "type xBspMeEntry 7", "wait 400");
-			Assert.Equal(new[] { "Carrots, organic x7" }, Rows());
+			Assert.Equal(new[] { "Potatoes, waxy x7" }, Rows());
 			Assert.Equal(7, Basket().bsp.Single().me);
 			Device.Do("tap Delete", "wait 400");
 			Assert.Empty(Basket().bsp);

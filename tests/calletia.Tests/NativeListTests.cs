@@ -41,7 +41,7 @@ namespace calletia.Tests
 			var milk = Article(8, "Milk 1 l", null);
 			var list = OpenCatalogue(Article(7, "Butter 250 g", 2.49), milk);
 			var rows = TextHost.NativeLines(list).ToList();
-			Device.Do("pick listView 1");
+			Device.Do("pick 0 1");
 			var selected = list.Selected;
 			Leave();
 

@@ -87,18 +87,13 @@ namespace calletia.Tests
 			Device.Home();
 			Device.Do("wait 1200", "tap Catalogue", "wait 300", "tap Filter", "pick xELLPicker 0", "pick xLSTPicker 0");
 			Device.Group("Vegetables");
-			Device.Do("tap Filter");
-			var rows = Device.Find<NativeListView2WST>("listView").Items;
-			var carrots = rows.First(w => w.Name == "Carrots, organic");
-			Add(carrots);
-			var choice = All(Device.Page).OfType<NativeListView2SelectEKL>().Single();
-			Assert.Equal(new[] { "Weekly vegetables", "Cafe fruit" }, choice.Items.Select(l => l.Name));
-			choice.NotifyItemSelected(choice.Items[1]);
-			Device.Do("wait 400");
+			// The dialog's list is also called listView: the name picks it, as it lies over the catalogue's.
+			Device.Do("tap Filter", "swipe listView 0", "tap Add to shopping list", "wait 300");
+			Assert.Equal(new[] { "[0] Weekly vegetables", "[1] Cafe fruit" }, TextHost.NativeLines(Device.Find<Element>("listView")));
+			Device.Do("pick listView 1", "wait 400");
 			Assert.Equal(new long[] { 50003, 50004 }, Device.Server.Data.EKL.Single(l => l.id == 802).ekp.Select(p => p.wstId));
 
-			Add(rows.First(w => w.Name == "Potatoes, waxy"));
-			Device.Do("tap New", "wait 300");
+			Device.Do("swipe listView 2", "tap Add to shopping list", "wait 300", "tap New", "wait 300");
 			var made = Device.Server.Data.EKL.Last(l => l.usr == "anna" && l.lifId == 1);
 			Assert.Equal("New shopping list", made.name);
 			Assert.Equal(new long[] { 50005 }, made.ekp.Select(p => p.wstId));
@@ -106,17 +101,5 @@ namespace calletia.Tests
 			Device.Server.Data.EKL.Single(l => l.id == 802).ekp.RemoveAll(p => p.wstId == 50004);
 			Device.Home();
 		}
-
-		/// <summary>The article's "add to shopping list" action, as its row menu gives it.</summary>
-		static void Add(com.biz.brarivan.cloud.beans.BrarivanArticle article)
-		{
-			var list = Device.Find<NativeListView2WST>("listView");
-			((com.biz.brarivan.cloud.beans.IBrarivanDataBeanBindable)list.Items).DataBeanContext.OnDataBeanMenuAction(article, null,
-				new com.biz.brarivan.cloud.model.FoodAppMenueAction(null, com.biz.brarivan.cloud.model.MenuActionDescriptor.Add2ekl, "action_wst_add_2_ekl"));
-			Device.Do("wait 100");
-		}
-
-		static System.Collections.Generic.IEnumerable<Element> All(Element e) =>
-			new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
 	}
 }
