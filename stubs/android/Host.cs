@@ -1,7 +1,7 @@
 // Stand-in for the device the app runs on: its UI thread with timers, its screen and its touch, as a text host.
-// The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer);
+// The screen is printed as text (element type, x:Name or field name, text, list rows, native views under a renderer, the window's tabs);
 // touch comes as lines on standard input: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX,
-// scan CODE, back, wait MS, quit.
+// scan CODE, back, home, resume, wait MS, quit. The posted notifications show on the screen; a tap on one's title sends its pending intent.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -217,17 +217,32 @@ namespace AndroidHost
 		public IResourceDictionary GetSystemResources() => new ResourceDictionary();
 	}
 
-	/// <summary>The device's side of the start: the UI thread and the launch of an activity.</summary>
+	/// <summary>The device's side of the start: the UI thread, the app's application and the launch of an activity.</summary>
 	public static class AndroidDevice
 	{
 		/// <summary>Makes the calling thread the UI thread and launches the activity as Android's launcher does.</summary>
-		public static Android.App.Activity Launch(Type activityType)
+		public static Android.App.Activity Launch(Type activityType) => Start(activityType.Assembly, new Android.Content.Intent(null, activityType));
+
+		/// <summary>Opens a link as Android does for a browser's VIEW intent: the app's activity whose intent filter matches it starts with it; null when none does.</summary>
+		public static Android.App.Activity Open(Assembly app, string link)
 		{
-			ResourceTables.Install(activityType.Assembly, Path.Combine(AppContext.BaseDirectory, "Resources"));
+			var intent = new Android.Content.Intent(Android.Content.Intent.ActionView) { DataString = link };
+			if (Uri.TryCreate(link, UriKind.Absolute, out var uri))
+				intent.ComponentType = app.GetTypes().FirstOrDefault(t => t.GetCustomAttributes<Android.App.IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)
+					&& f.Categories != null && f.Categories.Contains(Android.Content.Intent.CategoryBrowsable) && f.Categories.Contains(Android.Content.Intent.CategoryDefault)
+					&& f.DataScheme == uri.Scheme && (f.DataHost == null || f.DataHost == uri.Host) && (f.DataPathPrefix == null || uri.AbsolutePath.StartsWith(f.DataPathPrefix, StringComparison.Ordinal))));
+			if (intent.ComponentType == null) { TextHost.Say("no app opens " + link); return null; }
+			return Start(app, intent);
+		}
+
+		/// <summary>Makes the calling thread the UI thread, creates the app's application (its [Application] class) and starts the intent's activity.</summary>
+		static Android.App.Activity Start(Assembly app, Android.Content.Intent intent)
+		{
+			ResourceTables.Install(app, Path.Combine(AppContext.BaseDirectory, "Resources"));
 			UiThread.Attach();
 			Android.OS.Looper.PrepareMainLooper((action, ms) => UiThread.PostAt(DateTime.UtcNow.AddMilliseconds(ms), action));
-			var context = Android.App.Application.Context;
-			var activity = Android.App.Activity.Start(context, new Android.Content.Intent(context, activityType));
+			Android.App.Application.Create(app.GetTypes().FirstOrDefault(t => t.IsDefined(typeof(Android.App.ApplicationAttribute), false)));
+			var activity = Android.App.Activity.Start(Android.App.Application.Context, intent);
 			UiThread.Settle();
 			TextHost.Refresh();
 			return activity;
@@ -325,6 +340,8 @@ namespace AndroidHost
 		public static Func<string, string, bool> NativeType { get; set; } = (name, text) => false;
 		/// <summary>Taps the text-less button of a row of a native list under an element's renderer (the platform sets it); true when the row has one.</summary>
 		public static Func<Element, int, bool> NativeRowButton { get; set; } = (e, i) => false;
+		/// <summary>Whether an element's renderer shows a native list (the platform sets it).</summary>
+		public static Func<Element, bool> NativeHasList { get; set; } = e => false;
 		/// <summary>Drags a row's button of one native list onto a row of another (the platform sets it); true when the drag started.</summary>
 		public static Func<Element, int, Element, int, bool> NativeDrag { get; set; } = (e, i, t, j) => false;
 
@@ -372,6 +389,21 @@ namespace AndroidHost
 					+ string.Concat(new[] { -1, -2, -3 }.Select(d.GetButton).Where(b => b != null && b.Visibility == Android.Views.ViewStates.Visible).Select(b => " [" + b.Text + "]")));
 			}
 			return lines;
+		}
+
+		/// <summary>The tabs of the tab bars the window shows beside the pages (the dashboard's modules).</summary>
+		public static List<string> Tabs() => TabViews().Select(t => t.Text).ToList();
+
+		static List<Android.Widget.TextView> TabViews()
+		{
+			var tabs = new List<Android.Widget.TextView>();
+			Android.App.Activity.Current?.Window.DecorView.FindViewTraversal(v =>
+			{
+				if (v is Android.Support.Design.Widget.TabLayout bar && bar.Visibility == Android.Views.ViewStates.Visible && bar.IsAttachedToWindow)
+					for (int i = 0; i < bar.ChildCount; i++) if (bar.GetChildAt(i) is Android.Widget.TextView tab) tabs.Add(tab);
+				return false;
+			});
+			return tabs;
 		}
 
 		/// <summary>Presses a button of the dialog on top; true when one had that text.</summary>
@@ -427,9 +459,19 @@ namespace AndroidHost
 					var top = Android.App.Dialog.Showing.LastOrDefault();
 					if (top != null) top.Cancel(); else Back();
 					break;
+				case "home":
+					var shown = Android.App.Activity.Current;
+					shown?.PerformPause();
+					shown?.PerformStop();
+					break;
+				case "resume":
+					var left = Android.App.Activity.Current;
+					left?.PerformRestart();
+					left?.PerformResume();
+					break;
 				case "wait": UiThread.RunFor(TimeSpan.FromMilliseconds(int.Parse(arg))); break;
 				case "quit": Quit = true; break;
-				default: Say("commands: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX, scan CODE, back, wait MS, quit"); break;
+				default: Say("commands: screen, tap NAME|TEXT|LIST INDEX, type NAME TEXT, pick LIST INDEX, scroll LIST, swipe NAME left|right|INDEX, drag LIST INDEX LIST INDEX, scan CODE, back, home, resume, wait MS, quit"); break;
 			}
 		}
 
@@ -451,14 +493,26 @@ namespace AndroidHost
 			}
 		}
 
+		/// <summary>The app was sent to the background (`home`): the device shows its home screen.</summary>
+		static bool AtHome => Android.App.Activity.Current is Android.App.Activity top && !top.IsResumed;
+
+		/// <summary>The posted notifications as the status bar lists them: title and text.</summary>
+		public static List<string> Notifications()
+		{
+			lock (Android.App.NotificationManager.Posted) return Android.App.NotificationManager.Posted.Values.Select(n => "notification: " + n.Title + " / " + n.Text).ToList();
+		}
+
 		public static void Screen()
 		{
+			foreach (var notification in Notifications()) Say("** " + notification);
+			if (AtHome) { Say("(home screen)"); return; }
 			var page = CurrentPage;
 			if (page == null) { Say("(no page)"); return; }
 			foreach (var dialog in Dialogs()) Say("!! " + dialog);
 			var names = Names(page);
 			Say("== " + page.GetType().Name + (string.IsNullOrEmpty(page.Title) ? "" : " \"" + page.Title + "\""));
 			foreach (var item in page.ToolbarItems) Say("  toolbar \"" + item.Text + "\"");
+			foreach (var tab in Tabs()) Say("  tab \"" + tab + "\"");
 			Print(page, names, 1);
 		}
 
@@ -471,11 +525,12 @@ namespace AndroidHost
 			if (!(element is Page))
 			{
 				double slid = element is VisualElement sv ? sv.TranslationX : 0;
-				if (name != null || text != null || element is ListView || element is Picker || slid != 0)
+				if (name != null || text != null || element is ListView || element is Picker || element is InputView || slid != 0)
 					Say(pad + element.GetType().Name + (name != null ? " " + name : "") + (text != null ? " \"" + text + "\"" : "") + (element is VisualElement v && !v.IsEnabled ? " (disabled)" : "") + (slid != 0 ? " (slid " + slid + ")" : ""));
 			}
-			foreach (var native in NativeLines(element)) Say(pad + "  | " + native);
-			if (element is ListView list) { int i = 0; foreach (var row in Rows(list)) Say(pad + "  [" + i++ + "] " + row); return; }
+			var natives = NativeLines(element).ToList();
+			foreach (var native in natives) Say(pad + "  | " + native);
+			if (element is ListView list) { if (natives.Count > 0) return; int i = 0; foreach (var row in Rows(list)) Say(pad + "  [" + i++ + "] " + row); return; }
 			if (element is Picker picker) { for (int i = 0; i < picker.Items.Count; i++) Say(pad + "  [" + i + "] " + picker.Items[i] + (i == picker.SelectedIndex ? " *" : "")); return; }
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList()) Print(child, names, depth + 1);
 		}
@@ -556,14 +611,14 @@ namespace AndroidHost
 					foreach (var d in All(c)) yield return d;
 		}
 
-		/// <summary>The visible element of the current page with this name, else with this text.</summary>
+		/// <summary>The visible element of the current page with this name (the front-most: a later one lies over an earlier one), else with this text.</summary>
 		public static Element Find(string key)
 		{
 			var page = CurrentPage;
 			if (page == null) return null;
 			var names = Names(page);
 			var all = All(page).ToList();
-			return all.FirstOrDefault(e => names.TryGetValue(e, out var n) && n == key)
+			return all.LastOrDefault(e => names.TryGetValue(e, out var n) && n == key)
 				?? all.FirstOrDefault(e => TextOf(e) == key)
 				?? all.FirstOrDefault(e => TextOf(e) != null && TextOf(e).StartsWith(key, StringComparison.OrdinalIgnoreCase));
 		}
@@ -577,14 +632,17 @@ namespace AndroidHost
 
 		public static void Tap(string key)
 		{
+			if (AtHome) { if (!Android.App.NotificationManager.Tap(key)) Say("nothing to tap: " + key); return; }
 			if (AnswerDialog(key)) return;
 			var page = CurrentPage;
 			var item = page?.ToolbarItems.FirstOrDefault(t => t.Text == key);
 			if (item != null) { ((IMenuItemController)item).Activate(); return; }
+			var tabView = TabViews().FirstOrDefault(t => t.Text == key);
+			if (tabView != null) { tabView.PerformClick(); return; }
 			var e = Find(key);
 			if (e == null)
 			{
-				if (!NativeTap(key) && !RowButton(key)) Say("nothing to tap: " + key);
+				if (!NativeTap(key) && !RowButton(key) && !Android.App.NotificationManager.Tap(key)) Say("nothing to tap: " + key);
 				return;
 			}
 			if (e is VisualElement ve && !ve.IsEnabled) { Say("disabled: " + key); return; }
@@ -601,8 +659,8 @@ namespace AndroidHost
 			for (var x = e as View; x != null; x = x.Parent as View)
 			{
 				if (!(x.Parent is Grid g)) continue;
-				var over = g.Children.OfType<Button>().Where(o => string.IsNullOrEmpty(o.Text) && o.IsVisible && o != x && Overlap(o, x) && (x.InputTransparent || g.Children.IndexOf(o) > g.Children.IndexOf(x))).LastOrDefault();
-				if (over != null) { Click(over); return; }
+				var over = g.Children.Where(o => ButtonOf(o) is Button ob && string.IsNullOrEmpty(ob.Text) && o.IsVisible && o != x && Overlap(o, x) && (x.InputTransparent || g.Children.IndexOf(o) > g.Children.IndexOf(x))).LastOrDefault();
+				if (over != null) { Click(ButtonOf(over)); return; }
 			}
 			for (var x = e; x != null; x = x.Parent)
 			{
@@ -612,6 +670,7 @@ namespace AndroidHost
 					if (tap != null) { tap.SendTapped(v); return; }
 				}
 			}
+			if (e is Label && InRow(e, x => x is Switch) is Switch rowSwitch) { rowSwitch.IsToggled = !rowSwitch.IsToggled; return; }
 			if (e is VisualElement focusable) { SetFocused(focusable, true); return; }
 			Say("nothing to tap: " + key);
 		}
@@ -622,6 +681,17 @@ namespace AndroidHost
 			int cut = key.LastIndexOf(' ');
 			return cut > 0 && int.TryParse(key.Substring(cut + 1), out int row) && Find(key.Substring(0, cut)) is Element list && NativeRowButton(list, row);
 		}
+
+		/// <summary>The first element that matches in the row of a label: beside it in its grid row, or the field under it when it is a caption in a stack.</summary>
+		static Element InRow(Element label, Func<Element, bool> match)
+		{
+			if (!(label is View x && x.Parent is Layout<View> p)) return null;
+			var row = p is Grid ? p.Children.Where(c => c != x && Grid.GetRow(c) == Grid.GetRow(x)) : p.Children.SkipWhile(c => c != x).Skip(1).Take(1);
+			return row.Where(c => c.IsVisible).SelectMany(All).FirstOrDefault(match);
+		}
+
+		/// <summary>The button a touch on the view reaches: the view itself, or the button a frame holds.</summary>
+		static Button ButtonOf(View v) => v as Button ?? (v as Frame)?.Content as Button;
 
 		static bool Overlap(View a, View b) =>
 			Grid.GetRow(a) < Grid.GetRow(b) + Grid.GetRowSpan(b) && Grid.GetRow(b) < Grid.GetRow(a) + Grid.GetRowSpan(a)
@@ -639,6 +709,7 @@ namespace AndroidHost
 		{
 			var parts = arg.Split(new[] { ' ' }, 2);
 			var e = Find(parts[0]);
+			if (e is Label) e = InRow(e, x => x is InputView) ?? e;
 			string text = parts.Length > 1 ? parts[1] : "";
 			switch (e)
 			{
@@ -685,7 +756,7 @@ namespace AndroidHost
 			var parts = arg.Split(' ');
 			var e = Find(parts[0]);
 			if (e == null && int.TryParse(parts[0], out int nth) && CurrentPage != null)
-				e = All(CurrentPage).Where(x => x is ListView || x is Picker).ElementAtOrDefault(nth);
+				e = All(CurrentPage).Where(x => x is ListView || x is Picker || NativeHasList(x)).ElementAtOrDefault(nth);
 			int index = int.Parse(parts[parts.Length - 1]);
 			switch (e)
 			{

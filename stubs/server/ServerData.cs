@@ -8,6 +8,8 @@ namespace calletia.server
   /// <summary>The whole data file. Property names are the JSON names (matched case-insensitively).</summary>
   public sealed partial class ServerData {
     public List<User> users { get; set; } = new List<User>();
+    /// <summary>Seconds a session may stay idle before the server ends it.</summary>
+    public double sessionLifetime { get; set; } = 1800;
     /// <summary>The pages that open only for users who booked their service (page type name → service).</summary>
     public Dictionary<string, string> bookable { get; set; } = new Dictionary<string, string>();
     /// <summary>Suppliers (ELL/LIF).</summary>
@@ -75,6 +77,8 @@ namespace calletia.server
     public decimal prse { get; set; }
     public string pake { get; set; }
     public decimal mwst { get; set; }
+    /// <summary>The id of the article's picture (the image servlet's pic).</summary>
+    public string pic { get; set; }
   }
 
   public sealed class Assortment {

@@ -35,7 +35,9 @@ namespace calletia.Tests
 			Assert.Equal(new[] { "Carrots, washed", "Red onions" }, Rows());
 
 			Device.Do("pick xELLPicker 1");
-			Assert.StartsWith("CW-7730", Device.Find<Picker>("xLKDPicker").Items.Single());
+			// The new supplier's customer number and assortment that the model selected show in their pickers.
+			Assert.StartsWith("CW-7730", (string)Device.Find<Picker>("xLKDPicker").SelectedItem);
+			Assert.Equal("Full range", Device.Find<Picker>("xLSTPicker").SelectedItem);
 			Assert.Equal(new[] { "Cod loins, frozen", "Salmon fillet, skin on" }, Rows());
 
 			Device.Do("pick xELLPicker 0", "pick xLSTPicker 0");
@@ -60,14 +62,14 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void SuggestionsComeFromTheServerOnlyFromThreeCharactersOn()
+		public void SuggestionsComeFromTheServerOnlyFromThreeCharactersOnInTheirNativeCells()
 		{
 			OpenCatalogue();
 			Device.Do("key xSearchBar ca", "wait 800");
 			Assert.Empty(TextHost.Rows(Device.Find<ListView>("xSuggestionListView")));
 
 			Device.Do("key xSearchBar carr", "wait 800");
-			Assert.Equal(new[] { "Baby carrots in butter", "Carrots, organic", "Carrots, washed" }, TextHost.Rows(Device.Find<ListView>("xSuggestionListView")));
+			Assert.Equal(new[] { "[0] Baby carrots in butter", "[1] Carrots, organic", "[2] Carrots, washed" }, TextHost.NativeLines(Device.Find<ListView>("xSuggestionListView")));
 			Leave();
 		}
 

@@ -63,6 +63,18 @@ namespace calletia.Tests
 		}
 
 		[Fact]
+		public void TheStatisticsButtonsStandInRoundBorderedFrames()
+		{
+			LogInAsAnna();
+			var frames = Device.Page.LogicalChildren.SelectMany(All).OfType<BorderFrame>().ToList();
+			var lines = frames.Select(f => (AndroidHost.TextHost.NativeLines(f).Single(), AndroidHost.TextHost.NativeLines(f.Content).Single())).ToList();
+			Done();
+
+			Assert.Equal(4, frames.Count(f => f.Content is NativeStatisticsButton));
+			Assert.All(lines, l => { Assert.StartsWith("CardView round ", l.Item1); Assert.StartsWith("border ", l.Item2); });
+		}
+
+		[Fact]
 		public void WatchedIngredientsFromTheMenuOpenAfterTheLoginWithTheUsersIngredients()
 		{
 			Device.Home();
@@ -95,33 +107,17 @@ namespace calletia.Tests
 		}
 
 		[Fact]
-		public void LoggingOutTakesTheUsersStatisticsAway()
+		public void TheUpdateNotificationShowsAfterALoginAndATapOnItBringsTheAppBack()
 		{
 			LogInAsAnna();
-			Assert.NotEqual(0, Device.App.PresentationModel.ABOStatistics.watchedProductCount);
-			var activity = DefaultXamarinActivity.currentInstance();
-			activity.getActivity("SELLYORDER_LOGOUT").executeStartTask(Device.App, activity.getPrepareServerTransaction(), true, null, null);
-			Device.Do("wait 300");
-
-			Assert.Equal(0, Device.App.PresentationModel.ABOStatistics.watchedProductCount);
-			Assert.Equal(0, Device.App.PresentationModel.EKSStatistics.watchedArticleCount);
-			Assert.Contains("No prices watched", Texts(Device.Page));
-			Done();
-		}
-
-		[Fact]
-		public void UpdatedCountsRaiseANotificationThroughThePlatformHandler()
-		{
-			LogInAsAnna();
-			Device.App.Services.startReportService(new FoodAppServices.InitServiceCallbackQueryABOStatistics(), true);
-			Device.Do("wait 500");
 			var data = Device.Server.Data;
-			Android.App.Notification posted;
-			lock (Android.App.NotificationManager.Posted)
-				posted = Android.App.NotificationManager.Posted[ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_ABO_STATISTICS];
+			int watched = data.ABO.Count(w => w.usr == "anna" && data.WST.Any(a => a.id == w.wstId));
+			Assert.Contains("notification: Ingredient updates / " + watched + " products watched", AndroidHost.TextHost.Notifications());
 
-			Assert.Equal("Ingredient updates", posted.Title);
-			Assert.Equal(data.ABO.Count(w => w.usr == "anna" && w.updated).ToString(), posted.ContentInfo);
+			Device.Do("home", "tap Ingredient updates");
+			Assert.True(Android.App.Activity.Current.IsResumed);
+			Assert.IsType<DashBoard>(Device.Page);
+			Assert.DoesNotContain(AndroidHost.TextHost.Notifications(), n => n.StartsWith("notification: Ingredient updates"));
 			Done();
 		}
 
@@ -195,7 +191,7 @@ namespace calletia.Tests
 			Device.Do("tap Settings");
 			Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ElementAt(2).IsToggled = true;
 			Device.Home();
-			var rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).ToList();
+			var rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).Concat(AndroidHost.TextHost.Tabs()).ToList();
 			Assert.Contains("More apps", rows);
 			Assert.DoesNotContain("Shopping lists", rows);
 			Assert.Equal("true", Device.App.getPreference("i.foodapp.app.mode.food.inspection"));
@@ -203,7 +199,7 @@ namespace calletia.Tests
 			Device.Do("tap Settings");
 			Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ElementAt(2).IsToggled = false;
 			Device.Home();
-			rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).ToList();
+			rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).Concat(AndroidHost.TextHost.Tabs()).ToList();
 			Assert.Contains("Shopping lists", rows);
 			Done();
 		}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using AndroidHost;
 using calletia.forms;
@@ -60,38 +61,49 @@ namespace calletia.Tests
 			Device.Do("back");
 		}
 
+		static List<string> Menu() => All(Device.Page).OfType<ListView>().SelectMany(TextHost.Rows).ToList();
+
+		static IEnumerable<Element> All(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.SelectMany(All));
+
 		[Fact]
-		public void LogoutEndsTheSessionOnTheServerAndDropsTheCredentials()
+		public void LogOutEndsTheSessionForgetsTheUserAndTheStatisticsAndDropsTheModulesThatNeedALogin()
 		{
-			OpenShoppingListsLoggedOut();
-			Device.Do("type etUsername anna", "type etPassword anna2026", "wait 300");
-			string session = Device.App.ServletWriter.sessionId;
+			Device.LogIn();
 			Device.Home();
+			Device.Do("wait 500");
+			string session = Device.App.ServletWriter.sessionId;
+			Assert.Contains("Baskets", Menu());
+			Assert.Null(TextHost.Find("No prices watched"));
 
-			var activity = com.biz.brarivan.android.DefaultXamarinActivity.currentInstance();
-			activity.getActivity("SELLYORDER_LOGOUT").executeStartTask(Device.App, activity.getPrepareServerTransaction(), true, null, null);
-			Device.Do("wait 300");
+			Device.Do("tap Log out", "wait 1200");
 
-			Assert.Null(Device.App.UserCredentials);
-			Assert.False(Device.App.canAutoLogin());
 			Assert.False(WebService.sessionValid(session));
+			Assert.Null(Device.App.UserCredentials);
 			Assert.IsType<DashBoard>(Device.Page);
+			Assert.NotNull(TextHost.Find("No prices watched"));
+			Assert.DoesNotContain("Baskets", Menu());
+			Device.Do("tap Shopping lists");
+			Assert.IsType<LoginPage>(Device.Page);
+			Device.Home();
 		}
 
 		[Fact]
-		public void ASessionTheServerEndedLeadsBackToTheLogin()
+		public void ASessionTheServerEndedAsksForALoginAfterWhichTheModuleAskedForMeetsItsGates()
 		{
 			OpenShoppingListsLoggedOut();
-			Device.Do("type etUsername anna", "type etPassword anna2026", "wait 300");
+			Device.Do("type etUsername tom", "type etPassword grill2026", "wait 300");
 			Device.Home();
-			WebService.logout(Device.App.ServletWriter.sessionId);
-			Device.App.removePreference(com.biz.brarivan.android.FoodApp.PREF_AUTOLOGIN_PWD);
+			Assert.True(Device.App.canAutoLogin());
 
-			Device.Do("tap Shopping lists");
-
+			var lifetime = Device.Server.SessionTimeout;
+			Device.Server.SessionTimeout = System.TimeSpan.FromMilliseconds(300);
+			try { Device.Do("wait 600", "tap Reports"); }
+			finally { Device.Server.SessionTimeout = lifetime; }
 			Assert.IsType<LoginPage>(Device.Page);
-			Assert.True(Device.App.SwitchToStartRecommended);
-			Device.App.SwitchToStartRecommended = false;
+
+			Device.Do("type etUsername tom", "type etPassword grill2026", "wait 1000");
+			Assert.IsType<HomeSellyorderPage>(Device.Page);
+			Assert.Contains("service=REPORTS", ((UrlWebViewSource)Device.Find<NativeWebView>("xWebView").Source).Url);
 			Device.Home();
 		}
 	}
