@@ -260,7 +260,9 @@ namespace AndroidHost
 					switch (e.Name.LocalName)
 					{
 						case "string":
-							if (Id("string", name) is int sid) lock (Android.Content.Res.Resources.Strings) Android.Content.Res.Resources.Strings[sid] = Unescape(e.Value);
+							// Every string of the values gets an id, as aapt gives it one, whether the designer names it or not.
+							int sid = Id("string", name) ?? NewId("string", name);
+							lock (Android.Content.Res.Resources.Strings) Android.Content.Res.Resources.Strings[sid] = Unescape(e.Value);
 							break;
 						case "color":
 							if (Id("color", name) is int cid) lock (Android.Content.Res.Resources.Colors) Android.Content.Res.Resources.Colors[cid] = ParseColor(e.Value.Trim());
@@ -275,6 +277,11 @@ namespace AndroidHost
 		static int? Id(string type, string name)
 		{
 			lock (Android.Content.Res.Resources.Identifiers) return Android.Content.Res.Resources.Identifiers.TryGetValue((type, name), out var id) ? id : (int?)null;
+		}
+
+		static int NewId(string type, string name)
+		{
+			lock (Android.Content.Res.Resources.Identifiers) return Android.Content.Res.Resources.Identifiers[(type, name)] = Android.Content.Res.Resources.Identifiers.Values.DefaultIfEmpty(0x7f000000).Max() + 1;
 		}
 
 		static string Unescape(string v)

@@ -15,12 +15,14 @@ namespace com.biz.brarivan.cloud.ws
     private static string str(JsonNode n) => n is JsonValue v && v.TryGetValue(out string s) ? s : null;
     private static double num(JsonNode n) => n is JsonValue v && v.TryGetValue(out double d) ? d : 0d;
 
-    /// <summary>Puts the server's details of the article's catalogue article into it: PRD0, ABO0 and EKSList. False when refused.</summary>
+    /// <summary>Puts the server's details of the article's catalogue article into it: PRD0, ABO0 and EKSList. False when refused or when the server can't be reached.</summary>
     public static bool load(object app, Beans.BrarivanArticle article) {
       var food = app as FoodApp;
       var wst = article?.WST0;
       if (food?.ServletWriter.sessionId == null || wst?.id == null) return false;
-      var a = WebService.call("articleDetails", new JsonObject { ["sessionId"] = food.ServletWriter.sessionId, ["wstId"] = long.Parse(wst.id.toPlainString()) });
+      JsonObject a;
+      try { a = WebService.call("articleDetails", new JsonObject { ["sessionId"] = food.ServletWriter.sessionId, ["wstId"] = long.Parse(wst.id.toPlainString()) }); }
+      catch (System.Net.Http.HttpRequestException) { return false; }
       if (!WebService.ok(a)) return false;
       string prdx = str(a["prdx"]);
       wst.PRD0 = prdx == null ? null : new Beans.PRD(wst.id.toPlainString(), prdx, true);
@@ -71,13 +73,15 @@ namespace com.biz.brarivan.cloud.transactions
     public bool acknowledge(Beans.BrarivanArticle article, string kind) =>
       changed(article, kind, ArticleDetails.send(App, "acknowledge", article, new JsonObject { ["kind"] = kind }));
 
-    // The actions of an article's row in the catalogue and the extended search (labels are the texts shown): swiped open (MENU) the quantity for the basket and the shopping list (a third
-    // one brings "more"), in the sheet (CONTEXT) basket, shopping list, cold store, alternatives and a complaint.
+    // The actions of an article's row in the catalogue, the extended search and the shopping and stock lists (labels are the texts shown): swiped open (MENU) the quantity for the basket and the shopping list (a third
+    // one brings "more"), in the sheet (CONTEXT) basket, shopping list, cold store, alternatives and a complaint. A brand shop's row finds the product's sources.
     private global::System.Collections.Generic.IEnumerable<Model.IFoodAppMenueAction> articleMenuActions(Model.BrarivanDataBeanIf bean) {
       var res = (App as global::com.biz.brarivan.android.FoodApp)?.Resources;
-      if (!(bean is Beans.WST w) || w.RemarkOrHeader || res == null || !(Owner is WST4WGRDetails4WGRTransaction || Owner is WSTDetails4ExtendedSearchTransaction)) yield break;
+      if (!(bean is Beans.BrarivanArticle w) || w.WST0 == null || w.RemarkOrHeader || res == null) yield break;
       var menu = global::com.biz.brarivan.j2pcl.util.MenuActionType.MENU;
       var context = global::com.biz.brarivan.j2pcl.util.MenuActionType.CONTEXT;
+      if (Owner is PRD4LRZDetails4LRZTransaction) yield return new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.Alternative_ShowInWarehouse, res.getString("action_prd4search_find_sources"), menu);
+      if (!(Owner is WST4WGRDetails4WGRTransaction || Owner is WSTDetails4ExtendedSearchTransaction || Owner is EKP4EKLDetails4EKLTransaction || Owner is LGP4LGBDetails4LGBTransaction)) yield break;
       yield return new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.BSP_DML, Model.MenuActionDescriptor.XMENUACTION_10_MATE, res.getString("action_wst_add_2_basket"), menu);
       yield return new Model.FoodAppMenueAction(Model.ServerEventType4FoodAppConst.EKP_DML, Model.MenuActionDescriptor.Add2ekl, res.getString("action_wst_add_2_ekl"), menu);
       yield return new Model.FoodAppMenueAction(null, Model.MenuActionDescriptor.Alternative_ReplaceArticle, res.getString("action_wst4search_find_alternative"), menu);
@@ -91,9 +95,10 @@ namespace com.biz.brarivan.cloud.transactions
     // A complaint about the product data an article row or its details page reports: the complained attributes (1 nutrients,
     // 2 allergens, 3 additives, 4 allergen codes), the allergens ticked and the remark go to the server.
     private bool onArticleDetailsAction(Model.BrarivanDataBeanIf master, Model.IFoodAppMenueAction action) {
-      // Alternatives: the article's search goes on as an alternative search (the result page asks for it).
+      // Alternatives (and a brand-shop product's sources): the article's search goes on as an alternative search (the result page asks for it).
       var pm = (App as global::com.biz.brarivan.android.FoodApp)?.PresentationModel;
-      if (action?.Descriptor == Model.MenuActionDescriptor.Alternative_ReplaceArticle && master is Beans.WST w && pm != null) {
+      var w = (master as Beans.BrarivanArticle)?.WST0;
+      if ((action?.Descriptor == Model.MenuActionDescriptor.Alternative_ReplaceArticle || action?.Descriptor == Model.MenuActionDescriptor.Alternative_ShowInWarehouse) && w != null && pm != null) {
         pm.CurrentWST7FISearch = new global::com.biz.brarivan.cloud.lists.WST7FISearch(w.id, w.LIF, null, null, null, null, null, null, w.Name, 18);
         RaisePropertyChanged("onDoPerformWST7SearchAlternative");
         return true;

@@ -105,7 +105,11 @@ namespace com.biz.brarivan.cloud.transactions
           ObservedLKDSelected = ObservedLKDSearchModel.FirstOrDefault(k => k.nr == _lfknr) ?? ObservedLKDSearchModel.FirstOrDefault();
         }
       } finally { _loading = false; }
-      show(ObservedLKDSelected == null || SessionId == null ? null : Baskets.load(SessionId, ObservedLKDSelected, Known));
+      // Without the server the basket stays empty and the status line tells why (the pages that hold a basket still open).
+      BasketAnswer a;
+      try { a = ObservedLKDSelected == null || SessionId == null ? null : Baskets.load(SessionId, ObservedLKDSelected, Known); }
+      catch (global::System.Net.Http.HttpRequestException) { a = new BasketAnswer { Message = Food.Resources.getString("error_no_connection") }; }
+      show(a);
     }
 
     // The basket and its positions as the server answered; each position offers its note and removal on the row.

@@ -385,10 +385,12 @@ namespace com.biz.brarivan.cloud.beans
     public override int GetHashCode() { return BeanKey.Hash(this, id); }
     public override string ToString() { return Name ?? ""; }
   }
-  // A new shopping list made after a prototype (or as a copy of a list), handed to OnDataBeanMenuAction.
+  // A new shopping list made after a prototype (or as a copy of a list), handed to OnDataBeanMenuAction. A parcel copy
+  // (ParcelHelper) creates it empty and gives it its name and the list it was copied from.
   public class EKLNew : global::com.biz.brarivan.cloud.beans.EKL {
+    public EKLNew() { }
     public EKLNew(global::com.biz.brarivan.cloud.beans.EKL prototype) { Prototype = prototype; Name = prototype?.Name; }
-    public global::com.biz.brarivan.cloud.beans.EKL Prototype { get; }
+    public global::com.biz.brarivan.cloud.beans.EKL Prototype { get; private set; }
   }
   /// <summary>Basket (Bestellung) of a supplier and customer number; the second row line is its sum.</summary>
   public class BST : global::com.biz.brarivan.cloud.model.SelectableDataBean, global::com.biz.brarivan.cloud.model.BrarivanDataBeanIf {

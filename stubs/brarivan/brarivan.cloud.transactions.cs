@@ -529,7 +529,8 @@ namespace com.biz.brarivan.cloud.transactions
       ObservedBSTSelected = parent as Beans.BST;
       _quickOrderObserver = quickOrderObserver;
       var pm = (app as global::com.biz.brarivan.android.FoodApp)?.PresentationModel;
-      if (pm != null) ObservedELLSearchModel.ReplaceAll(pm.ELLSearchModel.List);
+      // Without the user's suppliers (no login since the start) those of the device's copy are offered.
+      if (pm != null) ObservedELLSearchModel.ReplaceAll(pm.ELLSearchModel.Empty ? global::com.biz.brarivan.cloud.db.LocalArticles.suppliers() : pm.ELLSearchModel.List);
       ObservedELLSelected = pm?.ELLSearchModel.Selected ?? ObservedELLSearchModel.FirstOrDefault();
       refreshGroups();
     }
@@ -591,9 +592,11 @@ namespace com.biz.brarivan.cloud.transactions
         }
       if (group.Records.Count == 0) global::com.biz.brarivan.cloud.db.BSPTContract.Remove(group); else global::com.biz.brarivan.cloud.db.BSPTContract.Save();
     }
-    // Lists the suppliers the device's database holds records of in the local LIF list (its observers hear of it).
+    // Lists the suppliers the device's database holds records of in the local LIF list (its observers hear of it), and
+    // keeps the user's suppliers' articles on the device while online (for the cold store).
     public static void synchronizeDB2LIF(object app, object ellModel) {
       FoodInspection.listLocalSuppliers(ellModel);
+      global::com.biz.brarivan.cloud.ws.ColdStore.keepArticles(app as global::com.biz.brarivan.android.FoodApp);
     }
   }
 

@@ -33,7 +33,7 @@ namespace com.biz.brarivan.cloud.ws
       return WebService.ok(a) ? ekl(a) : null;
     }
 
-    /// <summary>The rows of a list of articles with quantities (ekp, lgp, ...) as the list's beans.</summary>
+    /// <summary>The rows of a list of articles with quantities (ekp, lgp, ...) as the list's beans, with their basket quantities (bspme).</summary>
     internal static List<T> rows<T>(JsonArray rows, IEnumerable<Beans.LIF> known) where T : Beans.BrarivanArticle, new() {
       var list = new List<T>();
       int ordinal = 0;
@@ -41,7 +41,7 @@ namespace com.biz.brarivan.cloud.ws
         var lifId = big(w["lifId"]);
         var wst = new Beans.WST(big(w["id"]), str(w["name"]), str(w["lifname"]), null, lifId, null, str(w["ean"]), null, str(w["brand"]), null,
           null, big(w["prse"]), null, null, big(w["wgrId"]), null, big(w["mwst"]), null, null, Beans.LIF.instance(lifId, known), ordinal) { PAKE = str(w["pake"]) };
-        list.Add(new T { id = wst.id, WST0 = wst, PosME = (int?)w["me"] ?? 0, Ordinal = ordinal++ });
+        list.Add(new T { id = wst.id, WST0 = wst, PosME = (int?)w["me"] ?? 0, Added2BasketME = (int?)w["bspme"] ?? 0, Ordinal = ordinal++ });
       }
       return list;
     }
@@ -173,8 +173,9 @@ namespace com.biz.brarivan.cloud.transactions
       if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
     }
 
-    // A list quantity (EKP_DML) is stored on the server and the rows are asked again.
+    // A list quantity (EKP_DML) is stored on the server and the rows are asked again; so is a basket quantity (BSP_DML).
     protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
+      if (action?.Descriptor == Model.MenuActionDescriptor.ADD2BSP_ME) { base.onDataBeanMenuAction(master, child, action); _loadedKey = null; onRowsChanged(); return true; }
       if (action?.Id != Model.ServerEventType4FoodAppConst.EKP_DML || !(master is Beans.EKP ekp) || ObservedSelectableSelected == null) return false;
       UserLists.setPosition(SessionId, ObservedSelectableSelected, ekp, ekp.PosME);
       _loadedKey = null;
@@ -361,8 +362,9 @@ namespace com.biz.brarivan.cloud.transactions
       if (ObservedBrarivanArticleSelected != null && !ObservedBrarivanArticleSearchModel.Contains(ObservedBrarivanArticleSelected)) ObservedBrarivanArticleSelected = null;
     }
 
-    // A stock quantity (LGP_DML) is stored on the server and the rows are asked again.
+    // A stock quantity (LGP_DML) is stored on the server and the rows are asked again; so is a basket quantity (BSP_DML).
     protected override bool onDataBeanMenuAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
+      if (action?.Descriptor == Model.MenuActionDescriptor.ADD2BSP_ME) { base.onDataBeanMenuAction(master, child, action); _loadedKey = null; onRowsChanged(); return true; }
       if (action?.Id != Model.ServerEventType4FoodAppConst.LGP_DML || !(master is Beans.LGP lgp) || ObservedSelectableSelected == null) return false;
       UserLists.setStockPosition(SessionId, ObservedSelectableSelected, lgp, lgp.PosME);
       _loadedKey = null;

@@ -36,8 +36,17 @@ namespace calletia.server
         refusal = Refusal("lkd_not_confirmed"); return null;
       }
       var assortment = lst == null ? null : Data.LST.FirstOrDefault(l => l.id == lst);
-      return Data.WST.Where(w => s.User.ELL.Contains(w.lifId) && (lif == null || w.lifId == lif)
+      return Data.WST.Where(w => Shown(s, w) && (lif == null || w.lifId == lif)
         && (assortment == null || assortment.wst.Contains(w.id)));
+    }
+
+    /// <summary>
+    /// An article of one of the user's suppliers, unless the user's customer numbers there are all still locked (not
+    /// confirmed by the supplier): such a supplier's articles stay hidden, whether a request names a customer number or not.
+    /// </summary>
+    private bool Shown(Session s, Article w) {
+      var numbers = Data.LKD.Where(k => k.lifId == w.lifId && s.User.LKD.Contains(k.id)).ToList();
+      return s.User.ELL.Contains(w.lifId) && (numbers.Count == 0 || numbers.Any(k => k.unlocked));
     }
 
     /// <summary>{sessionId, lifId, lkdId, lstId} → {ok, wgr:[{id, name, count}]}: the groups of the visible articles with their counts.</summary>
@@ -70,7 +79,7 @@ namespace calletia.server
       string text = Str(q, "text");
       if (alt != null) {
         var of = Data.WST.FirstOrDefault(w => w.id == alt);
-        visible = Data.WST.Where(w => s.User.ELL.Contains(w.lifId) && of != null && w.wgrId == of.wgrId && w.id != of.id);
+        visible = Data.WST.Where(w => Shown(s, w) && of != null && w.wgrId == of.wgrId && w.id != of.id);
         text = null;
       }
       var found = visible.Where(w => (wgr == null || w.wgrId == wgr) && Matches(w, text)).OrderBy(w => w.name, StringComparer.OrdinalIgnoreCase).ToList();
@@ -91,7 +100,7 @@ namespace calletia.server
       string text = (Str(q, "text") ?? "").Trim();
       var names = new JsonArray();
       if (text.Length >= 3)
-        foreach (var n in Data.WST.Where(w => s.User.ELL.Contains(w.lifId) && (w.name ?? "").Contains(text, StringComparison.OrdinalIgnoreCase))
+        foreach (var n in Data.WST.Where(w => Shown(s, w) && (w.name ?? "").Contains(text, StringComparison.OrdinalIgnoreCase))
                                   .Select(w => w.name).Distinct().OrderBy(n => n).Take(10)) names.Add(n);
       var a = Ok(); a["suggestions"] = names; return a;
     }

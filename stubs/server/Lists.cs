@@ -98,17 +98,19 @@ namespace calletia.server
         ["brand"] = w.brand, ["ean"] = w.ean, ["prse"] = w.prse, ["pake"] = w.pake, ["mwst"] = w.mwst, ["me"] = me };
     }
 
-    /// <summary>{sessionId, eklId, text?} → {ok, ekp:[article rows with me]}: the positions of one of the user's lists matching the text, in list order.</summary>
+    /// <summary>{sessionId, eklId, text?} → {ok, ekp:[article rows with me and bspme]}: the positions of one of the user's lists matching the text, in list order.</summary>
     private JsonObject ShoppingListPositions(Session s, JsonObject q) {
       var list = Data.EKL.FirstOrDefault(l => l.id == Num(q, "eklId") && Mine(l.usr, s));
-      return list == null ? Refusal("ekl_unknown") : Positions("ekp", list.ekp, Str(q, "text"));
+      return list == null ? Refusal("ekl_unknown") : Positions(s, list.lkdId, "ekp", list.ekp, Str(q, "text"));
     }
 
-    private JsonObject Positions(string name, List<Position> positions, string text) {
+    /// <summary>The rows of a list's positions, each with bspme: the quantity of its article in the user's basket at the list's customer number.</summary>
+    private JsonObject Positions(Session s, long lkdId, string name, List<Position> positions, string text) {
       var rows = new JsonArray();
       foreach (var p in positions) {
         var w = Data.WST.FirstOrDefault(x => x.id == p.wstId);
-        if (w != null && Matches(w, text)) rows.Add(Row(w, p.me));
+        if (w == null || !Matches(w, text)) continue;
+        var row = Row(w, p.me); row["bspme"] = BasketME(s, lkdId, w.id); rows.Add(row);
       }
       var a = Ok(); a[name] = rows; return a;
     }
@@ -140,10 +142,10 @@ namespace calletia.server
       return a;
     }
 
-    /// <summary>{sessionId, lgbId, text?} → {ok, lgp:[article rows with me]}: the positions of one of the user's stock lists matching the text.</summary>
+    /// <summary>{sessionId, lgbId, text?} → {ok, lgp:[article rows with me and bspme]}: the positions of one of the user's stock lists matching the text.</summary>
     private JsonObject StockListPositions(Session s, JsonObject q) {
       var list = Data.LGB.FirstOrDefault(l => l.id == Num(q, "lgbId") && Mine(l.usr, s));
-      return list == null ? Refusal("lgb_unknown") : Positions("lgp", list.lgp, Str(q, "text"));
+      return list == null ? Refusal("lgb_unknown") : Positions(s, list.lkdId, "lgp", list.lgp, Str(q, "text"));
     }
 
     /// <summary>{sessionId, lgbId, wstId, me} → {ok}: sets the stock quantity of the article on one of the user's stock lists.</summary>

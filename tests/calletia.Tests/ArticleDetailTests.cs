@@ -164,7 +164,7 @@ namespace calletia.Tests
 			Assert.Equal("menu \"\" [Add to basket] [Add to shopping list] [Copy to cold store] [Find alternatives] [Report wrong product data] [Cancel]", TextHost.Dialogs().Single());
 			Device.Do("tap Find alternatives", "wait 800");
 			Assert.IsType<calletia.forms.WST4SearchPage>(Device.Page);
-			Assert.Equal(new[] { "Baby carrots in butter", "Carrots, washed", "Potatoes, waxy", "Red onions" }, Device.Find<calletia.forms.NativeListView2WST>("listView").Items.Select(w => w.Name));
+			Assert.Equal(new[] { "Carrots, washed", "Potatoes, waxy", "Potatoes, waxy", "Red onions" }, Device.Find<calletia.forms.NativeListView2WST>("listView").Items.Select(w => w.Name));
 			Device.Home();
 		}
 	}

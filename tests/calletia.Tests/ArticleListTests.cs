@@ -67,7 +67,7 @@ namespace calletia.Tests
 			Assert.Empty(TextHost.Rows(Device.Find<ListView>("xSuggestionListView")));
 
 			Device.Do("key xSearchBar carr", "wait 800");
-			Assert.Equal(new[] { "Baby carrots in butter", "Carrots, organic", "Carrots, washed" }, TextHost.Rows(Device.Find<ListView>("xSuggestionListView")));
+			Assert.Equal(new[] { "Carrots, organic", "Carrots, washed" }, TextHost.Rows(Device.Find<ListView>("xSuggestionListView")));
 			Leave();
 		}
 

@@ -56,6 +56,24 @@ namespace calletia.Tests
 		}
 
 		[Fact]
+		public void WithoutASessionTheColdStoreFindsScannedAndTypedCodesInTheDevicesCopyOfTheSuppliersArticles()
+		{
+			LogIn();
+			Device.LogOut();
+			Open();
+			Scan("4000000500022");
+			Device.Do("type xSearchBar potatoes", "wait 300");
+			Assert.Equal(new[] { "Red onions", "Potatoes, waxy" }, Rows());
+			Assert.Equal("Potatoes, waxy added to the cold store.", Status());
+
+			Device.Do("type xSearchBar salmon", "wait 300");
+			Assert.Equal(2, Rows().Length);
+			Assert.Equal("No articles found for \"salmon\"", Status());
+			Device.Do("tap [Tabbar_select]", "tap Clear cold store", "tap Remove", "wait 300");
+			Device.Home();
+		}
+
+		[Fact]
 		public void TheCatalogueCopiesItsRowsToTheColdStoreAndRemoveEmptiesIt()
 		{
 			LogIn();

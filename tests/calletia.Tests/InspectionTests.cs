@@ -51,7 +51,7 @@ namespace calletia.Tests
 			Leave();
 
 			Assert.Equal(2, rows.Length);
-			Assert.Contains("Baby carrots in butter", rows[0]);
+			Assert.Contains("Carrots, organic", rows[0]);
 			Assert.Contains("Basil pesto", rows[1]);
 			Assert.Contains("Soup", rows[1]);
 			Assert.Equal("Dessert", changed);

@@ -33,6 +33,10 @@ namespace calletia.Tests
 			Device.Do("pick xELLPicker 0");
 			Assert.Equal(new[] { "Carrots, washed", "Red onions" }, Rows<com.biz.brarivan.cloud.beans.EKP>());
 			data.priceChanges.Remove(change);
+
+			// Oakridge's only customer number is still locked: its watched prices stay hidden.
+			Device.Do("pick xELLPicker 2");
+			Assert.Empty(Rows<com.biz.brarivan.cloud.beans.EKP>());
 			Device.Home();
 		}
 
@@ -83,6 +87,30 @@ namespace calletia.Tests
 
 			Device.Do("tap [Tabbar_camera]", "scan 4000000500022", "wait 300");
 			Assert.Equal(new[] { "Red onions" }, Rows<com.biz.brarivan.cloud.beans.ABO>());
+			Device.Home();
+		}
+
+		[Fact]
+		public void FindSourcesOfABrandShopProductListsTheSuppliersThatSellIt()
+		{
+			LogIn("Meadowbrook");
+			Device.Do("tap [Tabbar_camera]", "scan 4000000500053", "wait 300", "swipe listView 0", "tap Find sources", "wait 800");
+			Assert.IsType<WST4SearchPage>(Device.Page);
+			Assert.Equal(new[] { "Potatoes, waxy Meadowbrook Produce", "Potatoes, waxy Coldwater Fish Trade" },
+				Device.Find<NativeListView2WST>("listView").Items.Select(w => w.Name + " " + w.LIF?.name).OrderByDescending(n => n));
+			Device.Home();
+		}
+
+		[Fact]
+		public void InTheOrderModeAStockListRowsBasketQuantityIsSetInTheBasket()
+		{
+			LogIn("Storage lists");
+			var basket = Device.Server.Data.BST.Where(b => b.usr == "anna" && b.lkdId == 101);
+			foreach (var b in basket) b.bsp.Clear();
+			Device.Do("swipe listView 0", "tap Add to basket", "wait 600", "type xBspMeEntry 3", "wait 400");
+			Assert.Equal(3, Device.Find<NativeListView2LGP>("listView").Items[0].Added2BasketME);
+			Assert.Equal((50001L, 3), basket.Select(b => (b.bsp.Single().wstId, b.bsp.Single().me)).Single());
+			basket.Single().bsp.Clear();
 			Device.Home();
 		}
 	}

@@ -107,6 +107,39 @@ namespace calletia.Tests
 			Device.Home();
 		}
 
+		[Fact]
+		public void ANewAndACopiedListRenamedBeforeSavingKeepTheirNamesAndTheCopyItsPositions()
+		{
+			Open();
+			Device.Do("tap Filter", "pick xELLPicker 1", "tap Filter", "tap [Tabbar_select]", "tap Edit shopping list", "wait 300");
+			int n = Lists("mylist").Length;
+			var first = Device.Server.Data.EKL.First(l => l.usr == "anna" && l.lifId == 2);
+			Device.Do("tap New", "tap mylist " + n, "tap Rename", "type cell_edit_text Sunday brunch", "tap OK",
+				"tap mylist 0", "tap Copy", "tap mylist " + (n + 1), "tap Rename", "type cell_edit_text Fish copy", "tap OK", "tap Save", "wait 300");
+			var made = Device.Server.Data.EKL.Where(l => l.usr == "anna" && l.lifId == 2).Skip(n).ToList();
+			Assert.Equal(new[] { "Sunday brunch", "Fish copy" }, made.Select(l => l.name));
+			Assert.Empty(made[0].ekp);
+			Assert.Equal(first.ekp.Select(p => p.wstId), made[1].ekp.Select(p => p.wstId));
+			Device.Server.Data.EKL.RemoveAll(made.Contains);
+			Device.Home();
+		}
+
+		[Fact]
+		public void InTheOrderModeARowsBasketQuantityIsSetInTheBasketOfTheListsCustomerNumber()
+		{
+			Open();
+			var basket = Device.Server.Data.BST.Where(b => b.usr == "anna" && b.lkdId == 101);
+			foreach (var b in basket) b.bsp.Clear();
+			Device.Do("tap Filter", "pick xELLPicker 0", "tap Filter", "swipe listView 0", "tap Add to basket", "wait 600", "type xBspMeEntry 2", "wait 400");
+			Assert.Equal(new[] { "Carrots, washed 2", "Potatoes, waxy 0", "Red onions 0" }, Device.Find<NativeListView2EKP>("listView").Items.Select(w => w.Name + " " + w.Added2BasketME));
+
+			Device.Do("tap 2", "type xBspMeEntry 5", "wait 400");
+			Assert.Equal(5, Device.Find<NativeListView2EKP>("listView").Items[0].Added2BasketME);
+			Assert.Equal((50001L, 5), basket.Select(b => (b.bsp.Single().wstId, b.bsp.Single().me)).Single());
+			basket.Single().bsp.Clear();
+			Device.Home();
+		}
+
 		/// <summary>The article's "add to shopping list" action, as its row menu gives it.</summary>
 		static void Add(com.biz.brarivan.cloud.beans.BrarivanArticle article)
 		{
