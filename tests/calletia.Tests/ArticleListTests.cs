@@ -69,7 +69,7 @@ namespace calletia.Tests
 			Assert.Empty(TextHost.Rows(Device.Find<ListView>("xSuggestionListView")));
 
 			Device.Do("key xSearchBar carr", "wait 800");
-			Assert.Equal(new[] { "[0] Baby carrots in butter", "[1] Carrots, organic", "[2] Carrots, washed" }, TextHost.NativeLines(Device.Find<ListView>("xSuggestionListView")));
+			Assert.Equal(new[] { "[0] Carrots, organic", "[1] Carrots, washed" }, TextHost.NativeLines(Device.Find<ListView>("xSuggestionListView")));
 			Leave();
 		}
 
