@@ -32,7 +32,6 @@ namespace Android.App
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
         public string DataPathPrefix { get; set; }
-        public int Priority { get; set; }
     }
 
     /// <summary>Marks the app's application class, which Android creates before any activity.</summary>
@@ -91,12 +90,6 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View => Window.DecorView.FindViewById<T>(id);
         public View FindViewById(int id) => Window.DecorView.FindViewById(id);
-
-        public void RunOnUiThread(Action action)
-        {
-            if (Looper.MainLooper.IsCurrentThread) action();
-            else new Handler(Looper.MainLooper).Post(action);
-        }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -180,21 +173,6 @@ namespace Android.App
             OnDestroy();
             IsDestroyed = true;
             Window.Detach();
-        }
-
-        public bool PerformOptionsItemSelected(int itemId) => OnOptionsItemSelected(new MenuItem(itemId));
-        public bool PerformKeyDown(Keycode keyCode) => OnKeyDown(keyCode, new KeyEvent(KeyEventActions.Down, keyCode));
-
-        public void PerformConfigurationChanged(Android.Content.Res.Orientation orientation)
-        {
-            var dm = Resources.DisplayMetrics;
-            bool landscape = orientation == Android.Content.Res.Orientation.Landscape;
-            int w = Math.Max(dm.WidthPixels, dm.HeightPixels), h = Math.Min(dm.WidthPixels, dm.HeightPixels);
-            dm.WidthPixels = landscape ? w : h;
-            dm.HeightPixels = landscape ? h : w;
-            Resources.Configuration.Orientation = orientation;
-            Window.DecorView.Layout(0, 0, dm.WidthPixels, dm.HeightPixels);
-            OnConfigurationChanged(Resources.Configuration);
         }
 
         /// <summary>Creates the intent's activity, pauses the current one, then creates and resumes the new one.</summary>
@@ -290,9 +268,6 @@ namespace Android.App
 
         /// <summary>The button for a DialogButtonType (-1, -2, -3). A button that was not set is Gone.</summary>
         public Button GetButton(int whichButton) => _buttons.TryGetValue(whichButton, out var b) ? b : null;
-
-        /// <summary>Host helper: presses a button as the user would.</summary>
-        public bool PressButton(DialogButtonType which) => GetButton((int)which)?.PerformClick() ?? false;
 
         public class Builder : Java.Lang.Object
         {

@@ -45,7 +45,6 @@ namespace Android.Content
         public virtual PackageManager PackageManager => PackageManager.Default;
         public virtual ApplicationInfo ApplicationInfo => ApplicationInfo.Default;
         public virtual Java.IO.File CacheDir => new Java.IO.File(Path.Combine(DataFolder, "cache"));
-        public virtual Java.IO.File FilesDir => new Java.IO.File(Path.Combine(DataFolder, "files"));
         public virtual Context ApplicationContext => Android.App.Application.Context;
 
         public virtual Java.Lang.Object GetSystemService(string name)
@@ -96,11 +95,9 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
-        public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionView = "android.intent.action.VIEW";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
 
         readonly Dictionary<string, object> _extras = new Dictionary<string, object>();
 
@@ -114,16 +111,10 @@ namespace Android.Content
         public string DataString { get; set; }
 
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent PutExtra(string name, int value) { _extras[name] = value; return this; }
         public Intent PutExtra(string name, long value) { _extras[name] = value; return this; }
         public Intent PutExtra(string name, bool value) { _extras[name] = value; return this; }
         public Intent PutExtra(string name, string value) { _extras[name] = value; return this; }
-        public bool HasExtra(string name) => _extras.ContainsKey(name);
-        public int GetIntExtra(string name, int defaultValue) => _extras.TryGetValue(name, out var v) && v is int i ? i : defaultValue;
-        public long GetLongExtra(string name, long defaultValue) => _extras.TryGetValue(name, out var v) && v is long l ? l : defaultValue;
-        public bool GetBooleanExtra(string name, bool defaultValue) => _extras.TryGetValue(name, out var v) && v is bool b ? b : defaultValue;
-        public string GetStringExtra(string name) => _extras.TryGetValue(name, out var v) ? v as string : null;
     }
 
     public enum FileCreationMode
@@ -446,7 +437,6 @@ namespace Android.Content.Res
             return size != 0 ? size : (px == 0 ? 0 : (px > 0 ? 1 : -1));
         }
 
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int id)
         {

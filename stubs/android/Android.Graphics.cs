@@ -18,8 +18,6 @@ namespace Android.Graphics
         public byte B => (byte)_argb;
 
         public int ToArgb() => unchecked((int)_argb);
-        public static Color Argb(int a, int r, int g, int b) => new Color(r, g, b, a);
-        public static Color Rgb(int r, int g, int b) => new Color(r, g, b);
 
         public static implicit operator int(Color c) => c.ToArgb();
 
@@ -51,7 +49,6 @@ namespace Android.Graphics
         Typeface(TypefaceStyle style) { Style = style; }
         public TypefaceStyle Style { get; }
         public static readonly Typeface Default = new Typeface(TypefaceStyle.Normal);
-        public static readonly Typeface DefaultBold = new Typeface(TypefaceStyle.Bold);
     }
 
     public class Point : Java.Lang.Object
@@ -132,7 +129,6 @@ namespace Android.Graphics.Drawables
 
         public void SetStroke(int width, Color color) { StrokeWidth = width; StrokeColor = color; }
         public void SetColor(int argb) => Color = argb;
-        public void SetCornerRadius(float radius) => CornerRadius = radius;
     }
 }
 

@@ -9,7 +9,6 @@ namespace Android.OS
     {
         readonly Dictionary<string, object> _values = new Dictionary<string, object>();
         public bool ContainsKey(string key) => _values.ContainsKey(key);
-        public ICollection<string> KeySet() => _values.Keys;
         public object Get(string key) => _values.TryGetValue(key, out var v) ? v : null;
         public void PutString(string key, string value) => _values[key] = value;
         public void PutInt(string key, int value) => _values[key] = value;
@@ -92,7 +91,6 @@ namespace Android.OS
 
         public static Looper MyLooper() => _mine ?? (MainLooper.Thread.ManagedThread == System.Threading.Thread.CurrentThread ? MainLooper : null);
 
-        public bool IsCurrentThread => Thread.ManagedThread == System.Threading.Thread.CurrentThread;
 
         static long Now => Environment.TickCount64;
 
@@ -114,8 +112,6 @@ namespace Android.OS
             lock (_queue) _queue.RemoveAll(x => x.action == action);
         }
 
-        /// <summary>Number of messages waiting (due or not).</summary>
-        public int PendingCount { get { lock (_queue) return _queue.Count; } }
 
         Action TakeDue()
         {
@@ -186,14 +182,12 @@ namespace Android.OS
         public bool Post(Java.Lang.IRunnable runnable) => Post(runnable.Run);
         public bool PostDelayed(Action action, long delayMillis) { Looper.Enqueue(action, delayMillis); return true; }
         public bool PostDelayed(Java.Lang.IRunnable runnable, long delayMillis) => PostDelayed(runnable.Run, delayMillis);
-        public void RemoveCallbacks(Action action) => Looper.RemoveAll(action);
     }
 
     /// <summary>Records each request; the host may print <see cref="Requests"/>. Nothing vibrates.</summary>
     public class Vibrator : Java.Lang.Object
     {
         public static readonly List<long> Requests = new List<long>();
-        public bool HasVibrator => true;
         public void Vibrate(long milliseconds) { lock (Requests) Requests.Add(milliseconds); }
         public void Cancel() { }
     }
@@ -220,11 +214,9 @@ namespace Android.Util
     {
         public float Density { get; set; } = 3f;
         public float ScaledDensity { get; set; } = 3f;
-        public int DensityDpi { get; set; } = 480;
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 1920;
         public float Xdpi { get; set; } = 480f;
-        public float Ydpi { get; set; } = 480f;
     }
 
     public static class TypedValue
@@ -318,7 +310,6 @@ namespace Android
         public static class Animation
         {
             public const int FadeIn = 0x010a0000;
-            public const int FadeOut = 0x010a0001;
             public const int SlideInLeft = 0x010a0002;
             public const int SlideOutRight = 0x010a0003;
         }

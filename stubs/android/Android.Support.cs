@@ -127,11 +127,8 @@ namespace Android.Support.V7.Widget
         public CardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public float Radius { get; set; }
         public float CardElevation { get; set; }
-        public float MaxCardElevation { get; set; }
         public bool PreventCornerOverlap { get; set; } = true;
         public bool UseCompatPadding { get; set; }
-        public int CardBackgroundColor { get; private set; } = unchecked((int)0xFFFFFFFF);
-        public void SetCardBackgroundColor(int color) => CardBackgroundColor = color;
     }
 
     /// <summary>
@@ -150,7 +147,6 @@ namespace Android.Support.V7.Widget
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public bool HasFixedSize { get; set; }
-        public IReadOnlyList<ViewHolder> Holders => _holders;
 
         public void SetLayoutManager(LayoutManager layout) { _layout = layout; PostRebuild(); }
         public LayoutManager GetLayoutManager() => _layout;

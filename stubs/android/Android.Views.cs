@@ -157,7 +157,6 @@ namespace Android.Views
         public int MinimumHeight { get; private set; }
         public int MinimumWidth { get; private set; }
         public Animation Animation => _animation;
-        public string ContentDescription { get; set; }
 
         public int Left => _left;
         public int Top => _top;
@@ -303,8 +302,6 @@ namespace Android.Views
         protected virtual void OnAttachedToWindow() { }
         protected virtual void OnDetachedFromWindow() { }
 
-        public virtual void Invalidate() { }
-        public virtual void RequestLayout() { }
 
         internal virtual void DispatchAttached()
         {
@@ -394,7 +391,6 @@ namespace Android.Views
             view.DispatchDetached();
         }
 
-        public void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
 
         public void RemoveAllViews()
         {
@@ -542,11 +538,9 @@ namespace Android.Views
         }
 
         public Android.Widget.FrameLayout DecorView { get; }
-        public SoftInput SoftInputMode { get; private set; }
         bool _attached;
 
         public View PeekDecorView() => _attached ? DecorView : null;
-        public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
 
         internal void SetContentView(View view)
         {

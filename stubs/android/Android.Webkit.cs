@@ -37,7 +37,6 @@ namespace Android.Webkit
         public bool JavaScriptEnabled { get; set; }
         public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 9; stand-in) AppleWebKit/537.36 (KHTML, like Gecko) Mobile";
         public void SetSupportZoom(bool support) => _supportZoom = support;
-        public bool SupportZoom() => _supportZoom;
     }
 
     public class WebViewClient : Java.Lang.Object
@@ -69,7 +68,6 @@ namespace Android.Webkit
         public WebSettings Settings { get; } = new WebSettings();
         public string Url { get; private set; }
         public List<string> History { get; } = new List<string>();
-        public IReadOnlyDictionary<string, Java.Lang.Object> JavascriptInterfaces => _interfaces;
 
         public void SetWebViewClient(WebViewClient client) => _client = client ?? new WebViewClient();
 
@@ -231,7 +229,6 @@ namespace Android.Webkit
     {
         readonly Dictionary<string, Dictionary<string, string>> _cookies = new Dictionary<string, Dictionary<string, string>>();
         public static CookieManager Instance { get; } = new CookieManager();
-        public bool AcceptCookie { get; set; } = true;
 
         static string Key(string url)
         {
@@ -251,10 +248,5 @@ namespace Android.Webkit
             }
         }
 
-        public string GetCookie(string url)
-        {
-            lock (_cookies)
-                return _cookies.TryGetValue(Key(url), out var jar) && jar.Count > 0 ? string.Join("; ", jar.Select(kv => kv.Key + "=" + kv.Value)) : null;
-        }
     }
 }

@@ -101,7 +101,6 @@ namespace Android.Widget
         public ProgressBar(Context context) : base(context) { }
         public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { StyleAttr = defStyleAttr; }
         public int StyleAttr { get; }
-        public bool Indeterminate { get; set; } = true;
         internal override int SuggestedWidth() => 48;
         internal override int SuggestedHeight() => 48;
     }
@@ -210,7 +209,6 @@ namespace Android.Widget
             public LayoutParams(int width, int height) : base(width, height) { }
             public void AddRule(LayoutRules verb) => _rules[verb] = -1;
             public void AddRule(LayoutRules verb, int subject) => _rules[verb] = subject;
-            public IReadOnlyDictionary<LayoutRules, int> Rules => _rules;
         }
     }
 
@@ -251,7 +249,6 @@ namespace Android.Widget
         public virtual int GetItemViewType(int position) => 0;
         public virtual int ViewTypeCount => 1;
         public virtual bool IsEmpty => Count == 0;
-        public virtual bool HasStableIds => false;
         public virtual bool AreAllItemsEnabled() => true;
         public virtual bool IsEnabled(int position) => true;
 
@@ -265,12 +262,6 @@ namespace Android.Widget
             foreach (var o in obs) o.OnChanged();
         }
 
-        public virtual void NotifyDataSetInvalidated()
-        {
-            Android.Database.DataSetObserver[] obs;
-            lock (_observers) obs = _observers.ToArray();
-            foreach (var o in obs) o.OnInvalidated();
-        }
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter

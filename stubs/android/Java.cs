@@ -137,7 +137,6 @@ namespace Java.IO
         public string Path { get; }
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
         public bool Exists() => System.IO.Directory.Exists(Path) || System.IO.File.Exists(Path);
-        public bool IsDirectory => System.IO.Directory.Exists(Path);
         public bool Mkdirs()
         {
             if (System.IO.Directory.Exists(Path)) return false;
@@ -202,7 +201,6 @@ namespace Android.Runtime
     {
         public RegisterAttribute(string name) { Name = name; }
         public string Name { get; }
-        public bool DoNotGenerateAcw { get; set; }
     }
 
     /// <summary>Resource ids are compile-time constants here; nothing to update.</summary>

@@ -43,19 +43,16 @@ namespace FortySevenDeg.SwipeListView
         public SwipeListView(Context context) : base(context) { }
         public SwipeListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public float OffsetLeft { get; private set; }
-        public long AnimationTime { get; private set; }
         public IReadOnlyCollection<int> OpenedPositions => _opened;
 
         public void SetSwipeListViewListener(ISwipeListViewListener listener) => _listener = listener;
-        public void SetOffsetLeft(float offsetLeft) => OffsetLeft = offsetLeft;
-        public void SetAnimationTime(long animationTime) => AnimationTime = animationTime;
+        public void SetOffsetLeft(float offsetLeft) { }
+        public void SetAnimationTime(long animationTime) { }
 
         /// <summary>Resets a handed-out row to closed (front shown).</summary>
         public void Recycle(View convertView, int position) => _opened.Remove(position);
 
         public void PerformClickFrontView(int position) => _listener?.OnClickFrontView(position);
-        public void PerformClickBackView(int position) => _listener?.OnClickBackView(position);
 
         public void OpenAnimate(int position)
         {

@@ -326,7 +326,6 @@ namespace Xamarin.Forms.Platform.Android
 
 		public static int ToolbarResource { get; set; }
 
-		public static int TabLayoutResource { get; set; }
 
 		protected void LoadApplication(Application app)
 		{

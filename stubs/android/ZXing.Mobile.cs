@@ -11,23 +11,18 @@ namespace ZXing.Mobile
     {
         public static MobileBarcodeScanningOptions Default => new MobileBarcodeScanningOptions();
         public int DelayBetweenContinuousScans { get; set; } = 1000;
-        public bool? TryHarder { get; set; }
-        public bool? AutoRotate { get; set; }
-        public bool? UseFrontCameraIfAvailable { get; set; }
     }
 
     /// <summary>
     /// The "camera": the host submits typed codes with <see cref="SubmitScan"/>; they wait in a queue
     /// and each Scan takes the next one (waiting until one arrives or the scan is cancelled).
-    /// Torch and autofocus requests are recorded in <see cref="CameraRequests"/>.
+    /// It has no lens to focus and no torch.
     /// </summary>
     public class MobileBarcodeScanner
     {
         static readonly object _sync = new object();
         static readonly Queue<string> _pending = new Queue<string>();
         static readonly List<TaskCompletionSource<string>> _waiting = new List<TaskCompletionSource<string>>();
-
-        public static readonly List<string> CameraRequests = new List<string>();
 
         CancellationTokenSource _cancel = new CancellationTokenSource();
 
@@ -38,10 +33,7 @@ namespace ZXing.Mobile
         public string BottomText { get; set; }
         public string FlashButtonText { get; set; }
         public string CancelButtonText { get; set; }
-        public bool IsTorchOn { get; private set; }
 
-        /// <summary>True while some scan waits for a code (the host may show the scanner then).</summary>
-        public static bool IsWaiting { get { lock (_sync) return _waiting.Count > 0; } }
 
         /// <summary>Host side: the user held a code in front of the camera.</summary>
         public static void SubmitScan(string text)
@@ -98,8 +90,7 @@ namespace ZXing.Mobile
 
         public virtual void Cancel() => _cancel.Cancel();
 
-        public void AutoFocus() { lock (CameraRequests) CameraRequests.Add("autofocus"); }
-        public void Torch(bool on) { IsTorchOn = on; lock (CameraRequests) CameraRequests.Add(on ? "torch on" : "torch off"); }
-        public void ToggleTorch() => Torch(!IsTorchOn);
+        public void AutoFocus() { }
+        public void Torch(bool on) { }
     }
 }

@@ -11,11 +11,7 @@ namespace android.content
     public Intent(Context context, Type cls) { Component = new IntentComponent(cls); }
     public Intent(Intent other) { if (other == null) return; Component = other.Component; lock (other.extras) foreach (var e in other.extras) extras[e.Key] = e.Value; }
     public IntentComponent Component { get; set; }
-    public Intent setClass(Context context, Type cls) { Component = new IntentComponent(cls); return this; }
     public Intent putExtra(string name, object value) { lock (extras) extras[name] = value; return this; }
-    public bool hasExtra(string name) { lock (extras) return extras.ContainsKey(name); }
-    public void removeExtra(string name) { lock (extras) extras.Remove(name); }
-    public ICollection<string> ExtraNames { get { lock (extras) return new List<string>(extras.Keys); } }
     public object getExtra(string name) { lock (extras) return extras.TryGetValue(name, out var v) ? v : null; }
     public string getStringExtra(string name) { return getExtra(name) as string; }
     public string[] getStringArrayExtra(string name) { return getExtra(name) as string[]; }
@@ -23,7 +19,6 @@ namespace android.content
     public bool getBooleanExtra(string name, bool defaultValue) { return getExtra(name) is bool b ? b : defaultValue; }
     public int getIntExtra(string name, int defaultValue) { var v = getExtra(name); return IsNumber(v) ? Convert.ToInt32(v) : defaultValue; }
     public long getLongExtra(string name, long defaultValue) { var v = getExtra(name); return IsNumber(v) ? Convert.ToInt64(v) : defaultValue; }
-    public double getDoubleExtra(string name, double defaultValue) { var v = getExtra(name); return IsNumber(v) ? Convert.ToDouble(v) : defaultValue; }
     private static bool IsNumber(object v) { return v is int || v is long || v is short || v is byte || v is double || v is float || v is decimal; }
     public override string ToString() { lock (extras) return "Intent{" + Component + ", " + string.Join(", ", extras.Keys) + "}"; }
   }
@@ -41,8 +36,6 @@ namespace android.content
   }
   /// <summary>Receives the broadcasts (service results) it was registered for.</summary>
   public class BroadcastReceiver {
-    /// <summary>Called with each broadcast intent; receivers override it to react.</summary>
-    public virtual void onReceive(Context context, Intent intent) { }
   }
 }
 
@@ -55,18 +48,6 @@ namespace android.content.res
   /// </summary>
   public class Resources {
     public static readonly Dictionary<string, string> Strings = new Dictionary<string, string>();
-    /// <summary>Adds the &lt;string name="..."&gt; entries of an Android values/strings.xml file to the string table.</summary>
-    public static void loadStringsXml(string path) {
-      var doc = System.Xml.Linq.XDocument.Load(path);
-      lock (Strings)
-        foreach (var e in doc.Root.Elements("string")) {
-          string name = (string)e.Attribute("name");
-          if (name == null) continue;
-          string v = e.Value;
-          if (v.Length >= 2 && v[0] == '"' && v[v.Length - 1] == '"') v = v.Substring(1, v.Length - 2);
-          Strings[name] = v.Replace("\\n", "\n").Replace("\\'", "'").Replace("\\\"", "\"").Replace("\\@", "@");
-        }
-    }
     public virtual string getString(string name) {
       if (name == null) return null;
       var deferred = global::com.biz.brarivan.android.DefaultResources.getDeferredResources();

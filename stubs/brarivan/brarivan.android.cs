@@ -51,7 +51,6 @@ namespace com.biz.brarivan.android
     public global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction getPrepareServerTransaction() {
       return prepareServerTransaction ?? (prepareServerTransaction = Activator.CreateInstance<global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction>());
     }
-    public void setPrepareServerTransaction(global::com.biz.brarivan.cloud.transactions.PrepareServerTransaction transaction) { prepareServerTransaction = transaction; }
 
     /// <summary>The intent this activity shows; starting another one makes that the current intent.</summary>
     public virtual global::android.content.Intent Intent { get; set; }

@@ -120,7 +120,6 @@ namespace com.biz.brarivan.app.common
       lock (prefLock) nextIntent4Start = intent;
       if (startNow && intent != null) startIntent(intent);
     }
-    public global::android.content.Intent NextIntent4Start { get { lock (prefLock) return nextIntent4Start; } }
     /// <summary>Returns the remembered intent and forgets it.</summary>
     public global::android.content.Intent takeNextIntent4Start() { lock (prefLock) { var i = nextIntent4Start; nextIntent4Start = null; return i; } }
     /// <summary>Starts an intent through the current activity.</summary>

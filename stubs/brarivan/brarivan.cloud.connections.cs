@@ -75,10 +75,6 @@ namespace com.biz.brarivan.cloud.connections
     public static string GetString(string url) => Counted(() => client.GetStringAsync(Map(new global::System.Uri(url))).GetAwaiter().GetResult());
     // Added for the image loader stand-in: the bytes of a picture (throws when the server refuses it).
     public static byte[] GetBytes(string url) => Counted(() => client.GetByteArrayAsync(Map(new global::System.Uri(url))).GetAwaiter().GetResult());
-    public static string PostForm(string url, global::System.Collections.Generic.IDictionary<string, string> form) => Counted(() => {
-      var answer = client.PostAsync(Map(new global::System.Uri(url)), new global::System.Net.Http.FormUrlEncodedContent(form)).GetAwaiter().GetResult();
-      return answer.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-    });
     // Added for the web-service client (brarivan.cloud.ws.cs): posts a JSON text, returns the answer's body whatever its status.
     public static string PostJson(string url, string json) => Counted(() => {
       var answer = client.PostAsync(Map(new global::System.Uri(url)), new global::System.Net.Http.StringContent(json, global::System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult();

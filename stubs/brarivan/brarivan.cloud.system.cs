@@ -7,16 +7,13 @@ namespace com.biz.brarivan.cloud.system
   public static class SystemX {
     private static readonly ConcurrentDictionary<string, string> properties = new ConcurrentDictionary<string, string>();
     public static void setProperty(string key, string value) { if (value == null) properties.TryRemove(key, out _); else properties[key] = value; }
-    public static string getProperty(string key) { return key != null && properties.TryGetValue(key, out var v) ? v : null; }
   }
   /// <summary>The installed package's identifier and version, as the platform reports them.</summary>
   public static class DefaultPackageManager {
     private static string bundleIdentifier;
     private static System.Version bundleVersion;
     public static void setBundleIdentifier(string identifier) { bundleIdentifier = identifier; }
-    public static string getBundleIdentifier() { return bundleIdentifier; }
     public static void setBundleVersion(System.Version version) { bundleVersion = version; }
-    public static System.Version getBundleVersion() { return bundleVersion; }
   }
   /// <summary>The platform's connectivity source; the app asks it whether a network is up.</summary>
   public static class DefaultConnectivityManager {

@@ -141,7 +141,6 @@ namespace com.biz.brarivan.cloud.transactions
       _versions.TryGetValue(bean, out versions);
       return actions != null || versions != null;
     }
-    public bool HasModifications => _actions.Count > 0 || _versions.Count > 0;
     internal void rememberPosition(Model.BrarivanDataBeanIf bean, int pos) { if (bean != null && !_positions.ContainsKey(bean)) _positions[bean] = pos; }
     internal void clearModifications() { _actions.Clear(); _versions.Clear(); _positions.Clear(); }
     internal Context App;

@@ -36,8 +36,6 @@ namespace com.biz.brarivan.j2pcl.lang
     private readonly Dictionary<object, double[]> diffs = new Dictionary<object, double[]>();
     public EKSStatistics() { }
     public EKSStatistics(int updatedArticleCount, int watchedArticleCount) { this.updatedArticleCount = updatedArticleCount; this.watchedArticleCount = watchedArticleCount; }
-    /// <summary>Records the difference (percent) and the current price of an article.</summary>
-    public void putDiff4Article(object article, double diffPercent, double ist) { lock (diffs) diffs[article] = new[] { diffPercent, ist }; }
     public double? getDiff4Article(object article) { lock (diffs) return article != null && diffs.TryGetValue(article, out var d) ? d[0] : (double?)null; }
     public double? getIst4Diff4Article(object article) { lock (diffs) return article != null && diffs.TryGetValue(article, out var d) ? d[1] : (double?)null; }
     public override bool Equals(object obj) { var o = obj as EKSStatistics; return o != null && o.updatedArticleCount == updatedArticleCount && o.watchedArticleCount == watchedArticleCount; }

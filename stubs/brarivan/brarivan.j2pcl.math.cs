@@ -17,7 +17,6 @@ namespace com.biz.brarivan.j2pcl.math
     public long longValue() { return (long)decimal.Truncate(_value); }
     public int intValue() { return (int)decimal.Truncate(_value); }
     public double doubleValue() { return (double)_value; }
-    public decimal decimalValue() { return _value; }
     /// <summary>The number without exponent and without trailing zeros after the point ("12", "0.5").</summary>
     public string toPlainString() { return _value.ToString("0.############################", CultureInfo.InvariantCulture); }
     public int compareTo(BigDecimal other) { return _value.CompareTo(other._value); }

@@ -10,8 +10,7 @@ namespace com.biz.brarivan.toolkit.pcl2.control
   /// is read once and kept by BrarivanApp.DeferredPlatformHandler, which executeThread and invokeLater use.
   /// </summary>
   public class DefaultFoodApp : global::com.biz.brarivan.android.FoodApp {
-    public DefaultFoodApp(string name, bool isMainProcess) : base(name) { IsMainProcess = isMainProcess; }
-    public bool IsMainProcess { get; }
+    public DefaultFoodApp(string name, bool isMainProcess) : base(name) { }
     public virtual void onCreate() { global::com.biz.brarivan.android.DefaultXamarinActivity.STATIC_FOODAPP_INSTANCE0 = this; }
     public virtual object getSQLiteIPlatform() { return null; }
     public virtual FoodAppDistributionChannel getMSDistributionChannel() { return FoodAppDistributionChannel.Development; }
