@@ -59,10 +59,11 @@ namespace calletia.Tests
 		public void WithoutASessionTheColdStoreFindsScannedAndTypedCodesInTheDevicesCopyOfTheSuppliersArticles()
 		{
 			LogIn();
-			Device.LogOut();
-			Open();
-			Scan("4000000500022");
-			Device.Do("type xSearchBar potatoes", "wait 300");
+			// The server ends the idle session, as after the device lay unused.
+			var lifetime = Device.Server.SessionTimeout;
+			Device.Server.SessionTimeout = System.TimeSpan.FromMilliseconds(300);
+			try { Device.Do("wait 600"); Open(); Scan("4000000500022"); Device.Do("type xSearchBar potatoes", "wait 300"); }
+			finally { Device.Server.SessionTimeout = lifetime; }
 			Assert.Equal(new[] { "Red onions", "Potatoes, waxy" }, Rows());
 			Assert.Equal("Potatoes, waxy added to the cold store.", Status());
 

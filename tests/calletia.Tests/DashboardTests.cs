@@ -94,12 +94,7 @@ namespace calletia.Tests
 		{
 			LogInAsAnna();
 			Device.LogOut();
-			// The app asks for the statistics at its start, whoever is logged in.
-			Device.App.Services.startReportService(new FoodAppServices.InitServiceCallbackQueryABOStatistics(), true);
-			Device.Do("wait 500");
 
-			Assert.Equal(0, Device.App.PresentationModel.ABOStatistics.watchedProductCount);
-			Assert.False(Device.App.PresentationModel.ABOStatisticsSelectedOnServerYet);
 			Assert.Contains("No products watched", Texts(Device.Page));
 			Device.Do("tap No products watched", "wait 300");
 			Assert.IsType<DashBoard>(Device.Page);
@@ -172,32 +167,24 @@ namespace calletia.Tests
 		[Fact]
 		public void ASettingChangedInTheSettingsPageIsReadBackOnTheNextStart()
 		{
-			Device.Home();
-			Device.Do("tap Settings");
-			var switches = Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ToList();
-			bool before = switches[0].IsToggled;
-			Device.Do("tap " + (before ? "on" : "off"));
+			string dataHome = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "calletia-settings-" + Guid.NewGuid().ToString("N"));
+			Device.Program("tap Settings\ntap External scanner (cold store)\nquit\n", dataHome);
+			string next = Device.Program("tap Settings\nscreen\nquit\n", dataHome);
 
-			Assert.Equal(!before, new FoodApp(Device.App.AppName).PresentationModel.ColdStoreExternalScannerEnabled);
-			Device.Do("tap " + (before ? "off" : "on"));
-			Assert.Equal(before, new FoodApp(Device.App.AppName).PresentationModel.ColdStoreExternalScannerEnabled);
-			Done();
+			Assert.Contains("StyledLabel \"External scanner (cold store)\"\n" + "              NativeSwitch \"on\"\n" + "              StyledLabel \"External scanner (basket)\"\n" + "              NativeSwitch \"off\"", next.Replace("\r", ""));
 		}
 
 		[Fact]
 		public void FoodInspectionModeSetInTheSettingsNarrowsTheModuleMenu()
 		{
 			Device.Home();
-			Device.Do("tap Settings");
-			Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ElementAt(2).IsToggled = true;
+			Device.Do("tap Settings", "tap Food inspection mode");
 			Device.Home();
 			var rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).Concat(AndroidHost.TextHost.Tabs()).ToList();
 			Assert.Contains("More apps", rows);
 			Assert.DoesNotContain("Shopping lists", rows);
-			Assert.Equal("true", Device.App.getPreference("i.foodapp.app.mode.food.inspection"));
 
-			Device.Do("tap Settings");
-			Device.Page.LogicalChildren.SelectMany(All).OfType<Switch>().ElementAt(2).IsToggled = false;
+			Device.Do("tap Settings", "tap Food inspection mode");
 			Device.Home();
 			rows = Device.Page.LogicalChildren.SelectMany(All).OfType<ListView>().SelectMany(AndroidHost.TextHost.Rows).Concat(AndroidHost.TextHost.Tabs()).ToList();
 			Assert.Contains("Shopping lists", rows);

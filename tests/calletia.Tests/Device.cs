@@ -57,15 +57,27 @@ namespace calletia.Tests
 
 		public static com.biz.brarivan.android.FoodApp App => com.biz.brarivan.android.DefaultXamarinActivity.getFoodApp();
 
-		/// <summary>Forgets the user on the device (as after a logout) so the next module asks for a login.</summary>
+		/// <summary>Logs the user out through the dashboard's Log out tab, so the next module asks for a login.</summary>
 		public static void LogOut()
 		{
-			Start();
-			App.ServletWriter.sessionId = null;
-			App.clearUserCredentials();
-			// Each test's lists open with the filter pane closed, as on a fresh device.
-			calletia.shared.SharedResources.SELLYARTICLEDETAILS_NAVIGATION_PANE_OPEN = false;
-			App.putPreference("i.foodapp.articles.navigation.pane.open", "false");
+			Home();
+			if (App.UserCredentials != null) Do("tap Log out", "wait 1200");
+		}
+
+		/// <summary>Starts the program afresh in a process of its own (as after the device restarted), on the given data folder (null: a new one), with the lines as its input; what it printed.</summary>
+		public static string Program(string input, string dataHome, params string[] args)
+		{
+			var start = new System.Diagnostics.ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "example.dll"));
+			foreach (var arg in args) start.ArgumentList.Add(arg);
+			start.Environment["XDG_DATA_HOME"] = dataHome ?? Path.Combine(Path.GetTempPath(), "calletia-run-" + Guid.NewGuid().ToString("N"));
+			using (var program = System.Diagnostics.Process.Start(start))
+			{
+				try { program.StandardInput.Write(input); program.StandardInput.Close(); } catch (IOException) { }
+				string output = program.StandardOutput.ReadToEnd();
+				program.WaitForExit();
+				return output;
+			}
 		}
 
 		/// <summary>Logs anna in afresh as a user does: a module that needs a session asks for the login.</summary>
@@ -85,9 +97,10 @@ namespace calletia.Tests
 		/// <summary>The named element of the current page (an x:Name or a field name).</summary>
 		public static T Find<T>(string name) where T : Element => (T)TextHost.Find(name);
 
-		/// <summary>Back to the dashboard, as the back key does.</summary>
+		/// <summary>Back to the dashboard, as the back key does; an open filter pane is closed first, so the next list opens with it closed.</summary>
 		public static void Home()
 		{
+			if (!(Page is calletia.forms.DashBoard) && calletia.shared.SharedResources.SELLYARTICLEDETAILS_NAVIGATION_PANE_OPEN) Do("tap Filter");
 			for (int i = 0; i < 5 && !(Page is calletia.forms.DashBoard); i++) Do("back");
 		}
 	}

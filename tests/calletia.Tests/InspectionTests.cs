@@ -11,19 +11,22 @@ namespace calletia.Tests
 	{
 		static void Mode(bool on)
 		{
+			// The dashboard offers Log out outside food-inspection mode only.
+			if (on) Device.LogOut();
 			Device.Home();
-			Device.LogOut();
 			Device.Do("tap Settings");
 			if ((Device.App.PresentationModel.getPrefString("i.foodapp.app.mode.food.inspection", "false") == "true") != on) Device.Do("tap Food inspection mode");
 			Device.Home();
+			if (!on) Device.LogOut();
 		}
 
 		static void Open()
 		{
 			Mode(true);
-			Device.App.PresentationModel.BSP4FISearchModel.clear();
 			Device.Do("tap Food inspection", "type etUsername anna", "type etPassword anna2026", "wait 1200");
 			Assert.IsType<BSP4MNCPage>(Device.Page);
+			// Each test starts with an empty inspection list.
+			if (Rows().Length > 0) Device.Do("tap [Tabbar_select]", "tap Clear inspection list", "tap Clear", "wait 300");
 		}
 
 		static void Leave() => Mode(false);
@@ -59,13 +62,13 @@ namespace calletia.Tests
 		public void AScannedArticleBringsItsAllergensAndAdditivesIntoTheProtocolWithoutOpeningItsDetails()
 		{
 			Open();
-			Device.Do("tap [Tabbar_camera]", "wait 300", "scan 4000000502026", "wait 700", "tap Add to list", "wait 700", "back", "wait 300", "tap Filter");
+			Device.Do("tap [Tabbar_camera]", "wait 300", "scan 4000000501169", "wait 700", "tap Add to list", "wait 700", "back", "wait 300", "tap Filter");
 			var allergens = Device.Find<Grid>("xPageAllergensPRDXGrid").Children.OfType<Label>().Select(l => l.Text).ToList();
 			var additives = Device.Find<Grid>("xPageAdditivesGrid").Children.OfType<Label>().Select(l => l.Text).ToList();
 			Leave();
 
-			Assert.Contains("Milk", allergens);
-			Assert.Contains("E160b", additives);
+			Assert.Contains("Celery", allergens);
+			Assert.Contains("E211", additives);
 		}
 
 		[Fact]

@@ -69,27 +69,11 @@ namespace calletia.Tests
 			Device.Home();
 		}
 
-		/// <summary>Starts the program afresh with a link as its argument, as Android does for a link while the app isn't running; what it printed.</summary>
-		static string OpenLink(string link)
-		{
-			var start = new System.Diagnostics.ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
-			start.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "example.dll"));
-			start.ArgumentList.Add(link);
-			start.Environment["XDG_DATA_HOME"] = Path.Combine(Path.GetTempPath(), "calletia-link-" + System.Guid.NewGuid().ToString("N"));
-			using (var program = System.Diagnostics.Process.Start(start))
-			{
-				try { program.StandardInput.Write("screen\nquit\n"); program.StandardInput.Close(); } catch (IOException) { }
-				string output = program.StandardOutput.ReadToEnd();
-				program.WaitForExit();
-				return output;
-			}
-		}
-
 		[Fact]
 		public void ALinkStartsTheActivityWhoseFilterMatchesItAtTheDashboardAndAnotherIsRefused()
 		{
-			Assert.Contains("== DashBoard", OpenLink("calletia://anything"));
-			string refused = OpenLink("mailto:x");
+			Assert.Contains("== DashBoard", Device.Program("screen\nquit\n", null, "calletia://anything"));
+			string refused = Device.Program("screen\nquit\n", null, "mailto:x");
 			Assert.Contains("no app opens mailto:x", refused);
 			Assert.DoesNotContain("==", refused);
 		}
