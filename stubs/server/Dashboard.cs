@@ -79,8 +79,9 @@ namespace calletia.server
     }
     private static string Esc(string s) => SecurityElement.Escape(s ?? "");
 
-    private static void Send(HttpListenerContext ctx, int status, string type, string body) {
-      byte[] bytes = Encoding.UTF8.GetBytes(body);
+    private static void Send(HttpListenerContext ctx, int status, string type, string body) => Send(ctx, status, type, Encoding.UTF8.GetBytes(body));
+
+    private static void Send(HttpListenerContext ctx, int status, string type, byte[] bytes) {
       ctx.Response.StatusCode = status;
       ctx.Response.ContentType = type;
       ctx.Response.ContentLength64 = bytes.Length;

@@ -14,11 +14,7 @@ namespace calletia.server
       if (path != "servlet/ImageServlet" || ctx.Request.HttpMethod != "GET") return false;
       int Size(string v) => int.TryParse(v, out int n) && n > 0 && n <= 1000 ? n : 300;
       byte[] png = BlankPng(Size(ctx.Request.QueryString["w"]), Size(ctx.Request.QueryString["h"]));
-      ctx.Response.StatusCode = 200;
-      ctx.Response.ContentType = "image/png";
-      ctx.Response.ContentLength64 = png.Length;
-      ctx.Response.OutputStream.Write(png, 0, png.Length);
-      ctx.Response.Close();
+      Send(ctx, 200, "image/png", png);
       return true;
     }
 

@@ -134,14 +134,7 @@ namespace calletia.server
       }
     }
 
-    private static void Answer(HttpListenerContext ctx, int status, JsonObject answer) {
-      byte[] bytes = Encoding.UTF8.GetBytes(answer.ToJsonString());
-      ctx.Response.StatusCode = status;
-      ctx.Response.ContentType = "application/json; charset=utf-8";
-      ctx.Response.ContentLength64 = bytes.Length;
-      ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-      ctx.Response.Close();
-    }
+    private static void Answer(HttpListenerContext ctx, int status, JsonObject answer) => Send(ctx, status, "application/json; charset=utf-8", answer.ToJsonString());
 
     /// <summary>
     /// A valid session, with what the user should do before the page named in the query opens: set up suppliers (when

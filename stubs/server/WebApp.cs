@@ -43,12 +43,7 @@ namespace calletia.server
         ctx.Response.Close();
         return true;
       }
-      byte[] bytes = Encoding.UTF8.GetBytes(html);
-      ctx.Response.StatusCode = 200;
-      ctx.Response.ContentType = "text/html; charset=utf-8";
-      ctx.Response.ContentLength64 = bytes.Length;
-      ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-      ctx.Response.Close();
+      Send(ctx, 200, "text/html; charset=utf-8", html);
       return true;
     }
 
