@@ -97,10 +97,10 @@ namespace calletia.Tests
 		/// <summary>The named element of the current page (an x:Name or a field name).</summary>
 		public static T Find<T>(string name) where T : Element => (T)TextHost.Find(name);
 
-		/// <summary>Back to the dashboard, as the back key does; an open filter pane is closed first, so the next list opens with it closed.</summary>
-		public static void Home()
+		/// <summary>Back to the dashboard, as the back key does; an open filter pane is closed first (unless kept), so the next list opens with it closed.</summary>
+		public static void Home(bool keepPane = false)
 		{
-			if (!(Page is calletia.forms.DashBoard) && calletia.shared.SharedResources.SELLYARTICLEDETAILS_NAVIGATION_PANE_OPEN) Do("tap Filter");
+			if (!keepPane && !(Page is calletia.forms.DashBoard) && calletia.shared.SharedResources.SELLYARTICLEDETAILS_NAVIGATION_PANE_OPEN) Do("tap Filter");
 			for (int i = 0; i < 5 && !(Page is calletia.forms.DashBoard); i++) Do("back");
 		}
 	}

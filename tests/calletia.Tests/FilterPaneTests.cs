@@ -10,7 +10,7 @@ namespace calletia.Tests
 	{
 		static void OpenCatalogue()
 		{
-			Device.Home();
+			Device.Home(keepPane: true);
 			Device.Do("wait 1200", "tap Catalogue", "wait 800");
 			Assert.IsType<WST4WGRPage>(Device.Page);
 		}
