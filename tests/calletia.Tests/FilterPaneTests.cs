@@ -73,7 +73,8 @@ namespace calletia.Tests
 		{
 			LogIn();
 			OpenCatalogue();
-			Device.Do("tap Filter", "pick xELLPicker 0", "tap Filter", "type xSearchBar meadowbrook", "tap [Tabbar_select]", "tap Extended search", "wait 300", "tap Filter");
+			Device.Do("tap Filter");
+			Device.Do("pick xELLPicker " + Device.Find<Picker>("xELLPicker").Items.IndexOf("Meadowbrook Produce"), "tap Filter", "type xSearchBar meadowbrook", "tap [Tabbar_select]", "tap Extended search", "wait 300", "tap Filter");
 			string[] Rows() => Device.Find<NativeListView2WST>("listView").Items.Select(w => w.Name).ToArray();
 			var brands = Device.Find<Picker>("xLRZPicker").Items.ToArray();
 			int suppliers = Device.Find<Picker>("xELLPicker").Items.Count;
