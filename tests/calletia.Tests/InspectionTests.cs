@@ -131,7 +131,7 @@ namespace calletia.Tests
 			Open();
 			AddByHand("Basil pesto");
 			Device.Do("tap More", "wait 700", "tap Edit allergens", "wait 300", "tap off", "tap xMNCEditAllergensGlassPane", "wait 300");
-			Device.Do("tap Report wrong product data", "wait 700", "tap off", "tap xOkButton", "wait 300", "tap Filter");
+			Device.Do("tap Report wrong product data", "wait 700", "tap Nutrients", "tap xOkButton", "wait 300", "tap Filter");
 			var manual = TextHost.Find("Allergens (manual)");
 			var complained = TextHost.Find("Wrong product data reported: Basil pesto");
 			Device.Do("tap [Tabbar_select]", "tap Clear inspection list", "tap Clear", "wait 300");
