@@ -437,7 +437,6 @@ namespace Android.Content.Res
             return size != 0 ? size : (px == 0 ? 0 : (px > 0 ? 1 : -1));
         }
 
-
         public Android.Graphics.Drawables.Drawable GetDrawable(int id)
         {
             Func<Android.Graphics.Drawables.Drawable> f;

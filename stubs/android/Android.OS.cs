@@ -91,7 +91,6 @@ namespace Android.OS
 
         public static Looper MyLooper() => _mine ?? (MainLooper.Thread.ManagedThread == System.Threading.Thread.CurrentThread ? MainLooper : null);
 
-
         static long Now => Environment.TickCount64;
 
         internal void Enqueue(Action action, long delayMillis)
@@ -111,7 +110,6 @@ namespace Android.OS
         {
             lock (_queue) _queue.RemoveAll(x => x.action == action);
         }
-
 
         Action TakeDue()
         {

@@ -302,7 +302,6 @@ namespace Android.Views
         protected virtual void OnAttachedToWindow() { }
         protected virtual void OnDetachedFromWindow() { }
 
-
         internal virtual void DispatchAttached()
         {
             if (IsAttachedToWindow) return;
@@ -390,7 +389,6 @@ namespace Android.Views
             view.Parent = null;
             view.DispatchDetached();
         }
-
 
         public void RemoveAllViews()
         {

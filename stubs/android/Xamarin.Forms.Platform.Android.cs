@@ -326,7 +326,6 @@ namespace Xamarin.Forms.Platform.Android
 
 		public static int ToolbarResource { get; set; }
 
-
 		protected void LoadApplication(Application app)
 		{
 			application = app ?? throw new ArgumentNullException(nameof(app));

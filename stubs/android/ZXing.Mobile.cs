@@ -34,7 +34,6 @@ namespace ZXing.Mobile
         public string FlashButtonText { get; set; }
         public string CancelButtonText { get; set; }
 
-
         /// <summary>Host side: the user held a code in front of the camera.</summary>
         public static void SubmitScan(string text)
         {
