@@ -618,7 +618,7 @@ namespace AndroidHost
 					foreach (var d in All(c)) yield return d;
 		}
 
-		/// <summary>The visible element of the current page with this name (the front-most: a later one lies over an earlier one), else with this text.</summary>
+		/// <summary>The visible element of the current page with this name (the front-most: a later one lies over an earlier one), else with this text (the first that no view lies over).</summary>
 		public static Element Find(string key)
 		{
 			var page = CurrentPage;
@@ -626,8 +626,16 @@ namespace AndroidHost
 			var names = Names(page);
 			var all = All(page).ToList();
 			return all.LastOrDefault(e => names.TryGetValue(e, out var n) && n == key)
-				?? all.FirstOrDefault(e => TextOf(e) == key)
-				?? all.FirstOrDefault(e => TextOf(e) != null && TextOf(e).StartsWith(key, StringComparison.OrdinalIgnoreCase));
+				?? all.Where(e => TextOf(e) == key).OrderBy(Covered).FirstOrDefault()
+				?? all.Where(e => TextOf(e) != null && TextOf(e).StartsWith(key, StringComparison.OrdinalIgnoreCase)).OrderBy(Covered).FirstOrDefault();
+		}
+
+		/// <summary>Whether a visible view laid later over one of the element's containers in a grid takes the touches meant for it (a glass pane over the details).</summary>
+		static bool Covered(Element e)
+		{
+			for (var x = e; x != null; x = x.Parent)
+				if (x is View v && v.Parent is Grid g && g.Children.Skip(g.Children.IndexOf(v) + 1).Any(o => o.IsVisible && !o.InputTransparent && Overlap(o, v))) return true;
+			return false;
 		}
 
 		/// <summary>Focuses or unfocuses a view as the platform does when the user touches it or leaves it.</summary>
