@@ -60,10 +60,7 @@ namespace calletia.Tests
 		{
 			LogIn();
 			// The server ends the idle session, as after the device lay unused.
-			var lifetime = Device.Server.SessionTimeout;
-			Device.Server.SessionTimeout = System.TimeSpan.FromMilliseconds(300);
-			try { Device.Do("wait 600"); Open(); Scan("4000000500022"); Device.Do("type xSearchBar potatoes", "wait 300"); }
-			finally { Device.Server.SessionTimeout = lifetime; }
+			Device.WithShortSessions(() => { Device.Do("wait 600"); Open(); Scan("4000000500022"); Device.Do("type xSearchBar potatoes", "wait 300"); });
 			Assert.Equal(new[] { "Red onions", "Potatoes, waxy" }, Rows());
 			Assert.Equal("Potatoes, waxy added to the cold store.", Status());
 

@@ -64,6 +64,15 @@ namespace calletia.Tests
 			if (App.UserCredentials != null) Do("tap Log out", "wait 1200");
 		}
 
+		/// <summary>Runs the steps while the server ends sessions idle for more than 300 ms (its session lifetime shortened), as after the device lay unused.</summary>
+		public static void WithShortSessions(Action steps)
+		{
+			var lifetime = Server.SessionTimeout;
+			Server.SessionTimeout = TimeSpan.FromMilliseconds(300);
+			try { steps(); }
+			finally { Server.SessionTimeout = lifetime; }
+		}
+
 		/// <summary>Starts the program afresh in a process of its own (as after the device restarted), on the given data folder (null: a new one), with the lines as its input; what it printed.</summary>
 		public static string Program(string input, string dataHome, params string[] args)
 		{

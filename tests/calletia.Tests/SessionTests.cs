@@ -95,10 +95,7 @@ namespace calletia.Tests
 			Device.Home();
 			Assert.True(Device.App.canAutoLogin());
 
-			var lifetime = Device.Server.SessionTimeout;
-			Device.Server.SessionTimeout = System.TimeSpan.FromMilliseconds(300);
-			try { Device.Do("wait 600", "tap Reports"); }
-			finally { Device.Server.SessionTimeout = lifetime; }
+			Device.WithShortSessions(() => Device.Do("wait 600", "tap Reports"));
 			Assert.IsType<LoginPage>(Device.Page);
 
 			Device.Do("type etUsername tom", "type etPassword grill2026", "wait 1000");

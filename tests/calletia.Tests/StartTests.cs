@@ -56,10 +56,7 @@ namespace calletia.Tests
 			Assert.IsType<EKP4EKLPage>(Device.Page);
 			Assert.Equal("anna", Device.App.UserCredentials.usr);
 
-			var lifetime = Device.Server.SessionTimeout;
-			Device.Server.SessionTimeout = System.TimeSpan.FromMilliseconds(300);
-			try { Device.Do("home", "wait 600", "resume"); }
-			finally { Device.Server.SessionTimeout = lifetime; }
+			Device.WithShortSessions(() => Device.Do("home", "wait 600", "resume"));
 
 			Assert.True(Activity.Current.IsResumed);
 			Assert.IsType<DashBoard>(Device.Page);
