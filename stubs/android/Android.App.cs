@@ -107,11 +107,7 @@ namespace Android.App
             return false;
         }
 
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
-            => OnRequestPermissionsResult(requestCode, permissions);
-
-        /// <summary>Not in Android: 001's MainActivity overrides this two-argument form, so the three-argument callback forwards to it.</summary>
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions) { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
 
         public virtual void Finish()
         {

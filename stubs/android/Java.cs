@@ -203,6 +203,10 @@ namespace Android.Runtime
         public string Name { get; }
     }
 
+    /// <summary>Marks a parameter or return value whose int values Java maps to an enum; the stand-in keeps no mapping.</summary>
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue, AllowMultiple = false)]
+    public sealed class GeneratedEnumAttribute : Attribute { }
+
     /// <summary>Resource ids are compile-time constants here; nothing to update.</summary>
     public static class ResourceIdManager
     {

@@ -282,8 +282,8 @@ namespace calletia.Droid
 			}, null);
 		}
 
-		public override void OnRequestPermissionsResult(int requestCode, string[] permissions) {
-			base.OnRequestPermissionsResult(requestCode, permissions);
+		public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) {
+			base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
 		}
 	}
 }
