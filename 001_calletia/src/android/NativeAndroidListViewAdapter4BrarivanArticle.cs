@@ -778,6 +778,7 @@ namespace calletia.android
 					if (beanMenuAction != null && beanMenuAction.ActionType == MenuActionType.MENU) {
 						break;
 					}
+					beanMenuAction = null;
 				}
 				
 				if (apos == 0 || apos == 1) {
