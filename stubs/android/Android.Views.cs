@@ -245,7 +245,8 @@ namespace Android.Views
 
         internal void AnimationFinished(Animation a) { if (_animation == a) _animation = null; }
 
-        public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
+        ViewPropertyAnimator _animator;
+        public ViewPropertyAnimator Animate() => _animator ??= new ViewPropertyAnimator(this);
 
         /// <summary>The drag in progress, if any (host side of drag and drop).</summary>
         public static (View Source, ClipData Data, DragShadowBuilder Shadow, Java.Lang.Object LocalState)? CurrentDrag { get; private set; }
@@ -561,13 +562,14 @@ namespace Android.Views
         }
     }
 
-    /// <summary>Applies the target alpha at once and runs the end action after the duration on the UI thread.</summary>
+    /// <summary>The view's one animator: applies the target alpha at once and runs the end action after the duration on the UI thread, unless cancelled or started again first.</summary>
     public class ViewPropertyAnimator : Java.Lang.Object
     {
         readonly View _view;
         float? _alpha;
         long _duration = 300;
         Java.Lang.IRunnable _end;
+        int _runs;
 
         internal ViewPropertyAnimator(View view) { _view = view; }
 
@@ -580,8 +582,13 @@ namespace Android.Views
         {
             if (_alpha.HasValue) _view.Alpha = _alpha.Value;
             var end = _end;
-            if (end != null) new Handler(Looper.MainLooper).PostDelayed(end.Run, _duration);
+            var run = ++_runs;
+            _alpha = null;
+            _end = null;
+            if (end != null) new Handler(Looper.MainLooper).PostDelayed(() => { if (run == _runs) end.Run(); }, _duration);
         }
+
+        public void Cancel() => _runs++;
     }
 }
 

@@ -68,6 +68,7 @@ namespace com.biz.brarivan.android.deferred
 			// Hide. Adding it again would throw because the view already has a parent.
 			if (this.Parent == aview)
 			{
+				this.Animate().Cancel();
 				this.Alpha = 1;
 				this.Visibility = ViewStates.Visible;
 				return;
