@@ -106,8 +106,8 @@ namespace calletia.forms {
 		
 		protected override void OnAppearing ()
 		{
-			// On Android the first appearance also runs the one-time load.
-			if (BrarivanDevice.OS == BrarivanTargetPlatform.Android)
+			// On iOS the first appearance also runs the one-time load.
+			if (BrarivanDevice.OS == BrarivanTargetPlatform.iOS)
 			{
 				this.ViewDidLoad ();
 			}
