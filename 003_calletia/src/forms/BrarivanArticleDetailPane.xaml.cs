@@ -82,6 +82,7 @@ namespace calletia.forms
         private ESASelectionDialog esaSelectionDialog;
         private DetailFragmentHandler _detailFragmentHandler;
         private ContentFragmentHandler _contentFragmentHandler;
+        private DetailFragmentHandler.BrarivanArticleDetailChangedDelegate detailChangedCallback;
 
         public BrarivanArticleDetailPane (ContentFragmentHandler contentFragmentHandler, DetailFragmentHandler detailFragmentHandler, bool leftborder, BrarivanArticleDetailPage parentPage, BrarivanArticle bean)
 		{
@@ -219,9 +220,9 @@ namespace calletia.forms
 			this.SetBinding (SelectedDetailPageProperty, new Binding("CurrentPage", BindingMode.OneWay));
             this.BindingContext = switcherPageViewModel;
 
-            // The handler outlives this pane and keeps a reference to this lambda, so a disposed
-            // pane can still be called; the disposedYet check stops it touching cleared pages.
-            detailFragmentHandler.OnBrarivanArticleDetailChanged += _article => {
+            // The handler outlives this pane, so this lambda is removed from it on disposal; the
+            // disposedYet check stops it touching cleared pages.
+            detailChangedCallback = _article => {
                 if (disposedYet)
                     return;
                 
@@ -235,6 +236,7 @@ namespace calletia.forms
                 }
                 this.HideESASelectionDialog();
             };
+            detailFragmentHandler.OnBrarivanArticleDetailChanged += detailChangedCallback;
         }
 
         public void setBrarivanArticleTileWidth(double width)
@@ -266,6 +268,9 @@ namespace calletia.forms
 
         private void OnDisposing()
         {
+            if (_detailFragmentHandler != null && detailChangedCallback != null)
+                _detailFragmentHandler.OnBrarivanArticleDetailChanged -= detailChangedCallback;
+
             // A null Content means the pane has already been torn down, so there is nothing left
             // to remove.
             if (Content == null)
