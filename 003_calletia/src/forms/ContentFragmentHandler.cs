@@ -940,8 +940,8 @@ namespace calletia.forms {
 
 			if (this.navigationpane == null) {
 				this.navigationpane = (ContentView) this.fragmentFactory.CreateNavigationFragment();
+				this.navigationViewGrid.Children.Add(this.navigationpane, 1, 0);
 			}
-			this.navigationViewGrid.Children.Add(this.navigationpane, 1, 0);
 			this.navigationpane.WidthRequest = naviOnLeftSideWidth - 0.50d;
 		}
 
@@ -1369,7 +1369,7 @@ namespace calletia.forms {
 					return;
 				}
 				
-				IFoodAppMenueAction fact = commands.Contains(action) ? actions.First(arg => action.Equals(arg.Label)) : null;
+				IFoodAppMenueAction fact = commands.Contains(action) ? actions[Array.IndexOf(commands, action)] : null;
 				
 				if (fact == null) {
 					return;
