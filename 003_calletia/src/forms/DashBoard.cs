@@ -257,6 +257,7 @@ namespace calletia.forms
               // Throttle: no further silent price refresh is attempted until the configured delay
               // has passed. The timestamp is only advanced when the activity was found.
               _ekp0PrseUpdated4EKL0ViewModelRefreshStmp = DateTimeHelperClass.CurrentUnixTimeMillis() + FoodAppConstant.DASH_SILENT_WSTPRSES_REFRESH_DELAY;
+              ep0.executeStartTask(DefaultXamarinActivity.getFoodApp(), DefaultXamarinActivity.currentInstance().getPrepareServerTransaction(), true, null, null);
             }
           }
         }
@@ -291,6 +292,7 @@ namespace calletia.forms
               // statistics are queried again later.
               DefaultXamarinActivity.getFoodApp().PresentationModel.setABOSelectedOnServerYet(false, false);
               _prd4aboViewModelRefreshStmp = DateTimeHelperClass.CurrentUnixTimeMillis() + FoodAppConstant.DASH_SILENT_INGREDIENTS_REFRESH_DELAY;
+              prd4.executeStartTask(DefaultXamarinActivity.getFoodApp(), DefaultXamarinActivity.currentInstance().getPrepareServerTransaction(), true, null, null);
             }
           }
         }
