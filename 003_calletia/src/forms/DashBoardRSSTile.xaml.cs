@@ -17,6 +17,7 @@ namespace calletia.forms
         private readonly double restrictedTileHeight;
         private FeedData feed;
         private bool[] dashBoardRSSTileChangedRunnableMutex = new bool[1];
+        private FeedData pendingFeed;
         public ObservableCollection<FeedItem> ObservedRSSSearchModel
         {
             get
@@ -130,10 +131,11 @@ namespace calletia.forms
                 return;
             }
             // The one-element array is both the lock object and the "update pending" flag. While
-            // it is true, further update calls are dropped, so the feed passed to a dropped call
-            // is not shown. Only the call that set the flag has its feed applied.
+            // it is true, further update calls only replace the pending feed and schedule nothing
+            // new, so the latest feed passed before the rebuild is queued is the one applied.
             lock (dashBoardRSSTileChangedRunnableMutex)
             {
+                pendingFeed = feed;
                 if (dashBoardRSSTileChangedRunnableMutex[0])
                 {
                     return;
@@ -181,7 +183,7 @@ namespace calletia.forms
                     }
                     lock (outer.dashBoardRSSTileChangedRunnableMutex)
                     {
-                        ((BrarivanApp<com.biz.brarivan.cloud.model.FoodAppPresentationModel>)DefaultXamarinActivity.getFoodApp()).invokeLater(new DashBoardRSSTile.DashBoardRSSTileChangedRunnableGUI(){outer = outer, feed = feed});
+                        ((BrarivanApp<com.biz.brarivan.cloud.model.FoodAppPresentationModel>)DefaultXamarinActivity.getFoodApp()).invokeLater(new DashBoardRSSTile.DashBoardRSSTileChangedRunnableGUI(){outer = outer, feed = outer.pendingFeed});
                         // The flag is cleared as soon as the UI runnable is queued, not after it
                         // runs. A later update can therefore be accepted while the previous
                         // rebuild is still waiting on the UI thread.
