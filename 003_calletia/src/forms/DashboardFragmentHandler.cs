@@ -383,6 +383,10 @@ namespace calletia.forms
             // Captured before setupGrid because setupGrid may replace the tile. The new feed is
             // applied only if the same tile instance is still in place.
             DashBoardRSSTile oldBrandShopTile = brandShopSettings != null ? brandShopSettings.brandShopTile : null;
+            if (brandShopSettings != null)
+            {
+                brandShopSettings.feed = feed;
+            }
             setupGrid();
             if (brandShopSettings == null)
             {
@@ -437,6 +441,9 @@ namespace calletia.forms
             // Same rule as the brand shop tile: the feed is applied only if setupGrid did not swap
             // the tile.
             DashBoardRSSTile oldKaffeeKlatschTile = kaffeeKlatschSettings1 != null ? kaffeeKlatschSettings1.kaffeeKlatschTile : null;
+            if (kaffeeKlatschSettings1 != null) {
+                kaffeeKlatschSettings1.feed = feed;
+            }
             setupGrid();
             if (kaffeeKlatschSettings1 == null) {
                 kaffeeKlatschSettings1 = new KaffeeKlatschSettings1() {
@@ -479,6 +486,11 @@ namespace calletia.forms
             // Same rule as the RSS tiles: the figures are applied only if setupGrid left the tile
             // in place.
             DashBoardStatistics oldStatisticsTile = statisticsSettings != null ? statisticsSettings.statisticsTile : null;
+            if (statisticsSettings != null)
+            {
+                statisticsSettings.aboStatistics = aboStatistics;
+                statisticsSettings.eksStatistics = eksStatistics;
+            }
             setupGrid();
             if (statisticsSettings == null)
             {
