@@ -224,8 +224,12 @@ namespace calletia.forms
             // Every allowed navigation starts its own timer. All of them stop on the first tick
             // after isNavigating is false or after dispose.
             Device.StartTimer(TimeSpan.FromSeconds(1), () =>{
-                // Once disposed, the timer stops without touching progress.
+                // Once disposed, the timer hides progress if a navigation was still running, then stops.
                 if(this.disposedYet) {
+                    if (this.isNavigating) {
+                        this.isNavigating = false;
+                        DefaultXamarinActivity.getFoodApp().toggleProgress(false);
+                    }
                     return false;
                 }
                 if (!this.isNavigating){
