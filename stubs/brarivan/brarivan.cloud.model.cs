@@ -390,7 +390,7 @@ namespace com.biz.brarivan.cloud.model
   /// <summary>What a menu action does.</summary>
   public enum MenuActionDescriptor {
     Add, Add2ekl, AddToColdstore, ADD2BSP_ME, ADD_2_COLDSTORE, Alternative_ReplaceArticle, Alternative_ShowInWarehouse,
-    CONTEXT_MENU_ACTION_WST, CONTEXT_MENU_TYPE_LIF, Complain, Edit, EditList,
+    CONTEXT_MENU_ACTION_WST, Complain, Edit, EditList,
     GET_MNC_SELECTION_4_BEAN, Incr, IncrByBoni, IncrByUnit, IncrX, IncrXByBoni, MNC_EDIT_ALLERGENS, MNC_EDIT_MANUAL,
     MNC_SELECTION, Message, PLB_INS_COMPLAIN_ON_MENUTXT, PROSENT_ME, PredecessorList_SortByColdStorage,
     PredecessorList_WithDetails, Remove, SELLYARTICLEDETAILS_ACTION_ID_FLBINS_HYGIENE_REPORT_COMPLAINT, SELLYDOCCOMPLAIN,

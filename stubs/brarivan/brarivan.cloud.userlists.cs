@@ -426,15 +426,11 @@ namespace com.biz.brarivan.cloud.transactions
       FilteredEKLSelectCollection.notifyDataHasChanged();
     }
 
-    // An article put on a shopping list (EKP_DML): on the list chosen (master) or, from the supplier's context, on the list just made.
+    // An article put on a shopping list (EKP_DML): on the list chosen or just made (master).
     private bool onShoppingListAction(Model.BrarivanDataBeanIf master, Model.BrarivanDataBeanIf child, Model.IFoodAppMenueAction action) {
       if (action?.Id != Model.ServerEventType4FoodAppConst.EKP_DML || action.Descriptor == Model.MenuActionDescriptor.PROSENT_ME) return false;
       var ekl = master as Beans.EKL;
       var article = child as Beans.BrarivanArticle;
-      if (action.Descriptor == Model.MenuActionDescriptor.CONTEXT_MENU_TYPE_LIF && child == null) {
-        ekl = FilteredEKLSelectCollection.List.OfType<Beans.EKLNew>().LastOrDefault();
-        article = master as Beans.BrarivanArticle;
-      }
       var app = App as global::com.biz.brarivan.android.FoodApp;
       if (ekl?.id == null || article == null || app == null) return false;
       UserLists.setPosition(app.ServletWriter.sessionId, ekl, article, null);

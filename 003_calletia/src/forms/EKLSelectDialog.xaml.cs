@@ -407,9 +407,9 @@ namespace calletia.forms
                         {
                             hidingDisabled = true;
 
-                            _handler.OnDataBeanMenuAction((BrarivanDataBeanIf) _beans[0], null,
+                            _handler.OnDataBeanMenuAction(aeklnew, (BrarivanDataBeanIf) _beans[0],
                                 new FoodAppMenueAction(ServerEventType4FoodAppConst.EKP_DML,
-                                    MenuActionDescriptor.CONTEXT_MENU_TYPE_LIF,
+                                    MenuActionDescriptor.CONTEXT_MENU_ACTION_WST,
                                     DefaultXamarinActivity.getFoodApp().Resources.getString(
                                         "action_wst_add_2_ekl")));
                         }
