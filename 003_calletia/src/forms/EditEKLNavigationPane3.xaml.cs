@@ -70,8 +70,9 @@ namespace calletia.forms
 		{
 			base.LayoutChildren(x, y, width, height);
 			// Keeps the panel hidden after each layout by placing it just past the content width.
-			// A layout pass while sorting would therefore push it off screen again.
-			this.xEKLSortGrid.TranslationX = this.xPageContentGrid.Width + 10d;
+			// An open panel (slid in to 0) is left where it is.
+			if (this.xEKLSortGrid.TranslationX != 0d)
+				this.xEKLSortGrid.TranslationX = this.xPageContentGrid.Width + 10d;
 		}
 		public void Dispose()
 		{
