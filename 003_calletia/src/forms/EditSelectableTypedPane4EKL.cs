@@ -167,10 +167,10 @@ namespace calletia.forms
 				{
 					return;
 				}
-				// Looks the chosen label up by exact string equality. First throws if no action
-				// carries that label, so this relies on the sheet showing the raw Label of each
-				// action.
-				IFoodAppMenueAction result = commands.Contains(action) ? actions.First(arg => action.Equals(arg.Label)) : null;
+				// Looks the chosen label up by its position in commands, which was filled in step
+				// with actions, so both arrays share the same order.
+				int index = Array.IndexOf(commands, action);
+				IFoodAppMenueAction result = index >= 0 ? actions[index] : null;
 				if (result == null)
 				{
 					return;
