@@ -359,7 +359,7 @@ namespace calletia.forms
 			int okCount = 0;
 			if (hasEll)
 			{
-				foreach (Match match in Regex.Matches(content, "<img.*src=[\"'](.+?)[\"'].*>.*", RegexOptions.IgnoreCase | RegexOptions.Multiline))
+				foreach (Match match in Regex.Matches(content, "<img[^>]*?src=[\"']([^\"']+)[\"'][^>]*>", RegexOptions.IgnoreCase | RegexOptions.Multiline))
 				{
 					string value = match.Groups[1].Value;
 					if (TextUtils.isEmpty(value))
