@@ -60,6 +60,8 @@ namespace calletia.forms
 
 		void SetItems()
 		{
+			if (_stackLayout == null)
+				return;
 			_stackLayout.Children.Clear ();
 			if (ItemsSource == null)
 				return;
@@ -131,6 +133,7 @@ namespace calletia.forms
 			};
 
 			_stackLayout = bindable;
+			SetItems ();
 		}
 
 		protected override void OnDetachingFrom (StackLayout bindable)
