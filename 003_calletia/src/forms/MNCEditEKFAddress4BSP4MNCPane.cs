@@ -249,10 +249,10 @@ namespace calletia.forms {
 
             const int height4neededmoreitem = 90;
             // Three quarters of the parent height minus 90 reserved for the other rows; an
-            // 800-high parent gives 510 for row 2. A parent not laid out yet can yield a negative
-            // height.
+            // 800-high parent gives 510 for row 2. A parent not laid out yet, or lower than 120,
+            // leaves row 2 at its automatic height.
             var maxheight = parent.Height * 3.0 / 4.0 - height4neededmoreitem;
-            xMNCEditEKFAddress4BSP4MNCPaneGrid.RowDefinitions[2].Height = new GridLength(maxheight, GridUnitType.Absolute);
+            xMNCEditEKFAddress4BSP4MNCPaneGrid.RowDefinitions[2].Height = maxheight > 0 ? new GridLength(maxheight, GridUnitType.Absolute) : GridLength.Auto;
 
             // check mandatory
             bool condmet = !TextUtils.isEmpty(_observedEditEKFAddress4Company) && _observedEditEKFAddress4Company.Trim().Length >= 5;
