@@ -251,11 +251,12 @@ namespace calletia.forms
         #region properties
 
         /// <summary>
-        /// The default list is a single object created together with the static property.
+        /// The default list is created separately for each view instance.
         /// </summary>
         public static readonly BindableProperty ItemsProperty =
             BindableProperty.Create(ITEMS_PROP,
-                typeof(IList<WST>), typeof(NativeListView2WST), new List<WST>());
+                typeof(IList<WST>), typeof(NativeListView2WST), null,
+                defaultValueCreator: bindable => new List<WST>());
         public static readonly BindableProperty SelectedProperty =
             BindableProperty.Create(SELECTED_PROP,
                 typeof(WST), typeof(NativeListView2WST), null);
