@@ -298,6 +298,10 @@ namespace calletia.shared
 							if (this.Items[i].wst7type == WST7Details.REPORT_COPYRIGHT)
 							{
 								this.createBrarivanArticleTableTile<EKS>(WST7Details.WST7_DETAIL_EKSTABLE, hasheader: true, bean: currentWST7, aheader: "", colspan: this.MAXCOLSPAN, pos: i);
+								if (this.Items[i].wst7type == WST7Details.REPORT_COPYRIGHT)
+								{
+									return;
+								}
 								this.Add(new BrarivanArticleDetail(this.DataBeanContext)
 								{
 									wst7type = WST7Details.REPORT_COPYRIGHT,
