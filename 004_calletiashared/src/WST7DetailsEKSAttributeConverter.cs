@@ -53,7 +53,7 @@ namespace calletia.shared
                 };
             if("prse_soll".Equals(lParam))
                 {
-                if(lEKS.ESP == null)
+                if((lEKS.ESP == null) || (lEKS.wst == null))
                     {
                     return null;
                     };
@@ -61,7 +61,7 @@ namespace calletia.shared
                 };
             if("prse_ist".Equals(lParam))
                 {
-                if(lEKS.ESP == null)
+                if((lEKS.ESP == null) || (lEKS.wst == null))
                     {
                     return null;
                     };
@@ -75,8 +75,8 @@ namespace calletia.shared
                 };
             if("prse_diff".Equals(lParam))
                 {
-                // Requires the wst currency code here, while the soll/ist branches read
-                // wst.WRGCode without checking wst.
+                // Requires the wst currency code here, while the soll/ist branches only
+                // require wst itself.
                 if((lEKS.ESP == null) || (lEKS.wst == null) || String.IsNullOrEmpty( lEKS.wst.wrgcode ))
                     {
                     return null;
