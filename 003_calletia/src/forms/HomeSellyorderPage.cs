@@ -207,6 +207,11 @@ namespace calletia.forms
 			{
 				if (this.disposedYet)
 				{
+					if (this.isNavigating)
+					{
+						this.isNavigating = false;
+						DefaultXamarinActivity.getFoodApp().toggleProgress(false);
+					}
 					return false;
 				}
 				if (!this.isNavigating)
