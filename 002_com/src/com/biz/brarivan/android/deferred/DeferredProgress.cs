@@ -43,13 +43,8 @@ namespace com.biz.brarivan.android.deferred
 		public void showProgress()
 		{
 
-			// Visibility is judged by the tagged overlay inside the current page view, so a second
-			// show is a no-op.
-			if(isVisible())
-			{
-				return;
-			}
-
+			// A visible overlay may be fading out after a hide: Show restores it, and is a no-op
+			// for one that is fully shown.
 			ViewGroup aview;
 			if((aview = this.getCurrentView()) == null)
 			{
