@@ -521,7 +521,7 @@ namespace calletia.forms
                     {
                         break;
                     }
-                    dashboardFragmentHandler.updateKaffeeKlatschTile1(this, newsData);
+                    dashboardFragmentHandler.updateKaffeeKlatschTile(this, newsData);
                 }
                 break;
 

@@ -38,7 +38,7 @@ namespace calletia.forms
             brarivanArticleAttributeConverter.pin_ingredients_solid_dark_brush = global::calletia.shared.SharedResources.color_pin_ingredients_solid_dark;
             brarivanArticleAttributeConverter.pin_wstprse_solid_dark_brush = global::calletia.shared.SharedResources.color_pin_wstprse_solid_dark;
 
-            ((VisualElement)parent).SizeChanged += delegate (object sender, EventArgs e) {
+            parent.SizeChanged += delegate (object sender, EventArgs e) {
                 if (e == null) {
                     return;
                 }
@@ -80,12 +80,12 @@ namespace calletia.forms
         private double currentTileHeight;
         private double currentTileWidth;
 
-        private class KaffeeKlatschSettings1 {
+        private class KaffeeKlatschSettings {
             public DashBoardRSSTileClickListener clickListener { get; set; }
             public DashBoardRSSTile kaffeeKlatschTile { get; set; }
             public FeedData feed { get; set; }
         }
-        private KaffeeKlatschSettings1 kaffeeKlatschSettings1;
+        private KaffeeKlatschSettings kaffeeKlatschSettings;
 
         private class BrandShopSettings {
             public DashBoardRSSTileClickListener clickListener { get; set; }
@@ -181,7 +181,7 @@ namespace calletia.forms
             {
                 return;
             }
-            Rectangle size = ((VisualElement)Application.Current.MainPage).Bounds;
+            Rectangle size = Application.Current.MainPage.Bounds;
             bool screenIsWide = size.Width > size.Height;
             // Before the first layout the bounds are zero. Returning here leaves sizeChanged true,
             // so the next call tries again.
@@ -200,7 +200,7 @@ namespace calletia.forms
             double oldTileWidth = currentTileWidth;
 
             // ios header + main header
-            double topMenuBarHeight = size.Height - ((VisualElement)parent).Bounds.Height;
+            double topMenuBarHeight = size.Height - parent.Bounds.Height;
 
             GridLength Zero = new GridLength(0, GridUnitType.Absolute);
 
@@ -225,14 +225,14 @@ namespace calletia.forms
 
                 // Tile geometry
                 double statisticsExtraWidth = currentStatisticsOrientation == StatisticsOrientation.LANDSCAPE ? Device.OnPlatform<double>(0, 0, 48) : 0;
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[0].Width = statisticsSettings == null ? Zero : new GridLength(currentTileWidth + statisticsExtraWidth, GridUnitType.Absolute);
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[1].Width = brandShopSettings == null ? Zero : new GridLength(currentTileWidth, GridUnitType.Absolute);
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[2].Width = kaffeeKlatschSettings1 == null ? Zero : new GridLength(currentTileWidth, GridUnitType.Absolute);
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[3].Width = Zero;
-                ((DefinitionCollection<RowDefinition>)xDashBoardTilesContentGrid.RowDefinitions)[0].Height = GridLength.Auto;
-                ((DefinitionCollection<RowDefinition>)xDashBoardTilesContentGrid.RowDefinitions)[1].Height = currentTileMode == TileMode.MODE_4_BY_1 ? Zero : GridLength.Auto;
-                ((DefinitionCollection<RowDefinition>)xDashBoardTilesContentGrid.RowDefinitions)[2].Height = Zero;
-                ((DefinitionCollection<RowDefinition>)xDashBoardTilesContentGrid.RowDefinitions)[3].Height = Zero;
+                xDashBoardTilesContentGrid.ColumnDefinitions[0].Width = statisticsSettings == null ? Zero : new GridLength(currentTileWidth + statisticsExtraWidth, GridUnitType.Absolute);
+                xDashBoardTilesContentGrid.ColumnDefinitions[1].Width = brandShopSettings == null ? Zero : new GridLength(currentTileWidth, GridUnitType.Absolute);
+                xDashBoardTilesContentGrid.ColumnDefinitions[2].Width = kaffeeKlatschSettings == null ? Zero : new GridLength(currentTileWidth, GridUnitType.Absolute);
+                xDashBoardTilesContentGrid.ColumnDefinitions[3].Width = Zero;
+                xDashBoardTilesContentGrid.RowDefinitions[0].Height = GridLength.Auto;
+                xDashBoardTilesContentGrid.RowDefinitions[1].Height = currentTileMode == TileMode.MODE_4_BY_1 ? Zero : GridLength.Auto;
+                xDashBoardTilesContentGrid.RowDefinitions[2].Height = Zero;
+                xDashBoardTilesContentGrid.RowDefinitions[3].Height = Zero;
             }
             // Handle 2-by-2 / 1-by-4 mode (narrow screen)
             else
@@ -267,14 +267,14 @@ namespace calletia.forms
                 xDashBoardTilesContentScrollPane.Orientation = currentTileMode == TileMode.MODE_2_BY_2 ? ScrollOrientation.Both : ScrollOrientation.Vertical;
 
                 // Tile geometry
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[0].Width = new GridLength(currentTileWidth, GridUnitType.Absolute);
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[1].Width = currentTileMode == TileMode.MODE_1_BY_4 ? Zero : new GridLength(currentTileWidth, GridUnitType.Absolute);
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[2].Width = Zero;
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[3].Width = Zero;
-                ((DefinitionCollection<RowDefinition>)xDashBoardTilesContentGrid.RowDefinitions)[0].Height = GridLength.Auto;
-                ((DefinitionCollection<RowDefinition>)xDashBoardTilesContentGrid.RowDefinitions)[1].Height = GridLength.Auto;
-                ((DefinitionCollection<RowDefinition>)xDashBoardTilesContentGrid.RowDefinitions)[2].Height = GridLength.Auto;
-                ((DefinitionCollection<RowDefinition>)xDashBoardTilesContentGrid.RowDefinitions)[3].Height = GridLength.Auto;
+                xDashBoardTilesContentGrid.ColumnDefinitions[0].Width = new GridLength(currentTileWidth, GridUnitType.Absolute);
+                xDashBoardTilesContentGrid.ColumnDefinitions[1].Width = currentTileMode == TileMode.MODE_1_BY_4 ? Zero : new GridLength(currentTileWidth, GridUnitType.Absolute);
+                xDashBoardTilesContentGrid.ColumnDefinitions[2].Width = Zero;
+                xDashBoardTilesContentGrid.ColumnDefinitions[3].Width = Zero;
+                xDashBoardTilesContentGrid.RowDefinitions[0].Height = GridLength.Auto;
+                xDashBoardTilesContentGrid.RowDefinitions[1].Height = GridLength.Auto;
+                xDashBoardTilesContentGrid.RowDefinitions[2].Height = GridLength.Auto;
+                xDashBoardTilesContentGrid.RowDefinitions[3].Height = GridLength.Auto;
             }
 
             // Rebuilding recreates every tile, so it is skipped when the layout did not change.
@@ -291,22 +291,22 @@ namespace calletia.forms
         /// </summary>
         private void refreshTiles() {
             // Kaffeeklatsch Tile 1
-            if (kaffeeKlatschSettings1 != null) {
-                ((ICollection<View>)xDashBoardTilesContentGrid.Children).Remove((View)kaffeeKlatschSettings1.kaffeeKlatschTile);
-                kaffeeKlatschSettings1.kaffeeKlatschTile.Dispose();
-                kaffeeKlatschSettings1.kaffeeKlatschTile = null;
+            if (kaffeeKlatschSettings != null) {
+                xDashBoardTilesContentGrid.Children.Remove(kaffeeKlatschSettings.kaffeeKlatschTile);
+                kaffeeKlatschSettings.kaffeeKlatschTile.Dispose();
+                kaffeeKlatschSettings.kaffeeKlatschTile = null;
 
                 // The stored click listener and feed are reused, so a rebuilt tile shows the same
                 // content as before.
-                kaffeeKlatschSettings1.kaffeeKlatschTile = new DashBoardRSSTile(kaffeeKlatschSettings1.clickListener, currentRSSOrientation, currentTileHeight, RSSType.KAFFEEKLATSCH);
-                positionKaffeeklatschTile1();
-                kaffeeKlatschSettings1.kaffeeKlatschTile.update(kaffeeKlatschSettings1.feed);
+                kaffeeKlatschSettings.kaffeeKlatschTile = new DashBoardRSSTile(kaffeeKlatschSettings.clickListener, currentRSSOrientation, currentTileHeight, RSSType.KAFFEEKLATSCH);
+                positionKaffeeKlatschTile();
+                kaffeeKlatschSettings.kaffeeKlatschTile.update(kaffeeKlatschSettings.feed);
             }
 
             // Brand Shop Tile
             if (brandShopSettings != null)
             {
-                ((ICollection<View>)xDashBoardTilesContentGrid.Children).Remove((View)brandShopSettings.brandShopTile);
+                xDashBoardTilesContentGrid.Children.Remove(brandShopSettings.brandShopTile);
                 brandShopSettings.brandShopTile.Dispose();
                 brandShopSettings.brandShopTile = null;
 
@@ -318,7 +318,7 @@ namespace calletia.forms
             // Statistics
             if (statisticsSettings != null)
             {
-                ((ICollection<View>)xDashBoardTilesContentGrid.Children).Remove((View)statisticsSettings.statisticsTile);
+                xDashBoardTilesContentGrid.Children.Remove(statisticsSettings.statisticsTile);
                 statisticsSettings.statisticsTile = null;
 
                 statisticsSettings.statisticsTile = new DashBoardStatistics(statisticsSettings.clickListener, currentStatisticsOrientation, brarivanArticleAttributeConverter);
@@ -333,11 +333,11 @@ namespace calletia.forms
         /// </summary>
         private void positionStatisticsTile()
         {
-            if (((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[0].Width.Value <= 0)
+            if (xDashBoardTilesContentGrid.ColumnDefinitions[0].Width.Value <= 0)
             {
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[0].Width = new GridLength(currentTileWidth, GridUnitType.Absolute);
+                xDashBoardTilesContentGrid.ColumnDefinitions[0].Width = new GridLength(currentTileWidth, GridUnitType.Absolute);
             }
-            xDashBoardTilesContentGrid.Children.Add((View)statisticsSettings.statisticsTile, 0, 0);
+            xDashBoardTilesContentGrid.Children.Add(statisticsSettings.statisticsTile, 0, 0);
         }
 
         private void positionBrandShopTile()
@@ -365,9 +365,9 @@ namespace calletia.forms
 
             // Column widths are set to zero for tiles that did not exist during setupGrid, so the
             // column is opened here.
-            if (((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[column].Width.Value <= 0)
+            if (xDashBoardTilesContentGrid.ColumnDefinitions[column].Width.Value <= 0)
             {
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[column].Width = new GridLength(currentTileWidth, GridUnitType.Absolute);
+                xDashBoardTilesContentGrid.ColumnDefinitions[column].Width = new GridLength(currentTileWidth, GridUnitType.Absolute);
             }
             xDashBoardTilesContentGrid.Children.Add(brandShopSettings.brandShopTile, column, row);
         }
@@ -406,7 +406,7 @@ namespace calletia.forms
             }
         }
 
-        private void positionKaffeeklatschTile1() {
+        private void positionKaffeeKlatschTile() {
             int row, column;
             // In wide mode this tile is the third column, in 2-by-2 it is the lower-left cell, and
             // in 1-by-4 it is the third row.
@@ -427,36 +427,36 @@ namespace calletia.forms
                     return;
             }
 
-            if (((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[column].Width.Value <= 0) {
-                ((DefinitionCollection<ColumnDefinition>)xDashBoardTilesContentGrid.ColumnDefinitions)[column].Width = new GridLength(currentTileWidth, GridUnitType.Absolute);
+            if (xDashBoardTilesContentGrid.ColumnDefinitions[column].Width.Value <= 0) {
+                xDashBoardTilesContentGrid.ColumnDefinitions[column].Width = new GridLength(currentTileWidth, GridUnitType.Absolute);
             }
-            xDashBoardTilesContentGrid.Children.Add(kaffeeKlatschSettings1.kaffeeKlatschTile, column, row);
+            xDashBoardTilesContentGrid.Children.Add(kaffeeKlatschSettings.kaffeeKlatschTile, column, row);
         }
 
-        public void updateKaffeeKlatschTile1(DashBoardRSSTileClickListener clickListener, FeedData feed) {
+        public void updateKaffeeKlatschTile(DashBoardRSSTileClickListener clickListener, FeedData feed) {
             if (disposedYet)
             {
                 return;
             }
             // Same rule as the brand shop tile: the feed is applied only if setupGrid did not swap
             // the tile.
-            DashBoardRSSTile oldKaffeeKlatschTile = kaffeeKlatschSettings1 != null ? kaffeeKlatschSettings1.kaffeeKlatschTile : null;
-            if (kaffeeKlatschSettings1 != null) {
-                kaffeeKlatschSettings1.feed = feed;
+            DashBoardRSSTile oldKaffeeKlatschTile = kaffeeKlatschSettings != null ? kaffeeKlatschSettings.kaffeeKlatschTile : null;
+            if (kaffeeKlatschSettings != null) {
+                kaffeeKlatschSettings.feed = feed;
             }
             setupGrid();
-            if (kaffeeKlatschSettings1 == null) {
-                kaffeeKlatschSettings1 = new KaffeeKlatschSettings1() {
+            if (kaffeeKlatschSettings == null) {
+                kaffeeKlatschSettings = new KaffeeKlatschSettings() {
                     kaffeeKlatschTile = new DashBoardRSSTile(clickListener, currentRSSOrientation, currentTileHeight, RSSType.KAFFEEKLATSCH),
                     clickListener = clickListener,
                     feed = feed
                 };
-                oldKaffeeKlatschTile = kaffeeKlatschSettings1.kaffeeKlatschTile;
+                oldKaffeeKlatschTile = kaffeeKlatschSettings.kaffeeKlatschTile;
 
-                positionKaffeeklatschTile1();
+                positionKaffeeKlatschTile();
             }
-            if (oldKaffeeKlatschTile == kaffeeKlatschSettings1.kaffeeKlatschTile) {
-                kaffeeKlatschSettings1.kaffeeKlatschTile.update(feed);
+            if (oldKaffeeKlatschTile == kaffeeKlatschSettings.kaffeeKlatschTile) {
+                kaffeeKlatschSettings.kaffeeKlatschTile.update(feed);
             }
         }
 
@@ -473,7 +473,7 @@ namespace calletia.forms
             {
                 dashboardModuleList = new DashBoardModuleList(clickListener, modules, modules3);
                 xDashBoardNavigationGrid.Children.Add(dashboardModuleList, 0, 0);
-                ((VisualElement)xDashBoardNavigationGrid).TranslationX = -(((DefinitionCollection<ColumnDefinition>)xDashBoardNavigationGrid.ColumnDefinitions)[0].Width.Value + 10);
+                xDashBoardNavigationGrid.TranslationX = -(xDashBoardNavigationGrid.ColumnDefinitions[0].Width.Value + 10);
             }
         }
 
@@ -527,14 +527,14 @@ namespace calletia.forms
             }
             // A negative offset means the menu is off screen, so it slides in and the glass pane
             // appears to catch outside taps.
-            if (((VisualElement)xDashBoardNavigationGrid).TranslationX < 0)
+            if (xDashBoardNavigationGrid.TranslationX < 0)
             {
-                ((VisualElement)xDashBoardNavigationGrid).TranslateTo(0, ((VisualElement)xDashBoardNavigationGrid).Y, 250, Easing.CubicIn);
+                xDashBoardNavigationGrid.TranslateTo(0, xDashBoardNavigationGrid.Y, 250, Easing.CubicIn);
                 showNavigationGlassPane();
             }
             else
             {
-                ((VisualElement)xDashBoardNavigationGrid).TranslateTo(-(((DefinitionCollection<ColumnDefinition>)xDashBoardNavigationGrid.ColumnDefinitions)[0].Width.Value + 10), ((VisualElement)xDashBoardNavigationGrid).Y, 250, Easing.CubicOut);
+                xDashBoardNavigationGrid.TranslateTo(-(xDashBoardNavigationGrid.ColumnDefinitions[0].Width.Value + 10), xDashBoardNavigationGrid.Y, 250, Easing.CubicOut);
                 hideNavigationGlassPane();
             }
         }
@@ -544,35 +544,35 @@ namespace calletia.forms
         /// instead of flashing.
         /// </summary>
         private async void showNavigationGlassPane() {
-            ((VisualElement)xDashBoardNavigationGlassPane).Opacity = 0;
-            ((VisualElement)xDashBoardNavigationGlassPane).IsVisible = true;
-            await ((VisualElement)xDashBoardNavigationGlassPane).FadeTo(1, 250, Easing.CubicIn);
+            xDashBoardNavigationGlassPane.Opacity = 0;
+            xDashBoardNavigationGlassPane.IsVisible = true;
+            await xDashBoardNavigationGlassPane.FadeTo(1, 250, Easing.CubicIn);
 
-            ((VisualElement)xDashBoardNavigationGlassPane).Opacity = 1;
+            xDashBoardNavigationGlassPane.Opacity = 1;
         }
 
         /// <summary>
         /// The pane is hidden only after the fade ends, so it still takes taps while it is fading.
         /// </summary>
         private async void hideNavigationGlassPane() {
-            await ((VisualElement)xDashBoardNavigationGlassPane).FadeTo(0, 250, Easing.CubicOut);
+            await xDashBoardNavigationGlassPane.FadeTo(0, 250, Easing.CubicOut);
 
-            ((VisualElement)xDashBoardNavigationGlassPane).IsVisible = false;
-            ((VisualElement)xDashBoardNavigationGlassPane).Opacity = 0;
+            xDashBoardNavigationGlassPane.IsVisible = false;
+            xDashBoardNavigationGlassPane.Opacity = 0;
         }
 
         /// <summary>
         /// Does nothing if the menu is already hidden.
         /// </summary>
         private async void hideNavigationDelayed() {
-            if (((VisualElement)xDashBoardNavigationGrid).TranslationX < 0)
+            if (xDashBoardNavigationGrid.TranslationX < 0)
             {
                 return;
             }
             // The menu is already opaque, so this fade serves only as a 250 ms wait before sliding
             // out.
-            await ((VisualElement)xDashBoardNavigationGrid).FadeTo(1, 250, null);
-            ((VisualElement)xDashBoardNavigationGrid).TranslateTo(-(((DefinitionCollection<ColumnDefinition>)xDashBoardNavigationGrid.ColumnDefinitions)[0].Width.Value + 10), ((VisualElement)xDashBoardNavigationGrid).Y, 250, Easing.CubicOut);
+            await xDashBoardNavigationGrid.FadeTo(1, 250, null);
+            xDashBoardNavigationGrid.TranslateTo(-(xDashBoardNavigationGrid.ColumnDefinitions[0].Width.Value + 10), xDashBoardNavigationGrid.Y, 250, Easing.CubicOut);
             hideNavigationGlassPane();
         }
 
@@ -604,19 +604,19 @@ namespace calletia.forms
         /// and data.
         /// </summary>
         private void OnDisposing() {
-            if (kaffeeKlatschSettings1 != null) {
-                ((ICollection<View>)xDashBoardTilesContentGrid.Children).Remove((View)kaffeeKlatschSettings1.kaffeeKlatschTile);
-                kaffeeKlatschSettings1.kaffeeKlatschTile.Dispose();
-                kaffeeKlatschSettings1.kaffeeKlatschTile = null;
+            if (kaffeeKlatschSettings != null) {
+                xDashBoardTilesContentGrid.Children.Remove(kaffeeKlatschSettings.kaffeeKlatschTile);
+                kaffeeKlatschSettings.kaffeeKlatschTile.Dispose();
+                kaffeeKlatschSettings.kaffeeKlatschTile = null;
 
-                kaffeeKlatschSettings1.clickListener = null;
-                kaffeeKlatschSettings1.feed = null;
+                kaffeeKlatschSettings.clickListener = null;
+                kaffeeKlatschSettings.feed = null;
 
-                kaffeeKlatschSettings1 = null;
+                kaffeeKlatschSettings = null;
             }
 
             if (brandShopSettings != null) {
-                ((ICollection<View>)xDashBoardTilesContentGrid.Children).Remove((View)brandShopSettings.brandShopTile);
+                xDashBoardTilesContentGrid.Children.Remove(brandShopSettings.brandShopTile);
                 brandShopSettings.brandShopTile.Dispose();
                 brandShopSettings.brandShopTile = null;
 
@@ -629,7 +629,7 @@ namespace calletia.forms
 
             if (statisticsSettings != null)
             {
-                ((ICollection<View>)xDashBoardTilesContentGrid.Children).Remove((View)statisticsSettings.statisticsTile);
+                xDashBoardTilesContentGrid.Children.Remove(statisticsSettings.statisticsTile);
                 statisticsSettings.statisticsTile = null;
 
                 statisticsSettings.clickListener = null;
@@ -641,7 +641,7 @@ namespace calletia.forms
 
             if (dashboardModuleList != null)
             {
-                ((ICollection<View>)xDashBoardNavigationGrid.Children).Remove((View)dashboardModuleList);
+                xDashBoardNavigationGrid.Children.Remove(dashboardModuleList);
                 dashboardModuleList = null;
             }
         }
