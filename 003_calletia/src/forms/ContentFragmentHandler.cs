@@ -138,7 +138,7 @@ namespace calletia.forms {
 			// The SPLIT_* overrides below replace this default for the current orientation.
 			Boolean detailspanevisible = (Math.Max(displaymetrics.widthPixels, displaymetrics.heightPixels) >= (BrarivanDevice.ContentFragmentHandler_NavigationOnLeftSidePossible ? FoodAppConstant.SMALL_DISPLAY_THRESHOLD : FoodAppConstant.TABLET_DISPLAY_THRESHOLD));
 
-			Xamarin.Forms.Rectangle rect = ((VisualElement)Xamarin.Forms.Application.Current.MainPage).Bounds;
+			Xamarin.Forms.Rectangle rect = Xamarin.Forms.Application.Current.MainPage.Bounds;
 			if (!displaymetrics.landscape && SharedResources.SPLIT_PORTRAIT_ENABLED.HasValue) {
 				detailspanevisible = SharedResources.SPLIT_PORTRAIT_ENABLED.Value;
 			}
@@ -267,7 +267,7 @@ namespace calletia.forms {
 
 			if (scanHandler != null) {
 
-				IList<View> bottomItems = ((Layout<View>) xBottomToolBarMenuItems).Children;
+				IList<View> bottomItems = xBottomToolBarMenuItems.Children;
 				Button Scanning = new NativeButton {
 					HorizontalOptions = LayoutOptions.FillAndExpand,
 						VerticalOptions = LayoutOptions.FillAndExpand,
@@ -292,7 +292,7 @@ namespace calletia.forms {
 			}
 
 			if (listActions != null && listActions.Length > 0 && aListActionHandler != null) {
-				IList<View> bottomItems = ((Layout<View>) xBottomToolBarMenuItems).Children;
+				IList<View> bottomItems = xBottomToolBarMenuItems.Children;
 				Button btn = new NativeButton {
 					HorizontalOptions = LayoutOptions.FillAndExpand,
 					VerticalOptions = LayoutOptions.FillAndExpand,
@@ -314,7 +314,7 @@ namespace calletia.forms {
 
 			// This is a non-short-circuit and; both operands are plain flags.
 			if (!BrarivanDevice.ContentFragmentHandler_ListViewRow_Swipe_Enabled & singleRowActions){
-				IList<View> bottomItems = ((Layout<View>) xBottomToolBarMenuItems).Children;
+				IList<View> bottomItems = xBottomToolBarMenuItems.Children;
 				Button btn = new NativeButton {
 					HorizontalOptions = LayoutOptions.FillAndExpand,
 					VerticalOptions = LayoutOptions.FillAndExpand,
@@ -336,7 +336,7 @@ namespace calletia.forms {
 
 			// Buttons at indices from this count upward are per-item action buttons. The Windows
 			// toolbar mode removes and recreates them on each selection.
-			this._xBottomToolBarMenuItemsDefaultCount = ((Layout<View>) xBottomToolBarMenuItems).Children.Count;
+			this._xBottomToolBarMenuItemsDefaultCount = xBottomToolBarMenuItems.Children.Count;
 
 			if (BrarivanDevice.ContentFragmentHandler_ShowDataMenuActionsInToolBar_Windows) {
 				this._dataMenuActionSheetAsToolbar = new DataMenuActionSheetAsToolbar();
@@ -385,7 +385,7 @@ namespace calletia.forms {
 				toggleNavigationPane4Tablet(false, 1, false, true);
 				// Places the detail pane in the pushed-aside position, page width times the factor
 				// plus 10, without animating. The initial state therefore shows the navigation.
-				this.sellyarticledetailspane.TranslationX = ((VisualElement)Xamarin.Forms.Application.Current.MainPage).Bounds.Width * this.navigationViewWidthFactor + 10;
+				this.sellyarticledetailspane.TranslationX = Xamarin.Forms.Application.Current.MainPage.Bounds.Width * this.navigationViewWidthFactor + 10;
 			}
 		}
 
@@ -477,7 +477,7 @@ namespace calletia.forms {
 		}
 		
 		private void toggleNavigationPane4Phone(Boolean hideNow, uint animationlength = 250) {
-			Xamarin.Forms.Rectangle rect = ((VisualElement)Xamarin.Forms.Application.Current.MainPage).Bounds;
+			Xamarin.Forms.Rectangle rect = Xamarin.Forms.Application.Current.MainPage.Bounds;
 			// The phone navigation pane takes 5/6 of the width in portrait and 2/3 in landscape,
 			// never more than 500. For example, a 360 wide portrait page gives 300, and an 800
 			// wide landscape page gives 500.
@@ -542,7 +542,7 @@ namespace calletia.forms {
 		/// </summary>
 		private void toggleNavigationPane4Tablet(Boolean hideNow, uint animationlength = 250, Boolean byUser = false, Boolean initOnly = false) {
 
-			Xamarin.Forms.Rectangle rect = ((VisualElement)Xamarin.Forms.Application.Current.MainPage).Bounds;
+			Xamarin.Forms.Rectangle rect = Xamarin.Forms.Application.Current.MainPage.Bounds;
 			Double panewidth = rect.Width * this.navigationViewWidthFactor;
 			if (this.navigationpane == null) {
 				this.navigationpane = (ContentView) this.fragmentFactory.CreateNavigationFragment();
@@ -810,7 +810,7 @@ namespace calletia.forms {
 						// A pane that is pushed aside is moved to the pushed-aside offset for the
 						// new page width, so the navigation stays uncovered.
 						if (this.sellyarticledetailspane.TranslationX > 0) {
-							this.sellyarticledetailspane.TranslationX = ((VisualElement)Xamarin.Forms.Application.Current.MainPage).Bounds.Width * this.navigationViewWidthFactor + 10;
+							this.sellyarticledetailspane.TranslationX = Xamarin.Forms.Application.Current.MainPage.Bounds.Width * this.navigationViewWidthFactor + 10;
 						}
 						
 						Double panewidth = width * this.navigationViewWidthFactor;
@@ -1258,7 +1258,7 @@ namespace calletia.forms {
 					continue;
 				}
 				
-				IList<View> bottomItems = ((Layout<View>) this._xBottomToolBarMenuItems).Children;
+				IList<View> bottomItems = this._xBottomToolBarMenuItems.Children;
 				Button btn = new NativeButton {
 					HorizontalOptions = LayoutOptions.FillAndExpand,
 					VerticalOptions = LayoutOptions.FillAndExpand,
@@ -1301,7 +1301,7 @@ namespace calletia.forms {
 		}
 		
 		private void createDataMenuActionSheetAsToolbarItem(IDataBeanMenuActionHandler handler, BrarivanArticle bean, IFoodAppMenueAction action, Int32 selaction) {
-			IList<View> bottomItems = ((Layout<View>) this._xBottomToolBarMenuItems).Children;
+			IList<View> bottomItems = this._xBottomToolBarMenuItems.Children;
 			Button btn = new NativeButton {
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				VerticalOptions = LayoutOptions.FillAndExpand,

@@ -87,13 +87,13 @@ namespace calletia.forms
                 {
                     if (type == RSSType.BRANDSHOP)
                     {
-                        ((Layout<View>)xObservedRSSTitleLayout).Padding = (new global::Xamarin.Forms.Thickness(0, 0, 15, 0));
+                        xObservedRSSTitleLayout.Padding = new global::Xamarin.Forms.Thickness(0, 0, 15, 0);
                     }
                     else
                     {
                         if (type == RSSType.MERCHANT)
                         {
-                            ((Layout<View>)xObservedRSSTitleLayout).Padding = (new global::Xamarin.Forms.Thickness(15, 0, 0, 0));
+                            xObservedRSSTitleLayout.Padding = new global::Xamarin.Forms.Thickness(15, 0, 0, 0);
                         }
                     }
                 }
