@@ -63,22 +63,22 @@ namespace calletia.forms
 			this.BindingContext = this;
 			this.InitializeComponent();
 			this.ua = FoodAppConstant.WIN8USERAGENT + "/" + FoodAppUtils.getVersionName(DefaultXamarinActivity.getFoodApp());
-			string str = intent.getStringExtra("page.navigate.activity.sellyorder.home.uri");
-			string stringExtra = intent.getStringExtra("page.navigate.activity.sellyorder.home.title");
+			string homeUri = intent.getStringExtra("page.navigate.activity.sellyorder.home.uri");
+			string title = intent.getStringExtra("page.navigate.activity.sellyorder.home.title");
 			ICalleTiaActivity activity = DefaultXamarinActivity.currentInstance().getActivity(intent.getStringExtra("page.navigate.activity.type"));
 			if (activity != null)
 			{
 				this.homeSellyorderPageMode = ((CalleTiaActivity)activity).Type;
 			}
-			if (!TextUtils.isEmpty(stringExtra))
+			if (!TextUtils.isEmpty(title))
 			{
-				this.Title = stringExtra;
+				this.Title = title;
 			}
 			else
 			{
 				this.Title = "";
 			}
-			if (TextUtils.isEmpty(str))
+			if (TextUtils.isEmpty(homeUri))
 			{
 				return;
 			}
@@ -89,31 +89,30 @@ namespace calletia.forms
 				{
 					return;
 				}
-				str = str.Replace("{0}", WebUtility.UrlEncode(userCredential.usr)).Replace("{1}", WebUtility.UrlEncode(userCredential.pwd));
+				homeUri = homeUri.Replace("{0}", WebUtility.UrlEncode(userCredential.usr)).Replace("{1}", WebUtility.UrlEncode(userCredential.pwd));
 				if (this.homeSellyorderPageMode == CalleTiaActivity.AType.APPLY_4_S4U)
 				{
-					str = str.Replace("{2}", WebUtility.UrlEncode(intent.getStringExtra("page.navigate.activity.apply.s4u.recommended")));
+					homeUri = homeUri.Replace("{2}", WebUtility.UrlEncode(intent.getStringExtra("page.navigate.activity.apply.s4u.recommended")));
 				}
 			}
 			if (this.homeSellyorderPageMode == CalleTiaActivity.AType.SELLYREPORT_HTML)
 			{
-				this.xWebView.CookiesURL = str;
+				this.xWebView.CookiesURL = homeUri;
 				this.xWebView.CookiesEnabled = false;
 			}
-			bool contentFragmentHandlerCustomNavigationBarEnabled = BrarivanDevice.ContentFragmentHandler_CustomNavigationBar_Enabled;
 			NavigationBarPane navigationBarPane = null;
-			if (contentFragmentHandlerCustomNavigationBarEnabled)
+			if (BrarivanDevice.ContentFragmentHandler_CustomNavigationBar_Enabled)
 			{
 				this.xCalleTiaPageMainContentGrid.RowDefinitions[0].Height = Xamarin.Forms.GridLength.Auto;
 				this.xCalleTiaPageMainContentGrid.Children.Add(navigationBarPane = new NavigationBarPane(this, false, intent));
 			}
-			string str1 = "<html>\r\n                <head>\r\n                <style type='text/css'>\r\n                    body {\r\n                        margin : 0;\r\n                    }\r\n\r\n                    .outer-container {\r\n                        display: table;\r\n                        width: 100%;\r\n                        height: 100%;\r\n                    }\r\n\r\n                    .inner-container {\r\n                        display: table-cell;\r\n                        vertical-align: bottom;\r\n                        text-align: center;\r\n                    }\r\n\r\n                    .centered-content {\r\n                        display: inline-block;\r\n                        padding : 20px;\r\n                    }\r\n                </style>\r\n                </head>\r\n                <body>\r\n                    <div class='outer-container'>\r\n                       <div class='inner-container'>\r\n                         <div class='centered-content'>\r\n                            <h2 style='color: #D4D4D4; font-style: italic; font-family: sans-serif;'>{0}&hellip;</h2>\r\n                         </div>\r\n                       </div>\r\n                    </div>\r\n                </body></html>";
+			string loadingHtml = "<html>\r\n                <head>\r\n                <style type='text/css'>\r\n                    body {\r\n                        margin : 0;\r\n                    }\r\n\r\n                    .outer-container {\r\n                        display: table;\r\n                        width: 100%;\r\n                        height: 100%;\r\n                    }\r\n\r\n                    .inner-container {\r\n                        display: table-cell;\r\n                        vertical-align: bottom;\r\n                        text-align: center;\r\n                    }\r\n\r\n                    .centered-content {\r\n                        display: inline-block;\r\n                        padding : 20px;\r\n                    }\r\n                </style>\r\n                </head>\r\n                <body>\r\n                    <div class='outer-container'>\r\n                       <div class='inner-container'>\r\n                         <div class='centered-content'>\r\n                            <h2 style='color: #D4D4D4; font-style: italic; font-family: sans-serif;'>{0}&hellip;</h2>\r\n                         </div>\r\n                       </div>\r\n                    </div>\r\n                </body></html>";
 			HtmlWebViewSource htmlWebViewSource = new HtmlWebViewSource()
 			{
-				Html = str1.Replace("{0}", DefaultXamarinActivity.getFoodApp().Resources.getString("loading_html_content"))
+				Html = loadingHtml.Replace("{0}", DefaultXamarinActivity.getFoodApp().Resources.getString("loading_html_content"))
 			};
 			this.xWebView.Source = htmlWebViewSource;
-			this.baseUri = new Uri(str);
+			this.baseUri = new Uri(homeUri);
 			try
 			{
 				DefaultXamarinActivity.getFoodApp().executeThread(new HomeSellyorderPage.StartNavigationRunnableAsync(this));
@@ -135,8 +134,7 @@ namespace calletia.forms
 				{
 					return false;
 				}
-				int num = waitForCompletion;
-				waitForCompletion = num - 1;
+				waitForCompletion--;
 				if (waitForCompletion <= 0)
 				{
 					DefaultXamarinActivity.getFoodApp().toggleProgress(false);
@@ -219,8 +217,7 @@ namespace calletia.forms
 					DefaultXamarinActivity.getFoodApp().toggleProgress(false);
 					return false;
 				}
-				int num = waitForCompletion;
-				waitForCompletion = num - 1;
+				waitForCompletion--;
 				if (waitForCompletion <= 0)
 				{
 					this.isNavigating = false;
@@ -242,16 +239,16 @@ namespace calletia.forms
 				System.Uri uri = args.Url != null ? new System.Uri(args.Url) : null;
 				if (args.Result == WebNavigationResult.Success)
 				{
-					string str = (uri != null ? uri.LocalPath : null);
-					if (!TextUtils.isEmpty(str))
+					string localPath = uri != null ? uri.LocalPath : null;
+					if (!TextUtils.isEmpty(localPath))
 					{
 						if (this.homeSellyorderPageMode == CalleTiaActivity.AType.REGISTER_ACCOUNT)
 						{
-							this.handleRegisterAccountSuccess(str);
+							this.handleRegisterAccountSuccess(localPath);
 						}
 						if (this.homeSellyorderPageMode == CalleTiaActivity.AType.ADD_ELL || this.homeSellyorderPageMode == CalleTiaActivity.AType.ADD_LKD)
 						{
-							this.handleELLAddSuccess(str);
+							this.handleELLAddSuccess(localPath);
 						}
 					}
 				}
@@ -401,12 +398,10 @@ namespace calletia.forms
 		{
 			get
 			{
-				bool flag;
 				lock (this._LoginOnNextNavigation)
 				{
-					flag = this._LoginOnNextNavigation[0];
+					return this._LoginOnNextNavigation[0];
 				}
-				return flag;
 			}
 			set
 			{
