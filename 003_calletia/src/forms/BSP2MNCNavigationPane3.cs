@@ -152,17 +152,17 @@ namespace calletia.forms
             }
 
             string name = sellyapp.getPreference("i.foodapp.bsp4mnc.controlled.company.name");
-            string str = sellyapp.getPreference("i.foodapp.bsp4mnc.controlled.company.str");
+            string street = sellyapp.getPreference("i.foodapp.bsp4mnc.controlled.company.street");
             string zip = sellyapp.getPreference("i.foodapp.bsp4mnc.controlled.company.zip");
             string city = sellyapp.getPreference("i.foodapp.bsp4mnc.controlled.company.city");
             string zipCity = FoodAppUtils.makeLabel(zip, " ", city);
-            string strZipCity = FoodAppUtils.makeLabel(str, ", ", zipCity);
+            string streetZipCity = FoodAppUtils.makeLabel(street, ", ", zipCity);
             xLabelCompanySummary.Text = name;
-            xLabelCompanySummaryLine2.Text = strZipCity;
+            xLabelCompanySummaryLine2.Text = streetZipCity;
             // The second line is hidden when it is empty, so the first line does not leave a blank
             // line under it.
-            xLabelCompanySummaryLine2.IsVisible = !TextUtils.isEmpty(strZipCity);
-            if (TextUtils.isEmpty(name) && TextUtils.isEmpty(strZipCity))
+            xLabelCompanySummaryLine2.IsVisible = !TextUtils.isEmpty(streetZipCity);
+            if (TextUtils.isEmpty(name) && TextUtils.isEmpty(streetZipCity))
             {
                 xLabelCompanySummary.Text = sellyapp.Resources.getString("bsp4mnc_controlled_company_not_set");
             }

@@ -70,21 +70,21 @@ namespace calletia.forms
             }
 
             try {
-                int num = 0;
+                int quantity = 0;
                 // Empty or non-numeric text, including the blank left by focusing, is rejected
                 // rather than treated as zero.
-                if (!int.TryParse(xBspMeEntry.Text, out num))
+                if (!int.TryParse(xBspMeEntry.Text, out quantity))
                 {
                     return false;
                 }
 
                 switch (_currentAction.Descriptor) {
                     case MenuActionDescriptor.ADD2BSP_ME: {
-                        _currentBean.Added2BasketME = num;
+                        _currentBean.Added2BasketME = quantity;
                     }
                     break;
                     case MenuActionDescriptor.PROSENT_ME: {
-                        _currentBean.PosME = num;
+                        _currentBean.PosME = quantity;
                     }
                     break;
                     default: {

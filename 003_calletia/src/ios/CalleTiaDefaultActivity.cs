@@ -514,7 +514,7 @@ namespace calletia.ios
                 // entry whose level is at or above the target's. That entry triggers ClearToRoot
                 // with the new type and intent, and the page is navigated to directly only when
                 // ClearToRoot reports false.
-                int num = intent.getIntExtra("page.navigate.level", 0);
+                int level = intent.getIntExtra("page.navigate.level", 0);
                 Boolean done = false;
                 for (int i = this.pingcontentframe.BackStackDepth - 1; i >= 0; i--)
                 {
@@ -527,7 +527,7 @@ namespace calletia.ios
                                 "page.navigate.level", 0);
                             try
                             {
-                                if (j >= num)
+                                if (j >= level)
                                 {
                                     // The bound check guards against the stack shrinking during
                                     // the loop. An exception is reported and the scan goes on with
@@ -701,7 +701,7 @@ namespace calletia.ios
 
         public override long getProgressOffDelay()
         {
-            long num = 0;
+            long firstPageDelay = 0;
             if ((brarivanApp.UserCredentials == null) &&
                 brarivanApp.canAutoLogin())
             {
@@ -709,7 +709,7 @@ namespace calletia.ios
                 {
                     if (!this.anyPageLoadedYet[0])
                     {
-                        num = 2500;
+                        firstPageDelay = 2500;
                     }
                 }
             }
@@ -718,7 +718,7 @@ namespace calletia.ios
             // page has loaded yet, and whatever remains of delayNextDataProgressOff. The largest
             // total is therefore 5000 ms plus that remainder.
             return ((base.getPrepareServerTransaction().isIntentPending() && brarivanApp.canAutoLogin()) ? 2500L : 0L)
-                + num + getNextDataLoadingProgressOffDelay();
+                + firstPageDelay + getNextDataLoadingProgressOffDelay();
         }
 
         private Boolean startLKDRefresh(J2CList<LIF> observedList, Intent i)
