@@ -374,7 +374,7 @@ namespace Android.Content.Res
 
     /// <summary>
     /// The app's resources. Values come from the static tables below, which a later step fills from
-    /// 001_calletia's resource files (values/strings.xml, colors, dimens, drawables) and the R ids.
+    /// the app's resource files (values/strings.xml, colors, dimens, drawables under calletia.Droid/Resources) and the R ids.
     /// Framework (android:) values are prefilled. An id missing from its table throws
     /// <see cref="NotFoundException"/>, as on Android.
     /// </summary>

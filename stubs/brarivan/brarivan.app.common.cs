@@ -161,5 +161,5 @@ namespace com.biz.brarivan.app.common
     public IEnumerator<KeyValuePair<string, object>> GetEnumerator() { return values.GetEnumerator(); }
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return values.GetEnumerator(); }
   }
-  // BrarivanArticleDetail4EKS is an app-compiled BrarivanArticleDetail (004_calletiashared/src/BrarivanArticleDetail4EKS.cs).
+  // BrarivanArticleDetail4EKS is an app-compiled BrarivanArticleDetail (calletia/src/shared/BrarivanArticleDetail4EKS.cs).
 }

@@ -1,5 +1,5 @@
 // Stand-in for the vendor framework, namespace com.biz.brarivan.cloud.managed: only the members the app calls.
-// HomeViewModel and SwitcherPageViewModel implement the app's IHomeViewModel, so they live in the app (003_calletia/src/forms).
+// HomeViewModel and SwitcherPageViewModel implement the app's IHomeViewModel, so they live in the app (calletia/src/forms).
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
